@@ -1,0 +1,8 @@
+using System.Windows.Forms;
+
+using importExport;
+using Webweaver;
+using MideTec;
+
+namespace AdminClient {
+}

@@ -1,0 +1,325 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+
+namespace Panel
+{
+    public class RootFolderNotificationForm : Form
+    {
+        private string PanelLogin;
+        public bool ChangesDone = false;
+        private bool CheckBoxCheckDone = false;
+        private System.Windows.Forms.GroupBox NewLoginForNotifcationGroupBox;
+        private System.Windows.Forms.Button OKButton;
+        private System.Windows.Forms.ListBox NotifcationLoginsListBox;
+        private System.Windows.Forms.Button DeleteLoginForModificationButton;
+        private System.Windows.Forms.GroupBox ExistentNotificationLoginGroupBox;
+        private System.Windows.Forms.Button AddNotificationForLoginButton;
+        private System.Windows.Forms.TextBox AddLoginForNotificationTextBox;
+        private System.Windows.Forms.CheckBox NotificationForMeAtUploadCheckBox;
+        /// <summary>
+        /// Required designer variable.
+        /// </summary>
+        private System.ComponentModel.IContainer components = null;
+
+        public RootFolderNotificationForm()
+        {
+            InitializeComponent();
+        }
+
+        public void SetForm(string Login)
+        {
+            PanelLogin = Login;
+            for (int i = 0; i <= Plugin.PluginClass.PanelForm.FileInformation.AllNotifications.Count - 1; i++)
+            {
+                RootNotificationClass ActualNotifcation = (RootNotificationClass)(Plugin.PluginClass.PanelForm.FileInformation.AllNotifications[i]);
+                if (ActualNotifcation.Login.Equals(PanelLogin))
+                {
+                    for (int k = 0; k <= ActualNotifcation.NotificationList.Count - 1; k++)
+                    {
+                        NotificationUserClass ActualUser = (NotificationUserClass)(ActualNotifcation.NotificationList[k]);
+                        NotifcationLoginsListBox.Items.Add(ActualUser);
+                    }
+                    if (ActualNotifcation.UploadNotificationForMe.Equals(1))
+                    {
+                        NotificationForMeAtUploadCheckBox.Checked = true;
+                    }
+                    else
+                    {
+                        NotificationForMeAtUploadCheckBox.Checked = false;
+                    }
+                }
+            }
+            if (NotifcationLoginsListBox.Items.Count > 0)
+            {
+                NotifcationLoginsListBox.SelectedIndex = 0;
+            }
+            else
+            {
+                NotifcationLoginsListBox.SelectedIndex = -1;
+            }
+        }
+
+        private void OKButtonClick(object sender, System.EventArgs e)
+        {
+            this.Hide();
+            this.Close();
+        }
+
+        private void DeleteLoginForModificationButtonClick(object sender, System.EventArgs e)
+        {
+            if (NotifcationLoginsListBox.SelectedIndex.Equals(-1))
+            {
+                System.Windows.Forms.MessageBox.Show("Kein Login ausgewählt!");
+            }
+            else
+            {
+                NotificationUserClass NotificationUser = (NotificationUserClass)NotifcationLoginsListBox.SelectedItem;
+                string Login = NotificationUser.Login;
+                if (WebweaverFileInformationClass.DeleteNotificationLogin(Plugin.PluginClass.PanelForm.SelectedFolderLogin, Login).Equals(true))
+                {
+                    NotifcationLoginsListBox.Items.Clear();
+                    for (int i = 0; i <= Plugin.PluginClass.PanelForm.FileInformation.AllNotifications.Count - 1; i++)
+                    {
+                        RootNotificationClass ActualNotifcation = (RootNotificationClass)(Plugin.PluginClass.PanelForm.FileInformation.AllNotifications[i]);
+                        if (ActualNotifcation.Login.Equals(PanelLogin))
+                        {
+                            for (int k = 0; k <= ActualNotifcation.NotificationList.Count - 1; k++)
+                            {
+                                NotificationUserClass ActualUser = (NotificationUserClass)(ActualNotifcation.NotificationList[k]);
+                                NotifcationLoginsListBox.Items.Add(ActualUser);
+                            }
+                        }
+                    }
+                }
+                if (NotifcationLoginsListBox.Items.Count.Equals(0))
+                {
+                    DeleteLoginForModificationButton.Enabled = false;
+                }
+                else
+                {
+                    DeleteLoginForModificationButton.Enabled = true;
+                }
+                ChangesDone = true;
+            }
+        }
+
+        private void AddNotificationForLoginButtonClick(object sender, System.EventArgs e)
+        {
+            if (AddLoginForNotificationTextBox.Text.Equals(""))
+            {
+                System.Windows.Forms.MessageBox.Show("Kein Login eingetragen!");
+            }
+            else
+            {
+                if (WebweaverFileInformationClass.AddNotificationLogin(Plugin.PluginClass.PanelForm.SelectedFolderLogin, AddLoginForNotificationTextBox.Text).Equals(true))
+                {
+                    NotifcationLoginsListBox.Items.Clear();
+                    for (int i = 0; i <= Plugin.PluginClass.PanelForm.FileInformation.AllNotifications.Count - 1; i++)
+                    {
+                        RootNotificationClass ActualNotifcation = (RootNotificationClass)(Plugin.PluginClass.PanelForm.FileInformation.AllNotifications[i]);
+                        if (ActualNotifcation.Login.Equals(PanelLogin))
+                        {
+                            for (int k = 0; k <= ActualNotifcation.NotificationList.Count - 1; k++)
+                            {
+                                NotificationUserClass ActualUser = (NotificationUserClass)(ActualNotifcation.NotificationList[k]);
+                                NotifcationLoginsListBox.Items.Add(ActualUser);
+                            }
+                        }
+                    }
+                }
+                AddLoginForNotificationTextBox.Clear();
+                ChangesDone = true;
+            }
+        }
+
+        private void NotificationForMeAtUploadCheckBoxCheckedChanged(object sender, System.EventArgs e)
+        {
+            if (CheckBoxCheckDone.Equals(true))
+            {
+                CheckBoxCheckDone = false;
+            }
+            else
+            {
+                if (NotificationForMeAtUploadCheckBox.Checked.Equals(true))
+                {
+                    if (WebweaverFileInformationClass.ChangeNotification(Plugin.PluginClass.PanelForm.SelectedFolderLogin, true).Equals(true))
+                    {
+                        NotificationUserClass NotifcationUser = new NotificationUserClass();
+                        NotifcationUser.Login = Webweaver.MainForm.WebweaverConfiguration.Username;
+                        NotifcationUser.FullName = Webweaver.MainForm.WebweaverConfiguration.UserNameInReality;
+                        NotifcationUser.Role = Webweaver.MainForm.WebweaverConfiguration.UserRoleId;
+                        NotifcationLoginsListBox.Items.Add(NotifcationUser);
+                        ChangesDone = true;
+                    }
+                    else
+                    {
+                        CheckBoxCheckDone = true;
+                        NotificationForMeAtUploadCheckBox.Checked = false;
+                    }
+                }
+                else
+                {
+                    if (WebweaverFileInformationClass.ChangeNotification(Plugin.PluginClass.PanelForm.SelectedFolderLogin, false).Equals(true))
+                    {
+                        for (int i = 0; i <= NotifcationLoginsListBox.Items.Count - 1; i++)
+                        {
+                            NotificationUserClass NotificationUser = (NotificationUserClass)NotifcationLoginsListBox.Items[i];
+                            if (NotificationUser.Login.Equals(Webweaver.MainForm.WebweaverConfiguration.Username))
+                            {
+                                NotifcationLoginsListBox.Items.Remove(NotificationUser);
+                            }
+                        }
+                        ChangesDone = true;
+                    }
+                    else
+                    {
+                        CheckBoxCheckDone = true;
+                        NotificationForMeAtUploadCheckBox.Checked = true;
+                    }
+                }
+            }
+        }
+
+        private void NotifcationLoginsListBoxSelectedIndexChanged(object sender, System.EventArgs e)
+        {
+            if (NotifcationLoginsListBox.SelectedIndex.Equals(-1))
+            {
+                DeleteLoginForModificationButton.Enabled = false;
+            }
+            else
+            {
+                DeleteLoginForModificationButton.Enabled = true;
+            }
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                if (components != null)
+                {
+                    components.Dispose();
+                }
+            }
+            base.Dispose(disposing);
+        }
+
+        private void InitializeComponent()
+        {
+            this.NotificationForMeAtUploadCheckBox = new System.Windows.Forms.CheckBox();
+            this.AddLoginForNotificationTextBox = new System.Windows.Forms.TextBox();
+            this.AddNotificationForLoginButton = new System.Windows.Forms.Button();
+            this.ExistentNotificationLoginGroupBox = new System.Windows.Forms.GroupBox();
+            this.DeleteLoginForModificationButton = new System.Windows.Forms.Button();
+            this.NotifcationLoginsListBox = new System.Windows.Forms.ListBox();
+            this.OKButton = new System.Windows.Forms.Button();
+            this.NewLoginForNotifcationGroupBox = new System.Windows.Forms.GroupBox();
+            this.ExistentNotificationLoginGroupBox.SuspendLayout();
+            this.NewLoginForNotifcationGroupBox.SuspendLayout();
+            this.SuspendLayout();
+            // 
+            // NotificationForMeAtUploadCheckBox
+            // 
+            this.NotificationForMeAtUploadCheckBox.Location = new System.Drawing.Point(12, 12);
+            this.NotificationForMeAtUploadCheckBox.Name = "NotificationForMeAtUploadCheckBox";
+            this.NotificationForMeAtUploadCheckBox.Size = new System.Drawing.Size(350, 24);
+            this.NotificationForMeAtUploadCheckBox.TabIndex = 0;
+            this.NotificationForMeAtUploadCheckBox.Text = "Bei neu hochgeladener Datei benachrichtigen";
+            this.NotificationForMeAtUploadCheckBox.UseVisualStyleBackColor = true;
+            this.NotificationForMeAtUploadCheckBox.CheckedChanged += new System.EventHandler(this.NotificationForMeAtUploadCheckBoxCheckedChanged);
+            // 
+            // AddLoginForNotificationTextBox
+            // 
+            this.AddLoginForNotificationTextBox.Location = new System.Drawing.Point(6, 19);
+            this.AddLoginForNotificationTextBox.Name = "AddLoginForNotificationTextBox";
+            this.AddLoginForNotificationTextBox.Size = new System.Drawing.Size(245, 20);
+            this.AddLoginForNotificationTextBox.TabIndex = 1;
+            // 
+            // AddNotificationForLoginButton
+            // 
+            this.AddNotificationForLoginButton.Location = new System.Drawing.Point(257, 16);
+            this.AddNotificationForLoginButton.Name = "AddNotificationForLoginButton";
+            this.AddNotificationForLoginButton.Size = new System.Drawing.Size(96, 23);
+            this.AddNotificationForLoginButton.TabIndex = 2;
+            this.AddNotificationForLoginButton.Text = "Hinzufügen";
+            this.AddNotificationForLoginButton.UseVisualStyleBackColor = true;
+            this.AddNotificationForLoginButton.Click += new System.EventHandler(this.AddNotificationForLoginButtonClick);
+            // 
+            // ExistentNotificationLoginGroupBox
+            // 
+            this.ExistentNotificationLoginGroupBox.Controls.Add(this.DeleteLoginForModificationButton);
+            this.ExistentNotificationLoginGroupBox.Controls.Add(this.NotifcationLoginsListBox);
+            this.ExistentNotificationLoginGroupBox.Location = new System.Drawing.Point(12, 42);
+            this.ExistentNotificationLoginGroupBox.Name = "ExistentNotificationLoginGroupBox";
+            this.ExistentNotificationLoginGroupBox.Size = new System.Drawing.Size(361, 141);
+            this.ExistentNotificationLoginGroupBox.TabIndex = 3;
+            this.ExistentNotificationLoginGroupBox.TabStop = false;
+            this.ExistentNotificationLoginGroupBox.Text = "Benachrichtigungen für andere Logins";
+            // 
+            // DeleteLoginForModificationButton
+            // 
+            this.DeleteLoginForModificationButton.Enabled = false;
+            this.DeleteLoginForModificationButton.Location = new System.Drawing.Point(257, 104);
+            this.DeleteLoginForModificationButton.Name = "DeleteLoginForModificationButton";
+            this.DeleteLoginForModificationButton.Size = new System.Drawing.Size(93, 23);
+            this.DeleteLoginForModificationButton.TabIndex = 4;
+            this.DeleteLoginForModificationButton.Text = "Entfernen";
+            this.DeleteLoginForModificationButton.UseVisualStyleBackColor = true;
+            this.DeleteLoginForModificationButton.Click += new System.EventHandler(this.DeleteLoginForModificationButtonClick);
+            // 
+            // NotifcationLoginsListBox
+            // 
+            this.NotifcationLoginsListBox.FormattingEnabled = true;
+            this.NotifcationLoginsListBox.Location = new System.Drawing.Point(6, 19);
+            this.NotifcationLoginsListBox.Name = "NotifcationLoginsListBox";
+            this.NotifcationLoginsListBox.Size = new System.Drawing.Size(245, 108);
+            this.NotifcationLoginsListBox.TabIndex = 3;
+            this.NotifcationLoginsListBox.SelectedIndexChanged += new System.EventHandler(this.NotifcationLoginsListBoxSelectedIndexChanged);
+            // 
+            // OKButton
+            // 
+            this.OKButton.Location = new System.Drawing.Point(152, 257);
+            this.OKButton.Name = "OKButton";
+            this.OKButton.Size = new System.Drawing.Size(75, 23);
+            this.OKButton.TabIndex = 4;
+            this.OKButton.Text = "OK";
+            this.OKButton.UseVisualStyleBackColor = true;
+            this.OKButton.Click += new System.EventHandler(this.OKButtonClick);
+            // 
+            // NewLoginForNotifcationGroupBox
+            // 
+            this.NewLoginForNotifcationGroupBox.Controls.Add(this.AddLoginForNotificationTextBox);
+            this.NewLoginForNotifcationGroupBox.Controls.Add(this.AddNotificationForLoginButton);
+            this.NewLoginForNotifcationGroupBox.Location = new System.Drawing.Point(12, 189);
+            this.NewLoginForNotifcationGroupBox.Name = "NewLoginForNotifcationGroupBox";
+            this.NewLoginForNotifcationGroupBox.Size = new System.Drawing.Size(361, 50);
+            this.NewLoginForNotifcationGroupBox.TabIndex = 5;
+            this.NewLoginForNotifcationGroupBox.TabStop = false;
+            this.NewLoginForNotifcationGroupBox.Text = "Weitere Benachrichtigung hinzufügen";
+            // 
+            // RootFolderNotificationForm
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.ClientSize = new System.Drawing.Size(385, 292);
+            this.Controls.Add(this.NewLoginForNotifcationGroupBox);
+            this.Controls.Add(this.OKButton);
+            this.Controls.Add(this.ExistentNotificationLoginGroupBox);
+            this.Controls.Add(this.NotificationForMeAtUploadCheckBox);
+            this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
+            this.MaximizeBox = false;
+            this.MinimizeBox = false;
+            this.Name = "RootFolderNotificationForm";
+            this.ShowIcon = false;
+            this.ShowInTaskbar = false;
+            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+            this.Text = "Benachrichtigungen";
+            this.ExistentNotificationLoginGroupBox.ResumeLayout(false);
+            this.NewLoginForNotifcationGroupBox.ResumeLayout(false);
+            this.NewLoginForNotifcationGroupBox.PerformLayout();
+            this.ResumeLayout(false);
+
+        }
+    }
+}

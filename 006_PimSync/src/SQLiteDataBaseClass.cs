@@ -1,0 +1,9 @@
+namespace PimSync
+{
+	public class SQLiteDataBaseClass
+	{
+		public SQLiteDataBaseClass()
+		{
+		}
+	}
+}
