@@ -166,10 +166,7 @@ namespace StandInServer
 			User target = AdminFocus(false);
 			User user = Find(c.Arg("login"));
 			c.Reply["user"] = FullUser(user, target);
-			if (c.Arg("member") == "1")
-			{
-				c.Reply["member"] = Memberships(user);
-			}
+			c.Reply["member"] = Memberships(user);
 			if (c.Arg("statistics") == "1")
 			{
 				c.Reply["statistics"] = new Hash
