@@ -47,29 +47,52 @@ namespace StandInServer
 			return item;
 		}
 
-		/// <summary>The path of a new entry below folder_id ("" or "/" = the root, which must exist otherwise).</summary>
-		string NewPath(User owner, string folderId, string name, bool folder)
+		/// <summary>Checks folder_id ("" or "/" = the root) and returns it as a parent id ("" for the root).</summary>
+		string Parent(User owner, string folderId)
 		{
-			if (String.IsNullOrEmpty(name) || name.Contains("/") || name == "." || name == "..")
-			{
-				throw new Fail(folder ? "Bad foldername" : "Bad filename");
-			}
 			folderId = (folderId ?? "").TrimEnd('/');
 			if (folderId != "")
 			{
 				FindItem(owner, folderId, true);
 			}
-			return folderId + "/" + name;
+			return folderId;
+		}
+
+		static void CheckName(string name, bool folder)
+		{
+			if (String.IsNullOrEmpty(name) || name.Contains("/") || name == "." || name == "..")
+			{
+				throw new Fail(folder ? "Bad foldername" : "Bad filename");
+			}
+		}
+
+		/// <summary>An entry of that name directly in folder parent, or null.</summary>
+		Item Sibling(User owner, string parent, string name)
+		{
+			return store.Items.Find(i => i.Owner == owner.Login && ParentOf(i.Id) == parent && NameOf(i.Id) == name);
+		}
+
+		/// <summary>Ids are paths of segments "<number>,<name>", e.g. "/12,Documents/15,welcome.txt".</summary>
+		static string MakeId(string parent, string number, string name)
+		{
+			return parent + "/" + number + "," + name;
 		}
 
 		static string NameOf(string id)
 		{
-			return id.Substring(id.LastIndexOf('/') + 1);
+			string segment = id.Substring(id.LastIndexOf('/') + 1);
+			return segment.Substring(segment.IndexOf(',') + 1);
+		}
+
+		static string NumberOf(string id)
+		{
+			string segment = id.Substring(id.LastIndexOf('/') + 1);
+			return segment.Substring(0, Math.Max(0, segment.IndexOf(',')));
 		}
 
 		static string ParentOf(string id)
 		{
-			return id.Substring(0, id.LastIndexOf('/'));
+			return id.Substring(0, Math.Max(0, id.LastIndexOf('/')));
 		}
 
 		Hash Notification(List<string> logins)
@@ -161,16 +184,17 @@ namespace StandInServer
 		/// <summary>Stores data as the file name in folder folderId; a file of that name gets the new content.</summary>
 		Item StoreFile(User owner, string folderId, string name, string blob, long size, string description)
 		{
-			string id = NewPath(owner, folderId, name, false);
-			if (store.Items.Exists(i => i.Owner == owner.Login && i.Id == id && i.Folder))
+			string parent = Parent(owner, folderId);
+			CheckName(name, false);
+			Item item = Sibling(owner, parent, name);
+			if (item != null && item.Folder)
 			{
 				throw new Fail("Bad filename");
 			}
-			Item item = store.Items.Find(i => i.Owner == owner.Login && i.Id == id);
 			CheckQuota(owner, size, item);
 			if (item == null)
 			{
-				item = new Item { Owner = owner.Login, Id = id, Created = Store.Now, CreatedBy = Me().Login };
+				item = new Item { Owner = owner.Login, Id = MakeId(parent, store.NewId(), name), Created = Store.Now, CreatedBy = Me().Login };
 				store.Items.Add(item);
 			}
 			else
@@ -184,15 +208,19 @@ namespace StandInServer
 			return item;
 		}
 
-		/// <summary>Renames or moves a file or folder (and what lies inside a folder).</summary>
+		/// <summary>Renames or moves a file or folder (and what lies inside a folder); the number in its id stays.</summary>
 		void Move(User owner, Item item, string folderId, string name)
 		{
-			string id = NewPath(owner, folderId ?? ParentOf(item.Id), name ?? NameOf(item.Id), item.Folder);
+			string parent = folderId == null ? ParentOf(item.Id) : Parent(owner, folderId);
+			name = name ?? NameOf(item.Id);
+			CheckName(name, item.Folder);
+			string id = MakeId(parent, NumberOf(item.Id), name);
 			if (id == item.Id)
 			{
 				return;
 			}
-			if (store.Items.Exists(i => i.Owner == owner.Login && i.Id == id) || id.StartsWith(item.Id + "/"))
+			Item sibling = Sibling(owner, parent, name);
+			if ((sibling != null && sibling != item) || parent == item.Id || parent.StartsWith(item.Id + "/"))
 			{
 				throw new Fail(item.Folder ? "Bad foldername" : "Bad filename");
 			}
@@ -263,12 +291,13 @@ namespace StandInServer
 		void AddFolder(Call c)
 		{
 			User owner = FileArea(true);
-			string id = NewPath(owner, c.Arg("folder_id"), c.Arg("name"), true);
-			if (store.Items.Exists(i => i.Owner == owner.Login && i.Id == id))
+			string parent = Parent(owner, c.Arg("folder_id"));
+			CheckName(c.Arg("name"), true);
+			if (Sibling(owner, parent, c.Arg("name")) != null)
 			{
-				throw new Fail("Creation failed: " + id + " exists");
+				throw new Fail("Creation failed: " + c.Arg("name") + " exists");
 			}
-			Item folder = new Item { Owner = owner.Login, Id = id, Folder = true, Description = c.Arg("description") ?? "", Created = Store.Now, CreatedBy = Me().Login };
+			Item folder = new Item { Owner = owner.Login, Id = MakeId(parent, store.NewId(), c.Arg("name")), Folder = true, Description = c.Arg("description") ?? "", Created = Store.Now, CreatedBy = Me().Login };
 			store.Items.Add(folder);
 			Touch(owner, folder);
 			c.Reply["folder"] = new Hash { { "id", folder.Id }, { "name", NameOf(folder.Id) }, { "description", folder.Description } };

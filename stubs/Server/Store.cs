@@ -333,9 +333,9 @@ namespace StandInServer
 			FindUser("lisa.meier@example.org").Mapping1 = 2;
 			FindUser("lisa.meier@example.org").Mapping2 = 3;
 
-			Func<string, string, string, Item> item = (owner, id, text) =>
+			Func<string, Item, string, string, Item> item = (owner, parent, name, text) =>
 			{
-				Item entry = new Item { Owner = owner, Id = id, Folder = text == null, Created = now - 3600, Modified = now - 3600, CreatedBy = admin.Login, ModifiedBy = admin.Login };
+				Item entry = new Item { Owner = owner, Id = (parent == null ? "" : parent.Id) + "/" + NewId() + "," + name, Folder = text == null, Created = now - 3600, Modified = now - 3600, CreatedBy = admin.Login, ModifiedBy = admin.Login };
 				if (text != null)
 				{
 					byte[] data = Encoding.UTF8.GetBytes(text);
@@ -345,13 +345,13 @@ namespace StandInServer
 				Items.Add(entry);
 				return entry;
 			};
-			item(school, "/Documents", null).Description = "Documents of the school";
-			item(school, "/Documents/welcome.txt", "Welcome to the example school.\n");
-			item(school, "/timetable.txt", "Mon 8:00 Mathematics\nTue 8:00 English\n");
-			item(admin.Login, "/Private", null);
-			item(admin.Login, "/Private/todo.txt", "Prepare the next term.\n");
-			item("class5a@example.org", "/Homework", null).Description = "Homework of class 5a";
-			item("chess@example.org", "/Openings.txt", "1. e4 e5 2. Nf3 Nc6\n");
+			Item documents = item(school, null, "Documents", null);
+			documents.Description = "Documents of the school";
+			item(school, documents, "welcome.txt", "Welcome to the example school.\n");
+			item(school, null, "timetable.txt", "Mon 8:00 Mathematics\nTue 8:00 English\n");
+			item(admin.Login, item(admin.Login, null, "Private", null), "todo.txt", "Prepare the next term.\n");
+			item("class5a@example.org", null, "Homework", null).Description = "Homework of class 5a";
+			item("chess@example.org", null, "Openings.txt", "1. e4 e5 2. Nf3 Nc6\n");
 
 			Func<string, string[], PimEntry> pim = (kind, fields) =>
 			{
