@@ -18,8 +18,8 @@ namespace MideTec
         {
             InitializeComponent();
             // Replaces the designer's default title and message with resource strings.
-            this.Text = ZenreniaResources.GetString("Browser.MyMessageBox.Titel");
-            this.MyMessage.Text = ZenreniaResources.GetString("Browser.MyMessageBox.Text");
+            this.Text = WebweaverResources.GetString("Browser.MyMessageBox.Titel");
+            this.MyMessage.Text = WebweaverResources.GetString("Browser.MyMessageBox.Text");
             // A Forms timer ticks on the UI thread, so the handler may call Close directly.
             Timer AutoCloseTimer = new Timer();
             AutoCloseTimer.Interval = 2500;

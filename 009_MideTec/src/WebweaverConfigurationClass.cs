@@ -27,6 +27,12 @@ namespace MideTec
 			public const string PortableUpdateURL = "http://www.product.example";
 
 			public const string RemoteInformationServerURL = "https://server.example";
+			/// <summary>
+			/// Host lookup services (SOAP get_responsible_host, and the same as HTTP GET + login);
+			/// settings ForkLookupURL / HostLookupURL in webweaver.xml.
+			/// </summary>
+			public static string ForkLookupURL = "https://fork.lookup.example/service/soap.php";
+			public static string HostLookupURL = "https://hostlookup.example/service/get_responsible_host.php?login=";
 			public const string WebWeaverCompanyURL = "http://www.company.example";
 
 			public static int numberOfMaxConnectionsTestsAfterSuspend = 3;

@@ -18,15 +18,13 @@ using System.Windows.Forms;
 using System.Xml;
 using ICSharpCode.SharpZipLib.Zip;
 
-using JCMLib;
-
 using Microsoft.WindowsAPICodePack.Taskbar;
 
 using MideTec;
 
 namespace PriveTix
 {
-	public class ConfigurationClass
+	public partial class ConfigurationClass
 	{
 		private delegate void SplashScreenHideCallBack();
 
@@ -113,6 +111,8 @@ namespace PriveTix
 
 		public bool HTTPSConnectionEstablished { get; set; }
 
+		public bool UseHTTPSConnection { get; set; }
+
 		public bool IsTempLoginVersion { get; set; }
 
 		public bool IsTrialVersion { get; set; }
@@ -153,7 +153,7 @@ namespace PriveTix
 
 		public static System.Drawing.Icon StandardIconForModules { get; set; }
 
-		private static SplashscreenForm SplashScreen { get; set; }
+		public static SplashscreenForm SplashScreen { get; set; }
 
 		public static void SplashScreenHide()
 		{
@@ -302,7 +302,7 @@ namespace PriveTix
 					{
 						return WebweaverConfigurationClass.remoteHostCache[key];
 					}
-					text = "https://hostlookup.example/service/get_responsible_host.php?login=" + parameterValue;
+					text = WebweaverConfigurationClass.HostLookupURL + parameterValue;
 				}
 				else
 				{
@@ -414,6 +414,7 @@ namespace PriveTix
 					xmlReader = new XmlTextReader(xmlFileStorePath + WebweaverResources.directorySeparator + profileName + ".xml");
 				}
 				passwordKey = string.Empty;
+				UseHTTPSConnection = true;
 				while (xmlReader.Read())
 				{
 					if (xmlReader.NodeType != XmlNodeType.Element)
@@ -442,6 +443,10 @@ namespace PriveTix
 					if (xmlReader.LocalName == "PasswordKey")
 					{
 						passwordKey = xmlReader.ReadString();
+					}
+					if (xmlReader.LocalName == "UseHTTPS")
+					{
+						UseHTTPSConnection = xmlReader.ReadString().ToLower() != "false";
 					}
 				}
 				xmlReader.Close();
@@ -499,30 +504,7 @@ namespace PriveTix
 		{
 			try
 			{
-				XmlTextWriter xmlTextWriter = new XmlTextWriter(WebweaverConfigurationClass.ConfigFileStorePath + "profiles" + WebweaverResources.directorySeparator + profileUsername + ".xml", Encoding.UTF8);
-				xmlTextWriter.Formatting = Formatting.None;
-				xmlTextWriter.WriteStartElement("WebWeaverProfile");
-				xmlTextWriter.WriteString(Environment.NewLine);
-				xmlTextWriter.WriteStartElement("ServerName");
-				xmlTextWriter.WriteString(servername);
-				xmlTextWriter.WriteEndElement();
-				xmlTextWriter.WriteString(Environment.NewLine);
-				xmlTextWriter.WriteStartElement("UserName");
-				xmlTextWriter.WriteString(profileUsername);
-				xmlTextWriter.WriteEndElement();
-				xmlTextWriter.WriteString(Environment.NewLine);
-				xmlTextWriter.WriteStartElement("Password");
-				SymCryptography symCryptography = new SymCryptography("Rijndael");
-				symCryptography.Key = "YOUR_PROFILE_ENCRYPTION_KEY";
-				xmlTextWriter.WriteString(symCryptography.Encrypt(profilePassword));
-				xmlTextWriter.WriteEndElement();
-				xmlTextWriter.WriteString(Environment.NewLine);
-				xmlTextWriter.WriteStartElement("UseHTTPS");
-				xmlTextWriter.WriteString("true");
-				xmlTextWriter.WriteEndElement();
-				xmlTextWriter.WriteString(Environment.NewLine);
-				xmlTextWriter.WriteEndElement();
-				xmlTextWriter.Close();
+				ServerAuthentification.WriteProfile(profileUsername, servername, profileUsername, profilePassword, passwordKey);
 			}
 			catch (Exception ex)
 			{
@@ -747,6 +729,14 @@ namespace PriveTix
 					else if (xmlReader2.LocalName == "UseWindowsAuthentificationForProxyServer")
 					{
 						WebweaverConfigurationClass.UseWindowsAuthentificationForProxyServer = Convert.ToBoolean(xmlReader2.ReadString());
+					}
+					else if (xmlReader2.LocalName == "ForkLookupURL")
+					{
+						WebweaverConfigurationClass.ForkLookupURL = xmlReader2.ReadString();
+					}
+					else if (xmlReader2.LocalName == "HostLookupURL")
+					{
+						WebweaverConfigurationClass.HostLookupURL = xmlReader2.ReadString();
 					}
 				}
 				xmlReader2.Close();
@@ -1015,6 +1005,14 @@ namespace PriveTix
 				xmlTextWriter.WriteString(Environment.NewLine);
 				xmlTextWriter.WriteStartElement("UseWindowsAuthentificationForProxyServer");
 				xmlTextWriter.WriteString(WebweaverConfigurationClass.UseWindowsAuthentificationForProxyServer.ToString().ToLower());
+				xmlTextWriter.WriteEndElement();
+				xmlTextWriter.WriteString(Environment.NewLine);
+				xmlTextWriter.WriteStartElement("ForkLookupURL");
+				xmlTextWriter.WriteString(WebweaverConfigurationClass.ForkLookupURL);
+				xmlTextWriter.WriteEndElement();
+				xmlTextWriter.WriteString(Environment.NewLine);
+				xmlTextWriter.WriteStartElement("HostLookupURL");
+				xmlTextWriter.WriteString(WebweaverConfigurationClass.HostLookupURL);
 				xmlTextWriter.WriteEndElement();
 				xmlTextWriter.WriteString(Environment.NewLine);
 				xmlTextWriter.WriteEndElement();

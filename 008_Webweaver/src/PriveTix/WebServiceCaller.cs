@@ -81,26 +81,26 @@ namespace PriveTix
                     string lookupHostname = "info" + parameterValue.Substring(parameterValue.IndexOf("@"));
                     // This method only reads the cache. A hit skips the network call and the
                     // assignment of WebServiceURL below.
-                    if (ZenreniaConfigurationClass.remoteHostCache.ContainsKey(lookupHostname))
+                    if (WebweaverConfigurationClass.remoteHostCache.ContainsKey(lookupHostname))
                     {
-                        return ZenreniaConfigurationClass.remoteHostCache[lookupHostname];
+                        return WebweaverConfigurationClass.remoteHostCache[lookupHostname];
                     }
                     var ws = new Zenrenia.de.zenrenia.fork.ZenreNiaService();
 
-                    // Use hard-coded value here to make sure the lookup DNS entries are resolved
-                    ws.Url = WebServiceURL = "https://fork.lookup.example/service/soap.php";
+                    // Fixed value (setting ForkLookupURL in webweaver.xml) to make sure the lookup DNS entries are resolved
+                    ws.Url = WebServiceURL = WebweaverConfigurationClass.ForkLookupURL;
                     // The callback is process-wide in ServicePointManager. Every call adds one
                     // more delegate to it.
                     ServicePointManager.ServerCertificateValidationCallback += new RemoteCertificateValidationCallback(CeckCertificate);
-                    ws.UserAgent = string.Format("ZenreNia Desktop {0} ({1})", ZenreniaConfigurationClass.clientVersion, ZenreniaConfigurationClass.osVersion);
+                    ws.UserAgent = string.Format("ZenreNia Desktop {0} ({1})", WebweaverConfigurationClass.clientVersion, WebweaverConfigurationClass.osVersion);
                     ws.EnableDecompression = true;
 
                     // When "no proxy" or the Internet Explorer settings are selected, ws.Proxy
                     // keeps its default.
-                    if ((ZenreniaConfigurationClass.UseNoProxyServer == false) && (ZenreniaConfigurationClass.UseInternetExplorerProxySettings == false))
+                    if ((WebweaverConfigurationClass.UseNoProxyServer == false) && (WebweaverConfigurationClass.UseInternetExplorerProxySettings == false))
                     {
-                        string proxyServerURL = ZenreniaConfigurationClass.proxyServerURL;
-                        int proxyServerPort = ZenreniaConfigurationClass.proxyServerPort;
+                        string proxyServerURL = WebweaverConfigurationClass.proxyServerURL;
+                        int proxyServerPort = WebweaverConfigurationClass.proxyServerPort;
 
                         // delete http://
                         if (proxyServerURL.ToLower().StartsWith("http://"))
@@ -111,16 +111,16 @@ namespace PriveTix
                         ws.Proxy = new WebProxy(proxyServerURL, proxyServerPort);
 
                         // test if windows credential is used
-                        if (ZenreniaConfigurationClass.UseWindowsAuthentificationForProxyServer == true)
+                        if (WebweaverConfigurationClass.UseWindowsAuthentificationForProxyServer == true)
                         {
                             // If neither branch applies, for example when only a login is set, the
                             // proxy is used without credentials.
                             ws.Proxy.Credentials = CredentialCache.DefaultCredentials;
                         }
-                        else if (string.IsNullOrEmpty(ZenreniaConfigurationClass.proxyServerLogin) == false && string.IsNullOrEmpty(ZenreniaConfigurationClass.proxyServerPassword) == false)
+                        else if (string.IsNullOrEmpty(WebweaverConfigurationClass.proxyServerLogin) == false && string.IsNullOrEmpty(WebweaverConfigurationClass.proxyServerPassword) == false)
                         {
                             ws.UseDefaultCredentials = false;
-                            ws.Proxy.Credentials = new NetworkCredential(ZenreniaConfigurationClass.proxyServerLogin, ZenreniaConfigurationClass.proxyServerPassword);
+                            ws.Proxy.Credentials = new NetworkCredential(WebweaverConfigurationClass.proxyServerLogin, WebweaverConfigurationClass.proxyServerPassword);
                         }
                     }
 
@@ -139,7 +139,7 @@ namespace PriveTix
                 Debug.WriteLine(exc.Message + Environment.NewLine + exc.StackTrace);
                 // Failures are reported to the user and turned into an empty string; no exception
                 // reaches the caller.
-                MessageBox.Show(ZenreniaResources.GetString("Zenrenia.ConfigurationClass.RemoteInformationCannotRetrieved.Text") + Environment.NewLine + exc.Message + Environment.NewLine + exc.StackTrace, ZenreniaResources.GetString("Zenrenia.ConfigurationClass.RemoteInformationCannotRetrieved.Title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(WebweaverResources.GetString("Zenrenia.ConfigurationClass.RemoteInformationCannotRetrieved.Text") + Environment.NewLine + exc.Message + Environment.NewLine + exc.StackTrace, WebweaverResources.GetString("Zenrenia.ConfigurationClass.RemoteInformationCannotRetrieved.Title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return string.Empty;
             }
         }
@@ -157,7 +157,7 @@ namespace PriveTix
             resultHashTable.Clear();
             try
             {
-                if (ZenreniaConfigurationClass.DebugMode) {
+                if (WebweaverConfigurationClass.DebugMode) {
                     try {
                         // A blank line and a separator mark the start of each request in
                         // debug.txt. A failure to write only warns the user; the request still
@@ -165,7 +165,7 @@ namespace PriveTix
                         File.AppendAllText("debug.txt",  Environment.NewLine + Environment.NewLine + "========================================================================================================" + Environment.NewLine);
                     } catch (Exception exc) {
                         Debug.WriteLine(exc.Message + Environment.NewLine + exc.StackTrace);
-                        MessageBox.Show(ZenreniaResources.GetString("Desktop.WebServiceCallerClass.DebugFailure.Text"), ZenreniaResources.GetString("Desktop.WebServiceCallerClass.DebugFailure.Title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        MessageBox.Show(WebweaverResources.GetString("Desktop.WebServiceCallerClass.DebugFailure.Text"), WebweaverResources.GetString("Desktop.WebServiceCallerClass.DebugFailure.Title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                     }
                 }
 
@@ -178,16 +178,16 @@ namespace PriveTix
                 ServicePointManager.ServerCertificateValidationCallback += new RemoteCertificateValidationCallback(CeckCertificate);
                 ws.EnableDecompression = true;
 
-                if (ZenreniaConfigurationClass.UseInternetExplorerProxySettings == false)
+                if (WebweaverConfigurationClass.UseInternetExplorerProxySettings == false)
                 {
-                    if (ZenreniaConfigurationClass.UseNoProxyServer)
+                    if (WebweaverConfigurationClass.UseNoProxyServer)
                     {
                         WebProxy noProxySettings = new WebProxy();
                         ws.Proxy = noProxySettings;
                     }
                     else
                     {
-                        string proxyServerURL = ZenreniaConfigurationClass.proxyServerURL;
+                        string proxyServerURL = WebweaverConfigurationClass.proxyServerURL;
 
                         // delete http://
                         if (proxyServerURL.ToLower().StartsWith("http://"))
@@ -197,11 +197,11 @@ namespace PriveTix
 
                         // The port is passed as an int; WebProxy takes the host and port
                         // separately, which is why the scheme was stripped above.
-                        int proxyServerPort = Convert.ToInt32(ZenreniaConfigurationClass.proxyServerPort);
+                        int proxyServerPort = Convert.ToInt32(WebweaverConfigurationClass.proxyServerPort);
                         WebProxy psettings = new WebProxy(proxyServerURL, proxyServerPort);
 
                         // test if windows credential is used
-                        if (ZenreniaConfigurationClass.UseWindowsAuthentificationForProxyServer == true)
+                        if (WebweaverConfigurationClass.UseWindowsAuthentificationForProxyServer == true)
                         {
                             psettings.Credentials = CredentialCache.DefaultCredentials;
                             // ws.Proxy is assigned only inside the two credential branches.
@@ -209,15 +209,15 @@ namespace PriveTix
                             // configured proxy is not used at all.
                             ws.Proxy = psettings;
                         }
-                        else if (!string.IsNullOrEmpty(ZenreniaConfigurationClass.proxyServerLogin) && !string.IsNullOrEmpty(ZenreniaConfigurationClass.proxyServerPassword))
+                        else if (!string.IsNullOrEmpty(WebweaverConfigurationClass.proxyServerLogin) && !string.IsNullOrEmpty(WebweaverConfigurationClass.proxyServerPassword))
                         {
                             psettings.UseDefaultCredentials = false;
-                            psettings.Credentials = new NetworkCredential(ZenreniaConfigurationClass.proxyServerLogin, ZenreniaConfigurationClass.proxyServerPassword);
+                            psettings.Credentials = new NetworkCredential(WebweaverConfigurationClass.proxyServerLogin, WebweaverConfigurationClass.proxyServerPassword);
                             ws.Proxy = psettings;
                         }
                     }
                 }
-                ws.UserAgent = string.Format("ZenreNia Desktop {0} ({1})", ZenreniaConfigurationClass.clientVersion, ZenreniaConfigurationClass.osVersion);
+                ws.UserAgent = string.Format("ZenreNia Desktop {0} ({1})", WebweaverConfigurationClass.clientVersion, WebweaverConfigurationClass.osVersion);
 
                 // submit request
                 Serializer s = new Serializer();
@@ -302,7 +302,7 @@ namespace PriveTix
                                 resultHashTable.Add(entrykey, entryvalue);
                             }
 
-                            if (ZenreniaConfigurationClass.DebugMode)
+                            if (WebweaverConfigurationClass.DebugMode)
                             {
                                 try
                                 {
@@ -386,7 +386,7 @@ namespace PriveTix
                             completeList.Add(entrykey, entryvalue);
                         }
                     }
-                    if (ZenreniaConfigurationClass.DebugMode)
+                    if (WebweaverConfigurationClass.DebugMode)
                     {
                         try
                         {
@@ -395,7 +395,7 @@ namespace PriveTix
                         catch (Exception exc)
                         {
                             Debug.WriteLine(exc.Message + Environment.NewLine + exc.StackTrace);
-                            MessageBox.Show(ZenreniaResources.GetString("Desktop.WebServiceCallerClass.DebugFailure.Text"), ZenreniaResources.GetString("Desktop.WebServiceCallerClass.DebugFailure.Title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                            MessageBox.Show(WebweaverResources.GetString("Desktop.WebServiceCallerClass.DebugFailure.Text"), WebweaverResources.GetString("Desktop.WebServiceCallerClass.DebugFailure.Title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                         }
                     }
                 }
@@ -409,7 +409,7 @@ namespace PriveTix
                 ArrayList newArrayList = new ArrayList(arrayList.Count);
                 foreach (object item in arrayList)
                 {
-                    if (ZenreniaConfigurationClass.DebugMode)
+                    if (WebweaverConfigurationClass.DebugMode)
                     {
                         try
                         {
@@ -418,7 +418,7 @@ namespace PriveTix
                         catch (Exception exc)
                         {
                             Debug.WriteLine(exc.Message + Environment.NewLine + exc.StackTrace);
-                            MessageBox.Show(ZenreniaResources.GetString("Desktop.WebServiceCallerClass.DebugFailure.Text"), ZenreniaResources.GetString("Desktop.WebServiceCallerClass.DebugFailure.Title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                            MessageBox.Show(WebweaverResources.GetString("Desktop.WebServiceCallerClass.DebugFailure.Text"), WebweaverResources.GetString("Desktop.WebServiceCallerClass.DebugFailure.Title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                         }
                     }
                     newArrayList.Add(HandleEntry(item));

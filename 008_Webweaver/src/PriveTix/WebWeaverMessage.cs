@@ -43,6 +43,15 @@ namespace PriveTix
             this.webServiceResponseDictionary = response;
         }
 
+        /// <summary>
+        /// Takes the object that WebServiceCaller.RequestFunctionFromWebServiceResultObject returns.
+        /// </summary>
+        public HandleWebWeaverWebServiceResponse(object response)
+        {
+            this.webServiceResponseHashtable = response as Hashtable;
+            this.WebServiceResponse = response as string[][];
+        }
+
         public string GetParameterValue(string parameterName)
         {
             // For "result" the answer is "0" if any pair named "result" holds "0", else "1", even

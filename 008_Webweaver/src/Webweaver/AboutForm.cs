@@ -7,7 +7,7 @@ using System.Diagnostics;
 using System.Reflection;
 
 using MideTec;
-using PriveTix.ConfigurationClass;
+using static PriveTix.ConfigurationClass;
 
 namespace Webweaver
 {

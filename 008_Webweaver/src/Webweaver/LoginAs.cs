@@ -3,7 +3,7 @@ using System.Windows.Forms;
 using System.Drawing;
 using System;
 using System.Diagnostics;
-using PriveTix.ConfigurationClass;
+using static PriveTix.ConfigurationClass;
 using System.IO;
 using MideTec;
 

@@ -6,7 +6,7 @@ using System.Windows.Forms;
 
 using System.Diagnostics;
 using MideTec;
-using PriveTix.ConfigurationClass;
+using static PriveTix.ConfigurationClass;
 
 namespace Webweaver {
   /// <summary>

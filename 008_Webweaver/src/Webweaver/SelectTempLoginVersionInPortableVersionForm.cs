@@ -4,7 +4,7 @@ using System;
 using System.Text;
 using System.Windows.Forms;
 using System.IO;
-using PriveTix.ConfigurationClass;
+using static PriveTix.ConfigurationClass;
 using MideTec;
 #endregion
 

@@ -143,7 +143,7 @@ namespace Webweaver
 				
 				for (int i = SystemMessageList.Count-1; i >= 0; i--)
 					{
-					SystemMessageClass SystemMessage = (SystemMessageClass)SystemMessageList[i];
+					Webweaver.SystemMessage SystemMessage = (Webweaver.SystemMessage)SystemMessageList[i];
 					string[] ForListView = new string[5];
 				
 					ForListView[1] = SystemMessage.SendDate.ToLocalTime().ToShortDateString() + " " + 
@@ -347,7 +347,7 @@ namespace Webweaver
 						{
 						Hashtable Message = (Hashtable)Messages[i];
 							
-						SystemMessageClass SystemMessage = new SystemMessageClass();
+						Webweaver.SystemMessage SystemMessage = new Webweaver.SystemMessage();
 						
 						if (Message["is_unread"].ToString().Equals("0"))
 							{
@@ -507,8 +507,8 @@ namespace Webweaver
 			
 			if (MessageListViewItem != null)
 				{
-				SystemMessageClass          SystemMessage           = (SystemMessageClass)MessageListViewItem.Tag;
-				SingleSystemMessageForm     SingleSystemMessageForm = new SingleSystemMessageForm();
+				Webweaver.SystemMessage          SystemMessage           = (Webweaver.SystemMessage)MessageListViewItem.Tag;
+				Zenrenia.SingleSystemMessageForm SingleSystemMessageForm = new Zenrenia.SingleSystemMessageForm();
 				
 				SingleSystemMessageForm.SetForm(SystemMessage);
 				SingleSystemMessageForm.ShowDialog();
@@ -522,34 +522,34 @@ namespace Webweaver
 		private void MainListViewColumnClick(object Sender, System.Windows.Forms.ColumnClickEventArgs EvArgs)
 			{
 			// Neuer Comparer soll noch nicht verwendet werden, daher
-			SystemMessageListViewItemComparerClass.CurrentSortedWay = SystemMessageListViewItemComparerClass.LastSortedWay;
+			SystemMessageListViewItemComparer.CurrentSortedWay = SystemMessageListViewItemComparer.LastSortedWay;
 			
 			// Die Liste sortieren
 			ListView ListView                       = (ListView)Sender;
-			ListView.ListViewItemSorter             = new SystemMessageListViewItemComparerClass(EvArgs.Column);
+			ListView.ListViewItemSorter             = new SystemMessageListViewItemComparer(EvArgs.Column);
 			ListView.Sort();
 			
 			// für das nächste Sortieren eingeben, wie diese Spalte das nächste Mal sortiert werden soll
-			if (SystemMessageListViewItemComparerClass.LastSortedColumn.Equals(EvArgs.Column))
+			if (SystemMessageListViewItemComparer.LastSortedColumn.Equals(EvArgs.Column))
 				{
-				if (SystemMessageListViewItemComparerClass.CurrentSortedWay.Equals(1))
+				if (SystemMessageListViewItemComparer.CurrentSortedWay.Equals(true))
 					{
-					SystemMessageListViewItemComparerClass.LastSortedWay = 0;
-					SystemMessageListViewItemComparerClass.CurrentSortedWay = 1;
+					SystemMessageListViewItemComparer.LastSortedWay = false;
+					SystemMessageListViewItemComparer.CurrentSortedWay = true;
 					}
 				else
 					{
-					SystemMessageListViewItemComparerClass.LastSortedWay = 1;
-					SystemMessageListViewItemComparerClass.CurrentSortedWay = 0;
+					SystemMessageListViewItemComparer.LastSortedWay = true;
+					SystemMessageListViewItemComparer.CurrentSortedWay = false;
 					}
 				}
 			else
 				{
-				SystemMessageListViewItemComparerClass.LastSortedWay = 1;
-				SystemMessageListViewItemComparerClass.CurrentSortedWay = 0;
+				SystemMessageListViewItemComparer.LastSortedWay = true;
+				SystemMessageListViewItemComparer.CurrentSortedWay = false;
 				}
 			
-			SystemMessageListViewItemComparerClass.LastSortedColumn = EvArgs.Column;
+			SystemMessageListViewItemComparer.LastSortedColumn = EvArgs.Column;
 			}
 		
 		
@@ -568,7 +568,7 @@ namespace Webweaver
 				
 				for (int i = 0; i <= SystemMessageList.Count-1; i++)
 					{
-					SystemMessageClass SystemMessage = (SystemMessageClass)SystemMessageList[i];
+					Webweaver.SystemMessage SystemMessage = (Webweaver.SystemMessage)SystemMessageList[i];
 					
 					try
 						{
@@ -620,7 +620,7 @@ namespace Webweaver
 				
 				for (int i = 0; i <= SystemMessageList.Count-1; i++)
 					{
-					SystemMessageClass SystemMessage = (SystemMessageClass)SystemMessageList[i];
+					Webweaver.SystemMessage SystemMessage = (Webweaver.SystemMessage)SystemMessageList[i];
 					
 					try
 						{
@@ -736,7 +736,7 @@ namespace Webweaver
 				
 				for (int i = 0; i <= MainListView.Items.Count-1; i++)
 					{
-					SystemMessageClass Message = (SystemMessageClass)MainListView.Items[i].Tag;
+					Webweaver.SystemMessage Message = (Webweaver.SystemMessage)MainListView.Items[i].Tag;
 					
 					if (SaveMessagesFileDialog.FilterIndex.Equals(1))
 						{
@@ -794,7 +794,7 @@ namespace Webweaver
 				
 				for (int i = 0; i <= MainListView.Items.Count-1; i++)
 					{
-					SystemMessageClass Message = (SystemMessageClass)MainListView.Items[i].Tag;
+					Webweaver.SystemMessage Message = (Webweaver.SystemMessage)MainListView.Items[i].Tag;
 
 					// Tabulator beim Kopieren in die Zwischenablage verwenden
 					ClipboardContent = ClipboardContent 
@@ -900,7 +900,7 @@ namespace Webweaver
 				
 				for (int i = 0; i <= MainListView.SelectedItems.Count-1; i++)
 					{
-					SystemMessageClass Message = (SystemMessageClass)MainListView.SelectedItems[i].Tag;
+					Webweaver.SystemMessage Message = (Webweaver.SystemMessage)MainListView.SelectedItems[i].Tag;
 					Id.Add(Message.MessageId);
 					}
 				
@@ -991,7 +991,7 @@ namespace Webweaver
 					
 					for (int i = 0; i <= SystemMessageList.Count-1; i++)
 						{
-						SystemMessageClass SystemMessage = (SystemMessageClass)SystemMessageList[i];
+						Webweaver.SystemMessage SystemMessage = (Webweaver.SystemMessage)SystemMessageList[i];
 						
 						if (!DeleteIdList.Contains(SystemMessage.MessageId))
 							{

@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
+using Webweaver;
 
 namespace Zenrenia
 {
@@ -30,7 +31,7 @@ namespace Zenrenia
 		
 			InitializeComponent();
 			
-			ZenreniaResourcesClass resources = new ZenreniaResourcesClass(typeof(SingleSystemMessageForm));
+			WebweaverResourcesClass resources = new WebweaverResourcesClass(typeof(SingleSystemMessageForm));
 			this.DateLabel.Text = resources.GetString("Zenrenia.SingleSystemMessageForm.DateLabel.Text");
 			this.FromLabel.Text = resources.GetString("Zenrenia.SingleSystemMessageForm.FromLabel.Text");
 			this.SourceLabel.Text = resources.GetString("Zenrenia.SingleSystemMessageForm.SourceLabel.Text");
@@ -43,7 +44,7 @@ namespace Zenrenia
 		
 		
 		
-		public void SetForm(SystemMessageClass SingleMessage)
+		public void SetForm(Webweaver.SystemMessage SingleMessage)
 		{
 			// in der Form anzeigen
 			this.DateTextBox.Text = SingleMessage.SendDate.ToShortDateString() + " " + SingleMessage.SendDate.ToShortTimeString();

@@ -1,13 +1,12 @@
 using System;
 using System.Windows.Forms;
-using Filestorage;
 
-namespace Filestorage
+namespace MideTec
 {
-	public class FileListViewClass : ListView
+	public class FileListView : ListView
 	{
 		public event EventHandler NewFilesUploaded;
-		public FileListViewClass()
+		public FileListView()
 		{
 		}
 

@@ -2,12 +2,22 @@ using System;
 using System.Xml.Serialization;
 using System.Web;
 using System.Collections;
+using System.Collections.Specialized;
 using System.Windows.Forms;
 using System.IO;
+using System.Collections.Generic;
+using System.Text;
+using System.Xml;
+using MideTec;
+using Webweaver;
 
-namespace Webweaver
+namespace PriveTix
 {
-	public class ServerAuthentificationClass
+	/// <summary>
+	/// Anmeldung am Server (login, logout, reload, locale) und Profildateien; eine Instanz steht in
+	/// ConfigurationClass.SingleServerAuthentification.
+	/// </summary>
+	public class ServerAuthentification
 	{
 		public bool IsInSystem;
         private bool UseHTTPS;
@@ -15,7 +25,7 @@ namespace Webweaver
 
         public string SessionId = "1234567";
 		
-		public ServerAuthentificationClass()
+		public ServerAuthentification()
 		{
 			
 		}
@@ -23,46 +33,46 @@ namespace Webweaver
         public void Login()
         {
             String sBrowserLang = "de";
-            if (MainForm.WebweaverConfiguration.ProgramLanguage.Equals("German"))
+            if (WebweaverResources.ProgramLanguage.Equals("German"))
             {
                 sBrowserLang = "de";
             }
-            if (MainForm.WebweaverConfiguration.ProgramLanguage.Equals("English"))
+            if (WebweaverResources.ProgramLanguage.Equals("English"))
             {
                 sBrowserLang = "en";
             }
-            if (MainForm.WebweaverConfiguration.ProgramLanguage.Equals("French"))
+            if (WebweaverResources.ProgramLanguage.Equals("French"))
             {
                 sBrowserLang = "fr";
             }
-            if (MainForm.WebweaverConfiguration.ProgramLanguage.Equals("Italian"))
+            if (WebweaverResources.ProgramLanguage.Equals("Italian"))
             {
                 sBrowserLang = "it";
             }
-            if (MainForm.WebweaverConfiguration.ProgramLanguage.Equals("Spanish"))
+            if (WebweaverResources.ProgramLanguage.Equals("Spanish"))
             {
                 sBrowserLang = "es";
             }
-            if (MainForm.WebweaverConfiguration.ProgramLanguage.Equals("Turkish"))
+            if (WebweaverResources.ProgramLanguage.Equals("Turkish"))
             {
                 sBrowserLang = "tr";
             }
 
             try
             {
-                UseHTTPS = MainForm.WebweaverConfiguration.UseHTTPSConnection;
+                UseHTTPS = ConfigurationClass.WebweaverConfiguration.UseHTTPSConnection;
 
                 if (UseHTTPS.Equals(true))
                 {
-                    WebServiceCallerClass.WebServiceURL = "https://" + MainForm.WebweaverConfiguration.ServerAddress + "/soap.php";
+                    WebServiceCaller.WebServiceURL = "https://" + WebweaverConfigurationClass.ServerAddress + "/soap.php";
                 }
                 else
                 {
-                    WebServiceCallerClass.WebServiceURL = "http://" + MainForm.WebweaverConfiguration.ServerAddress + "/soap.php";
+                    WebServiceCaller.WebServiceURL = "http://" + WebweaverConfigurationClass.ServerAddress + "/soap.php";
                 }
                 if (HTTPSConnectionFailure.Equals(true))
                 {
-                    WebServiceCallerClass.WebServiceURL = "http://" + MainForm.WebweaverConfiguration.ServerAddress + "/soap.php";
+                    WebServiceCaller.WebServiceURL = "http://" + WebweaverConfigurationClass.ServerAddress + "/soap.php";
                 }
 
                 String[][][] wsObject = new String[4][][];
@@ -88,13 +98,13 @@ namespace Webweaver
                 wsObject[1][0][1] = "login";
                 wsObject[1][1] = new String[2];
                 wsObject[1][1][0] = "login";
-                wsObject[1][1][1] = MainForm.WebweaverConfiguration.Username;
+                wsObject[1][1][1] = ConfigurationClass.WebweaverConfiguration.username;
 
-                if (!MainForm.WebweaverConfiguration.Password.Equals(""))
+                if (!ConfigurationClass.WebweaverConfiguration.password.Equals(""))
                 {
                     wsObject[1][2] = new String[2];
                     wsObject[1][2][0] = "crypt";
-                    wsObject[1][2][1] = MD5HashClass.Md5Hash(MainForm.WebweaverConfiguration.Password);
+                    wsObject[1][2][1] = Hash.Md5Hash(ConfigurationClass.WebweaverConfiguration.password);
                 }
                 else
                 {
@@ -103,14 +113,14 @@ namespace Webweaver
                     {
                         wsObject[1][2] = new String[2];
                         wsObject[1][2][0] = "crypt";
-                        wsObject[1][2][1] = MD5HashClass.Md5Hash(EnterPasswordDialog.PasswordTextBox.Text);
+                        wsObject[1][2][1] = Hash.Md5Hash(EnterPasswordDialog.PasswordTextBox.Text);
                         EnterPasswordDialog.Dispose();
-                        MainForm.SplashScreen.Refresh();
+                        ConfigurationClass.SplashScreenRefresh();
                     }
                     else
                     {
                         EnterPasswordDialog.Dispose();
-                        MainForm.SplashScreen.Refresh();
+                        ConfigurationClass.SplashScreenRefresh();
                         return;
                     }
                     
@@ -134,9 +144,9 @@ namespace Webweaver
                 wsObject[3][2][0] = "recursive";
                 wsObject[3][2][1] = "1";
 
-                WebServiceCallerClass myWebServiceCaller = new WebServiceCallerClass();
+                WebServiceCaller myWebServiceCaller = new WebServiceCaller();
                 //Result output is a serialized Hash
-                HandleWebWeaverWebServiceResponseClass myWebServiceResponse = new HandleWebWeaverWebServiceResponseClass((Hashtable)myWebServiceCaller.RequestFunctionFromWebServiceResultObject(wsObject));
+                HandleWebWeaverWebServiceResponse myWebServiceResponse = new HandleWebWeaverWebServiceResponse((Hashtable)myWebServiceCaller.RequestFunctionFromWebServiceResultObject(wsObject));
 
 
                 if (myWebServiceResponse.GetParameterValueFromHashTable("result").Equals(true))
@@ -146,29 +156,30 @@ namespace Webweaver
                     //Web-Server Session_ID's holen
 
                     SessionId = (String)myWebServiceResponse.GetParameterValueFromHashTable("session_id");
-                    MainForm.WebweaverConfiguration.SessionId = this.SessionId;
+                    ConfigurationClass.WebweaverConfiguration.sessionId = this.SessionId;
                     Hashtable myUserHash = (Hashtable)myWebServiceResponse.GetParameterValueFromHashTable("user");
-                    MainForm.WebweaverConfiguration.UserNameInReality = (String)myUserHash["name_hr"];
-                    MainForm.WebweaverConfiguration.UserBaseRights = (ArrayList)myUserHash["base_rights"];
-                    MainForm.WebweaverConfiguration.UserRoleId = Convert.ToInt32(myUserHash["type"].ToString());
+                    ConfigurationClass.WebweaverConfiguration.userNameInReality = (String)myUserHash["name_hr"];
+                    ConfigurationClass.WebweaverConfiguration.userBaseRights = new StringCollection();
+                    ConfigurationClass.WebweaverConfiguration.userBaseRights.AddRange(ToStringList(myUserHash["base_rights"]).ToArray());
+                    WebweaverConfigurationClass.userRoleId = Convert.ToInt32(myUserHash["type"].ToString());
 
 
-                    MainForm.WebweaverConfiguration.ServerVersion = (String)myWebServiceResponse.GetParameterValueFromHashTable("client_version");
-                    MainForm.WebweaverConfiguration.UpdateLocation = (String)myWebServiceResponse.GetParameterValueFromHashTable("client_url");
-                    MainForm.WebweaverConfiguration.MinimalVersion = MainForm.WebweaverConfiguration.ServerVersion;
+                    ConfigurationClass.WebweaverConfiguration.serverVersion = (String)myWebServiceResponse.GetParameterValueFromHashTable("client_version");
+                    ConfigurationClass.WebweaverConfiguration.updateLocation = (String)myWebServiceResponse.GetParameterValueFromHashTable("client_url");
+                    ConfigurationClass.WebweaverConfiguration.minimalVersion = ConfigurationClass.WebweaverConfiguration.serverVersion;
 
                     //Delete old skinning files
                     try
                     {
-                        if (MainForm.NumberOfWebWeaverInstances.Equals(0))
+                        if (WebweaverConfigurationClass.NumberOfWebWeaverInstances.Equals(0))
                         {
-                            String[] Files = Directory.GetFiles(MainForm.WebweaverConfiguration.ConfigFileStorePath + Path.DirectorySeparatorChar + "custom_skin" + Path.DirectorySeparatorChar + MainForm.WebweaverConfiguration.ServerAddress);
+                            String[] Files = Directory.GetFiles(WebweaverConfigurationClass.ConfigFileStorePath + "custom_skin" + Path.DirectorySeparatorChar + WebweaverConfigurationClass.ServerAddress);
                             for (int i = 0; i <= Files.Length - 1; i++)
                             {
                                 File.Delete(Files[i]);
                             }
 
-                            Directory.Delete(MainForm.WebweaverConfiguration.ConfigFileStorePath + Path.DirectorySeparatorChar + "custom_skin" + Path.DirectorySeparatorChar + MainForm.WebweaverConfiguration.ServerAddress, true);
+                            Directory.Delete(WebweaverConfigurationClass.ConfigFileStorePath + "custom_skin" + Path.DirectorySeparatorChar + WebweaverConfigurationClass.ServerAddress, true);
                         }
                     }
                     catch (Exception)
@@ -178,31 +189,31 @@ namespace Webweaver
                     //Save CustomSkinningURL
                     try
                     {
-                        MainForm.WebweaverConfiguration.CustomSkinningURL = (String)myWebServiceResponse.GetParameterValueFromHashTable("custom_skinning_url");
-                        if (!MainForm.WebweaverConfiguration.CustomSkinningURL.Equals(""))
+                        ConfigurationClass.WebweaverConfiguration.customSkinningURL = (String)myWebServiceResponse.GetParameterValueFromHashTable("custom_skinning_url");
+                        if (!ConfigurationClass.WebweaverConfiguration.customSkinningURL.Equals(""))
                         {
                             //Download Skin
-                            MainForm.WebweaverConfiguration.DownloadCustomSkin(MainForm.WebweaverConfiguration.CustomSkinningURL);
+                            ConfigurationClass.WebweaverConfiguration.DownloadCustomSkin(ConfigurationClass.WebweaverConfiguration.customSkinningURL);
                         }
                         else
                         {
-                            MainForm.WebweaverConfiguration.UseNewInternalSkin = true;
-                            MainForm.WebweaverConfiguration.UseNewExtraMovingForm = true;
-                            MainForm.WebweaverConfiguration.CustomIconUsed = false;
+                            WebweaverConfigurationClass.UseNewInternalSkin = true;
+                            ConfigurationClass.WebweaverConfiguration.UseExtraMovingForm = true;
+                            ConfigurationClass.WebweaverConfiguration.CustomIconUsed = false;
                         }
                     }
                     catch (Exception)
                     {
-                        MainForm.WebweaverConfiguration.UseNewInternalSkin = true;
-                        MainForm.WebweaverConfiguration.UseNewExtraMovingForm = true;
-                        MainForm.WebweaverConfiguration.CustomIconUsed = false;
+                        WebweaverConfigurationClass.UseNewInternalSkin = true;
+                        ConfigurationClass.WebweaverConfiguration.UseExtraMovingForm = true;
+                        ConfigurationClass.WebweaverConfiguration.CustomIconUsed = false;
 
-                        if (Directory.Exists(MainForm.WebweaverConfiguration.ConfigFileStorePath + Path.DirectorySeparatorChar + "custom_skin" + Path.DirectorySeparatorChar + MainForm.WebweaverConfiguration.ServerAddress + Path.DirectorySeparatorChar + MainForm.WebweaverConfiguration.ServerAddress))
+                        if (Directory.Exists(WebweaverConfigurationClass.ConfigFileStorePath + "custom_skin" + Path.DirectorySeparatorChar + WebweaverConfigurationClass.ServerAddress + Path.DirectorySeparatorChar + WebweaverConfigurationClass.ServerAddress))
                         {
                             try
                             {
                                 //Alte Icons löschen
-                                String[] Files = Directory.GetFiles(MainForm.WebweaverConfiguration.ConfigFileStorePath + Path.DirectorySeparatorChar + "custom_skin" + Path.DirectorySeparatorChar + MainForm.WebweaverConfiguration.ServerAddress + Path.DirectorySeparatorChar + MainForm.WebweaverConfiguration.ServerAddress);
+                                String[] Files = Directory.GetFiles(WebweaverConfigurationClass.ConfigFileStorePath + "custom_skin" + Path.DirectorySeparatorChar + WebweaverConfigurationClass.ServerAddress + Path.DirectorySeparatorChar + WebweaverConfigurationClass.ServerAddress);
                                 for (int i = 0; i <= Files.Length - 1; i++)
                                 {
                                     File.Delete(Files[i]);
@@ -216,69 +227,70 @@ namespace Webweaver
 
                     try
                     {
-                        MainForm.WebweaverConfiguration.EnabledModulesPerPlattformList = new ArrayList();
+                        ConfigurationClass.WebweaverConfiguration.enabledModulesPerPlattformList = new List<string>();
 
                         String EnabledModulesString = (String)myWebServiceResponse.GetParameterValueFromHashTable("enabled_desktop_modules");
                         String[] SplitByCommaArray = EnabledModulesString.Split(',');
                         for (int i = 0; i <= SplitByCommaArray.Length - 1; i++)
                         {
 
-                            MainForm.WebweaverConfiguration.EnabledModulesPerPlattformList.Add(SplitByCommaArray[i]);
+                            ConfigurationClass.WebweaverConfiguration.enabledModulesPerPlattformList.Add(SplitByCommaArray[i]);
 
                         }
                     }
                     catch (Exception)
                     {
-                        MainForm.WebweaverConfiguration.EnabledModulesPerPlattformList =  new ArrayList();
+                        ConfigurationClass.WebweaverConfiguration.enabledModulesPerPlattformList =  new List<string>();
                     }
 
 
 
 
                     ArrayList MemberEntries = (ArrayList)myWebServiceResponse.GetParameterValueFromHashTable("member");
-                    MainForm.WebweaverConfiguration.MemberOfInstitutionsList = new MemberOfInstitutionEntryClass[MemberEntries.Count];
+                    ConfigurationClass.WebweaverConfiguration.memberOfInstitutionsList = new MemberOfInstitutionEntry[MemberEntries.Count];
 
                     ArrayList Entries = (ArrayList)myWebServiceResponse.GetParameterValueFromHashTable("licenses");
 
 
-                    MainForm.WebweaverConfiguration.ServerLicensesKeys = new ArrayList();
+                    ConfigurationClass.WebweaverConfiguration.serverLicensesKeys = new List<LicenseKeyEntry>();
+                    WebweaverConfigurationClass.WebweaverConfiguration.serverLicensesKeys = ConfigurationClass.WebweaverConfiguration.serverLicensesKeys;
                     for (int i = 0; i <= Entries.Count - 1; i++)
                     {
                         Hashtable Entry = (Hashtable)Entries[i];
 
                         Hashtable LicenseUser = (Hashtable)Entry["user"];
 
-                        LicenseKeyEntryClass MyLicenseKeyEntry = new LicenseKeyEntryClass();
+                        LicenseKeyEntry MyLicenseKeyEntry = new LicenseKeyEntry();
                         MyLicenseKeyEntry.LicenseKeyFor = Entry["name"].ToString();
                         MyLicenseKeyEntry.Key = Entry["key"].ToString();
                         MyLicenseKeyEntry.Login = LicenseUser["login"].ToString();
                         MyLicenseKeyEntry.Name = LicenseUser["name_hr"].ToString();
                         MyLicenseKeyEntry.RoleNumber = Convert.ToInt32(LicenseUser["type"]);
 
-                        if (LicenseKeyClass.LicenseKeyValid(MyLicenseKeyEntry.Key, MyLicenseKeyEntry.Login, MyLicenseKeyEntry.LicenseKeyFor))
+                        if (LicenseKey.LicenseKeyValid(MyLicenseKeyEntry.Key, MyLicenseKeyEntry.Login, MyLicenseKeyEntry.LicenseKeyFor))
                         {
-                            MainForm.WebweaverConfiguration.ServerLicensesKeys.Add(MyLicenseKeyEntry);
+                            ConfigurationClass.WebweaverConfiguration.serverLicensesKeys.Add(MyLicenseKeyEntry);
                         }
                     }
 
                     ArrayList NewList = new ArrayList();
                     ArrayList DualEntrys = new ArrayList();
-                    for (int k = 0; k <= MainForm.WebweaverConfiguration.ServerLicensesKeys.Count - 1; k++)
+                    for (int k = 0; k <= ConfigurationClass.WebweaverConfiguration.serverLicensesKeys.Count - 1; k++)
                     {
 
-                        LicenseKeyEntryClass ListEntry = (LicenseKeyEntryClass)MainForm.WebweaverConfiguration.ServerLicensesKeys[k];
+                        LicenseKeyEntry ListEntry = (LicenseKeyEntry)ConfigurationClass.WebweaverConfiguration.serverLicensesKeys[k];
 
-                        LicenseKeyEntryClass AddListEntry = null;
+                        LicenseKeyEntry AddListEntry = null;
                         bool LoginFound = false;
                         for (int j = 0; j <= NewList.Count - 1; j++)
                         {
-                            AddListEntry = (LicenseKeyEntryClass)NewList[j];
+                            AddListEntry = (LicenseKeyEntry)NewList[j];
                             if (AddListEntry.Login.Equals(ListEntry.Login))
                             {
                                 LoginFound = true;
 
-                                String ListValitationTime = LicenseKeyClass.GetValitationTime(AddListEntry.Key, AddListEntry.Login, AddListEntry.LicenseKeyFor);
-                                String SearchedValitationTime = LicenseKeyClass.GetValitationTime(ListEntry.Key, ListEntry.Login, ListEntry.LicenseKeyFor);
+                                String ListValitationTime = LicenseKey.GetValitationTime(AddListEntry.Key, AddListEntry.Login, AddListEntry.LicenseKeyFor);
+                                String SearchedValitationTime = LicenseKey.GetValitationTime(ListEntry.Key, ListEntry.Login, ListEntry.LicenseKeyFor);
 
 
                                 if (!ListValitationTime.Equals("unlimited"))
@@ -327,9 +339,9 @@ namespace Webweaver
                     for (int i = 0; i <= NewList.Count - 1; i++)
                     {
                         //Check if Valid till is in 14 Days
-                        LicenseKeyEntryClass ReceivedLicense = (LicenseKeyEntryClass)NewList[i];
+                        LicenseKeyEntry ReceivedLicense = (LicenseKeyEntry)NewList[i];
 
-                        String ValitationTime = LicenseKeyClass.GetValitationTime(ReceivedLicense.Key, ReceivedLicense.Login, ReceivedLicense.LicenseKeyFor);
+                        String ValitationTime = LicenseKey.GetValitationTime(ReceivedLicense.Key, ReceivedLicense.Login, ReceivedLicense.LicenseKeyFor);
                         if (!ValitationTime.Equals("unlimited"))
                         {
                             string[] TimeValitationData = ValitationTime.Split('-');
@@ -359,22 +371,21 @@ namespace Webweaver
                             if (LicenseWillEndIn.Days <= 30)
                             {
                                 //License will End in 30 days
-                                WebweaverResourcesClass MyResourceManager = new WebweaverResourcesClass(typeof(ServerAuthentificationClass));
-                                String LicenceWillEndText = MyResourceManager.GetString("Webweaver.ServerAuthentificationClass.LicenseWillEndSoon.Text");
+                                String LicenceWillEndText = WebweaverResources.GetString("Webweaver.ServerAuthentificationClass.LicenseWillEndSoon.Text");
                                 LicenceWillEndText = LicenceWillEndText.Replace("%1", ReceivedLicense.Name);
                                 LicenceWillEndText = LicenceWillEndText.Replace("%2", ReceivedLicense.Login);
                                 LicenceWillEndText = LicenceWillEndText.Replace("%3", LicenseWillEndIn.Days.ToString());
-                                if (MainForm.WebweaverConfiguration.UserRoleId.Equals(0) || MainForm.WebweaverConfiguration.UserRoleId.Equals(15))
+                                if (WebweaverConfigurationClass.userRoleId.Equals(0) || WebweaverConfigurationClass.userRoleId.Equals(15))
                                 {
                                     try
                                     {
-                                        MainForm.SplashScreen.Hide();
+                                        ConfigurationClass.SplashScreenHide();
                                     }
                                     catch (Exception)
                                     {
 
                                     }
-                                    MessageBox.Show(LicenceWillEndText, MyResourceManager.GetString("Webweaver.ServerAuthentificationClass.LicenseWillEndSoon.Title"), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                                    MessageBox.Show(LicenceWillEndText, WebweaverResources.GetString("Webweaver.ServerAuthentificationClass.LicenseWillEndSoon.Title"), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                                 }
                             }
 
@@ -390,17 +401,17 @@ namespace Webweaver
                     {
                         Hashtable Entry = (Hashtable)MemberEntries[i];
 
-                        MainForm.WebweaverConfiguration.MemberOfInstitutionsList[i] = new MemberOfInstitutionEntryClass();
-                        MainForm.WebweaverConfiguration.MemberOfInstitutionsList[i].Login = Entry["login"].ToString();
-                        MainForm.WebweaverConfiguration.MemberOfInstitutionsList[i].FullName = Entry["name_hr"].ToString();
-                        MainForm.WebweaverConfiguration.MemberOfInstitutionsList[i].Type = Convert.ToInt32(Entry["type"]);
-                        MainForm.WebweaverConfiguration.MemberOfInstitutionsList[i].MemberRights = (ArrayList)Entry["member_rights"];
-                        MainForm.WebweaverConfiguration.MemberOfInstitutionsList[i].BaseRights = (ArrayList)Entry["base_rights"];
+                        ConfigurationClass.WebweaverConfiguration.memberOfInstitutionsList[i] = new MemberOfInstitutionEntry();
+                        ConfigurationClass.WebweaverConfiguration.memberOfInstitutionsList[i].Login = Entry["login"].ToString();
+                        ConfigurationClass.WebweaverConfiguration.memberOfInstitutionsList[i].FullName = Entry["name_hr"].ToString();
+                        ConfigurationClass.WebweaverConfiguration.memberOfInstitutionsList[i].Type = Convert.ToInt32(Entry["type"]);
+                        ConfigurationClass.WebweaverConfiguration.memberOfInstitutionsList[i].MemberRights = ToStringList(Entry["member_rights"]);
+                        ConfigurationClass.WebweaverConfiguration.memberOfInstitutionsList[i].BaseRights = ToStringList(Entry["base_rights"]);
                     }
 
                     try
                     {
-                        MainForm.WebweaverConfiguration.UrlForCustomTranslationFile = (String)myWebServiceResponse.GetParameterValueFromHashTable("custom_translations_url");
+                        WebweaverResources.UrlForCustomTranslationFile = (String)myWebServiceResponse.GetParameterValueFromHashTable("custom_translations_url");
                     }
                     catch (Exception)
                     {
@@ -409,12 +420,11 @@ namespace Webweaver
                     try
                     {
                         String strCustomOptions = (String)myWebServiceResponse.GetParameterValueFromHashTable("custom_options");
-                        if(MainForm.WebweaverConfiguration.IsPortable.Equals(true))
+                        if(WebweaverConfigurationClass.IsPortable)
                         {
                             if(strCustomOptions.Contains("w23d_pe_disabled"))
                             {
-                                WebweaverResourcesClass MyResourceManager = new WebweaverResourcesClass(typeof(ServerAuthentificationClass));
-                                MessageBox.Show(MyResourceManager.GetString("Webweaver.ServerAuthentificationClass.PlattformIsNotAllowedForPortableEdition.Text"), MyResourceManager.GetString("Webweaver.ServerAuthentificationClass.PlattformIsNotAllowedForPortableEdition.Title"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                                MessageBox.Show(WebweaverResources.GetString("Webweaver.ServerAuthentificationClass.PlattformIsNotAllowedForPortableEdition.Text"), WebweaverResources.GetString("Webweaver.ServerAuthentificationClass.PlattformIsNotAllowedForPortableEdition.Title"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                                 this.Logout();
                                 return;
                             }
@@ -428,16 +438,16 @@ namespace Webweaver
                     {
                         if (HTTPSConnectionFailure.Equals(false))
                         {
-                            MainForm.WebweaverConfiguration.HTTPSConnectionEstablished = true;
+                            ConfigurationClass.WebweaverConfiguration.HTTPSConnectionEstablished = true;
                         }
                     }
                     else
                     {
-                        MainForm.WebweaverConfiguration.HTTPSConnectionEstablished = false;
+                        ConfigurationClass.WebweaverConfiguration.HTTPSConnectionEstablished = false;
                     }
 
 
-                    MainForm.WebweaverConfiguration.ProfileFileLock.LockProfileFile(MainForm.WebweaverConfiguration.Username);
+                    ConfigurationClass.WebweaverConfiguration.ProfileFileLock.LockProfileFile(ConfigurationClass.WebweaverConfiguration.username);
 
                     IsInSystem = true;
                 }
@@ -457,14 +467,12 @@ namespace Webweaver
                     {
 
                         String Error = (String)myWebServiceResponse.GetParameterValueFromHashTable("error");
-                        WebweaverResourcesClass MyResourceManager = new WebweaverResourcesClass(typeof(ServerAuthentificationClass));
-                        MessageBox.Show(WebweaverErrorMessagesClass.GetErrorMessage(Error), MyResourceManager.GetString("ServerAuthentification.ConnectionError.Title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        MessageBox.Show(WebweaverErrorMessages.GetErrorMessage(Error), WebweaverResources.GetString("ServerAuthentification.ConnectionError.Title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                     }
                     if (myWebServiceResponse.GetParameterValueFromHashTable("result").Equals("FATAL"))
                     {
                         String Error = (String)myWebServiceResponse.GetParameterValueFromHashTable("error");
-                        WebweaverResourcesClass MyResourceManager = new WebweaverResourcesClass(typeof(ServerAuthentificationClass));
-                        MessageBox.Show(WebweaverErrorMessagesClass.GetErrorMessage(Error), MyResourceManager.GetString("ServerAuthentification.ConnectionError.Title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        MessageBox.Show(WebweaverErrorMessages.GetErrorMessage(Error), WebweaverResources.GetString("ServerAuthentification.ConnectionError.Title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                     }
 
 
@@ -473,33 +481,30 @@ namespace Webweaver
 
             catch (Exception excep)
             {
-                if (UseHTTPS.Equals(true) && HTTPSConnectionFailure.Equals(false) && !excep.ToString().Contains(MainForm.WebweaverConfiguration.ServerAddress)) 
+                if (UseHTTPS.Equals(true) && HTTPSConnectionFailure.Equals(false) && !excep.ToString().Contains(WebweaverConfigurationClass.ServerAddress)) 
                 {
                     HTTPSConnectionFailure = true;
-                    WebweaverResourcesClass MyResourceManager = new WebweaverResourcesClass(typeof(ServerAuthentificationClass));
-                    String ConnectionFailure = MyResourceManager.GetString("Desktop.ConnectionViaHTTPSUnaviable.Text");
-                    ConnectionFailure = ConnectionFailure.Replace("%1",MainForm.WebweaverConfiguration.ServerAddress);
-                    MessageBox.Show(ConnectionFailure, MyResourceManager.GetString("Desktop.ConnectionViaHTTPSUnaviable.Title"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    String ConnectionFailure = WebweaverResources.GetString("Desktop.ConnectionViaHTTPSUnaviable.Text");
+                    ConnectionFailure = ConnectionFailure.Replace("%1",WebweaverConfigurationClass.ServerAddress);
+                    MessageBox.Show(ConnectionFailure, WebweaverResources.GetString("Desktop.ConnectionViaHTTPSUnaviable.Title"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     this.Login();
                     return;
                 }
 
                 IsInSystem = false;
 
-                WebweaverResourcesClass innerMyResourceManager = new WebweaverResourcesClass(typeof(ServerAuthentificationClass));
-
 
                 if (excep.ToString().Contains("404"))
                 {
-                    MessageBox.Show(innerMyResourceManager.GetString("Desktop.ConnectionError404.Text"), innerMyResourceManager.GetString("Desktop.ConnectionError404.Title"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    MessageBox.Show(WebweaverResources.GetString("Desktop.ConnectionError404.Text"), WebweaverResources.GetString("Desktop.ConnectionError404.Title"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 }
                 else if (excep.ToString().Contains("System.Net.WebException"))
                 {
-                    MessageBox.Show(innerMyResourceManager.GetString("Desktop.ServerNameNotFound.Text"), innerMyResourceManager.GetString("Desktop.ServerNameNotFound.Title"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    MessageBox.Show(WebweaverResources.GetString("Desktop.ServerNameNotFound.Text"), WebweaverResources.GetString("Desktop.ServerNameNotFound.Title"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 }
                 else
                 {
-                    MessageBox.Show(innerMyResourceManager.GetString("ServerAuthentification.ConnectionError.Text"), innerMyResourceManager.GetString("ServerAuthentification.ConnectionError.Title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    MessageBox.Show(WebweaverResources.GetString("ServerAuthentification.ConnectionError.Text"), WebweaverResources.GetString("ServerAuthentification.ConnectionError.Title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
             }
 
@@ -509,8 +514,8 @@ namespace Webweaver
         {
             if (this.IsInSystem.Equals(true))
             {
-                MainForm.WebweaverConfiguration.Username = "";
-                MainForm.WebweaverConfiguration.Password = "";
+                ConfigurationClass.WebweaverConfiguration.username = "";
+                ConfigurationClass.WebweaverConfiguration.password = "";
 
                 String[][][] wsObject = new String[3][][];
 
@@ -523,7 +528,7 @@ namespace Webweaver
                 wsObject[0][0][1] = "set_session";
                 wsObject[0][1] = new String[2];
                 wsObject[0][1][0] = "session_id";
-                wsObject[0][1][1] = MainForm.WebweaverConfiguration.SessionId;
+                wsObject[0][1][1] = ConfigurationClass.WebweaverConfiguration.sessionId;
 
 
                 wsObject[1][0] = new String[2];
@@ -538,14 +543,14 @@ namespace Webweaver
                 wsObject[2][0][0] = "method";
                 wsObject[2][0][1] = "logout";
 
-                HandleWebWeaverWebServiceResponseClass myWebServiceResponse = null;
+                HandleWebWeaverWebServiceResponse myWebServiceResponse = null;
                 try
                 {
 
-                    WebServiceCallerClass myWebServiceCaller = new WebServiceCallerClass();
+                    WebServiceCaller myWebServiceCaller = new WebServiceCaller();
                     //Result output is a serialized Hash
 
-                    myWebServiceResponse = new HandleWebWeaverWebServiceResponseClass((Hashtable)myWebServiceCaller.RequestFunctionFromWebServiceResultObject(wsObject));
+                    myWebServiceResponse = new HandleWebWeaverWebServiceResponse((Hashtable)myWebServiceCaller.RequestFunctionFromWebServiceResultObject(wsObject));
 
                 }
                 catch (Exception)
@@ -557,7 +562,7 @@ namespace Webweaver
                 if (myWebServiceResponse.GetParameterValueFromHashTable("result").Equals(true))
                 {
                     this.IsInSystem = false;
-                    MainForm.WebweaverConfiguration.ProfileFileLock.UnLockFile();
+                    ConfigurationClass.WebweaverConfiguration.ProfileFileLock.UnLockFile();
                     return true;
                 }
                 if (myWebServiceResponse.GetParameterValueFromHashTable("result").Equals("RETRY"))
@@ -570,14 +575,12 @@ namespace Webweaver
                 {
 
                     String Error = (String)myWebServiceResponse.GetParameterValueFromHashTable("error");
-                    WebweaverResourcesClass MyResourceManager = new WebweaverResourcesClass(typeof(ServerAuthentificationClass));
-                    MessageBox.Show(WebweaverErrorMessagesClass.GetErrorMessage(Error), MyResourceManager.GetString("ServerAuthentification.ConnectionError.Title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    MessageBox.Show(WebweaverErrorMessages.GetErrorMessage(Error), WebweaverResources.GetString("ServerAuthentification.ConnectionError.Title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
                 if (myWebServiceResponse.GetParameterValueFromHashTable("result").Equals("FATAL"))
                 {
                     String Error = (String)myWebServiceResponse.GetParameterValueFromHashTable("error");
-                    WebweaverResourcesClass MyResourceManager = new WebweaverResourcesClass(typeof(ServerAuthentificationClass));
-                    MessageBox.Show(WebweaverErrorMessagesClass.GetErrorMessage(Error), MyResourceManager.GetString("ServerAuthentification.ConnectionError.Title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    MessageBox.Show(WebweaverErrorMessages.GetErrorMessage(Error), WebweaverResources.GetString("ServerAuthentification.ConnectionError.Title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
                 this.IsInSystem = true;
                 return false;
@@ -589,27 +592,27 @@ namespace Webweaver
         public Boolean SetLocale()
         {
             String sBrowserLang = "de";
-            if (MainForm.WebweaverConfiguration.ProgramLanguage.Equals("German"))
+            if (WebweaverResources.ProgramLanguage.Equals("German"))
             {
                 sBrowserLang = "de";
             }
-            if (MainForm.WebweaverConfiguration.ProgramLanguage.Equals("English"))
+            if (WebweaverResources.ProgramLanguage.Equals("English"))
             {
                 sBrowserLang = "en";
             }
-            if (MainForm.WebweaverConfiguration.ProgramLanguage.Equals("French"))
+            if (WebweaverResources.ProgramLanguage.Equals("French"))
             {
                 sBrowserLang = "fr";
             }
-            if (MainForm.WebweaverConfiguration.ProgramLanguage.Equals("Italian"))
+            if (WebweaverResources.ProgramLanguage.Equals("Italian"))
             {
                 sBrowserLang = "it";
             }
-            if (MainForm.WebweaverConfiguration.ProgramLanguage.Equals("Spanish"))
+            if (WebweaverResources.ProgramLanguage.Equals("Spanish"))
             {
                 sBrowserLang = "es";
             }
-            if (MainForm.WebweaverConfiguration.ProgramLanguage.Equals("Turkish"))
+            if (WebweaverResources.ProgramLanguage.Equals("Turkish"))
             {
                 sBrowserLang = "tr";
             }
@@ -625,7 +628,7 @@ namespace Webweaver
             wsObject[0][0][1] = "set_session";
             wsObject[0][1] = new String[2];
             wsObject[0][1][0] = "session_id";
-            wsObject[0][1][1] = MainForm.WebweaverConfiguration.SessionId;
+            wsObject[0][1][1] = ConfigurationClass.WebweaverConfiguration.sessionId;
 
             wsObject[1][0] = new String[2];
             wsObject[1][0][0] = "method";
@@ -637,11 +640,11 @@ namespace Webweaver
             wsObject[1][2][0] = "locale";
             wsObject[1][2][1] = sBrowserLang;
 
-            HandleWebWeaverWebServiceResponseClass myWebServiceResponse = null;
+            HandleWebWeaverWebServiceResponse myWebServiceResponse = null;
             try
             {
-                WebServiceCallerClass myWebServiceCaller = new WebServiceCallerClass();
-                myWebServiceResponse = new HandleWebWeaverWebServiceResponseClass((Hashtable)myWebServiceCaller.RequestFunctionFromWebServiceResultObject(wsObject));
+                WebServiceCaller myWebServiceCaller = new WebServiceCaller();
+                myWebServiceResponse = new HandleWebWeaverWebServiceResponse((Hashtable)myWebServiceCaller.RequestFunctionFromWebServiceResultObject(wsObject));
             }
             catch (Exception)
             {
@@ -651,7 +654,7 @@ namespace Webweaver
             if (myWebServiceResponse.GetParameterValueFromHashTable("result").Equals(true))
             {
                 this.SessionId = (String)myWebServiceResponse.GetParameterValueFromHashTable("session_id");
-                MainForm.WebweaverConfiguration.SessionId = this.SessionId;
+                ConfigurationClass.WebweaverConfiguration.sessionId = this.SessionId;
 
                 return true;
             }
@@ -663,7 +666,7 @@ namespace Webweaver
 
         public bool CheckForCommunityPlattform()
         {
-            String MyLoginName = MainForm.WebweaverConfiguration.Username;
+            String MyLoginName = ConfigurationClass.WebweaverConfiguration.username;
             String UrlPart = MyLoginName.Substring(MyLoginName.IndexOf("@") + 1);
             int NumberOfDomainSeperators = 0;
             for (int i = 0; i <= UrlPart.Length - 1; i++)
@@ -679,17 +682,17 @@ namespace Webweaver
             {
                 LoginValid = true;
                 int NumberOfModuleAdminRcghts = 0;
-                for (int i = 0; i <= MainForm.WebweaverConfiguration.MemberOfInstitutionsList.Length - 1; i++)
+                for (int i = 0; i <= ConfigurationClass.WebweaverConfiguration.memberOfInstitutionsList.Length - 1; i++)
                 {
-                    if (MainForm.WebweaverConfiguration.MemberOfInstitutionsList[i].Type.Equals(16))
+                    if (ConfigurationClass.WebweaverConfiguration.memberOfInstitutionsList[i].Type.Equals(16))
                     {
                         NumberOfModuleAdminRcghts += 1;
                     }
-                    if (MainForm.WebweaverConfiguration.MemberOfInstitutionsList[i].Login.Equals("info@" + UrlPart))
+                    if (ConfigurationClass.WebweaverConfiguration.memberOfInstitutionsList[i].Login.Equals("info@" + UrlPart))
                     {
-                        for (int j = 0; j <= MainForm.WebweaverConfiguration.MemberOfInstitutionsList[i].BaseRights.Count - 1; j++)
+                        for (int j = 0; j <= ConfigurationClass.WebweaverConfiguration.memberOfInstitutionsList[i].BaseRights.Count - 1; j++)
                         {
-                            if (MainForm.WebweaverConfiguration.MemberOfInstitutionsList[i].BaseRights[j].ToString().StartsWith("admin"))
+                            if (ConfigurationClass.WebweaverConfiguration.memberOfInstitutionsList[i].BaseRights[j].ToString().StartsWith("admin"))
                             {
                                 LoginValid = false;
                             }
@@ -712,7 +715,7 @@ namespace Webweaver
             }
         }
 
-        public MemberOfInstitutionEntryClass[] ReloadMemberships()
+        public MemberOfInstitutionEntry[] ReloadMemberships()
         {
             //Get data from iWeaver web server
 
@@ -731,7 +734,7 @@ namespace Webweaver
                 wsObject[0][0][1] = "set_session";
                 wsObject[0][1] = new String[2];
                 wsObject[0][1][0] = "session_id";
-                wsObject[0][1][1] = MainForm.WebweaverConfiguration.SessionId;
+                wsObject[0][1][1] = ConfigurationClass.WebweaverConfiguration.sessionId;
 
 
                 wsObject[1][0] = new String[2];
@@ -748,9 +751,9 @@ namespace Webweaver
 
 
 
-                WebServiceCallerClass myWebServiceCaller = new WebServiceCallerClass();
+                WebServiceCaller myWebServiceCaller = new WebServiceCaller();
                 //Result output is a serialized Hash
-                HandleWebWeaverWebServiceResponseClass myWebServiceResponse = new HandleWebWeaverWebServiceResponseClass((Hashtable)myWebServiceCaller.RequestFunctionFromWebServiceResultObject(wsObject));
+                HandleWebWeaverWebServiceResponse myWebServiceResponse = new HandleWebWeaverWebServiceResponse((Hashtable)myWebServiceCaller.RequestFunctionFromWebServiceResultObject(wsObject));
 
 
                 if (myWebServiceResponse.GetParameterValueFromHashTable("result").Equals(true))
@@ -759,12 +762,12 @@ namespace Webweaver
 
                     String SessionId = (String)myWebServiceResponse.GetParameterValueFromHashTable("session_id");
                     this.SessionId = SessionId;
-                    MainForm.WebweaverConfiguration.SessionId = this.SessionId;
+                    ConfigurationClass.WebweaverConfiguration.sessionId = this.SessionId;
 
 
 
                     ArrayList MemberEntries = (ArrayList)myWebServiceResponse.GetParameterValueFromHashTable("member");
-                    MemberOfInstitutionEntryClass[] ReturnMemberList = new MemberOfInstitutionEntryClass[MemberEntries.Count];
+                    MemberOfInstitutionEntry[] ReturnMemberList = new MemberOfInstitutionEntry[MemberEntries.Count];
 
 
 
@@ -772,12 +775,12 @@ namespace Webweaver
                     {
                         Hashtable Entry = (Hashtable)MemberEntries[i];
 
-                        ReturnMemberList[i] = new MemberOfInstitutionEntryClass();
+                        ReturnMemberList[i] = new MemberOfInstitutionEntry();
                         ReturnMemberList[i].Login = Entry["login"].ToString();
                         ReturnMemberList[i].FullName = Entry["name_hr"].ToString();
                         ReturnMemberList[i].Type = Convert.ToInt32(Entry["type"]);
-                        ReturnMemberList[i].MemberRights = (ArrayList)Entry["member_rights"];
-                        ReturnMemberList[i].BaseRights = (ArrayList)Entry["base_rights"];
+                        ReturnMemberList[i].MemberRights = ToStringList(Entry["member_rights"]);
+                        ReturnMemberList[i].BaseRights = ToStringList(Entry["base_rights"]);
                     }
 
 
@@ -793,6 +796,87 @@ namespace Webweaver
             {
                 return null;
             }
+        }
+
+        /// <summary>
+        /// Holt vom Server eine Einmalzahl (nonce) zur laufenden Sitzung und merkt sie in
+        /// WebweaverConfigurationClass.Nonce; liefert die Antwort des Aufrufs ({nonce}).
+        /// Wie der Server die nonce liefert, steht in keiner Datei: der Aufruf "get_nonce" ist unsere Festlegung.
+        /// </summary>
+        public static Hashtable GetNonce()
+        {
+            string[][][] wsObject = new string[3][][];
+            wsObject[0] = DataTypes.SetSession(ConfigurationClass.WebweaverConfiguration.sessionId);
+            wsObject[1] = DataTypes.SetOptions(string.Empty);
+            wsObject[2] = new string[][] { new string[] { "method", "get_nonce" } };
+
+            WebServiceCaller myWebServiceCaller = new WebServiceCaller();
+            HandleWebWeaverWebServiceResponse myWebServiceResponse = new HandleWebWeaverWebServiceResponse(myWebServiceCaller.RequestFunctionFromWebServiceResultObject(wsObject));
+            if (!myWebServiceResponse.GetParameterBoolFromHashTable("result"))
+            {
+                return new Hashtable();
+            }
+            ConfigurationClass.WebweaverConfiguration.sessionId = (String)myWebServiceResponse.GetParameterValueFromHashTable("session_id");
+            Hashtable nonceHashtable = (Hashtable)myWebServiceCaller.resultHashList["get_nonce"];
+            WebweaverConfigurationClass.Nonce = (String)nonceHashtable["nonce"];
+            return nonceHashtable;
+        }
+
+        /// <summary>
+        /// Hash aus dem PasswordKey des Profils und der nonce (MD5), steht danach in WebweaverConfigurationClass.Nonce.
+        /// </summary>
+        public static string BuildHash(string passwordKey, Hashtable nonceHashtable)
+        {
+            WebweaverConfigurationClass.Nonce = Hash.Md5Hash(passwordKey + nonceHashtable["nonce"]);
+            return WebweaverConfigurationClass.Nonce;
+        }
+
+        /// <summary>
+        /// Schreibt die Profildatei profiles/&lt;profileName&gt;.xml (Passwort verschlüsselt).
+        /// </summary>
+        public static void WriteProfile(string profileName, string servername, string profileUsername, string profilePassword, string passwordKey)
+        {
+            XmlTextWriter xmlTextWriter = new XmlTextWriter(WebweaverConfigurationClass.ConfigFileStorePath + "profiles" + WebweaverResources.directorySeparator + profileName + ".xml", Encoding.UTF8);
+            xmlTextWriter.Formatting = Formatting.None;
+            xmlTextWriter.WriteStartElement("WebWeaverProfile");
+            xmlTextWriter.WriteString(Environment.NewLine);
+            xmlTextWriter.WriteStartElement("ServerName");
+            xmlTextWriter.WriteString(servername);
+            xmlTextWriter.WriteEndElement();
+            xmlTextWriter.WriteString(Environment.NewLine);
+            xmlTextWriter.WriteStartElement("UserName");
+            xmlTextWriter.WriteString(profileUsername);
+            xmlTextWriter.WriteEndElement();
+            xmlTextWriter.WriteString(Environment.NewLine);
+            xmlTextWriter.WriteStartElement("Password");
+            SymCryptography symCryptography = new SymCryptography("Rijndael");
+            symCryptography.Key = "YOUR_PROFILE_ENCRYPTION_KEY";
+            xmlTextWriter.WriteString(symCryptography.Encrypt(profilePassword));
+            xmlTextWriter.WriteEndElement();
+            xmlTextWriter.WriteString(Environment.NewLine);
+            xmlTextWriter.WriteStartElement("PasswordKey");
+            xmlTextWriter.WriteString(passwordKey);
+            xmlTextWriter.WriteEndElement();
+            xmlTextWriter.WriteString(Environment.NewLine);
+            xmlTextWriter.WriteStartElement("UseHTTPS");
+            xmlTextWriter.WriteString("true");
+            xmlTextWriter.WriteEndElement();
+            xmlTextWriter.WriteString(Environment.NewLine);
+            xmlTextWriter.WriteEndElement();
+            xmlTextWriter.Close();
+        }
+
+        /// <summary>
+        /// Rechteliste der Antwort (Liste von Texten) als List&lt;string&gt;.
+        /// </summary>
+        private static List<string> ToStringList(object rights)
+        {
+            List<string> rightsList = new List<string>();
+            foreach (object right in (ArrayList)rights)
+            {
+                rightsList.Add(right.ToString());
+            }
+            return rightsList;
         }
 	}
 }
