@@ -294,14 +294,14 @@ namespace ImportExport
                 }
                 
                 UnzipFile(fileName, tempDirectory);
-                fileAsStream = new FileStream(tempDirectory + "\\xl\\sharedStrings.xml", FileMode.Open, FileAccess.Read);
+                fileAsStream = new FileStream(Path.Combine(tempDirectory, "xl", "sharedStrings.xml"), FileMode.Open, FileAccess.Read);
                 List<string> stringTable = ReadStringTable(fileAsStream);
                 fileAsStream.Close();
-                fileAsStream = new FileStream(tempDirectory + "\\xl\\worksheets\\sheet1.xml", FileMode.Open, FileAccess.Read);
+                fileAsStream = new FileStream(Path.Combine(tempDirectory, "xl", "worksheets", "sheet1.xml"), FileMode.Open, FileAccess.Read);
                 WebWeaverUserListTable sheet = ReadSheetValues(fileAsStream, stringTable);
                 fileAsStream.Close();
 
-                DeleteDirectoryContents(tempDirectory + "\\xl");
+                DeleteDirectoryContents(Path.Combine(tempDirectory, "xl"));
                 return sheet;
             }
             catch (Exception)
