@@ -19,7 +19,8 @@ namespace StandInServer
 		#region Helpers
 		/// <summary>
 		/// The owner of the focused file area, if the caller may use it: the own area, or one of a
-		/// group the caller is member of (writing needs files_write or files_admin there).
+		/// group the caller is member of with a right "files…" (focus external: "client…");
+		/// writing needs the _write or _admin form.
 		/// </summary>
 		User FileArea(bool write)
 		{
@@ -29,8 +30,9 @@ namespace StandInServer
 			{
 				return owner;
 			}
+			string area = focusObject == "external" ? "client" : "files";
 			Membership membership = store.FindMembership(me.Login, owner.Login);
-			if (membership == null || (write && !membership.Rights.Contains("files_write") && !membership.Rights.Contains("files_admin")))
+			if (membership == null || !membership.Rights.Exists(r => r.StartsWith(area)) || (write && !membership.Rights.Contains(area + "_write") && !membership.Rights.Contains(area + "_admin")))
 			{
 				throw new Fail("Access denied");
 			}

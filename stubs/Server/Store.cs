@@ -236,20 +236,21 @@ namespace StandInServer
 
 		#region Seed data
 		/// <summary>
-		/// Largest base rights per type; also the base rights a new account of that type gets.
-		/// Types: 0 teacher, 1 pupil, 2 partner, 15 system admin, 16 institution, 18 group, 19 class.
+		/// Largest base rights per type; also the base rights a new account of that type gets. A right
+		/// is "<area>" (read), "<area>_write" or "<area>_admin"; "client" is the area of the panel
+		/// (focus external), "files" the one of the file storage. Types: 0 teacher, 1 pupil, 2 partner, 15 system admin, 16 institution, 18 group, 19 class.
 		/// </summary>
 		public static List<string> MaxBaseRights(int type)
 		{
 			if (type == 16)
 			{
-				return new List<string> { "admin", "files", "members", "messenger" };
+				return new List<string> { "admin", "files", "client", "members", "messenger" };
 			}
 			if (type == 17 || type == 18 || type == 19 || type == 20)
 			{
-				return new List<string> { "files", "members", "messenger" };
+				return new List<string> { "files", "client", "members", "messenger" };
 			}
-			return new List<string> { "files", "messenger", "members", "profile", "notes", "calendar", "addresses", "tasks" };
+			return new List<string> { "files_admin", "client_admin", "messenger", "members", "profile_write", "notes_write", "calendar_write", "addresses_write", "tasks_write" };
 		}
 
 		/// <summary>Default quotas in MB: a file area of 100 MB for persons, 500 MB for groups and classes, 1000 MB for an institution.</summary>
@@ -294,22 +295,25 @@ namespace StandInServer
 			schoolClass.Password = null;
 			schoolClass.Moderator = "t.mueller@example.org";
 
-			join(admin.Login, school, new[] { "admin_admin", "files_admin", "members", "messenger" });
+			string[] adminRights = { "admin_admin", "files_admin", "client_admin", "members", "messenger" };
+			string[] writeRights = { "files_write", "client_write", "members", "messenger" };
+			string[] readRights = { "files", "client", "members", "messenger" };
+			join(admin.Login, school, adminRights);
 			foreach (string teacher in new[] { "t.mueller@example.org", "s.schmidt@example.org" })
 			{
-				join(teacher, school, new[] { "files_write", "members", "messenger" });
+				join(teacher, school, writeRights);
 			}
 			foreach (string member in new[] { "lisa.meier@example.org", "max.schulz@example.org", "p.weber@example.org", "eva.extern@other.example" })
 			{
-				join(member, school, new[] { "files_read", "members", "messenger" });
+				join(member, school, readRights);
 			}
 			join("chess@example.org", school, new string[0]);
 			join("class5a@example.org", school, new string[0]);
-			join(admin.Login, "chess@example.org", new[] { "files_admin", "members", "messenger" });
-			join("lisa.meier@example.org", "chess@example.org", new[] { "files_write", "members", "messenger" });
-			join("t.mueller@example.org", "class5a@example.org", new[] { "files_admin", "members", "messenger" });
-			join("lisa.meier@example.org", "class5a@example.org", new[] { "files_read", "members", "messenger" });
-			join("max.schulz@example.org", "class5a@example.org", new[] { "files_read", "members", "messenger" });
+			join(admin.Login, "chess@example.org", new[] { "files_admin", "client_admin", "members", "messenger" });
+			join("lisa.meier@example.org", "chess@example.org", writeRights);
+			join("t.mueller@example.org", "class5a@example.org", new[] { "files_admin", "client_admin", "members", "messenger" });
+			join("lisa.meier@example.org", "class5a@example.org", readRights);
+			join("max.schulz@example.org", "class5a@example.org", readRights);
 			admin.Contacts.Add("t.mueller@example.org");
 			admin.Contacts.Add("lisa.meier@example.org");
 
@@ -317,12 +321,12 @@ namespace StandInServer
 			{
 				Defaults.Add(new Default { Owner = school, Kind = "quotas", Type = type, Quotas = DefaultQuotas(type) });
 				Defaults.Add(new Default { Owner = school, Kind = "base_rights", Type = type, Rights = MaxBaseRights(type) });
-				Defaults.Add(new Default { Owner = school, Kind = "member_rights", Type = 16, MemberType = type, Rights = new List<string> { type == 0 ? "files_write" : "files_read", "members", "messenger" } });
+				Defaults.Add(new Default { Owner = school, Kind = "member_rights", Type = 16, MemberType = type, Rights = new List<string>(type == 0 ? writeRights : readRights) });
 			}
 			foreach (int groupType in new[] { 18, 19 })
 			{
-				Defaults.Add(new Default { Owner = school, Kind = "member_rights", Type = groupType, MemberType = 0, Rights = new List<string> { "files_admin", "members", "messenger" } });
-				Defaults.Add(new Default { Owner = school, Kind = "member_rights", Type = groupType, MemberType = 1, Rights = new List<string> { "files_read", "members", "messenger" } });
+				Defaults.Add(new Default { Owner = school, Kind = "member_rights", Type = groupType, MemberType = 0, Rights = new List<string> { "files_admin", "client_admin", "members", "messenger" } });
+				Defaults.Add(new Default { Owner = school, Kind = "member_rights", Type = groupType, MemberType = 1, Rights = new List<string>(readRights) });
 			}
 
 			Mappings.Add(new Mapping { Owner = school, Id = 1, Name = "Mathematics", Type = 0, SubType = 1 });
