@@ -40,6 +40,11 @@ namespace Webweaver
 		}
 	}
 
+	/// <summary>old name of PriveTix.WebBrowserClass</summary>
+	public class WebBrowserClass : PriveTix.WebBrowserClass
+	{
+	}
+
 	/// <summary>old name of MideTec.WebweaverErrorMessages</summary>
 	public class WebweaverErrorMessagesClass : WebweaverErrorMessages
 	{
