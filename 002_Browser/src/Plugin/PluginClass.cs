@@ -13,7 +13,6 @@ using System.Xml;
 
 using Microsoft.Win32;
 
-using WebWeaver;
 using MideTec;
 using PriveTix;
 

@@ -800,6 +800,7 @@ namespace Plugin
 					// This handler is attached only here, inside the one-time branch, so it is
 					// never added twice.
 					QuickMessengerDialog.Move += new EventHandler(QuickMessengerDialog.QuickmessengerMoved);
+					QuickMessengerDialog.FormClosing += new FormClosingEventHandler(QuickMessengerFrameClosed);
 					
 					PluginInitDone = true;
 				}

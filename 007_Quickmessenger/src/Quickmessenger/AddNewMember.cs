@@ -6,7 +6,7 @@ using System.Collections;
 using PriveTix;
 using MideTec;
 
-using Quickmessenger.Plugin;
+using Plugin;
 
 namespace Quickmessenger
 {

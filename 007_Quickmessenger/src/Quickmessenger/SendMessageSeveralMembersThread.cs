@@ -19,9 +19,9 @@ namespace Quickmessenger
         public void StartSendThread()
         {
             // A failed send counts one attempt; a successful one sets the counter straight to 3.
-            for(int i = 0; i < Quickmessenger.Plugin.PluginClass.numberOfSendingAttempts; )
+            for(int i = 0; i < global::Plugin.PluginClass.numberOfSendingAttempts; )
             {
-                i = Quickmessenger.Plugin.PluginClass.QuickMessengerDialog.FindMembersForm.SendMessage(message, recieverList) ? 3 : i + 1;
+                i = global::Plugin.PluginClass.QuickMessengerDialog.FindMembersForm.SendMessage(message, recieverList) ? 3 : i + 1;
             }
         }
     }

@@ -140,7 +140,7 @@ namespace Quickmessenger
                 System.Threading.Thread.Sleep(100);
             }
             QuickmessengerData.SendMessageIsInWork = true;
-            for (int i = 0; i < Quickmessenger.Plugin.PluginClass.numberOfSendingAttempts; )
+            for (int i = 0; i < global::Plugin.PluginClass.numberOfSendingAttempts; )
             {
                 // A failed send counts one attempt; a successful one sets the counter straight to
                 // 3.
