@@ -5,7 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Collections;
 
-using importExport;
+using ImportExport;
 using Webweaver;
 
 using PriveTix;

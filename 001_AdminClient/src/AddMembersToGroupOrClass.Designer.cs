@@ -4,7 +4,6 @@ using System;
 using System.Windows.Forms;
 using System.Drawing;
 
-using WebWeaver;
 using MideTec;
 
 #endregion

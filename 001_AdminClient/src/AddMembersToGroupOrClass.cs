@@ -7,10 +7,9 @@ using System.Linq;
 using System.Data;
 using System.Windows.Forms;
 
-using WebWeaver;
 using MideTec;
 using PriveTix;
-using PriveTix.ConfigurationClass;
+using static PriveTix.ConfigurationClass;
 
 using Plugin;
 

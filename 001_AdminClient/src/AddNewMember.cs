@@ -8,7 +8,7 @@ using System.Text;
 using System.Windows.Forms;
 using MideTec;
 using PriveTix;
-using PriveTix.ConfigurationClass;
+using static PriveTix.ConfigurationClass;
 using Plugin;
 
 namespace AdminClient {

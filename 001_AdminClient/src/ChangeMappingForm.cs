@@ -2,7 +2,7 @@ using System;
 using System.Windows.Forms;
 using MideTec;
 using PriveTix;
-using PriveTix.ConfigurationClass;
+using static PriveTix.ConfigurationClass;
 
 
 namespace AdminClient

@@ -6,7 +6,7 @@ using System.Linq;
 using System.Windows.Forms;
 
 using Plugin;
-using PriveTix.ConfigurationClass;
+using static PriveTix.ConfigurationClass;
 using MideTec;
 
 namespace AdminClient

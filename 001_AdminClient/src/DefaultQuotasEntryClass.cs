@@ -3,7 +3,7 @@ namespace AdminClient
 	/// <summary>
 	/// Default storage quotas for one role; every quota starts at zero.
 	/// </summary>
-	public class DefaultQuotasEntryClass
+	public class DefaultQuotasEntry
 	{
 		public int RoleId;
 		public long MailQuota=0;
@@ -13,8 +13,11 @@ namespace AdminClient
 		public long ImageQuota=0;
 		public long ExternalQuota=0;
 		public long CorseletsQuota=0;
+		public long LerntagebuchQuota=0;
+		public long ForumQuota=0;
+		public long BlogQuota=0;
 		
-		public DefaultQuotasEntryClass()
+		public DefaultQuotasEntry()
 		{
 		}
 	}

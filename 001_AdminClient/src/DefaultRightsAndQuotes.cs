@@ -14,7 +14,7 @@ namespace AdminClient
 	/// </summary>
 	public class DefaultRightsAndQuotes : System.Windows.Forms.Form
 	{
-		private MideTec.RightsAndQuotas defaultRightsAndQuotas;
+		private AdminClient.RightsAndQuotas defaultRightsAndQuotas;
 		
 		public DefaultRightsAndQuotes()
 		{
@@ -58,7 +58,7 @@ namespace AdminClient
 			
 			// Role 99 is never listed; role 16 is left out of the quota and base rights lists but
 			// may still appear in the member rights list.
-			foreach(MideTec.RoleEntry re in MideTec.RoleEntry.RoleEntryList)
+			foreach(AdminClient.RoleEntry re in AdminClient.RoleEntry.RoleEntryList)
 			{
 				//ist rollenabhängig für welche rolle man die Basisrechte ändern darf
 				if(re.RoleId != 99)
@@ -94,7 +94,7 @@ namespace AdminClient
 			
 			// Loaded per institution; the quota handler uses this field only as a null guard, the
 			// values themselves come from the static lists.
-			defaultRightsAndQuotas = MideTec.WebweaverUser.GetDefaultRightsAndQuotas(Plugin.PluginClass.Institution);
+			defaultRightsAndQuotas = AdminClient.WebweaverUser.GetDefaultRightsAndQuotas(Plugin.PluginClass.Institution);
 		}
 		
 		/// <summary>
@@ -129,7 +129,7 @@ namespace AdminClient
 		/// <param name="e"></param>
 		void SaveQuotasButtonClick(object sender, EventArgs e)
 		{
-			MideTec.RoleEntry role = (MideTec.RoleEntry)RoleComboBoxQuotas.SelectedItem;
+			AdminClient.RoleEntry role = (AdminClient.RoleEntry)RoleComboBoxQuotas.SelectedItem;
 		}
 
 		/// <summary>
@@ -139,14 +139,14 @@ namespace AdminClient
 		/// <param name="e"></param>
 		void BaseRightsButtonClick(object sender, EventArgs e)
 		{
-			MideTec.RoleEntry role = (MideTec.RoleEntry)RoleComboBoxBaseRights.SelectedItem;
+			AdminClient.RoleEntry role = (AdminClient.RoleEntry)RoleComboBoxBaseRights.SelectedItem;
 			
 			//Liste mit den rechten der defaultrolle für diese Institution
 			List<string> list = null;
-			MideTec.DefaultBaseRightsEntry dberIndex2d = null;
+			AdminClient.DefaultBaseRightsEntry dberIndex2d = null;
 			//finde ausgwählte Defaultrolle für die Institution
 			
-			foreach (MideTec.DefaultBaseRightsEntry dber in MideTec.RightsAndQuotas.DefaultBaseRightsList)
+			foreach (AdminClient.DefaultBaseRightsEntry dber in AdminClient.RightsAndQuotas.DefaultBaseRightsList)
 			{
 				// The first matching entry wins.
 				if (dber.RoleId == role.RoleId) {
@@ -160,7 +160,7 @@ namespace AdminClient
 				// The editor gets the role id and its current rights list; on OK the shared
 				// entry's BaseRights is replaced by NewSetRights, so the change lives in the
 				// static list.
-				MideTec.DefaultRightsInstitution dri = new MideTec.DefaultRightsInstitution(role.RoleId, list);
+				AdminClient.DefaultRightsInstitution dri = new AdminClient.DefaultRightsInstitution(role.RoleId, list);
 				if(dri.ShowDialog() == DialogResult.OK)
 					dberIndex2d.BaseRights = dri.NewSetRights;
 			}
@@ -185,16 +185,16 @@ namespace AdminClient
 		void MemberRightsButtonClick(object sender, EventArgs e)
 		{
 			//ausgewählte Rollen bestimmen
-			MideTec.RoleEntry role = (MideTec.RoleEntry)RoleComboBoxMemberRights.SelectedItem;
-			MideTec.RoleEntry member = (MideTec.RoleEntry)MemberRightsRoleComboBox.SelectedItem;
+			AdminClient.RoleEntry role = (AdminClient.RoleEntry)RoleComboBoxMemberRights.SelectedItem;
+			AdminClient.RoleEntry member = (AdminClient.RoleEntry)MemberRightsRoleComboBox.SelectedItem;
 			
 			//Liste mit den Mitgliedsrechten der defaultrolle für diese Institution
-			List<MideTec.DefaultMemberRightsEntry> listMember = MideTec.RightsAndQuotas.DefaultMemberRightsList;
+			List<AdminClient.DefaultMemberRightsEntry> listMember = AdminClient.RightsAndQuotas.DefaultMemberRightsList;
 			List<string> list = null;
-			MideTec.DefaultMemberRightsEntry dbe = null;
+			AdminClient.DefaultMemberRightsEntry dbe = null;
 			
 			//finde ausgwählte Defaultrolle und Mitgliedsrolle für die Institution
-			foreach (MideTec.DefaultMemberRightsEntry dber in listMember) {
+			foreach (AdminClient.DefaultMemberRightsEntry dber in listMember) {
 				// No break here, so if several entries match role and member type the last one is
 				// used.
 				if (dber.RoleId == role.RoleId && dber.MemberType == member.RoleId)
@@ -207,7 +207,7 @@ namespace AdminClient
 			{
 				// Same editor as for base rights, opened with both role ids; on OK the matched
 				// entry's MemberRights is replaced.
-				MideTec.DefaultRightsInstitution dri = new MideTec.DefaultRightsInstitution(role.RoleId, member.RoleId, list);
+				AdminClient.DefaultRightsInstitution dri = new AdminClient.DefaultRightsInstitution(role.RoleId, member.RoleId, list);
 				if(dri.ShowDialog() == DialogResult.OK)
 					dbe.MemberRights = dri.NewSetRights;
 			}
@@ -268,7 +268,7 @@ namespace AdminClient
 			}
 			else
 			{
-				MideTec.RoleEntry role = (MideTec.RoleEntry)RoleComboBoxQuotas.SelectedItem;
+				AdminClient.RoleEntry role = (AdminClient.RoleEntry)RoleComboBoxQuotas.SelectedItem;
 				// Saving is offered only when the admin right for the current institution is
 				// exactly "admin_admin"; any other value leaves the button disabled even with a
 				// role picked.
@@ -279,7 +279,7 @@ namespace AdminClient
 					{
 						// When no default entry or no max entry matches the role, the text boxes
 						// and labels keep whatever the previous selection left in them.
-						foreach (MideTec.DefaultQuotasEntry de in MideTec.RightsAndQuotas.DefaultQuotasList)
+						foreach (AdminClient.DefaultQuotasEntry de in AdminClient.RightsAndQuotas.DefaultQuotasList)
 						{
 							if (de.RoleId == role.RoleId) {
 								// Stored quotas are divided by 1024 for display in kB, e.g. a
@@ -295,7 +295,7 @@ namespace AdminClient
 								ForumQuotaTextBox.Text = Convert.ToString(de.ForumQuota / 1024);
 								BlogQuotaTextBox.Text = Convert.ToString(de.BlogQuota / 1024);
 								
-								foreach (MideTec.MaxQuotasEntry rqe in MideTec.WebweaverUser.MaxQuotasList)
+								foreach (AdminClient.MaxQuotasEntry rqe in AdminClient.WebweaverUser.MaxQuotasList)
 								{
 									// Max entries are matched on Type against the role id, not on
 									// a RoleId field.
@@ -407,7 +407,7 @@ namespace AdminClient
 				// The member type list is rebuilt on each pick so no stale entries stay.
 				MemberRightsRoleComboBox.Items.Clear();
 				
-				foreach(MideTec.RoleEntry re in MideTec.RoleEntry.RoleEntryList)
+				foreach(AdminClient.RoleEntry re in AdminClient.RoleEntry.RoleEntryList)
 				{
 					//ist rollenabhängig für welche rolle man die Member-Rights ändern darf
 					if(re.RoleId != 99 && re.RoleId != 17 && re.RoleId != 16 && re.CanHaveMemberships) {

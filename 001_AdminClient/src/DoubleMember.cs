@@ -3,7 +3,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.ComponentModel;
 
-using importExport;
+using ImportExport;
 using MideTec;
 using PriveTix;
 

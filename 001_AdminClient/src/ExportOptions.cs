@@ -146,14 +146,14 @@ namespace AdminClient
 			InitializeComponent();
 			// This must follow InitializeComponent, which creates the controls; these resource
 			// strings replace the designer's fixed labels.
-			MainGroupBox.Text = ZenreniaResources.GetString( "Admin.ExportOptionsForm.GroupBox.Text" );
-			ExportAllMembersInSingleFileRadioButton.Text = ZenreniaResources.GetString( "ExportAllMembersInSingleFileRadioButton.Text" );
-			ExportRoleCheckBox.Text = ZenreniaResources.GetString( "ExportRoleCheckBox.Text" );
-			ExportMembersInInstitutionStructureRadioButton.Text = ZenreniaResources.GetString( "ExportMembersInInstitutionStructureRadioButton.Text" );
-			ExportShownMembersIntoOneFileRadioButton.Text = ZenreniaResources.GetString( "Admin.ExportOptionsForm.ExportShownMembersIntoOneFileCheckBox.Text" );
-			OKButton.Text = ZenreniaResources.GetString( "Admin.ExportOptions.OkButton.Text" );
-			DismissButton.Text = ZenreniaResources.GetString( "DismissButton.Text" );
-			Text = ZenreniaResources.GetString( "Admin.ExportOptionsTitle.Text" );
+			MainGroupBox.Text = WebweaverResources.GetString( "Admin.ExportOptionsForm.GroupBox.Text" );
+			ExportAllMembersInSingleFileRadioButton.Text = WebweaverResources.GetString( "ExportAllMembersInSingleFileRadioButton.Text" );
+			ExportRoleCheckBox.Text = WebweaverResources.GetString( "ExportRoleCheckBox.Text" );
+			ExportMembersInInstitutionStructureRadioButton.Text = WebweaverResources.GetString( "ExportMembersInInstitutionStructureRadioButton.Text" );
+			ExportShownMembersIntoOneFileRadioButton.Text = WebweaverResources.GetString( "Admin.ExportOptionsForm.ExportShownMembersIntoOneFileCheckBox.Text" );
+			OKButton.Text = WebweaverResources.GetString( "Admin.ExportOptions.OkButton.Text" );
+			DismissButton.Text = WebweaverResources.GetString( "DismissButton.Text" );
+			Text = WebweaverResources.GetString( "Admin.ExportOptionsTitle.Text" );
 		}
 		void ExportAllMembersInSingleFileRadioButtonCheckedChanged( object sender, EventArgs e )
 		{

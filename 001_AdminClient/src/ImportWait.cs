@@ -6,7 +6,7 @@ using System.Text;
 using MideTec;
 
 using PriveTix;
-using PriveTix.ConfigurationClass;
+using static PriveTix.ConfigurationClass;
 using Plugin;
 
 namespace AdminClient

@@ -8,9 +8,9 @@ using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 
-using WebWeaver;
+using Webweaver;
 using Microsoft.Win32;
-using importExport;
+using ImportExport;
 
 #endregion
 

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using importExport;
+using ImportExport;
 
 namespace AdminClient
 {

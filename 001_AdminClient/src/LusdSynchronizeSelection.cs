@@ -1708,7 +1708,7 @@ namespace AdminClient
                                     // taken off the delete list, matched by UidIndex. The break
                                     // right after Remove stops the foreach from continuing over a
                                     // list it has changed.
-                                    foreach (var teacher in showDialog.removeFromDeleteTeacherList)
+                                    foreach (WebweaverUser teacher in showDialog.removeFromDeleteTeacherList)
                                     {
                                         var deleteTeacher = GetTeacherData(teacher);
                                         foreach (var notDeleteTeacher in deleteTeacherList)
@@ -1741,7 +1741,7 @@ namespace AdminClient
                                         newPupilList.Add(singlePupil);
                                     }
 
-                                    foreach (var ignorePupil in showDialog.removeFromDeletePupilList)
+                                    foreach (WebweaverUser ignorePupil in showDialog.removeFromDeletePupilList)
                                     {
                                         foreach (var deletePupil in deletePupilList)
                                         {

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Data.OleDb;
 using System.Windows.Forms;
 using System.Text.RegularExpressions;
-using ConfigurationService;
 using MideTec;
 
 namespace AdminClient

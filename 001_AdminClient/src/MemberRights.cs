@@ -4,8 +4,6 @@ using System.Windows.Forms;
 using System.Drawing;
 using PriveTix;
 using MideTec;
-using MideTec.ClientSSLConnection;
-using MideTec.NewProtocol;
 
 namespace AdminClient
 {

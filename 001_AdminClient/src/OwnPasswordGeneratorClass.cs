@@ -4,18 +4,18 @@ namespace AdminClient
 	
 	using System;
 	using Webweaver;
-	using Webweaver.MainForm;
+	using static Webweaver.MainForm;
 	#endregion
 
-	public class OwnPasswordGeneratorClass
+	public class OwnPasswordGenerator
 	{
 		private static string AllowedUpperCharString = "ABCDEFGHJKLMNPQRSTUVWXYZ";
 		private static string AllowedLowerCharString = "abcdefghijkmnopqrstuvwxyz";
 		private static string AllowedNumberCharString = "01234567890";
-		public OwnPasswordGeneratorClass()
+		public OwnPasswordGenerator()
 		{
 		}
-		public static string GeneratePassword(int Length)
+		public string GeneratePassword(int Length)
 		{
 			string Password = "";
             for(int i = 0; i <= Length-1; i++)
@@ -52,7 +52,7 @@ namespace AdminClient
 
 		}
 		
-		public static string GeneratePassword()
+		public string GeneratePassword()
 		{
 			return GeneratePassword(8);
 		}

@@ -10,7 +10,7 @@ namespace AdminClient
         /// The lists are static, so every new RightsAndQuotas instance replaces them with empty
         /// lists and discards what earlier instances loaded.
         /// </summary>
-        public static List<MideTec.DefaultQuotasEntry> DefaultQuotasList { get; set; }
+        public static List<AdminClient.DefaultQuotasEntry> DefaultQuotasList { get; set; }
         public static List<DefaultBaseRightsEntry> DefaultBaseRightsList { get; set; }
         public static List<DefaultMemberRightsEntry> DefaultMemberRightsList { get; set; }
 
@@ -19,7 +19,7 @@ namespace AdminClient
         /// </summary>
         public RightsAndQuotas()
         {
-            DefaultQuotasList = new List<MideTec.DefaultQuotasEntry>();
+            DefaultQuotasList = new List<AdminClient.DefaultQuotasEntry>();
             DefaultBaseRightsList = new List<DefaultBaseRightsEntry>();
             DefaultMemberRightsList = new List<DefaultMemberRightsEntry>();
         }

@@ -6,7 +6,7 @@ using System.IO;
 using System.Windows.Forms;
 using Plugin;
 using PriveTix;
-using PriveTix.ConfigurationClass;
+using static PriveTix.ConfigurationClass;
 using MideTec;
 #endregion
 

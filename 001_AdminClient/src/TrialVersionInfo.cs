@@ -2,7 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using PriveTix.ConfigurationClass;
+using static PriveTix.ConfigurationClass;
 using MideTec;
 namespace AdminClient
 {
