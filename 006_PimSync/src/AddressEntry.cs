@@ -1,5 +1,4 @@
 using System;
-using WebWeaver;
 using System.Collections;
 namespace PimSync
 {

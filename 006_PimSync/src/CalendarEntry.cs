@@ -4,7 +4,6 @@ using Microsoft.Office.Interop.Outlook;
 
 using MideTec;
 using DDay.iCal;
-using DDay.iCal.Serialization.iCalendar;
 using DDay.iCal.Serialization;
 using System.Collections.Generic;
 using System.Globalization;

@@ -1,4 +1,4 @@
-using PimSync.Plugin;
+using Plugin;
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using MideTec;
+using ZenreniaResources = MideTec.WebweaverResources;
 
 namespace PimSync
 {

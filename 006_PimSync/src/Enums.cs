@@ -41,7 +41,32 @@ namespace PimSync {
         NotChangeableOnServer,
         NotWriteableToServer,
         NotEarsableOnServer,
-        NoSync
+        NoSync,
+
+        // A new server address whose name matches a PIM address: the user decides
+        WriteToServerManual,
+
+        // Other names the sync code uses for the modes above
+        WriteToClient = WriteToPIM,
+        NoChange = NothingToDo,
+        NoChanged = NothingToDo,
+        Ok = NothingToDo,
+        OutlookAdd = NothingToDo
+    }
+
+    #endregion
+
+    #region public class Syncing
+
+    /// <summary>
+    /// Codes stored in PimEntry.PIMType (the SyncObjectType numbers).
+    /// </summary>
+    public class Syncing
+    {
+        public enum SYNC_TYPE
+        {
+            NOTE_SYNC_TYPE = 2
+        }
     }
 
     #endregion

@@ -26,6 +26,8 @@ namespace PimSync
 		
 		void OKButtonClick(object sender, EventArgs e)
 		{
+			// As a dialog it answers OK only when automatic generation was chosen.
+			this.DialogResult = this.UseAutomaticDatabaseGenerationRadioButton.Checked ? DialogResult.OK : DialogResult.Cancel;
 			this.Hide();
 		}
 		

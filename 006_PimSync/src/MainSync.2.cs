@@ -2,14 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
-using WebWeaver;
-using WebWeaverClient;
-using WebWeaverRPC;
-using WebWeaverRPC.communication;
-using WebWeaverRPC.parameter;
-using WebWeaverRPC.typeDefinition;
+using PriveTix;
 using Outlook = Microsoft.Office.Interop.Outlook;
-using PriveTix.ConfigurationClass;
+using static PriveTix.ConfigurationClass;
 using MideTec;
 using Plugin;
 
@@ -233,7 +228,7 @@ namespace PimSync
                 // Each configuration goes into the list for its ObjectType; types other than
                 // address, calendar, notes and tasks are not shown. An item is pre-checked only
                 // when its selection is being kept and Selected is true.
-                foreach (Plugin.SyncObject obj in PluginClass.syncConfigurationList)
+                foreach (SyncObject obj in PluginClass.syncConfigurationList)
                 {
                     if (obj.ObjectType == "address")
                     {

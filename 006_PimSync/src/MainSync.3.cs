@@ -390,7 +390,7 @@ namespace PimSync
                                     if(notesEntriesHashtable.Count > 	0 &&
                                         outlookEntries.Count > 0)
                                     {
-                                        SingleDatabaseGenerator generateDatabaseForm = new SingleDatabaseGenerator(currentSelectedSyncItem, ziel, 1);
+                                        SingleDatabaseGenerator generateDatabaseForm = new SingleDatabaseGenerator(currentSelectedSyncItem, ziel, 2);
                                         if (generateDatabaseForm.ShowDialog() == DialogResult.OK)
                                         {
                                             DatabaseGenerator generateDatabase = new DatabaseGenerator();

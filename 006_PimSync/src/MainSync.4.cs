@@ -1,19 +1,15 @@
 using System;
 using System.Windows.Forms;
 using System.Collections;
-using PriveTix.ConfigurationClass;
+using static PriveTix.ConfigurationClass;
 using PriveTix;
 using MideTec;
 using System.IO;
 using DDay.iCal;
-using DDay.iCal.Serialization.iCalendar;
 using DDay.iCal.DataTypes;
 using System.Resources;
-using MideTec.Classes;
 using IOFile = System.IO.File;
-using System.ServiceProcess;
 using System.Collections.Generic;
-using SecurityManager;
 
 namespace PimSync
 {

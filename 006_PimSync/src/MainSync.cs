@@ -182,7 +182,7 @@ namespace PimSync
                     return;
                 }
 
-                AutomaticSyncProgress progressDialog = null;
+                AutomaticSyncProgressForm progressDialog = null;
 
                 Microsoft.Office.Interop.Outlook.Application OutlookApp = null;
 
@@ -218,7 +218,7 @@ namespace PimSync
                                 this.NotesCheckedListBox.CheckedItems.Count + 
                                 this.TasksCheckedListBox.CheckedItems.Count);
 
-                    progressDialog = new AutomaticSyncProgress();
+                    progressDialog = new AutomaticSyncProgressForm();
 
                     progressDialog.MainProgressBar.Maximum = maxSelected;
 

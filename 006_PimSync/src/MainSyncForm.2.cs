@@ -7,19 +7,15 @@ using System.Windows.Forms;
 using Outlook = Microsoft.Office.Interop.Outlook;
 
 using DDay.iCal;
-using DDay.iCal.Serialization.iCalendar;
 
 using PriveTix;
-using PriveTix.ConfigurationClass;
-using Mapi;
+using static PriveTix.ConfigurationClass;
 using MideTec;
-using SecurityManager.ClientLibrary;
 
 namespace PimSync
 {
 	public partial class MainSync : Form
 	{
-        public int numberOfActualEntries;
         #region Webweaver entries manipulations
 
         /// <summary>

@@ -6,11 +6,9 @@ using System.Collections;
 using System.Collections.Generic;
 using DDay.iCal;
 using Microsoft.Office.Interop.Outlook;
-using PopulationLibrary;
 using MideTec;
 using PriveTix;
-using PriveTix.ConfigurationClass;
-using SecurityManager;
+using static PriveTix.ConfigurationClass;
 
 namespace PimSync
 {

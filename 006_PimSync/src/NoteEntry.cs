@@ -108,7 +108,7 @@ namespace PimSync
 
                 noteEntry.ModifiedData.Role = System.Convert.ToInt32(modifiedUser["type"].ToString());
             }
-            catch (Exception)
+            catch (System.Exception)
             {
             } //    End of try catch for created and modified
 

@@ -6,7 +6,7 @@ namespace PimSync
     using System.Windows.Forms;
     using Plugin;
     using MideTec;
-    using PriveTix.ConfigurationClass;
+    using static PriveTix.ConfigurationClass;
 
     /// <summary>
     /// Settings dialog with one tab per data kind. Each tab pairs a login list with a target path

@@ -6,7 +6,7 @@ namespace PimSync {
 
     #region using
 
-    using PriveTix.ConfigurationClass;
+    using static PriveTix.ConfigurationClass;
     using MideTec;
 
     #endregion

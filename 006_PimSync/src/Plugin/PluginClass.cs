@@ -41,7 +41,7 @@ namespace Plugin
 		
 		public static AutomaticSyncThread syncThread;
 		
-		public static GenerateDatabaseProcess generateProcessForm;
+		public static GenerateDatabaseProcessForm generateProcessForm;
 		public static int numberOFMaxCalendarEntriesSendingToPlattform = 1200;
 		
 		//Normal Settings Panel
@@ -103,8 +103,6 @@ namespace Plugin
 		
 		public void InitPlugin()
 		{
-			WebweaverSettingsClass l = ConfigurationClass.WebweaverConfiguration;
-			
 			PluginClass.nameOfPlugin = WebweaverResources.GetString("PimSync.NameOfPlugin.Text");
 			
 			// handle the icons

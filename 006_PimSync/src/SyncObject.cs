@@ -2,7 +2,7 @@ using System;
 
 namespace PimSync
 {
-	public class SyncObjectClass
+	public class SyncObject
 	{
         public string CurrentUserLogin;
 		public string Login;
@@ -14,7 +14,7 @@ namespace PimSync
 		public string PIMName;
 		public bool Selected;
 		
-		public SyncObjectClass()
+		public SyncObject()
 		{
 			this.PIMName = "Outlook";
 		}
