@@ -53,7 +53,7 @@ namespace StandInServer
 			return "<?xml version=\"1.0\" encoding=\"UTF-8\"?>"
 				+ "<SOAP-ENV:Envelope xmlns:SOAP-ENV=\"http://schemas.xmlsoap.org/soap/envelope/\" xmlns:xsd=\"http://www.w3.org/2001/XMLSchema\" xmlns:xsi=\"" + Xsi + "\""
 				+ " SOAP-ENV:encodingStyle=\"http://schemas.xmlsoap.org/soap/encoding/\"><SOAP-ENV:Body>"
-				+ "<ns1:" + call.LocalName + "Response xmlns:ns1=\"urn:WebWeaver\"><results xsi:type=\"xsd:string\">"
+				+ "<ns1:" + call.LocalName + "Response xmlns:ns1=\"urn:stand-in\"><results xsi:type=\"xsd:string\">"
 				+ result.Replace("&", "&amp;").Replace("<", "&lt;").Replace(">", "&gt;").Replace("\r", "&#13;")
 				+ "</results></ns1:" + call.LocalName + "Response></SOAP-ENV:Body></SOAP-ENV:Envelope>";
 		}
