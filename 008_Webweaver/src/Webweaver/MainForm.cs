@@ -88,7 +88,6 @@ namespace Webweaver
 			ModuleButtonPanel.AutoSize = true;
 			ModuleButtonPanel.AutoSizeMode = AutoSizeMode.GrowAndShrink;
 			ModuleButtonPanel.WrapContents = false;
-			ModuleButtonPanel.Dock = DockStyle.Fill;
 			Controls.Add(ModuleButtonPanel);
 
 			MainButton.Size = new Size(WebweaverConfigurationClass.buttonSizeInSkin + 8, WebweaverConfigurationClass.buttonSizeInSkin + 8);
