@@ -130,7 +130,7 @@ namespace StandInServer
 					{
 						throw new Fail("Access denied.");
 					}
-					logins = store.Memberships.FindAll(m => m.Group == group.Login).ConvertAll(m => m.Member);
+					logins = store.Memberships.FindAll(m => m.Group == group.Login && store.FindUser(m.Member).Password != null).ConvertAll(m => m.Member);
 				}
 				foreach (string login in logins)
 				{
