@@ -228,12 +228,15 @@ namespace StandInServer
 			{
 				throw new Fail("You cannot modify yourself");
 			}
+			if (c.Arg("member_rights") != null && membership == null)
+			{
+				throw new Fail("User is not a member");
+			}
+			// "" removes the moderator or base user; checked before anything changes
+			string moderator = String.IsNullOrEmpty(c.Arg("moderator")) ? c.Arg("moderator") : Find(c.Arg("moderator")).Login;
+			string baseUser = String.IsNullOrEmpty(c.Arg("base_user")) ? c.Arg("base_user") : Find(c.Arg("base_user")).Login;
 			if (c.Arg("member_rights") != null)
 			{
-				if (membership == null)
-				{
-					throw new Fail("User is not a member");
-				}
 				membership.Rights = SplitRights(c.Arg("member_rights"));
 			}
 			if (c.Arg("fullname") != null)
@@ -249,13 +252,13 @@ namespace StandInServer
 			{
 				user.BaseRights = SplitRights(c.Arg("base_rights"));
 			}
-			if (c.Arg("moderator") != null)
+			if (moderator != null)
 			{
-				user.Moderator = c.Arg("moderator") == "" ? null : Find(c.Arg("moderator")).Login;
+				user.Moderator = moderator == "" ? null : moderator;
 			}
-			if (c.Arg("base_user") != null)
+			if (baseUser != null)
 			{
-				user.BaseUser = c.Arg("base_user") == "" ? null : Find(c.Arg("base_user")).Login;
+				user.BaseUser = baseUser == "" ? null : baseUser;
 			}
 			Int32.TryParse(c.Arg("mapping1") ?? user.Mapping1.ToString(), out user.Mapping1);
 			Int32.TryParse(c.Arg("mapping2") ?? user.Mapping2.ToString(), out user.Mapping2);

@@ -60,6 +60,7 @@ namespace StandInServer
 	public partial class Functions
 	{
 		static readonly string[] ProfileFields = { "title", "gender", "firstname", "lastname", "fullname", "birthday", "emailaddress", "homecity", "homepostalcode", "homestate", "homephone", "homefax", "mobilephone", "hobby", "notes", "webpage", "company", "companytype", "subjects", "jobtitle", "jobtitle2" };
+		/// <summary>Error texts the client translates; errno = position + 2 ("1" for any other text).</summary>
 		static readonly string[] Errors = { "Access denied.", "Session key not valid.", "Invalid username", "User not found", "User is already a member", "User is not a member", "You cannot modify yourself", "You cannot delete yourself", "Could not create user", "Mapping not found or access denied", "Mapping not empty", "File not found", "Folder not found" };
 
 		readonly Store store;
