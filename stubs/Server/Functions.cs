@@ -133,6 +133,8 @@ namespace StandInServer
 						reply["session_id"] = "";
 						reply["error"] = e.Message;
 						reply["errno"] = (Array.IndexOf(Errors, e.Message) + 2).ToString();
+						// a call may have changed something before it failed
+						changed = true;
 					}
 					replies.Add(reply);
 				}
