@@ -1,7 +1,7 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using PriveTix.ConfigurationClass;
+using static PriveTix.ConfigurationClass;
 using MideTec;
 
 namespace Panel {

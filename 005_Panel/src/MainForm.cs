@@ -517,7 +517,8 @@ namespace Panel {
 			// 
 			// folderIconList
 			// 
-			this.folderIconList.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("folderIconList.ImageStream")));
+			// Mono neither writes nor reads ImageListStreamer resources, so the three icons are kept as single images.
+			this.folderIconList.Images.AddRange(new System.Drawing.Image[] { (System.Drawing.Image)resources.GetObject("folder.png"), (System.Drawing.Image)resources.GetObject("folder_open.png"), (System.Drawing.Image)resources.GetObject("root_flipchart.gif") });
 			this.folderIconList.TransparentColor = System.Drawing.Color.Transparent;
 			this.folderIconList.Images.SetKeyName(0, "folder.png");
 			this.folderIconList.Images.SetKeyName(1, "folder_open.png");

@@ -468,6 +468,7 @@ namespace Panel
                 // empty and the subtree scan is skipped.
                 if (!panelFolderExists)
                 {
+                    rootFolder.FolderInformation = panelFolder;
                     rootNodes.Add(rootFolder);
                     // The dictionary is keyed by login and Add throws on a key already present, so
                     // RemoveFileStructure must run before the same login is built again; here that

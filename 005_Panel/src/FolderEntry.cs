@@ -5,20 +5,24 @@ using System.Text;
 using System.Xml.Serialization;
 using System.Windows.Forms;
 using System.Collections;
+using System.Collections.Generic;
 using Plugin;
+using MideTec;
+using PriveTix;
 using Webweaver;
+using PluginClass = Plugin.PluginClass;
 
 namespace Panel
 {
 	/// <summary>
-	/// Summary description for FolderEntryClass.
+	/// Summary description for FolderEntry.
 	/// </summary>
-	public class FolderEntryClass
+	public class FolderEntry
 	{
 		/// <summary>
 		/// The intended constructor
 		/// </summary>
-		public FolderEntryClass()
+		public FolderEntry()
 		{
 		}
 		
@@ -26,9 +30,9 @@ namespace Panel
 		
 		public string Description = "";
 		
-		public UserEntryClass ModifiedUser;
+		public UserEntry ModifiedUser;
 		
-		public UserEntryClass CreationUser;
+		public UserEntry CreationUser;
 		
 		public long FolderSize = 0;
 		
@@ -36,15 +40,15 @@ namespace Panel
 		
 		public string Rights = "";
 		
-		public ArrayList UploadNotificationsList;
+		public List<NotificationUser> UploadNotificationsList;
 		
 		public int OwnerUploadNotification;
 		
 		public string Id = "";
 		
-		public int Writeable;
+		public bool Writeable;
 		
-		public int Readable;
+		public bool Readable;
 		
 		public string Login;
 		
@@ -58,20 +62,20 @@ namespace Panel
 		/// <param name="NewFolderName">The name of the new folder.</param>
 		/// <param name="Description">The description of the new folder.</param>
 		/// <returns>The short information of the new folder or null, if an error occured</returns>
-		public static FolderEntryClass CreateFolder(string CurrentFolderId, string Login, string NewFolderName, string Description)
+		public static FolderEntry CreateFolder(string CurrentFolderId, string Login, string NewFolderName, string Description)
 		{
 			//Update the available quota space
 			
 			Webweaver.HandleWebWeaverWebServiceResponseClass HandleWebWeaverWebServiceResponseVariable = null;
 			
-			for (int i = 0; i <= Plugin.PluginClass.PanelForm.FileInformation.QuotaList.Count - 1; i++)
+			for (int i = 0; i <= Plugin.PluginClass.PanelForm.FileInformation.quotaList.Count - 1; i++)
 			{
-				Panel.QuotaEntryClass QuotaEntryVariable = (QuotaEntryClass) Plugin.PluginClass.PanelForm.FileInformation.QuotaList[i];
+				QuotaEntry QuotaEntryVariable = (QuotaEntry) Plugin.PluginClass.PanelForm.FileInformation.quotaList[i];
 				if (QuotaEntryVariable.Login.Equals(Login))
 				{
 					if ((QuotaEntryVariable.UsedQuota + 4096) > QuotaEntryVariable.MaxQuota)
 					{
-						Webweaver.WebweaverResourcesClass websweaver_resource_manager = new Webweaver.WebweaverResourcesClass(typeof(Panel.FolderEntryClass));
+						Webweaver.WebweaverResourcesClass websweaver_resource_manager = new Webweaver.WebweaverResourcesClass(typeof(Panel.FolderEntry));
 						MessageBox.Show(websweaver_resource_manager.GetString("Filestorage.NotEnoughSpaceAvaiableForFolderCreation.Text"), websweaver_resource_manager.GetString("Filestorage.NotEnoughSpaceAvaiableForUpload.Title"), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Stop);
 						return null;
 					}
@@ -159,18 +163,18 @@ namespace Panel
 					
 					//Build new Folder class
 					System.Collections.Hashtable HashtableVariable = (System.Collections.Hashtable) HandleWebWeaverWebServiceResponseVariable.GetParameterValueFromHashTable("folder");
-					Panel.FolderEntryClass FolderEntryVariable = new Panel.FolderEntryClass();
+					Panel.FolderEntry FolderEntryVariable = new Panel.FolderEntry();
 					FolderEntryVariable.FolderName = HashtableVariable["name"].ToString();
 					FolderEntryVariable.Id = HashtableVariable["id"].ToString();
 					FolderEntryVariable.FolderSize = 4096;
 					FolderEntryVariable.Description = HashtableVariable["description"].ToString();
-					FolderEntryVariable.Readable = 1;
-					FolderEntryVariable.Writeable = 1;
+					FolderEntryVariable.Readable = true;
+					FolderEntryVariable.Writeable = true;
 					FolderEntryVariable.OwnerUploadNotification = 0;
 					FolderEntryVariable.Login = Login;
-					FolderEntryVariable.UploadNotificationsList = new ArrayList();
+					FolderEntryVariable.UploadNotificationsList = new List<NotificationUser>();
 					
-					FolderEntryVariable.CreationUser = new Panel.UserEntryClass();
+					FolderEntryVariable.CreationUser = new UserEntry();
 					FolderEntryVariable.CreationUser.Login = Webweaver.MainForm.WebweaverConfiguration.Username;
 					FolderEntryVariable.CreationUser.Name = Webweaver.MainForm.WebweaverConfiguration.UserNameInReality;
 					FolderEntryVariable.CreationUser.RoleId = Webweaver.MainForm.WebweaverConfiguration.UserRoleId;
@@ -179,29 +183,29 @@ namespace Panel
 					creation_datetime = creation_datetime.AddSeconds(sec);
 					FolderEntryVariable.CreationUser.Date = creation_datetime;
 					
-					FolderEntryVariable.ModifiedUser = new Panel.UserEntryClass();
+					FolderEntryVariable.ModifiedUser = new UserEntry();
 					FolderEntryVariable.ModifiedUser.Login = Webweaver.MainForm.WebweaverConfiguration.Username;
 					FolderEntryVariable.ModifiedUser.Name = Webweaver.MainForm.WebweaverConfiguration.UserNameInReality;
 					FolderEntryVariable.ModifiedUser.RoleId = Webweaver.MainForm.WebweaverConfiguration.UserRoleId;
 					FolderEntryVariable.ModifiedUser.Date = creation_datetime;
 					
 					//Add Folder to Global Filelist
-					Plugin.PluginClass.PanelForm.FileInformation.AllFolders.Add(FolderEntryVariable);
+					Plugin.PluginClass.PanelForm.FileInformation.allFolders.Add(FolderEntryVariable);
 					Plugin.PluginClass.PanelForm.FileInformation.InsertIntoFileStructure(FolderEntryVariable, Login);
-					for (int i = 0; i <= Plugin.PluginClass.PanelForm.FileInformation.QuotaList.Count - 1; i++)
+					for (int i = 0; i <= Plugin.PluginClass.PanelForm.FileInformation.quotaList.Count - 1; i++)
 					{
-						Panel.QuotaEntryClass QuotaEntryVariable = (QuotaEntryClass) Plugin.PluginClass.PanelForm.FileInformation.QuotaList[i];
+						QuotaEntry QuotaEntryVariable = (QuotaEntry) Plugin.PluginClass.PanelForm.FileInformation.quotaList[i];
 						if (QuotaEntryVariable.Login.Equals(Login))
 						{
-							QuotaEntryVariable = Panel.QuotaEntryClass.GetActualQuotas(Login);
+							QuotaEntryVariable = QuotaEntry.GetActualQuotas("external", Login);
 							if (QuotaEntryVariable == null)
 							{
 								return null;
 							}
 							else
 							{
-								Plugin.PluginClass.PanelForm.FileInformation.QuotaList.RemoveAt(i);
-								Plugin.PluginClass.PanelForm.FileInformation.QuotaList.Add(QuotaEntryVariable);
+								Plugin.PluginClass.PanelForm.FileInformation.quotaList.RemoveAt(i);
+								Plugin.PluginClass.PanelForm.FileInformation.quotaList.Add(QuotaEntryVariable);
 							}
 						}
 					}
@@ -228,7 +232,7 @@ namespace Panel
 						string session_id = (string) HandleWebWeaverWebServiceResponseVariable.GetParameterValueFromHashTable("session_id");
 						Webweaver.MainForm.WebweaverConfiguration.SessionId = session_id;
 						string error = (string) HandleWebWeaverWebServiceResponseVariable.GetParameterValueFromHashTable("error");
-						Webweaver.WebweaverResourcesClass websweaver_resource_manager = new Webweaver.WebweaverResourcesClass(typeof(Panel.WebweaverFileInformationClass));
+						Webweaver.WebweaverResourcesClass websweaver_resource_manager = new Webweaver.WebweaverResourcesClass(typeof(WebweaverFileInformation));
 						MessageBox.Show(Webweaver.WebweaverErrorMessagesClass.GetErrorMessage(error), websweaver_resource_manager.GetString("Messenger.ConnectionFailure.Title"), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Stop);
 					}
 					if (HandleWebWeaverWebServiceResponseVariable.GetParameterValueFromHashTable("result").Equals("FATAL"))
@@ -236,7 +240,7 @@ namespace Panel
 						string session_id = (string) HandleWebWeaverWebServiceResponseVariable.GetParameterValueFromHashTable("session_id");
 						Webweaver.MainForm.WebweaverConfiguration.SessionId = session_id;
 						string error = (string) HandleWebWeaverWebServiceResponseVariable.GetParameterValueFromHashTable("error");
-						Webweaver.WebweaverResourcesClass websweaver_resource_manager = new Webweaver.WebweaverResourcesClass(typeof(Panel.WebweaverFileInformationClass));
+						Webweaver.WebweaverResourcesClass websweaver_resource_manager = new Webweaver.WebweaverResourcesClass(typeof(WebweaverFileInformation));
 						MessageBox.Show(Webweaver.WebweaverErrorMessagesClass.GetErrorMessage(error), websweaver_resource_manager.GetString("Messenger.ConnectionFailure.Title"), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Stop);
 					}
 					return null;
@@ -245,7 +249,7 @@ namespace Panel
 			catch (Exception Exeption)
 			{
 				Plugin.PluginClass.PanelForm.Cursor = Cursors.Default;
-				Webweaver.WebweaverResourcesClass websweaver_resource_manager = new Webweaver.WebweaverResourcesClass(typeof(Panel.FolderEntryClass));
+				Webweaver.WebweaverResourcesClass websweaver_resource_manager = new Webweaver.WebweaverResourcesClass(typeof(Panel.FolderEntry));
 				MessageBox.Show(websweaver_resource_manager.GetString("Admin.ConnectionFailure.Text"), websweaver_resource_manager.GetString("Admin.ConnectionFailure.Title"), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Stop);
 				return null;
 			}
@@ -262,15 +266,15 @@ namespace Panel
 		public static bool  DeleteFolder(string FolderId, string Login)
 		{
 			
-			Webweaver.WebweaverResourcesClass websweaver_resource_manager = new Webweaver.WebweaverResourcesClass(typeof(Panel.FolderEntryClass));
+			Webweaver.WebweaverResourcesClass websweaver_resource_manager = new Webweaver.WebweaverResourcesClass(typeof(Panel.FolderEntry));
 
             Webweaver.HandleWebWeaverWebServiceResponseClass HandleWebWeaverWebServiceResponseVariable = null;
 			
 			
-			for (int i = 0; i <= Plugin.PluginClass.PanelForm.FileInformation.AllFolders.Count - 1; i++)
+			for (int i = 0; i <= Plugin.PluginClass.PanelForm.FileInformation.allFolders.Count - 1; i++)
 			{
-				Panel.FolderEntryClass FolderEntryVariable = (FolderEntryClass) Plugin.PluginClass.PanelForm.FileInformation.AllFolders[i];
-				if (FolderEntryVariable.Id.Equals(FolderId) && FolderEntryVariable.Login.Equals(Login) && FolderEntryVariable.Writeable.Equals(0))
+				Panel.FolderEntry FolderEntryVariable = (FolderEntry) Plugin.PluginClass.PanelForm.FileInformation.allFolders[i];
+				if (FolderEntryVariable.Id.Equals(FolderId) && FolderEntryVariable.Login.Equals(Login) && !FolderEntryVariable.Writeable)
 				{
 					//folder is not writeable
 					string Role = "";
@@ -372,25 +376,25 @@ namespace Panel
 					//delete successful
 					string session_id = (string) HandleWebWeaverWebServiceResponseVariable.GetParameterValueFromHashTable("session_id");
 					Webweaver.MainForm.WebweaverConfiguration.SessionId = session_id;
-					for (int i = 0; i <= Plugin.PluginClass.PanelForm.FileInformation.AllFolders.Count - 1; i++)
+					for (int i = 0; i <= Plugin.PluginClass.PanelForm.FileInformation.allFolders.Count - 1; i++)
 					{
-						Panel.FolderEntryClass FolderEntryVariable = (FolderEntryClass) Plugin.PluginClass.PanelForm.FileInformation.AllFolders[i];
+						Panel.FolderEntry FolderEntryVariable = (FolderEntry) Plugin.PluginClass.PanelForm.FileInformation.allFolders[i];
 						if (FolderEntryVariable.Id.Equals(FolderId))
 						{
-							Plugin.PluginClass.PanelForm.FileInformation.AllFolders.Remove(FolderEntryVariable);
+							Plugin.PluginClass.PanelForm.FileInformation.allFolders.Remove(FolderEntryVariable);
 						}
 					}
 					Plugin.PluginClass.PanelForm.FileInformation.RemoveFolderFromFileStructure(FolderId, Login);
 					//Update Quotas
-					for (int i = 0; i <= Plugin.PluginClass.PanelForm.FileInformation.QuotaList.Count - 1; i++)
+					for (int i = 0; i <= Plugin.PluginClass.PanelForm.FileInformation.quotaList.Count - 1; i++)
 					{
-						Panel.QuotaEntryClass QuotaEntryVariable = (QuotaEntryClass) Plugin.PluginClass.PanelForm.FileInformation.QuotaList[i];
+						QuotaEntry QuotaEntryVariable = (QuotaEntry) Plugin.PluginClass.PanelForm.FileInformation.quotaList[i];
 						if (QuotaEntryVariable.Login.Equals(Login))
 						{
-							Plugin.PluginClass.PanelForm.FileInformation.QuotaList.RemoveAt(i);
+							Plugin.PluginClass.PanelForm.FileInformation.quotaList.RemoveAt(i);
 							QuotaEntryVariable.UsedQuota = QuotaEntryVariable.UsedQuota - 4096;
 							QuotaEntryVariable.FreeQuota = QuotaEntryVariable.FreeQuota + 4096;
-							Plugin.PluginClass.PanelForm.FileInformation.QuotaList.Add(QuotaEntryVariable);
+							Plugin.PluginClass.PanelForm.FileInformation.quotaList.Add(QuotaEntryVariable);
 						}
 					}
 					Plugin.PluginClass.PanelForm.Cursor = Cursors.Default;
@@ -415,7 +419,7 @@ namespace Panel
 						string session_id = (string) HandleWebWeaverWebServiceResponseVariable.GetParameterValueFromHashTable("session_id");
 						Webweaver.MainForm.WebweaverConfiguration.SessionId = session_id;
 						string error = (string) HandleWebWeaverWebServiceResponseVariable.GetParameterValueFromHashTable("error");
-						Webweaver.WebweaverResourcesClass file_information_resource_manager = new Webweaver.WebweaverResourcesClass(typeof(Panel.WebweaverFileInformationClass));
+						Webweaver.WebweaverResourcesClass file_information_resource_manager = new Webweaver.WebweaverResourcesClass(typeof(WebweaverFileInformation));
 						MessageBox.Show(Webweaver.WebweaverErrorMessagesClass.GetErrorMessage(error), file_information_resource_manager.GetString("Messenger.ConnectionFailure.Title"), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Stop);
 					}
 					if (HandleWebWeaverWebServiceResponseVariable.GetParameterValueFromHashTable("result").Equals("FATAL"))
@@ -423,7 +427,7 @@ namespace Panel
 						string session_id = (string) HandleWebWeaverWebServiceResponseVariable.GetParameterValueFromHashTable("session_id");
 						Webweaver.MainForm.WebweaverConfiguration.SessionId = session_id;
 						string error = (string) HandleWebWeaverWebServiceResponseVariable.GetParameterValueFromHashTable("error");
-						Webweaver.WebweaverResourcesClass file_information_resource_manager = new Webweaver.WebweaverResourcesClass(typeof(Panel.WebweaverFileInformationClass));
+						Webweaver.WebweaverResourcesClass file_information_resource_manager = new Webweaver.WebweaverResourcesClass(typeof(WebweaverFileInformation));
 						MessageBox.Show(Webweaver.WebweaverErrorMessagesClass.GetErrorMessage(error), file_information_resource_manager.GetString("Messenger.ConnectionFailure.Title"), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Stop);
 					}
 					return false;
@@ -519,13 +523,13 @@ namespace Panel
 					string session_id = (string) HandleWebWeaverWebServiceResponseVariable.GetParameterValueFromHashTable("session_id");
 					
 					
-                    FolderEntryClass TempFolderEntryVariable = null;
-					for (int i = 0; i <= Plugin.PluginClass.PanelForm.FileInformation.AllFolders.Count - 1; i++)
+                    FolderEntry TempFolderEntryVariable = null;
+					for (int i = 0; i <= Plugin.PluginClass.PanelForm.FileInformation.allFolders.Count - 1; i++)
 					{
-						Panel.FolderEntryClass FolderEntryVariable = (FolderEntryClass) Plugin.PluginClass.PanelForm.FileInformation.AllFolders[i];
+						Panel.FolderEntry FolderEntryVariable = (FolderEntry) Plugin.PluginClass.PanelForm.FileInformation.allFolders[i];
 						if (FolderEntryVariable.Id.Equals(FolderId) && FolderEntryVariable.Login.Equals(Login))
 						{
-							Plugin.PluginClass.PanelForm.FileInformation.AllFolders.Remove(FolderEntryVariable);
+							Plugin.PluginClass.PanelForm.FileInformation.allFolders.Remove(FolderEntryVariable);
 							TempFolderEntryVariable = FolderEntryVariable;
 						}
 					}
@@ -540,7 +544,7 @@ namespace Panel
 					TempFolderEntryVariable.ModifiedUser.Name = Webweaver.MainForm.WebweaverConfiguration.UserNameInReality;
 					TempFolderEntryVariable.ModifiedUser.RoleId = Webweaver.MainForm.WebweaverConfiguration.UserRoleId;
 					
-					Plugin.PluginClass.PanelForm.FileInformation.AllFolders.Add(TempFolderEntryVariable);
+					Plugin.PluginClass.PanelForm.FileInformation.allFolders.Add(TempFolderEntryVariable);
 					Plugin.PluginClass.PanelForm.FileInformation.ChangeInFileStructure(TempFolderEntryVariable, Login);
 					
 					Plugin.PluginClass.PanelForm.Cursor = Cursors.Default;
@@ -566,7 +570,7 @@ namespace Panel
 						string session_id = (string) HandleWebWeaverWebServiceResponseVariable.GetParameterValueFromHashTable("session_id");
 						Webweaver.MainForm.WebweaverConfiguration.SessionId = session_id;
 						string error = (string) HandleWebWeaverWebServiceResponseVariable.GetParameterValueFromHashTable("error");
-						Webweaver.WebweaverResourcesClass websweaver_resource_manager = new Webweaver.WebweaverResourcesClass(typeof(Panel.WebweaverFileInformationClass));
+						Webweaver.WebweaverResourcesClass websweaver_resource_manager = new Webweaver.WebweaverResourcesClass(typeof(WebweaverFileInformation));
 						MessageBox.Show(Webweaver.WebweaverErrorMessagesClass.GetErrorMessage(error), websweaver_resource_manager.GetString("Messenger.ConnectionFailure.Title"), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Stop);
 					}
 					if (HandleWebWeaverWebServiceResponseVariable.GetParameterValueFromHashTable("result").Equals("FATAL"))
@@ -574,7 +578,7 @@ namespace Panel
 						string session_id = (string) HandleWebWeaverWebServiceResponseVariable.GetParameterValueFromHashTable("session_id");
 						Webweaver.MainForm.WebweaverConfiguration.SessionId = session_id;
 						string error = (string) HandleWebWeaverWebServiceResponseVariable.GetParameterValueFromHashTable("error");
-						Webweaver.WebweaverResourcesClass websweaver_resource_manager = new Webweaver.WebweaverResourcesClass(typeof(Panel.WebweaverFileInformationClass));
+						Webweaver.WebweaverResourcesClass websweaver_resource_manager = new Webweaver.WebweaverResourcesClass(typeof(WebweaverFileInformation));
 						MessageBox.Show(Webweaver.WebweaverErrorMessagesClass.GetErrorMessage(error), websweaver_resource_manager.GetString("Messenger.ConnectionFailure.Title"), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Stop);
 					}
 					return false;
@@ -584,7 +588,7 @@ namespace Panel
 			catch (Exception Exeption)
 			{
 				Plugin.PluginClass.PanelForm.Cursor = Cursors.Default;
-				Webweaver.WebweaverResourcesClass websweaver_resource_manager = new Webweaver.WebweaverResourcesClass(typeof(Panel.FolderEntryClass));
+				Webweaver.WebweaverResourcesClass websweaver_resource_manager = new Webweaver.WebweaverResourcesClass(typeof(Panel.FolderEntry));
 				MessageBox.Show(websweaver_resource_manager.GetString("Admin.ConnectionFailure.Text"), websweaver_resource_manager.GetString("Admin.ConnectionFailure.Title"), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Stop);
 				return false;
 			}
@@ -602,7 +606,7 @@ namespace Panel
 		public static bool ChangeFolderName(string Login, string FolderId, string NewName)
 		{
 			
-			Webweaver.WebweaverResourcesClass websweaver_resource_manager = new Webweaver.WebweaverResourcesClass(typeof(Panel.FileEntryClass));
+			Webweaver.WebweaverResourcesClass websweaver_resource_manager = new Webweaver.WebweaverResourcesClass(typeof(Panel.FileEntry));
 
 			Webweaver.HandleWebWeaverWebServiceResponseClass HandleWebWeaverWebServiceResponseVariable = null;
 			
@@ -676,14 +680,14 @@ namespace Panel
 					
 					
 					//Update the id of the folder and its subfolders and its contained files
-					Panel.FolderEntryClass TempFolderEntryVariable = null;
+					Panel.FolderEntry TempFolderEntryVariable = null;
 					string OldId = "";
-					for (int i = 0; i <= Plugin.PluginClass.PanelForm.FileInformation.AllFolders.Count - 1; i++)
+					for (int i = 0; i <= Plugin.PluginClass.PanelForm.FileInformation.allFolders.Count - 1; i++)
 					{
-						Panel.FolderEntryClass FolderEntryVariable = (FolderEntryClass) Plugin.PluginClass.PanelForm.FileInformation.AllFolders[i];
+						Panel.FolderEntry FolderEntryVariable = (FolderEntry) Plugin.PluginClass.PanelForm.FileInformation.allFolders[i];
 						if (FolderEntryVariable.Id.Equals(FolderId) && FolderEntryVariable.Login.Equals(Login))
 						{
-							Plugin.PluginClass.PanelForm.FileInformation.AllFolders.Remove(FolderEntryVariable);
+							Plugin.PluginClass.PanelForm.FileInformation.allFolders.Remove(FolderEntryVariable);
 							TempFolderEntryVariable = FolderEntryVariable;
 							OldId = FolderEntryVariable.Id;
 						}
@@ -697,12 +701,12 @@ namespace Panel
 					string NewPathOfFolder = TempFolderEntryVariable.Id.Substring(0, TempFolderEntryVariable.Id.LastIndexOf(',') + 1);
 					TempFolderEntryVariable.Id = NewPathOfFolder + NewName;
 					
-					System.Collections.ArrayList GoodFolderList = new ArrayList();
+					List<FolderEntry> GoodFolderList = new List<FolderEntry>();
 					System.Collections.ArrayList BadFolderList = new ArrayList();
 					
-					for (int i = 0; i <= Plugin.PluginClass.PanelForm.FileInformation.AllFolders.Count - 1; i++)
+					for (int i = 0; i <= Plugin.PluginClass.PanelForm.FileInformation.allFolders.Count - 1; i++)
 					{
-						Panel.FolderEntryClass FolderEntryVariable = (FolderEntryClass) Plugin.PluginClass.PanelForm.FileInformation.AllFolders[i];
+						Panel.FolderEntry FolderEntryVariable = (FolderEntry) Plugin.PluginClass.PanelForm.FileInformation.allFolders[i];
 						if (! FolderEntryVariable.Id.Contains(OldId) || ! FolderEntryVariable.Login.Equals(Login))
 						{
 							GoodFolderList.Add(FolderEntryVariable);
@@ -714,17 +718,17 @@ namespace Panel
 					}
 					for (int i = 0; i <= BadFolderList.Count - 1; i++)
 					{
-						Panel.FolderEntryClass FolderEntryVariable = (FolderEntryClass) BadFolderList[i];
+						Panel.FolderEntry FolderEntryVariable = (FolderEntry) BadFolderList[i];
 						FolderEntryVariable.Id = FolderEntryVariable.Id.Replace(OldId, TempFolderEntryVariable.Id);
 						GoodFolderList.Add(FolderEntryVariable);
 					}
-					Plugin.PluginClass.PanelForm.FileInformation.AllFolders = GoodFolderList;
+					Plugin.PluginClass.PanelForm.FileInformation.allFolders = GoodFolderList;
 					
-					System.Collections.ArrayList ItemList = new ArrayList();
+					List<FileEntry> ItemList = new List<FileEntry>();
 					System.Collections.ArrayList ItemList2Change = new ArrayList();
-					for (int i = 0; i <= Plugin.PluginClass.PanelForm.FileInformation.AllFiles.Count - 1; i++)
+					for (int i = 0; i <= Plugin.PluginClass.PanelForm.FileInformation.allFiles.Count - 1; i++)
 					{
-						Panel.FileEntryClass FileEntryVariable = (FileEntryClass) Plugin.PluginClass.PanelForm.FileInformation.AllFiles[i];
+						Panel.FileEntry FileEntryVariable = (FileEntry) Plugin.PluginClass.PanelForm.FileInformation.allFiles[i];
 						if (! FileEntryVariable.Id.Contains(OldId) || ! FileEntryVariable.Login.Equals(Login))
 						{
 							ItemList.Add(FileEntryVariable);
@@ -736,13 +740,13 @@ namespace Panel
 					}
 					for (int i = 0; i <= ItemList2Change.Count - 1; i++)
 					{
-						Panel.FileEntryClass FileEntryVariable = (FileEntryClass) ItemList2Change[i];
+						Panel.FileEntry FileEntryVariable = (FileEntry) ItemList2Change[i];
 						FileEntryVariable.Id = FileEntryVariable.Id.Replace(OldId, TempFolderEntryVariable.Id);
 						ItemList.Add(FileEntryVariable);
 					}
-					Plugin.PluginClass.PanelForm.FileInformation.AllFiles = ItemList;
+					Plugin.PluginClass.PanelForm.FileInformation.allFiles = ItemList;
 					
-					Plugin.PluginClass.PanelForm.FileInformation.AllFolders.Add(TempFolderEntryVariable);
+					Plugin.PluginClass.PanelForm.FileInformation.allFolders.Add(TempFolderEntryVariable);
 					
 					Plugin.PluginClass.PanelForm.FileInformation.RemoveFileStructure(Login);
 					Plugin.PluginClass.PanelForm.FileInformation.CreateLocalFileSystemStructure(Login);
@@ -771,7 +775,7 @@ namespace Panel
 						string session_id = (string) HandleWebWeaverWebServiceResponseVariable.GetParameterValueFromHashTable("session_id");
 						Webweaver.MainForm.WebweaverConfiguration.SessionId = session_id;
 						string error = (string) HandleWebWeaverWebServiceResponseVariable.GetParameterValueFromHashTable("error");
-						Webweaver.WebweaverResourcesClass file_information_resource_manager = new Webweaver.WebweaverResourcesClass(typeof(Panel.WebweaverFileInformationClass));
+						Webweaver.WebweaverResourcesClass file_information_resource_manager = new Webweaver.WebweaverResourcesClass(typeof(WebweaverFileInformation));
 						MessageBox.Show(Webweaver.WebweaverErrorMessagesClass.GetErrorMessage(error), file_information_resource_manager.GetString("Messenger.ConnectionFailure.Title"), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Stop);
 					}
 					if (HandleWebWeaverWebServiceResponseVariable.GetParameterValueFromHashTable("result").Equals("FATAL"))
@@ -779,7 +783,7 @@ namespace Panel
 						string session_id = (string) HandleWebWeaverWebServiceResponseVariable.GetParameterValueFromHashTable("session_id");
 						Webweaver.MainForm.WebweaverConfiguration.SessionId = session_id;
 						string error = (string) HandleWebWeaverWebServiceResponseVariable.GetParameterValueFromHashTable("error");
-						Webweaver.WebweaverResourcesClass file_information_resource_manager = new Webweaver.WebweaverResourcesClass(typeof(Panel.WebweaverFileInformationClass));
+						Webweaver.WebweaverResourcesClass file_information_resource_manager = new Webweaver.WebweaverResourcesClass(typeof(WebweaverFileInformation));
 						MessageBox.Show(Webweaver.WebweaverErrorMessagesClass.GetErrorMessage(error), file_information_resource_manager.GetString("Messenger.ConnectionFailure.Title"), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Stop);
 					}
 					return false;
@@ -810,14 +814,14 @@ namespace Panel
 			System.Collections.ArrayList FolderList = new ArrayList();
 			System.Collections.ArrayList FileIdList = new ArrayList();
 			
-			Panel.FolderClass FolderElements = Plugin.PluginClass.PanelForm.FileInformation.GetAllEntriesInFolder(FolderId, Login);
+			FolderData FolderElements = Plugin.PluginClass.PanelForm.FileInformation.GetAllEntriesInFolder(FolderId, Login);
 			//Check, if the subfolders shall be taken, too
 			if (CopySubFolders.Equals(true))
 			{
 				//Add all folders
 				for (int i = 0; i <= FolderElements.FolderEntries.Count - 1; i++)
 				{
-					Panel.FolderClass SingleFolder = (FolderClass) FolderElements.FolderEntries[i];
+					FolderData SingleFolder = (FolderData) FolderElements.FolderEntries[i];
 					FolderIdList.Add(SingleFolder.FolderInformation.Id);
 					FolderList.Add(SingleFolder.FolderInformation);
 				}
@@ -830,7 +834,7 @@ namespace Panel
 					string FolderPath = "";
 					for (int j = 0; j <= FolderList.Count - 1; j++)
 					{
-						Panel.FolderEntryClass FolderEntryVariable = (FolderEntryClass) FolderList[j];
+						Panel.FolderEntry FolderEntryVariable = (FolderEntry) FolderList[j];
 						if (FolderEntryVariable.Id.Equals(FolderIdList[i].ToString()))
 						{
 							FolderPath = FolderEntryVariable.FolderName;
@@ -845,7 +849,7 @@ namespace Panel
 			//Get all the files
 			for (int i = 0; i <= FolderElements.FileEntries.Count - 1; i++)
 			{
-				Panel.FileEntryClass SingleFile = (FileEntryClass) FolderElements.FileEntries[i];
+				Panel.FileEntry SingleFile = (FileEntry) FolderElements.FileEntries[i];
 				FileIdList.Add(SingleFile.Id);
 			}
 			
@@ -854,7 +858,7 @@ namespace Panel
 			
 			if (FileIdList.Count > 0)
 			{
-				return Panel.FileEntryClass.DownloadAndSaveFilesPartial(Login, FileIdList, LocalPath);
+				return Panel.FileEntry.DownloadAndSaveFilesPartial(Login, FileIdList, LocalPath);
 			}
 			return true;
 		}
@@ -874,9 +878,9 @@ namespace Panel
 			
 			for (int i = 0; i <= FolderIdList.Count - 1; i++)
 			{
-				for (int j = 0; j <= Plugin.PluginClass.PanelForm.FileInformation.AllFolders.Count - 1; j++)
+				for (int j = 0; j <= Plugin.PluginClass.PanelForm.FileInformation.allFolders.Count - 1; j++)
 				{
-					Panel.FolderEntryClass FolderEntryVariable = (FolderEntryClass) Plugin.PluginClass.PanelForm.FileInformation.AllFolders[j];
+					Panel.FolderEntry FolderEntryVariable = (FolderEntry) Plugin.PluginClass.PanelForm.FileInformation.allFolders[j];
 					if (FolderEntryVariable.Id.Equals(FolderIdList[i].ToString()) && FolderEntryVariable.Login.Equals(Login))
 					{
 						DoubleCheckedItems.Add(FolderEntryVariable);
@@ -886,14 +890,14 @@ namespace Panel
 			
 			for (int i = 0; i <= DoubleCheckedItems.Count - 1; i++)
 			{
-				Panel.FolderEntryClass SingleFolder = (FolderEntryClass) DoubleCheckedItems[i];
+				Panel.FolderEntry SingleFolder = (FolderEntry) DoubleCheckedItems[i];
 				if (! FolderNames.Contains(SingleFolder.FolderName))
 				{
 					//Check, if there are more than one folders with the same name
 					bool _DoubleFound = false;
 					for (int j = (i + 1); j <= DoubleCheckedItems.Count - 1; j++)
 					{
-						Panel.FolderEntryClass SingleFolder2 = (FolderEntryClass) DoubleCheckedItems[j];
+						Panel.FolderEntry SingleFolder2 = (FolderEntry) DoubleCheckedItems[j];
 						if (SingleFolder2.FolderName.Equals(SingleFolder.FolderName))
 						{
 							_DoubleFound = true;
@@ -906,10 +910,10 @@ namespace Panel
 					else
 					{
 						//Take the folder, which was modified latest.
-						Panel.FolderEntryClass GoodFolder = null;
+						Panel.FolderEntry GoodFolder = null;
 						for (int j = 0; j <= DoubleCheckedItems.Count - 1; j++)
 						{
-							Panel.FolderEntryClass SingleFolder2 = (FolderEntryClass) DoubleCheckedItems[j];
+							Panel.FolderEntry SingleFolder2 = (FolderEntry) DoubleCheckedItems[j];
 							if (SingleFolder2.FolderName.Equals(SingleFolder.FolderName))
 							{
 								if (GoodFolder == null)
@@ -951,9 +955,9 @@ namespace Panel
 				string SinglePath = FileIdList[i].ToString().Substring(FileIdList[i].ToString().LastIndexOf('/') + 1);
 				
 				string CurrentFileName = "";
-				for (int j = 0; j <= Plugin.PluginClass.PanelForm.FileInformation.AllFiles.Count - 1; j++)
+				for (int j = 0; j <= Plugin.PluginClass.PanelForm.FileInformation.allFiles.Count - 1; j++)
 				{
-					Panel.FileEntryClass FileEntryVariable = (FileEntryClass) Plugin.PluginClass.PanelForm.FileInformation.AllFiles[j];
+					Panel.FileEntry FileEntryVariable = (FileEntry) Plugin.PluginClass.PanelForm.FileInformation.allFiles[j];
 					if (FileEntryVariable.Id.Equals(FileIdList[i].ToString()))
 					{
 						CurrentFileName = FileEntryVariable.FileName;
@@ -974,9 +978,9 @@ namespace Panel
 					for (int j = (i + 1); j <= FileIdList.Count - 1; j++)
 					{
 						string CurrentFileName2 = "";
-						for (int k = 0; k <= Plugin.PluginClass.PanelForm.FileInformation.AllFiles.Count - 1; k++)
+						for (int k = 0; k <= Plugin.PluginClass.PanelForm.FileInformation.allFiles.Count - 1; k++)
 						{
-							Panel.FileEntryClass FileEntryVariable = (FileEntryClass) Plugin.PluginClass.PanelForm.FileInformation.AllFiles[k];
+							Panel.FileEntry FileEntryVariable = (FileEntry) Plugin.PluginClass.PanelForm.FileInformation.allFiles[k];
 							if (FileEntryVariable.Id.Equals(FileIdList[j].ToString()))
 							{
 								CurrentFileName2 = FileEntryVariable.FileName;
@@ -1041,7 +1045,7 @@ namespace Panel
 		public static bool DeleteFolderAndSubfolders(string Login, string FolderId)
 		{
 			
-			Webweaver.WebweaverResourcesClass websweaver_resource_manager = new Webweaver.WebweaverResourcesClass(typeof(Panel.FolderEntryClass));
+			Webweaver.WebweaverResourcesClass websweaver_resource_manager = new Webweaver.WebweaverResourcesClass(typeof(Panel.FolderEntry));
 			
 			string Role = "";
 			for (int i = 0; i <= Webweaver.MainForm.WebweaverConfiguration.MemberOfInstitutionsList.Length - 1; i++)
@@ -1078,9 +1082,9 @@ namespace Panel
 			if (Role.Equals("client_write"))
 			{
 				//User is allowed to create new folders only in personal folder and public area
-				for (int i = 0; i <= Plugin.PluginClass.PanelForm.FileInformation.AllFolders.Count - 1; i++)
+				for (int i = 0; i <= Plugin.PluginClass.PanelForm.FileInformation.allFolders.Count - 1; i++)
 				{
-					Panel.FolderEntryClass FolderEntryVariable = (FolderEntryClass) Plugin.PluginClass.PanelForm.FileInformation.AllFolders[i];
+					Panel.FolderEntry FolderEntryVariable = (FolderEntry) Plugin.PluginClass.PanelForm.FileInformation.allFolders[i];
 					if (FolderEntryVariable.Id.Equals(FolderId) && FolderEntryVariable.Login.Equals(Login))
 					{
 						if (! FolderEntryVariable.CreationUser.Login.Equals(Webweaver.MainForm.WebweaverConfiguration.Username))
@@ -1096,12 +1100,12 @@ namespace Panel
 			
 			
 			
-			Panel.FolderClass SingleFolder = Plugin.PluginClass.PanelForm.FileInformation.GetAllEntriesInFolder(FolderId, Login);
+			FolderData SingleFolder = Plugin.PluginClass.PanelForm.FileInformation.GetAllEntriesInFolder(FolderId, Login);
 			
-			System.Collections.ArrayList TempFileList = new System.Collections.ArrayList();
+			List<string> TempFileList = new List<string>();
 			for (int j = 0; j <= SingleFolder.FileEntries.Count - 1; j++)
 			{
-				Panel.FileEntryClass SingleFile = (FileEntryClass) SingleFolder.FileEntries[j];
+				Panel.FileEntry SingleFile = (FileEntry) SingleFolder.FileEntries[j];
 				TempFileList.Add(SingleFile.Id);
 			}
 			
@@ -1110,7 +1114,7 @@ namespace Panel
 			
 			for (int j = 0; j <= SingleFolder.FolderEntries.Count - 1; j++)
 			{
-				Panel.FolderClass SingleSubFolder = (FolderClass) SingleFolder.FolderEntries[j];
+				FolderData SingleSubFolder = (FolderData) SingleFolder.FolderEntries[j];
 				
 				//Check if client has write permission in the folder that shall be deleted
 				if (Role.Equals("client_write"))
@@ -1150,9 +1154,9 @@ namespace Panel
 			if (Role.Equals("client_write"))
 			{
 				//User is allowed to create new folders only in personal folder and public area
-				for (int i = 0; i <= Plugin.PluginClass.PanelForm.FileInformation.AllFiles.Count - 1; i++)
+				for (int i = 0; i <= Plugin.PluginClass.PanelForm.FileInformation.allFiles.Count - 1; i++)
 				{
-					Panel.FileEntryClass FileEntryVariable = (FileEntryClass) Plugin.PluginClass.PanelForm.FileInformation.AllFiles[i];
+					Panel.FileEntry FileEntryVariable = (FileEntry) Plugin.PluginClass.PanelForm.FileInformation.allFiles[i];
 					if (TempFileList.Contains(FileEntryVariable.Id) && FileEntryVariable.Login.Equals(Login))
 					{
 						if (! FileEntryVariable.CreationUser.Login.Equals(Webweaver.MainForm.WebweaverConfiguration.Username))
@@ -1168,13 +1172,13 @@ namespace Panel
 			
 			for (int j = 0; j <= SingleFolder.FolderEntries.Count - 1; j++)
 			{
-				Panel.FolderClass SingleSubFolder = (FolderClass) SingleFolder.FolderEntries[j];
+				FolderData SingleSubFolder = (FolderData) SingleFolder.FolderEntries[j];
 				SuccessfullyDeleted = DeleteFolderAndSubfolders(Login, SingleSubFolder.FolderInformation.Id);
 			}
 			
 			//Delete all files
 			
-			if (Panel.FileEntryClass.DeleteFiles(TempFileList, Login).Equals(true))
+			if (Panel.FileEntry.DeleteFiles(TempFileList, Login).Equals(true))
 			{
 				return DeleteFolder(FolderId, Login);
 			}
@@ -1283,13 +1287,13 @@ namespace Panel
 				if (HandleWebWeaverWebServiceResponseVariable.GetParameterValueFromHashTable("result").Equals(true))
 				{
 					string session_id = (string) HandleWebWeaverWebServiceResponseVariable.GetParameterValueFromHashTable("session_id");
-					Panel.FolderEntryClass TempFolderEntryVariable = null;
-					for (int i = 0; i <= Plugin.PluginClass.PanelForm.FileInformation.AllFolders.Count - 1; i++)
+					Panel.FolderEntry TempFolderEntryVariable = null;
+					for (int i = 0; i <= Plugin.PluginClass.PanelForm.FileInformation.allFolders.Count - 1; i++)
 					{
-						Panel.FolderEntryClass FolderEntryVariable = (FolderEntryClass) Plugin.PluginClass.PanelForm.FileInformation.AllFolders[i];
+						Panel.FolderEntry FolderEntryVariable = (FolderEntry) Plugin.PluginClass.PanelForm.FileInformation.allFolders[i];
 						if (FolderEntryVariable.Id.Equals(FolderId) && FolderEntryVariable.Login.Equals(Login))
 						{
-							Plugin.PluginClass.PanelForm.FileInformation.AllFolders.Remove(FolderEntryVariable);
+							Plugin.PluginClass.PanelForm.FileInformation.allFolders.Remove(FolderEntryVariable);
 							TempFolderEntryVariable = FolderEntryVariable;
 						}
 					}
@@ -1297,19 +1301,19 @@ namespace Panel
 					
 					if (NewReadableStatus.Equals(true))
 					{
-						TempFolderEntryVariable.Readable = 1;
+						TempFolderEntryVariable.Readable = true;
 					}
 					else
 					{
-						TempFolderEntryVariable.Readable = 0;
+						TempFolderEntryVariable.Readable = false;
 					}
 					if (NewWriteableStatus.Equals(true))
 					{
-						TempFolderEntryVariable.Writeable = 1;
+						TempFolderEntryVariable.Writeable = true;
 					}
 					else
 					{
-						TempFolderEntryVariable.Writeable = 0;
+						TempFolderEntryVariable.Writeable = false;
 					}
 					
 					System.DateTime modify_datetime = new System.DateTime(1970, 1, 1, 0, 0, 0, 0);
@@ -1320,7 +1324,7 @@ namespace Panel
 					TempFolderEntryVariable.ModifiedUser.Name = Webweaver.MainForm.WebweaverConfiguration.UserNameInReality;
 					TempFolderEntryVariable.ModifiedUser.RoleId = Webweaver.MainForm.WebweaverConfiguration.UserRoleId;
 					
-					Plugin.PluginClass.PanelForm.FileInformation.AllFolders.Add(TempFolderEntryVariable);
+					Plugin.PluginClass.PanelForm.FileInformation.allFolders.Add(TempFolderEntryVariable);
 					Plugin.PluginClass.PanelForm.FileInformation.InsertIntoFileStructure(TempFolderEntryVariable, Login);
 					
 					Plugin.PluginClass.PanelForm.Cursor = Cursors.Default;
@@ -1346,7 +1350,7 @@ namespace Panel
 						string session_id = (string) HandleWebWeaverWebServiceResponseVariable.GetParameterValueFromHashTable("session_id");
 						Webweaver.MainForm.WebweaverConfiguration.SessionId = session_id;
 						string error = (string) HandleWebWeaverWebServiceResponseVariable.GetParameterValueFromHashTable("error");
-						Webweaver.WebweaverResourcesClass websweaver_resource_manager = new Webweaver.WebweaverResourcesClass(typeof(Panel.WebweaverFileInformationClass));
+						Webweaver.WebweaverResourcesClass websweaver_resource_manager = new Webweaver.WebweaverResourcesClass(typeof(WebweaverFileInformation));
 						MessageBox.Show(Webweaver.WebweaverErrorMessagesClass.GetErrorMessage(error), websweaver_resource_manager.GetString("Messenger.ConnectionFailure.Title"), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Stop);
 					}
 					if (HandleWebWeaverWebServiceResponseVariable.GetParameterValueFromHashTable("result").Equals("FATAL"))
@@ -1354,7 +1358,7 @@ namespace Panel
 						string session_id = (string) HandleWebWeaverWebServiceResponseVariable.GetParameterValueFromHashTable("session_id");
 						Webweaver.MainForm.WebweaverConfiguration.SessionId = session_id;
 						string error = (string) HandleWebWeaverWebServiceResponseVariable.GetParameterValueFromHashTable("error");
-						Webweaver.WebweaverResourcesClass websweaver_resource_manager = new Webweaver.WebweaverResourcesClass(typeof(Panel.WebweaverFileInformationClass));
+						Webweaver.WebweaverResourcesClass websweaver_resource_manager = new Webweaver.WebweaverResourcesClass(typeof(WebweaverFileInformation));
 						MessageBox.Show(Webweaver.WebweaverErrorMessagesClass.GetErrorMessage(error), websweaver_resource_manager.GetString("Messenger.ConnectionFailure.Title"), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Stop);
 					}
 					return false;
@@ -1364,7 +1368,7 @@ namespace Panel
 			catch (Exception Exeption)
 			{
 				Plugin.PluginClass.PanelForm.Cursor = Cursors.Default;
-				Webweaver.WebweaverResourcesClass websweaver_resource_manager = new Webweaver.WebweaverResourcesClass(typeof(Panel.FolderEntryClass));
+				Webweaver.WebweaverResourcesClass websweaver_resource_manager = new Webweaver.WebweaverResourcesClass(typeof(Panel.FolderEntry));
 				MessageBox.Show(websweaver_resource_manager.GetString("Admin.ConnectionFailure.Text"), websweaver_resource_manager.GetString("Admin.ConnectionFailure.Title"), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Stop);
 				return false;
 			}
@@ -1448,13 +1452,13 @@ namespace Panel
 				if (HandleWebWeaverWebServiceResponseVariable.GetParameterValueFromHashTable("result").Equals(true))
 				{
 					string session_id = (string) HandleWebWeaverWebServiceResponseVariable.GetParameterValueFromHashTable("session_id");
-					Panel.FolderEntryClass TempFolderEntryVariable = null;
-					for (int i = 0; i <= Plugin.PluginClass.PanelForm.FileInformation.AllFolders.Count - 1; i++)
+					Panel.FolderEntry TempFolderEntryVariable = null;
+					for (int i = 0; i <= Plugin.PluginClass.PanelForm.FileInformation.allFolders.Count - 1; i++)
 					{
-						Panel.FolderEntryClass FolderEntryVariable = (FolderEntryClass) Plugin.PluginClass.PanelForm.FileInformation.AllFolders[i];
+						Panel.FolderEntry FolderEntryVariable = (FolderEntry) Plugin.PluginClass.PanelForm.FileInformation.allFolders[i];
 						if (FolderEntryVariable.Id.Equals(FolderId) && FolderEntryVariable.Login.Equals(CurrentLogin))
 						{
-							Plugin.PluginClass.PanelForm.FileInformation.AllFolders.Remove(FolderEntryVariable);
+							Plugin.PluginClass.PanelForm.FileInformation.allFolders.Remove(FolderEntryVariable);
 							TempFolderEntryVariable = FolderEntryVariable;
 						}
 					}
@@ -1472,7 +1476,7 @@ namespace Panel
 					//[name_hr][binary]
 					//[type  ][binary]
 					System.Collections.Hashtable HashtableVariable = (System.Collections.Hashtable) HandleWebWeaverWebServiceResponseVariable.GetParameterValueFromHashTable("folder");
-					Panel.NotificationUserClass NotificationUserEntryVariable = new Panel.NotificationUserClass();
+					NotificationUser NotificationUserEntryVariable = new NotificationUser();
 					
 					System.Collections.Hashtable Hash2 = (System.Collections.Hashtable) HashtableVariable["upload_notification"];
 					System.Collections.ArrayList UserList = (System.Collections.ArrayList) Hash2["users"];
@@ -1488,7 +1492,7 @@ namespace Panel
 					}
 					
 					TempFolderEntryVariable.UploadNotificationsList.Add(NotificationUserEntryVariable);
-					Plugin.PluginClass.PanelForm.FileInformation.AllFolders.Add(TempFolderEntryVariable);
+					Plugin.PluginClass.PanelForm.FileInformation.allFolders.Add(TempFolderEntryVariable);
 					Plugin.PluginClass.PanelForm.FileInformation.InsertIntoFileStructure(TempFolderEntryVariable, CurrentLogin);
 					
 					Plugin.PluginClass.PanelForm.Cursor = Cursors.Default;
@@ -1514,7 +1518,7 @@ namespace Panel
 						string session_id = (string) HandleWebWeaverWebServiceResponseVariable.GetParameterValueFromHashTable("session_id");
 						Webweaver.MainForm.WebweaverConfiguration.SessionId = session_id;
 						string error = (string) HandleWebWeaverWebServiceResponseVariable.GetParameterValueFromHashTable("error");
-						Webweaver.WebweaverResourcesClass websweaver_resource_manager = new Webweaver.WebweaverResourcesClass(typeof(Panel.WebweaverFileInformationClass));
+						Webweaver.WebweaverResourcesClass websweaver_resource_manager = new Webweaver.WebweaverResourcesClass(typeof(WebweaverFileInformation));
 						MessageBox.Show(Webweaver.WebweaverErrorMessagesClass.GetErrorMessage(error), websweaver_resource_manager.GetString("Messenger.ConnectionFailure.Title"), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Stop);
 					}
 					if (HandleWebWeaverWebServiceResponseVariable.GetParameterValueFromHashTable("result").Equals("FATAL"))
@@ -1522,7 +1526,7 @@ namespace Panel
 						string session_id = (string) HandleWebWeaverWebServiceResponseVariable.GetParameterValueFromHashTable("session_id");
 						Webweaver.MainForm.WebweaverConfiguration.SessionId = session_id;
 						string error = (string) HandleWebWeaverWebServiceResponseVariable.GetParameterValueFromHashTable("error");
-						Webweaver.WebweaverResourcesClass websweaver_resource_manager = new Webweaver.WebweaverResourcesClass(typeof(Panel.WebweaverFileInformationClass));
+						Webweaver.WebweaverResourcesClass websweaver_resource_manager = new Webweaver.WebweaverResourcesClass(typeof(WebweaverFileInformation));
 						MessageBox.Show(Webweaver.WebweaverErrorMessagesClass.GetErrorMessage(error), websweaver_resource_manager.GetString("Messenger.ConnectionFailure.Title"), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Stop);
 					}
 					return false;
@@ -1532,7 +1536,7 @@ namespace Panel
 			catch (Exception Exeption)
 			{
 				Plugin.PluginClass.PanelForm.Cursor = Cursors.Default;
-				Webweaver.WebweaverResourcesClass websweaver_resource_manager = new Webweaver.WebweaverResourcesClass(typeof(Panel.FolderEntryClass));
+				Webweaver.WebweaverResourcesClass websweaver_resource_manager = new Webweaver.WebweaverResourcesClass(typeof(Panel.FolderEntry));
 				MessageBox.Show(websweaver_resource_manager.GetString("Admin.ConnectionFailure.Text"), websweaver_resource_manager.GetString("Admin.ConnectionFailure.Title"), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Stop);
 				return false;
 			}
@@ -1616,13 +1620,13 @@ namespace Panel
 				if (HandleWebWeaverWebServiceResponseVariable.GetParameterValueFromHashTable("result").Equals(true))
 				{
 					string session_id = (string) HandleWebWeaverWebServiceResponseVariable.GetParameterValueFromHashTable("session_id");
-					Panel.FolderEntryClass TempFolderEntryVariable = null;
-					for (int i = 0; i <= Plugin.PluginClass.PanelForm.FileInformation.AllFolders.Count - 1; i++)
+					Panel.FolderEntry TempFolderEntryVariable = null;
+					for (int i = 0; i <= Plugin.PluginClass.PanelForm.FileInformation.allFolders.Count - 1; i++)
 					{
-						Panel.FolderEntryClass FolderEntryVariable = (FolderEntryClass) Plugin.PluginClass.PanelForm.FileInformation.AllFolders[i];
+						Panel.FolderEntry FolderEntryVariable = (FolderEntry) Plugin.PluginClass.PanelForm.FileInformation.allFolders[i];
 						if (FolderEntryVariable.Id.Equals(FolderId) && FolderEntryVariable.Login.Equals(CurrentLogin))
 						{
-							Plugin.PluginClass.PanelForm.FileInformation.AllFolders.Remove(FolderEntryVariable);
+							Plugin.PluginClass.PanelForm.FileInformation.allFolders.Remove(FolderEntryVariable);
 							TempFolderEntryVariable = FolderEntryVariable;
 						}
 					}
@@ -1641,14 +1645,14 @@ namespace Panel
 					//Remove login from send list
 					for (int i = 0; i <= TempFolderEntryVariable.UploadNotificationsList.Count - 1; i++)
 					{
-						Panel.NotificationUserClass NotificationUserEntryVariable = (NotificationUserClass) TempFolderEntryVariable.UploadNotificationsList[i];
+						NotificationUser NotificationUserEntryVariable = (NotificationUser) TempFolderEntryVariable.UploadNotificationsList[i];
 						if (NotificationUserEntryVariable.Login.Equals(DeleteNotificationLogin))
 						{
 							TempFolderEntryVariable.UploadNotificationsList.Remove(NotificationUserEntryVariable);
 						}
 					}
 					
-					Plugin.PluginClass.PanelForm.FileInformation.AllFolders.Add(TempFolderEntryVariable);
+					Plugin.PluginClass.PanelForm.FileInformation.allFolders.Add(TempFolderEntryVariable);
 					Plugin.PluginClass.PanelForm.FileInformation.InsertIntoFileStructure(TempFolderEntryVariable, CurrentLogin);
 					
 					Plugin.PluginClass.PanelForm.Cursor = Cursors.Default;
@@ -1674,7 +1678,7 @@ namespace Panel
 						string session_id = (string) HandleWebWeaverWebServiceResponseVariable.GetParameterValueFromHashTable("session_id");
 						Webweaver.MainForm.WebweaverConfiguration.SessionId = session_id;
 						string error = (string) HandleWebWeaverWebServiceResponseVariable.GetParameterValueFromHashTable("error");
-						Webweaver.WebweaverResourcesClass websweaver_resource_manager = new Webweaver.WebweaverResourcesClass(typeof(Panel.WebweaverFileInformationClass));
+						Webweaver.WebweaverResourcesClass websweaver_resource_manager = new Webweaver.WebweaverResourcesClass(typeof(WebweaverFileInformation));
 						MessageBox.Show(Webweaver.WebweaverErrorMessagesClass.GetErrorMessage(error), websweaver_resource_manager.GetString("Messenger.ConnectionFailure.Title"), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Stop);
 					}
 					if (HandleWebWeaverWebServiceResponseVariable.GetParameterValueFromHashTable("result").Equals("FATAL"))
@@ -1682,7 +1686,7 @@ namespace Panel
 						string session_id = (string) HandleWebWeaverWebServiceResponseVariable.GetParameterValueFromHashTable("session_id");
 						Webweaver.MainForm.WebweaverConfiguration.SessionId = session_id;
 						string error = (string) HandleWebWeaverWebServiceResponseVariable.GetParameterValueFromHashTable("error");
-						Webweaver.WebweaverResourcesClass websweaver_resource_manager = new Webweaver.WebweaverResourcesClass(typeof(Panel.WebweaverFileInformationClass));
+						Webweaver.WebweaverResourcesClass websweaver_resource_manager = new Webweaver.WebweaverResourcesClass(typeof(WebweaverFileInformation));
 						MessageBox.Show(Webweaver.WebweaverErrorMessagesClass.GetErrorMessage(error), websweaver_resource_manager.GetString("Messenger.ConnectionFailure.Title"), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Stop);
 					}
 					return false;
@@ -1692,7 +1696,7 @@ namespace Panel
 			catch (Exception Exeption)
 			{
 				Plugin.PluginClass.PanelForm.Cursor = Cursors.Default;
-				Webweaver.WebweaverResourcesClass websweaver_resource_manager = new Webweaver.WebweaverResourcesClass(typeof(Panel.FolderEntryClass));
+				Webweaver.WebweaverResourcesClass websweaver_resource_manager = new Webweaver.WebweaverResourcesClass(typeof(Panel.FolderEntry));
 				MessageBox.Show(websweaver_resource_manager.GetString("Admin.ConnectionFailure.Text"), websweaver_resource_manager.GetString("Admin.ConnectionFailure.Title"), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Stop);
 				return false;
 			}
@@ -1783,13 +1787,13 @@ namespace Panel
 				if (HandleWebWeaverWebServiceResponseVariable.GetParameterValueFromHashTable("result").Equals(true))
 				{
 					string session_id = (string) HandleWebWeaverWebServiceResponseVariable.GetParameterValueFromHashTable("session_id");
-					Panel.FolderEntryClass TempFolderEntryVariable = null;
-					for (int i = 0; i <= Plugin.PluginClass.PanelForm.FileInformation.AllFolders.Count - 1; i++)
+					Panel.FolderEntry TempFolderEntryVariable = null;
+					for (int i = 0; i <= Plugin.PluginClass.PanelForm.FileInformation.allFolders.Count - 1; i++)
 					{
-						Panel.FolderEntryClass FolderEntryVariable = (FolderEntryClass) Plugin.PluginClass.PanelForm.FileInformation.AllFolders[i];
+						Panel.FolderEntry FolderEntryVariable = (FolderEntry) Plugin.PluginClass.PanelForm.FileInformation.allFolders[i];
 						if (FolderEntryVariable.Id.Equals(FolderId) && FolderEntryVariable.Login.Equals(CurrentLogin))
 						{
-							Plugin.PluginClass.PanelForm.FileInformation.AllFolders.Remove(FolderEntryVariable);
+							Plugin.PluginClass.PanelForm.FileInformation.allFolders.Remove(FolderEntryVariable);
 							TempFolderEntryVariable = FolderEntryVariable;
 						}
 					}
@@ -1813,7 +1817,7 @@ namespace Panel
 						TempFolderEntryVariable.OwnerUploadNotification = 0;
 					}
 					
-					Plugin.PluginClass.PanelForm.FileInformation.AllFolders.Add(TempFolderEntryVariable);
+					Plugin.PluginClass.PanelForm.FileInformation.allFolders.Add(TempFolderEntryVariable);
 					Plugin.PluginClass.PanelForm.FileInformation.InsertIntoFileStructure(TempFolderEntryVariable, CurrentLogin);
 					
 					Plugin.PluginClass.PanelForm.Cursor = Cursors.Default;
@@ -1839,7 +1843,7 @@ namespace Panel
 						string session_id = (string) HandleWebWeaverWebServiceResponseVariable.GetParameterValueFromHashTable("session_id");
 						Webweaver.MainForm.WebweaverConfiguration.SessionId = session_id;
 						string error = (string) HandleWebWeaverWebServiceResponseVariable.GetParameterValueFromHashTable("error");
-						Webweaver.WebweaverResourcesClass websweaver_resource_manager = new Webweaver.WebweaverResourcesClass(typeof(Panel.WebweaverFileInformationClass));
+						Webweaver.WebweaverResourcesClass websweaver_resource_manager = new Webweaver.WebweaverResourcesClass(typeof(WebweaverFileInformation));
 						MessageBox.Show(Webweaver.WebweaverErrorMessagesClass.GetErrorMessage(error), websweaver_resource_manager.GetString("Messenger.ConnectionFailure.Title"), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Stop);
 					}
 					if (HandleWebWeaverWebServiceResponseVariable.GetParameterValueFromHashTable("result").Equals("FATAL"))
@@ -1847,7 +1851,7 @@ namespace Panel
 						string session_id = (string) HandleWebWeaverWebServiceResponseVariable.GetParameterValueFromHashTable("session_id");
 						Webweaver.MainForm.WebweaverConfiguration.SessionId = session_id;
 						string error = (string) HandleWebWeaverWebServiceResponseVariable.GetParameterValueFromHashTable("error");
-						Webweaver.WebweaverResourcesClass websweaver_resource_manager = new Webweaver.WebweaverResourcesClass(typeof(Panel.WebweaverFileInformationClass));
+						Webweaver.WebweaverResourcesClass websweaver_resource_manager = new Webweaver.WebweaverResourcesClass(typeof(WebweaverFileInformation));
 						MessageBox.Show(Webweaver.WebweaverErrorMessagesClass.GetErrorMessage(error), websweaver_resource_manager.GetString("Messenger.ConnectionFailure.Title"), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Stop);
 					}
 					return false;
@@ -1857,7 +1861,7 @@ namespace Panel
 			catch (Exception Exeption)
 			{
 				Plugin.PluginClass.PanelForm.Cursor = Cursors.Default;
-				Webweaver.WebweaverResourcesClass websweaver_resource_manager = new Webweaver.WebweaverResourcesClass(typeof(Panel.FolderEntryClass));
+				Webweaver.WebweaverResourcesClass websweaver_resource_manager = new Webweaver.WebweaverResourcesClass(typeof(Panel.FolderEntry));
 				MessageBox.Show(websweaver_resource_manager.GetString("Admin.ConnectionFailure.Text"), websweaver_resource_manager.GetString("Admin.ConnectionFailure.Title"), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Stop);
 				return false;
 			}
@@ -1870,8 +1874,8 @@ namespace Panel
 		/// <param name="CurrentFolderId">The current folder id</param>
 		/// <param name="Login">The owner of the folder</param>
 		/// <param name="NewFolderName">The name of the new folder</param>
-		/// <returns>An instance of FolderEntryClass, on success.</returns>
-		public static FolderEntryClass CreatePanelRootFolder(string CurrentFolderId, string Login, string NewFolderName)
+		/// <returns>An instance of FolderEntry, on success.</returns>
+		public static FolderEntry CreatePanelRootFolder(string CurrentFolderId, string Login, string NewFolderName)
 		{
 			Webweaver.HandleWebWeaverWebServiceResponseClass HandleWebWeaverWebServiceResponseVariable = null;
 			
@@ -1956,18 +1960,18 @@ namespace Panel
 					//The folder has been created in the database
 					//Build new Folder class
 					System.Collections.Hashtable HashtableVariable = (System.Collections.Hashtable) HandleWebWeaverWebServiceResponseVariable.GetParameterValueFromHashTable("folder");
-					Panel.FolderEntryClass FolderEntryVariable = new Panel.FolderEntryClass();
+					Panel.FolderEntry FolderEntryVariable = new Panel.FolderEntry();
 					FolderEntryVariable.FolderName = HashtableVariable["name"].ToString();
 					FolderEntryVariable.Id = HashtableVariable["id"].ToString();
 					FolderEntryVariable.FolderSize = 4096;
 					FolderEntryVariable.Description = HashtableVariable["description"].ToString();
-					FolderEntryVariable.Readable = 1;
-					FolderEntryVariable.Writeable = 1;
+					FolderEntryVariable.Readable = true;
+					FolderEntryVariable.Writeable = true;
 					FolderEntryVariable.OwnerUploadNotification = 0;
 					FolderEntryVariable.Login = Login;
-					FolderEntryVariable.UploadNotificationsList = new ArrayList();
+					FolderEntryVariable.UploadNotificationsList = new List<NotificationUser>();
 					
-					FolderEntryVariable.CreationUser = new Panel.UserEntryClass();
+					FolderEntryVariable.CreationUser = new UserEntry();
 					FolderEntryVariable.CreationUser.Login = Webweaver.MainForm.WebweaverConfiguration.Username;
 					FolderEntryVariable.CreationUser.Name = Webweaver.MainForm.WebweaverConfiguration.UserNameInReality;
 					FolderEntryVariable.CreationUser.RoleId = Webweaver.MainForm.WebweaverConfiguration.UserRoleId;
@@ -1976,27 +1980,27 @@ namespace Panel
 					creation_datetime = creation_datetime.AddSeconds(sec);
 					FolderEntryVariable.CreationUser.Date = creation_datetime;
 					
-					FolderEntryVariable.ModifiedUser = new Panel.UserEntryClass();
+					FolderEntryVariable.ModifiedUser = new UserEntry();
 					FolderEntryVariable.ModifiedUser.Login = Webweaver.MainForm.WebweaverConfiguration.Username;
 					FolderEntryVariable.ModifiedUser.Name = Webweaver.MainForm.WebweaverConfiguration.UserNameInReality;
 					FolderEntryVariable.ModifiedUser.RoleId = Webweaver.MainForm.WebweaverConfiguration.UserRoleId;
 					FolderEntryVariable.ModifiedUser.Date = creation_datetime;
 					
 					//Update Quotas
-					for (int i = 0; i <= Plugin.PluginClass.PanelForm.FileInformation.QuotaList.Count - 1; i++)
+					for (int i = 0; i <= Plugin.PluginClass.PanelForm.FileInformation.quotaList.Count - 1; i++)
 					{
-						Panel.QuotaEntryClass QuotaEntryVariable = (QuotaEntryClass) Plugin.PluginClass.PanelForm.FileInformation.QuotaList[i];
+						QuotaEntry QuotaEntryVariable = (QuotaEntry) Plugin.PluginClass.PanelForm.FileInformation.quotaList[i];
 						if (QuotaEntryVariable.Login.Equals(Login))
 						{
-							QuotaEntryVariable = Panel.QuotaEntryClass.GetActualQuotas(Login);
+							QuotaEntryVariable = QuotaEntry.GetActualQuotas("external", Login);
 							if (QuotaEntryVariable == null)
 							{
 								return null;
 							}
 							else
 							{
-								Plugin.PluginClass.PanelForm.FileInformation.QuotaList.RemoveAt(i);
-								Plugin.PluginClass.PanelForm.FileInformation.QuotaList.Add(QuotaEntryVariable);
+								Plugin.PluginClass.PanelForm.FileInformation.quotaList.RemoveAt(i);
+								Plugin.PluginClass.PanelForm.FileInformation.quotaList.Add(QuotaEntryVariable);
 							}
 						}
 					}
@@ -2023,7 +2027,7 @@ namespace Panel
 						string session_id = (string) HandleWebWeaverWebServiceResponseVariable.GetParameterValueFromHashTable("session_id");
 						Webweaver.MainForm.WebweaverConfiguration.SessionId = session_id;
 						string error = (string) HandleWebWeaverWebServiceResponseVariable.GetParameterValueFromHashTable("error");
-						Webweaver.WebweaverResourcesClass websweaver_resource_manager = new Webweaver.WebweaverResourcesClass(typeof(Panel.WebweaverFileInformationClass));
+						Webweaver.WebweaverResourcesClass websweaver_resource_manager = new Webweaver.WebweaverResourcesClass(typeof(WebweaverFileInformation));
 						MessageBox.Show(Webweaver.WebweaverErrorMessagesClass.GetErrorMessage(error), websweaver_resource_manager.GetString("Messenger.ConnectionFailure.Title"), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Stop);
 					}
 					if (HandleWebWeaverWebServiceResponseVariable.GetParameterValueFromHashTable("result").Equals("FATAL"))
@@ -2031,7 +2035,7 @@ namespace Panel
 						string session_id = (string) HandleWebWeaverWebServiceResponseVariable.GetParameterValueFromHashTable("session_id");
 						Webweaver.MainForm.WebweaverConfiguration.SessionId = session_id;
 						string error = (string) HandleWebWeaverWebServiceResponseVariable.GetParameterValueFromHashTable("error");
-						Webweaver.WebweaverResourcesClass websweaver_resource_manager = new Webweaver.WebweaverResourcesClass(typeof(Panel.WebweaverFileInformationClass));
+						Webweaver.WebweaverResourcesClass websweaver_resource_manager = new Webweaver.WebweaverResourcesClass(typeof(WebweaverFileInformation));
 						MessageBox.Show(Webweaver.WebweaverErrorMessagesClass.GetErrorMessage(error), websweaver_resource_manager.GetString("Messenger.ConnectionFailure.Title"), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Stop);
 					}
 					return null;
@@ -2041,7 +2045,7 @@ namespace Panel
 			catch (Exception Exeption)
 			{
 				Plugin.PluginClass.PanelForm.Cursor = Cursors.Default;
-				Webweaver.WebweaverResourcesClass websweaver_resource_manager = new Webweaver.WebweaverResourcesClass(typeof(Panel.FolderEntryClass));
+				Webweaver.WebweaverResourcesClass websweaver_resource_manager = new Webweaver.WebweaverResourcesClass(typeof(Panel.FolderEntry));
 				MessageBox.Show(websweaver_resource_manager.GetString("Admin.ConnectionFailure.Text"), websweaver_resource_manager.GetString("Admin.ConnectionFailure.Title"), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Stop);
 				return null;
 			}
@@ -2060,7 +2064,7 @@ namespace Panel
 			//Initialize Back Value
 			System.Collections.ArrayList BackValue = new ArrayList();
 			
-			Webweaver.WebweaverResourcesClass websweaver_resources = new Webweaver.WebweaverResourcesClass(typeof(Panel.FileEntryClass));
+			Webweaver.WebweaverResourcesClass websweaver_resources = new Webweaver.WebweaverResourcesClass(typeof(Panel.FileEntry));
 			
 			Webweaver.HandleWebWeaverWebServiceResponseClass HandleWebWeaverWebServiceResponseVariable = null;
 			
@@ -2068,7 +2072,7 @@ namespace Panel
 			string Role = "";
 			if (CurrentLogin.Equals(Webweaver.MainForm.WebweaverConfiguration.Username))
 			{
-				System.Collections.ArrayList aux_array = Webweaver.MainForm.WebweaverConfiguration.UserBaseRights;
+				System.Collections.Specialized.StringCollection aux_array = Webweaver.MainForm.WebweaverConfiguration.UserBaseRights;
 				for (int i = 0; i <= aux_array.Count - 1; i++)
 				{
 					if (aux_array[i].ToString().StartsWith("client"))
@@ -2184,11 +2188,11 @@ namespace Panel
 							{
 								System.Collections.Hashtable HashtableVariable = (System.Collections.Hashtable) HandleWebWeaverWebServiceResponseVariable.GetParameterValueFromHashTable(BackIdentifier);
 								string NewId = HashtableVariable["id"].ToString();
-								Panel.FolderEntryClass OldFolderEntryVariable = null;
+								Panel.FolderEntry OldFolderEntryVariable = null;
 								
-								for (int k = 0; k <= Plugin.PluginClass.PanelForm.FileInformation.AllFolders.Count - 1; k++)
+								for (int k = 0; k <= Plugin.PluginClass.PanelForm.FileInformation.allFolders.Count - 1; k++)
 								{
-									Panel.FolderEntryClass FolderEntryVariable = (FolderEntryClass) Plugin.PluginClass.PanelForm.FileInformation.AllFolders[k];
+									Panel.FolderEntry FolderEntryVariable = (FolderEntry) Plugin.PluginClass.PanelForm.FileInformation.allFolders[k];
 									if (FolderEntryVariable.Id.Equals(FolderIdList[i].ToString()) && FolderEntryVariable.Login.Equals(CurrentLogin))
 									{
 										OldFolderEntryVariable = FolderEntryVariable;
@@ -2196,7 +2200,7 @@ namespace Panel
 								}
 								
 								//Remove that folder in the global and the local list and create a new one in the new destination
-								Panel.FolderClass MovedFolderVariable = Plugin.PluginClass.PanelForm.FileInformation.MoveFolderInFileStructure(OldFolderEntryVariable, NewId, CurrentLogin);
+								FolderData MovedFolderVariable = Plugin.PluginClass.PanelForm.FileInformation.MoveFolderInFileStructure(OldFolderEntryVariable, NewId, CurrentLogin);
 								
 								BackValue.Add(NewId);
 								i++;
@@ -2230,7 +2234,7 @@ namespace Panel
 						string session_id = (string) HandleWebWeaverWebServiceResponseVariable.GetParameterValueFromHashTable("session_id");
 						Webweaver.MainForm.WebweaverConfiguration.SessionId = session_id;
 						string error = (string) HandleWebWeaverWebServiceResponseVariable.GetParameterValueFromHashTable("error");
-						Webweaver.WebweaverResourcesClass websweaver_resource_manager = new Webweaver.WebweaverResourcesClass(typeof(Panel.WebweaverFileInformationClass));
+						Webweaver.WebweaverResourcesClass websweaver_resource_manager = new Webweaver.WebweaverResourcesClass(typeof(WebweaverFileInformation));
 						MessageBox.Show(Webweaver.WebweaverErrorMessagesClass.GetErrorMessage(error), websweaver_resource_manager.GetString("Messenger.ConnectionFailure.Title"), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Stop);
 					}
 					if (HandleWebWeaverWebServiceResponseVariable.GetParameterValueFromHashTable("result").Equals("FATAL"))
@@ -2238,7 +2242,7 @@ namespace Panel
 						string session_id = (string) HandleWebWeaverWebServiceResponseVariable.GetParameterValueFromHashTable("session_id");
 						Webweaver.MainForm.WebweaverConfiguration.SessionId = session_id;
 						string error = (string) HandleWebWeaverWebServiceResponseVariable.GetParameterValueFromHashTable("error");
-						Webweaver.WebweaverResourcesClass websweaver_resource_manager = new Webweaver.WebweaverResourcesClass(typeof(Panel.WebweaverFileInformationClass));
+						Webweaver.WebweaverResourcesClass websweaver_resource_manager = new Webweaver.WebweaverResourcesClass(typeof(WebweaverFileInformation));
 						MessageBox.Show(Webweaver.WebweaverErrorMessagesClass.GetErrorMessage(error), websweaver_resource_manager.GetString("Messenger.ConnectionFailure.Title"), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Stop);
 					}
 					return BackValue;
@@ -2294,7 +2298,7 @@ namespace Panel
 		/// <returns>True, if the copy was successful, false otherwise</returns>
 		public static bool CopyFolderDirectly(string SourceFolderId, string SourceLogin, string DestinationId, string DestiantionLogin)
 		{
-			Panel.FolderClass SourceFolder = null;
+			FolderData SourceFolder = null;
 			
 			SourceFolder = Plugin.PluginClass.PanelForm.FileInformation.GetAllEntriesInFolder(SourceFolderId, SourceLogin);
 			string FolderName = "";
@@ -2306,7 +2310,7 @@ namespace Panel
 			System.Collections.ArrayList CachedFileData = new ArrayList();
 			for (int i = 0; i <= SourceFolder.FileEntries.Count - 1; i++)
 			{
-				Panel.FileEntryClass SingleFile = (FileEntryClass) SourceFolder.FileEntries[i];
+				Panel.FileEntry SingleFile = (FileEntry) SourceFolder.FileEntries[i];
 				CachedFileIds.Add(SingleFile.Id);
 				CachedFileDescriptions.Add(SingleFile.Description);
 				CachedFileData.Add(SingleFile.Data);
@@ -2338,7 +2342,7 @@ namespace Panel
 				FolderName = SourceFolder.FolderInformation.FolderName;
 			}
 			
-			Panel.FolderEntryClass NewFolder = Panel.FolderEntryClass.CreateFolder(DestinationId, DestiantionLogin, FolderName, SourceFolder.FolderInformation.Description);
+			Panel.FolderEntry NewFolder = Panel.FolderEntry.CreateFolder(DestinationId, DestiantionLogin, FolderName, SourceFolder.FolderInformation.Description);
 			if (NewFolder == null)
 			{
 				return false;
@@ -2350,45 +2354,45 @@ namespace Panel
 			for (int i = 0; i <= CachedFileIds.Count - 1; i++)
 			{
 				Plugin.PluginClass.PanelForm.Cursor = Cursors.WaitCursor;
-				string NewSessionId = Panel.FileEntryClass.ExportFileToSessionFiles(CachedFileIds[i].ToString(), SourceLogin);
+				string NewSessionId = Panel.FileEntry.ExportFileToSessionFiles(CachedFileIds[i].ToString(), SourceLogin);
 				ExportedSessionIds.Add(NewSessionId);
 				if (NewSessionId.Equals("") == false)
 				{
 					byte[] FileContent = (byte[]) CachedFileData[i];
-					Panel.FileEntryClass FileObject = Panel.FileEntryClass.ImportSessionFileToFilestorage(NewSessionId, NewFolder.Id, CachedFileDescriptions[i].ToString(), FileContent, DestiantionLogin);
+					Panel.FileEntry FileObject = Panel.FileEntry.ImportSessionFileToFilestorage(NewSessionId, NewFolder.Id, CachedFileDescriptions[i].ToString(), FileContent, DestiantionLogin);
 					if (FileObject != null)
 					{
-						Plugin.PluginClass.PanelForm.FileInformation.AllFiles.Add(FileObject);
+						Plugin.PluginClass.PanelForm.FileInformation.allFiles.Add(FileObject);
 						Plugin.PluginClass.PanelForm.FileInformation.InsertIntoFileStructure(FileObject, DestiantionLogin);
 						CopiedSize = CopiedSize + FileObject.FileSize;
 					}
 					else
 					{
-						Panel.FileEntryClass.DeleteSessionFiles(ExportedSessionIds);
+						Panel.FileEntry.DeleteSessionFiles(ExportedSessionIds);
 						return false;
 					}
 				}
 				else
 				{
-					Panel.FileEntryClass.DeleteSessionFiles(ExportedSessionIds);
+					Panel.FileEntry.DeleteSessionFiles(ExportedSessionIds);
 					return false;
 				}
 			}
 			//Update quota list
-			for (int i = 0; i <= Plugin.PluginClass.PanelForm.FileInformation.QuotaList.Count - 1; i++)
+			for (int i = 0; i <= Plugin.PluginClass.PanelForm.FileInformation.quotaList.Count - 1; i++)
 			{
-				Panel.QuotaEntryClass QuotaEntryVariable = (QuotaEntryClass) Plugin.PluginClass.PanelForm.FileInformation.QuotaList[i];
+				QuotaEntry QuotaEntryVariable = (QuotaEntry) Plugin.PluginClass.PanelForm.FileInformation.quotaList[i];
 				if (QuotaEntryVariable.Login.Equals(DestiantionLogin))
 				{
-					QuotaEntryVariable = Panel.QuotaEntryClass.GetActualQuotas(DestiantionLogin);
+					QuotaEntryVariable = QuotaEntry.GetActualQuotas("external", DestiantionLogin);
 					if (QuotaEntryVariable == null)
 					{
 						return false;
 					}
 					else
 					{
-						Plugin.PluginClass.PanelForm.FileInformation.QuotaList.RemoveAt(i);
-						Plugin.PluginClass.PanelForm.FileInformation.QuotaList.Add(QuotaEntryVariable);
+						Plugin.PluginClass.PanelForm.FileInformation.quotaList.RemoveAt(i);
+						Plugin.PluginClass.PanelForm.FileInformation.quotaList.Add(QuotaEntryVariable);
 					}
 				}
 			}
@@ -2396,10 +2400,10 @@ namespace Panel
 			
 			for (int i = 0; i <= SourceFolder.FolderEntries.Count - 1; i++)
 			{
-				Panel.FolderClass SingleFolder = (FolderClass) SourceFolder.FolderEntries[i];
+				FolderData SingleFolder = (FolderData) SourceFolder.FolderEntries[i];
 				if (CopyFolderDirectly(SingleFolder.FolderInformation.Id, SourceLogin, NewFolder.Id, DestiantionLogin).Equals(false))
 				{
-					Panel.FileEntryClass.DeleteSessionFiles(ExportedSessionIds);
+					Panel.FileEntry.DeleteSessionFiles(ExportedSessionIds);
 					return false;
 				}
 			}
@@ -2412,12 +2416,12 @@ namespace Panel
 		/// </summary>
 		/// <param name="SingleFolder">The folder to check</param>
 		/// <returns>True, if all files and folders belong to the current user, false otherwise.</returns>
-		public static bool CheckForOwnFilesAndFolders(Panel.FolderClass SingleFolder)
+		public static bool CheckForOwnFilesAndFolders(FolderData SingleFolder)
 		{
 			
 			for (int i = 0; i <= SingleFolder.FileEntries.Count - 1; i++)
 			{
-				Panel.FileEntryClass FileEntryVariable = (FileEntryClass) SingleFolder.FileEntries[i];
+				Panel.FileEntry FileEntryVariable = (FileEntry) SingleFolder.FileEntries[i];
 				if (! FileEntryVariable.CreationUser.Login.Equals(Webweaver.MainForm.WebweaverConfiguration.Username))
 				{
 					return false;
@@ -2426,7 +2430,7 @@ namespace Panel
 			
 			for (int i = 0; i <= SingleFolder.FolderEntries.Count - 1; i++)
 			{
-				Panel.FolderClass FolderEntryVariable = (FolderClass) SingleFolder.FolderEntries[i];
+				FolderData FolderEntryVariable = (FolderData) SingleFolder.FolderEntries[i];
 				if (! FolderEntryVariable.FolderInformation.CreationUser.Login.Equals(Webweaver.MainForm.WebweaverConfiguration.Username))
 				{
 					return false;

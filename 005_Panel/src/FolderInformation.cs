@@ -2,6 +2,8 @@
 
 using System;
 using System.Collections;
+using System.Collections.Generic;
+using MideTec;
 using System.Drawing;
 using System.IO;
 using System.Resources;
@@ -11,7 +13,7 @@ using System.Windows.Forms;
 
 namespace Panel
 {
-	public class FolderInformationForm : Form
+	public class FolderInformation : Form
 	{
 
 		#region Variable Definitions
@@ -35,7 +37,7 @@ namespace Panel
 		private bool WriteableStatus = false;
 		private bool ReadableStatus = false;
 		private bool OwnerUploadNotificationStatus = false;
-		ArrayList UploadNotificationsUserList = new ArrayList();
+		List<NotificationUser> UploadNotificationsUserList = new List<NotificationUser>();
 		private Button OKButton;
 		private GroupBox MainGroupBox;
 		private System.ComponentModel.IContainer components = null;
@@ -44,7 +46,7 @@ namespace Panel
 
 		#region Constructor
 
-		public FolderInformationForm()
+		public FolderInformation()
 		{
 			//
 			// The InitializeComponent() call is required for Windows Forms designer support.
@@ -62,7 +64,7 @@ namespace Panel
 
 		public void SetForm(string ActualFolderId, string ActualFolderLogin) {
 		
-			Webweaver.WebweaverResourcesClass ResourceManager = new Webweaver.WebweaverResourcesClass(typeof(FolderInformationForm));
+			Webweaver.WebweaverResourcesClass ResourceManager = new Webweaver.WebweaverResourcesClass(typeof(FolderInformation));
 			
 			MainGroupBox.Text = ResourceManager.GetString("Filestorage.FolderInformationForm.MainGroupBox.Text");
 			PositionLabel.Text = ResourceManager.GetString("Filestorage.FolderInformationForm.PositionLabel.Text");
@@ -82,9 +84,9 @@ namespace Panel
 
 			CurrentFolderId = ActualFolderId;
 
-			for(int i=0; i<=Panel.Plugin.PluginClass.PanelForm.FileInformation.AllFolders.Count-1; i=i+1) {
+			for(int i=0; i<=Plugin.PluginClass.PanelForm.FileInformation.allFolders.Count-1; i=i+1) {
 			
-				FolderEntryClass FolderEntry = (FolderEntryClass)Panel.Plugin.PluginClass.PanelForm.FileInformation.AllFolders[i];
+				FolderEntry FolderEntry = (FolderEntry)Plugin.PluginClass.PanelForm.FileInformation.allFolders[i];
 
 				if(FolderEntry.Id.Equals(ActualFolderId) && FolderEntry.Login.Equals(ActualFolderLogin)) {
 
@@ -101,7 +103,7 @@ namespace Panel
 					}
 
 					// Remove the standard path prefix
-					FolderPath = FolderPath.Remove(0, Panel.Plugin.PluginClass.StandardPanelPath.Length+1);
+					FolderPath = FolderPath.Remove(0, Plugin.PluginClass.StandardPanelPath.Length+1);
 
 					PathTextBox.Text = FolderPath;
 
@@ -129,7 +131,7 @@ namespace Panel
 					DescriptionTextBox.TextChanged += new EventHandler(DescriptionTextBoxTextChanged);
 
 					// Size
-					long ActualFolderSize = WebweaverFileInformationClass.GetAllFileSizesInFolder(FolderEntry.Id, FolderEntry.Login);
+					long ActualFolderSize = WebweaverFileInformation.GetAllFileSizesInFolder(FolderEntry.Id, FolderEntry.Login);
 
 					if(ActualFolderSize<1024) {
 						SizeLabel.Text = SizeLabel.Text + ": " + ActualFolderSize + " " + ResourceManager.GetString ("Filestorage.Bytes.Text");
@@ -152,18 +154,18 @@ namespace Panel
 					ModifiedTimeLabel.Text = ModifiedTimeLabel.Text + ": " + FolderEntry.ModifiedUser.Date.ToLocalTime().ToString("g");
 
 					// CheckBox States
-					if(FolderEntry.Readable.Equals(1)) {
+					if(FolderEntry.Readable) {
 						ReadableCheckBox.Checked = true;
 						ReadableStatus = true;
 					}
 
-					if(FolderEntry.Writeable.Equals(1)) {
+					if(FolderEntry.Writeable) {
 						WriteableCheckBox.Checked = true;
 						WriteableStatus = true;
 					}
 
 					// Panel and Rights
-					if(Panel.Plugin.PluginClass.PanelForm.SelectedFolderLogin.Equals(Webweaver.MainForm.WebweaverConfiguration.Username)) {
+					if(Plugin.PluginClass.PanelForm.SelectedFolderLogin.Equals(Webweaver.MainForm.WebweaverConfiguration.Username)) {
 						PanelLabel.Text = Webweaver.MainForm.WebweaverConfiguration.UserNameInReality;
 						WriteableCheckBox.Enabled =  false;
 						ReadableCheckBox.Enabled = false;
@@ -173,7 +175,7 @@ namespace Panel
 
 							Webweaver.MemberOfInstitutionEntryClass MemberOfInstitutionsEntry = Webweaver.MainForm.WebweaverConfiguration.MemberOfInstitutionsList[q];
 
-							if(MemberOfInstitutionsEntry.Login.Equals(Panel.Plugin.PluginClass.PanelForm.SelectedFolderLogin)) {
+							if(MemberOfInstitutionsEntry.Login.Equals(Plugin.PluginClass.PanelForm.SelectedFolderLogin)) {
 								PanelLabel.Text = MemberOfInstitutionsEntry.FullName;
 								if(MemberOfInstitutionsEntry.MemberRights.Contains("client_admin")) {
 									WriteableCheckBox.Enabled = true;
@@ -215,7 +217,7 @@ namespace Panel
 				ReadableStatus = ReadableCheckBox.Checked;
 				WriteableStatus = WriteableCheckBox.Checked;
 							
-				FolderEntryClass.ChangeReadableOrWriteable(Panel.Plugin.PluginClass.PanelForm.SelectedFolderLogin,
+				FolderEntry.ChangeReadableOrWriteable(Plugin.PluginClass.PanelForm.SelectedFolderLogin,
 				                                           CurrentFolderId,
 				                                           ReadableStatus,
 				                                           WriteableStatus);
@@ -227,7 +229,7 @@ namespace Panel
 		// ChangeDescriptionButton
 		void ChangeDescriptionButtonClick(object sender, EventArgs e)
 		{
-			Webweaver.WebweaverResourcesClass ResourceManager = new Webweaver.WebweaverResourcesClass(typeof(FolderInformationForm));
+			Webweaver.WebweaverResourcesClass ResourceManager = new Webweaver.WebweaverResourcesClass(typeof(FolderInformation));
 
 			if(DescriptionTextBox.Text.Equals(CurrentDescription)) {
 			}
@@ -240,10 +242,10 @@ namespace Panel
 					                MessageBoxIcon.Information);
 				}
 				else {
-					string TheSelectedFolderLogin = Panel.Plugin.PluginClass.PanelForm.SelectedFolderLogin;
+					string TheSelectedFolderLogin = Plugin.PluginClass.PanelForm.SelectedFolderLogin;
 					
-					Panel.Plugin.PluginClass.PanelForm.MainStatusStrip.Items[0].Text = ResourceManager.GetString("Filestorage.FolderDescriptionIsChanging.Text");
-					Panel.Plugin.PluginClass.PanelForm.MainStatusStrip.Refresh();
+					Plugin.PluginClass.PanelForm.MainStatusStripItems()[0].Text = ResourceManager.GetString("Filestorage.FolderDescriptionIsChanging.Text");
+					Plugin.PluginClass.PanelForm.MainStatusStripRefresh();
 
 					// Changing Description
 					string FolderDescription = DescriptionTextBox.Text;
@@ -259,25 +261,25 @@ namespace Panel
 					}
 					
 					// Change Folder Description
-					if(FolderEntryClass.ChangeFolderDescription(Panel.Plugin.PluginClass.PanelForm.SelectedFolderLogin,
+					if(FolderEntry.ChangeFolderDescription(Plugin.PluginClass.PanelForm.SelectedFolderLogin,
 					                                            CurrentFolderId,
 					                                            CorrectFolderDescription).Equals(true)) {
-						Panel.Plugin.PluginClass.PanelForm.FolderTreeView.SelectedNode.ToolTipText = CorrectFolderDescription;
+						Plugin.PluginClass.PanelForm.folderTreeView.SelectedNode.ToolTipText = CorrectFolderDescription;
 					}
 
-					for(int i=0; i<=Panel.Plugin.PluginClass.PanelForm.FileInformation.AllFolders.Count-1; i=i+1) {
+					for(int i=0; i<=Plugin.PluginClass.PanelForm.FileInformation.allFolders.Count-1; i=i+1) {
 					
-						FolderEntryClass FolderEntry = (FolderEntryClass)Panel.Plugin.PluginClass.PanelForm.FileInformation.AllFolders[i];
+						FolderEntry FolderEntry = (FolderEntry)Plugin.PluginClass.PanelForm.FileInformation.allFolders[i];
 
-						if(FolderEntry.Id.Equals(CurrentFolderId) && FolderEntry.Login.Equals(Panel.Plugin.PluginClass.PanelForm.SelectedFolderLogin)) {
+						if(FolderEntry.Id.Equals(CurrentFolderId) && FolderEntry.Login.Equals(Plugin.PluginClass.PanelForm.SelectedFolderLogin)) {
 
 							ModifiedUserLabel.Text = ResourceManager.GetString("Filestorage.FolderInformationForm.ModifiedUserLabel.Text") + ": " + FolderEntry.ModifiedUser.Name;
 							ModifiedTimeLabel.Text = ResourceManager.GetString("Filestorage.FolderInformationForm.ModifiedTimeLabel.Text") + ": " + FolderEntry.ModifiedUser.Date.ToLocalTime().ToString("g");
 						}
 					}
 					
-					Panel.Plugin.PluginClass.PanelForm.MainStatusStrip.Items[0].Text = ResourceManager.GetString("Filestorage.Ready.Text");
-					Panel.Plugin.PluginClass.PanelForm.MainStatusStrip.Refresh();
+					Plugin.PluginClass.PanelForm.MainStatusStripItems()[0].Text = ResourceManager.GetString("Filestorage.Ready.Text");
+					Plugin.PluginClass.PanelForm.MainStatusStripRefresh();
 				}
 			}
 		}
@@ -307,19 +309,19 @@ namespace Panel
 		// Notification Button Click
 		void NotificationButtonClick(object sender, EventArgs e)
 		{
-			FolderNotificationForm ActualFolderNotificationForm = new FolderNotificationForm();
+			FolderNotification ActualFolderNotificationForm = new FolderNotification();
 			ActualFolderNotificationForm.SetForm(CurrentFolderId);
 
 			ActualFolderNotificationForm.ShowDialog();
 			
 			if(ActualFolderNotificationForm.ChangesDone.Equals(true)) {
-				for(int i=0; i<=Panel.Plugin.PluginClass.PanelForm.FileInformation.AllFolders.Count-1; i=i+1) {
+				for(int i=0; i<=Plugin.PluginClass.PanelForm.FileInformation.allFolders.Count-1; i=i+1) {
 				
-					FolderEntryClass FolderEntry = (FolderEntryClass)Panel.Plugin.PluginClass.PanelForm.FileInformation.AllFolders[i];
+					FolderEntry FolderEntry = (FolderEntry)Plugin.PluginClass.PanelForm.FileInformation.allFolders[i];
 
-					if(FolderEntry.Id.Equals(CurrentFolderId) && FolderEntry.Login.Equals(Panel.Plugin.PluginClass.PanelForm.SelectedFolderLogin)) {
+					if(FolderEntry.Id.Equals(CurrentFolderId) && FolderEntry.Login.Equals(Plugin.PluginClass.PanelForm.SelectedFolderLogin)) {
 
-						Webweaver.WebweaverResourcesClass ResourceManager = new Webweaver.WebweaverResourcesClass(typeof(FolderInformationForm));
+						Webweaver.WebweaverResourcesClass ResourceManager = new Webweaver.WebweaverResourcesClass(typeof(FolderInformation));
 
 						ModifiedUserLabel.Text = ResourceManager.GetString("Filestorage.FolderInformationForm.ModifiedUserLabel.Text") + ": " + FolderEntry.ModifiedUser.Name;
 						ModifiedTimeLabel.Text = ResourceManager.GetString("Filestorage.FolderInformationForm.ModifiedTimeLabel.Text") + ": " + FolderEntry.ModifiedUser.Date.ToLocalTime().ToString("g");
@@ -524,7 +526,7 @@ namespace Panel
 			this.PanelLabel.Size = new System.Drawing.Size(294, 23);
 			this.PanelLabel.TabIndex = 0;
 			// 
-			// FolderInformationForm
+			// FolderInformation
 			// 
 			this.AcceptButton = this.OKButton;
 			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);

@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.IO;
 using System.Threading;
 using System.Security;
@@ -8,7 +9,10 @@ using System.Drawing.Imaging;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using Webweaver;
+using PluginClass = Plugin.PluginClass;
 using Plugin;
+using MideTec;
+using PriveTix;
 
 namespace Panel
 {
@@ -20,7 +24,7 @@ namespace Panel
 	/// it back into the configuration before it does anything else, so the next request runs on the
 	/// current session.
 	/// </summary>
-	public class FileEntryClass
+	public class FileEntry
 	{
         /// <summary>
         /// Flag values for the SHGetFileInfo uFlags argument. SHGFI_ICON together with
@@ -53,15 +57,15 @@ namespace Panel
         /// PluginClass.MaxSizeForSinglePartDownload.
         /// </summary>
         public Int64 FileSize=0;
-        public UserEntryClass ModifiedUser;
-        public UserEntryClass CreationUser;
+        public UserEntry ModifiedUser;
+        public UserEntry CreationUser;
         /// <summary>
         /// Rights come in as 0 or 1. DeleteFiles reads Writeable == 0 as "no write right on this
         /// file".
         /// </summary>
         public int Writeable;
         public int Readable;
-        public ArrayList DownloadNotificationsList;
+        public List<NotificationUser> DownloadNotificationsList;
         /// <summary>
         /// 1 when the owner is notified of downloads, 0 when not (set by ChangeFileNotification).
         /// </summary>
@@ -75,20 +79,20 @@ namespace Panel
         #region functions
 
         /// <summary>
-        /// Creation of new FileEntryClass instance
+        /// Creation of new FileEntry instance
         /// </summary>
-        public FileEntryClass()
+        public FileEntry()
 		{
             // Starts as an empty list so callers can Add notification users without a null check.
-            this.DownloadNotificationsList = new ArrayList();
+            this.DownloadNotificationsList = new List<NotificationUser>();
 		}
         /// <summary>
-        /// Copy of FileEntryClass instance
+        /// Copy of FileEntry instance
         /// </summary>
-        /// <returns>Returns the copy of FileEntryClass instance</returns>
-        public FileEntryClass Copy()
+        /// <returns>Returns the copy of FileEntry instance</returns>
+        public FileEntry Copy()
         {
-            FileEntryClass newFileEntry = new FileEntryClass();
+            FileEntry newFileEntry = new FileEntry();
 
             newFileEntry.FileName = this.FileName;
             newFileEntry.Description = this.Description;
@@ -174,7 +178,7 @@ namespace Panel
                         // type lookup.
                         string TempDescription = Path.Combine(Path.GetTempPath(), "_temp" + Guid.NewGuid().ToString() + Extension.Trim());
                         File.WriteAllText(TempDescription, "");
-                        string FileDescription = FileEntryClass.GetWindowsFileDescription(TempDescription);
+                        string FileDescription = FileEntry.GetWindowsFileDescription(TempDescription);
                         File.Delete(TempDescription);
                         return FileDescription;
                     }
@@ -268,14 +272,14 @@ namespace Panel
         /// <returns>Returns, whether the download was successful</returns>
         public static string DownloadFile(string FileId, string Login)
         {
-            WebweaverResourcesClass myResources = new WebweaverResourcesClass(typeof(FileEntryClass));
+            WebweaverResourcesClass myResources = new WebweaverResourcesClass(typeof(FileEntry));
 
             HandleWebWeaverWebServiceResponseClass ResponseHandler = null;
             // Checks the limit before any traffic. A file larger than MaxFileSize is refused with
             // a message, and the match needs both Id and Login.
-            for (int i = 0; i <= Plugin.PluginClass.PanelForm.FileInformation.AllFiles.Count - 1; i++)
+            for (int i = 0; i <= Plugin.PluginClass.PanelForm.FileInformation.allFiles.Count - 1; i++)
             {
-                FileEntryClass File = (FileEntryClass)Plugin.PluginClass.PanelForm.FileInformation.AllFiles[i];
+                FileEntry File = (FileEntry)Plugin.PluginClass.PanelForm.FileInformation.allFiles[i];
                 string FileName = File.FileName;
                 if (File.Id.Equals(FileId) && File.Login.Equals(Login) && File.FileSize > Plugin.PluginClass.MaxFileSize)
                 {
@@ -338,7 +342,7 @@ namespace Panel
                     // The server name is cleaned before it is used as a local file name. See
                     // RemoveSpecialCharactersFromFileName.
                     string FileName = CreateFile["name"].ToString();
-                    FileName = FileEntryClass.RemoveSpecialCharactersFromFileName(FileName);
+                    FileName = FileEntry.RemoveSpecialCharactersFromFileName(FileName);
                     string FileBase64Content = CreateFile["data"].ToString();
                     byte[] FileContent = System.Convert.FromBase64String(FileBase64Content);
 
@@ -379,7 +383,7 @@ namespace Panel
                         string Session_ID = (string)ResponseHandler.GetParameterValueFromHashTable("session_id");
                         Webweaver.MainForm.WebweaverConfiguration.SessionId = Session_ID;
 
-                        return FileEntryClass.DownloadFile(FileId, Login);
+                        return FileEntry.DownloadFile(FileId, Login);
                     }
                     else if (ResponseHandler.GetParameterValueFromHashTable("result").Equals("RESUME"))
                     {
@@ -392,7 +396,7 @@ namespace Panel
                         string Session_ID = (string)ResponseHandler.GetParameterValueFromHashTable("session_id");
                         Webweaver.MainForm.WebweaverConfiguration.SessionId = Session_ID;
                         string errorcode = (string)ResponseHandler.GetParameterValueFromHashTable("error");
-                        WebweaverResourcesClass tempResources = new WebweaverResourcesClass(typeof(WebweaverFileInformationClass));
+                        WebweaverResourcesClass tempResources = new WebweaverResourcesClass(typeof(WebweaverFileInformation));
                         MessageBox.Show(WebweaverErrorMessagesClass.GetErrorMessage(errorcode), tempResources.GetString("Messenger.ConnectionFailure.Title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                         return "";
                     }
@@ -401,7 +405,7 @@ namespace Panel
                         string Session_ID = (string)ResponseHandler.GetParameterValueFromHashTable("session_id");
                         Webweaver.MainForm.WebweaverConfiguration.SessionId = Session_ID;
                         string errorcode = (string)ResponseHandler.GetParameterValueFromHashTable("error");
-                        WebweaverResourcesClass tempResources = new WebweaverResourcesClass(typeof(WebweaverFileInformationClass));
+                        WebweaverResourcesClass tempResources = new WebweaverResourcesClass(typeof(WebweaverFileInformation));
                         MessageBox.Show(WebweaverErrorMessagesClass.GetErrorMessage(errorcode), tempResources.GetString("Messenger.ConnectionFailure.Title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                         return "";
                     }
@@ -428,27 +432,27 @@ namespace Panel
         public static string DownloadFile(string FileId, string Login, long Offset, long PartSize)
         {
             //if Offset==0, set Mainform.progressbar and .refresh
-            WebweaverResourcesClass myResources = new WebweaverResourcesClass(typeof(FileEntryClass));
+            WebweaverResourcesClass myResources = new WebweaverResourcesClass(typeof(FileEntry));
 
             // Progress setup happens only on the first call. Maximum is 1 unless the file is above
             // MaxSizeForSinglePartDownload; for example 10 MB with 1 MB parts gives a Maximum of
             // 10.
             if (Offset.Equals(0))
             {
-                PluginClass.PanelForm.MainProgressBar.Value = 0;
-                PluginClass.PanelForm.MainProgressBar.Maximum = 1;
-                PluginClass.PanelForm.MainProgressBar.Visible = true;
-                PluginClass.PanelForm.MainStatusStrip.Refresh();
-                for (int i = 0; i <= Plugin.PluginClass.PanelForm.FileInformation.AllFiles.Count - 1; i++)
+                PluginClass.PanelForm.GetMainProgressBar().Value = 0;
+                PluginClass.PanelForm.GetMainProgressBar().Maximum = 1;
+                PluginClass.PanelForm.GetMainProgressBar().Visible = true;
+                PluginClass.PanelForm.MainStatusStripRefresh();
+                for (int i = 0; i <= Plugin.PluginClass.PanelForm.FileInformation.allFiles.Count - 1; i++)
                 {
-                    FileEntryClass File = (FileEntryClass)Plugin.PluginClass.PanelForm.FileInformation.AllFiles[i];
+                    FileEntry File = (FileEntry)Plugin.PluginClass.PanelForm.FileInformation.allFiles[i];
                     string FileName = File.FileName;
                     if (File.Id.Equals(FileId) && File.Login.Equals(Login) && File.FileSize > PluginClass.MaxSizeForSinglePartDownload)
                     {
                         // Integer division, so a trailing partial part does not add a step. The
                         // loop below performs ceil(size/part) - 1 increments, which stays at or
                         // under this Maximum.
-                        Plugin.PluginClass.PanelForm.MainProgressBar.Maximum = Convert.ToInt32(File.FileSize / PartSize);
+                        Plugin.PluginClass.PanelForm.GetMainProgressBar().Maximum = Convert.ToInt32(File.FileSize / PartSize);
                     }
                 }
             }
@@ -509,7 +513,7 @@ namespace Panel
                     Webweaver.MainForm.WebweaverConfiguration.SessionId = Session_ID;
                     Hashtable CreateFile = (Hashtable)ResponseHandler.GetParameterValueFromHashTable("file");
                     string FileName = CreateFile["name"].ToString();
-                    FileName = FileEntryClass.RemoveSpecialCharactersFromFileName(FileName);
+                    FileName = FileEntry.RemoveSpecialCharactersFromFileName(FileName);
                     long FileSize = Convert.ToInt64(CreateFile["size"].ToString());
                     // The whole file is allocated at the size the server reports. The full content
                     // is held in memory before anything is written to disk.
@@ -537,12 +541,12 @@ namespace Panel
                     while ((Offset + PartSize) < FileSize)
                     {
                         Offset += PartSize;
-                        PluginClass.PanelForm.MainProgressBar.Value++;
+                        PluginClass.PanelForm.GetMainProgressBar().Value++;
                         try
                         {
                             // Redrawing the list keeps the window responsive during the long loop.
                             // Any failure while redrawing is ignored.
-                            PluginClass.PanelForm.FileListView.RedrawItems(0, PluginClass.PanelForm.FileListView.Items.Count - 1, true);
+                            PluginClass.PanelForm.GetFileListView().RedrawItems(0, PluginClass.PanelForm.GetFileListView().Items.Count - 1, true);
                         }
                         catch
                         {
@@ -568,8 +572,8 @@ namespace Panel
                         FileStream newFile = new FileStream(FullPath, FileMode.Create);
                         newFile.Write(OverallFile, 0, OverallFile.Length);
                         newFile.Close();
-                        PluginClass.PanelForm.MainProgressBar.Value = PluginClass.PanelForm.MainProgressBar.Maximum;
-                        PluginClass.PanelForm.MainProgressBar.Visible = false;
+                        PluginClass.PanelForm.GetMainProgressBar().Value = PluginClass.PanelForm.GetMainProgressBar().Maximum;
+                        PluginClass.PanelForm.GetMainProgressBar().Visible = false;
                         PluginClass.PanelForm.Cursor = Cursors.Default;
                         return FullPath;
                     }
@@ -590,7 +594,7 @@ namespace Panel
                         Webweaver.MainForm.WebweaverConfiguration.SessionId = Session_ID;
 
                         // RETRY falls back to the single-request overload, not to the chunked one.
-                        return FileEntryClass.DownloadFile(FileId, Login);
+                        return FileEntry.DownloadFile(FileId, Login);
                     }
                     else if (ResponseHandler.GetParameterValueFromHashTable("result").Equals("RESUME"))
                     {
@@ -603,7 +607,7 @@ namespace Panel
                         string Session_ID = (string)ResponseHandler.GetParameterValueFromHashTable("session_id");
                         Webweaver.MainForm.WebweaverConfiguration.SessionId = Session_ID;
                         string errorcode = (string)ResponseHandler.GetParameterValueFromHashTable("error");
-                        WebweaverResourcesClass tempResources = new WebweaverResourcesClass(typeof(WebweaverFileInformationClass));
+                        WebweaverResourcesClass tempResources = new WebweaverResourcesClass(typeof(WebweaverFileInformation));
                         MessageBox.Show(WebweaverErrorMessagesClass.GetErrorMessage(errorcode), tempResources.GetString("Messenger.ConnectionFailure.Title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                         return "";
                     }
@@ -612,7 +616,7 @@ namespace Panel
                         string Session_ID = (string)ResponseHandler.GetParameterValueFromHashTable("session_id");
                         Webweaver.MainForm.WebweaverConfiguration.SessionId = Session_ID;
                         string errorcode = (string)ResponseHandler.GetParameterValueFromHashTable("error");
-                        WebweaverResourcesClass tempResources = new WebweaverResourcesClass(typeof(WebweaverFileInformationClass));
+                        WebweaverResourcesClass tempResources = new WebweaverResourcesClass(typeof(WebweaverFileInformation));
                         MessageBox.Show(WebweaverErrorMessagesClass.GetErrorMessage(errorcode), tempResources.GetString("Messenger.ConnectionFailure.Title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                         return "";
                     }
@@ -635,9 +639,9 @@ namespace Panel
         private static byte[] FileContent=null;
         private static int NumberOfFilePart=0;
 
-        public static FileEntryClass UploadFile(string FilePath, string FolderId, string Login)
+        public static FileEntry UploadFile(string FilePath, string FolderId, string Login)
         {
-            return FileEntryClass.UploadFile(FilePath, FolderId, Login, "");
+            return FileEntry.UploadFile(FilePath, FolderId, Login, "");
         }
 
         /// <summary>
@@ -646,22 +650,22 @@ namespace Panel
         /// AllFiles and the folder tree. It returns the new entry, or null on refusal, abort or
         /// error. Empty files and files above MaxFileSize are refused with a message.
         /// </summary>
-        public static FileEntryClass UploadFile(string FilePath, string FolderId, string Login, string Description)
+        public static FileEntry UploadFile(string FilePath, string FolderId, string Login, string Description)
         {
             string FileName = "";
             string Base64FileContent = "";
             byte[] Miniature = null;
-            WebweaverResourcesClass myResources = new WebweaverResourcesClass(typeof(FileEntryClass));
+            WebweaverResourcesClass myResources = new WebweaverResourcesClass(typeof(FileEntry));
 
             try
             {
-                PluginClass.PanelForm.MainProgressBar.Maximum = 10;
-                PluginClass.PanelForm.MainProgressBar.Visible = true;
+                PluginClass.PanelForm.GetMainProgressBar().Maximum = 10;
+                PluginClass.PanelForm.GetMainProgressBar().Visible = true;
                 FileName = Path.GetFileName(FilePath);
                 // The file is read and encoded before the size checks, so an oversized file is
                 // loaded fully into memory before it is refused.
                 Base64FileContent = System.Convert.ToBase64String(File.ReadAllBytes(FilePath));
-                PluginClass.PanelForm.MainProgressBar.Value = 2;
+                PluginClass.PanelForm.GetMainProgressBar().Value = 2;
                 // A folder id without a '/' is sent as "", which the code treats as the storage
                 // root.
                 if (!FolderId.Contains("/"))
@@ -672,14 +676,14 @@ namespace Panel
                 FileInfo actualfile = new FileInfo(FilePath);
                 if (actualfile.Length.Equals(0))
                 {
-                    PluginClass.PanelForm.MainProgressBar.Visible = false;
+                    PluginClass.PanelForm.GetMainProgressBar().Visible = false;
                     MessageBox.Show(myResources.GetString("Filestorage.FileEntryClass.NoUploadOfFilesWithNullBytes.Text"), myResources.GetString("Filestorage.FileEntryClass.NoUploadOfFilesWithNullBytes.Title"), MessageBoxButtons.OK, MessageBoxIcon.Information);
                     PluginClass.PanelForm.ShowFiles(FolderId);
                     return null;
                 }
                 if (actualfile.Length > Plugin.PluginClass.MaxFileSize)
                 {
-                    PluginClass.PanelForm.MainProgressBar.Visible = false;
+                    PluginClass.PanelForm.GetMainProgressBar().Visible = false;
                     string LimitMessageText = myResources.GetString("Filestorage.FileEntryClass.FileUploadLimitExceeded.Text");
                     LimitMessageText = LimitMessageText.Replace("%1", FileName);
                     MessageBox.Show(LimitMessageText, myResources.GetString("Filestorage.FileEntryClass.FileUploadLimitExceeded.Title"), MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -709,7 +713,7 @@ namespace Panel
             }
             catch (Exception Ex)
             {
-                PluginClass.PanelForm.MainProgressBar.Visible = false;
+                PluginClass.PanelForm.GetMainProgressBar().Visible = false;
                 MessageBox.Show(myResources.GetString("Filestorage.FileEntryClass.FileReadingError.Text"), myResources.GetString("Filestorage.FileEntryClass.FileReadingError.Title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return null;
             }
@@ -773,11 +777,11 @@ namespace Panel
                 // neither the folder form nor the dialog itself has turned it off for this upload
                 // session. OK takes the text, Abort cancels the upload and returns null, and any
                 // other close sends an empty description.
-                if (PluginClass.AlwaysEnterFileDescriptionBeforeUpload.Equals(true) && NewFolderForm.NoFileDescriptionEntering.Equals(false))
+                if (PluginClass.AlwaysEnterFileDescriptionBeforeUpload.Equals(true) && NewFolder.noFileDescriptionEntering.Equals(false))
                 {
-                    if (EnterDescriptionForm.EnterNoFurtherDescriptionsthisUploadSession.Equals(false))
+                    if (EnterDescription.EnterNoFurtherDescriptionsthisUploadSession.Equals(false))
                     {
-                        EnterDescriptionForm myNewForm = new EnterDescriptionForm();
+                        EnterDescription myNewForm = new EnterDescription();
                         if (Description.Equals(""))
                         {
                             myNewForm.SetForm(FilePath);
@@ -796,7 +800,7 @@ namespace Panel
                         {
                             if (myNewForm.DialogResult.Equals(DialogResult.Abort))
                             {
-                                PluginClass.PanelForm.MainProgressBar.Visible = false;
+                                PluginClass.PanelForm.GetMainProgressBar().Visible = false;
                                 return null;
                             }
                             else
@@ -828,7 +832,7 @@ namespace Panel
                     Functions[3][5][1] = System.Convert.ToBase64String(Miniature);
                 }
 
-                PluginClass.PanelForm.MainProgressBar.Value = 3;
+                PluginClass.PanelForm.GetMainProgressBar().Value = 3;
                 PluginClass.PanelForm.Refresh();
                 PluginClass.PanelForm.Cursor = Cursors.WaitCursor;
 
@@ -837,18 +841,18 @@ namespace Panel
 
                 if (ResponseHandler.GetParameterValueFromHashTable("result").Equals(true))
                 {
-                    PluginClass.PanelForm.MainProgressBar.Value = 7;
+                    PluginClass.PanelForm.GetMainProgressBar().Value = 7;
                     string Session_ID = (string)ResponseHandler.GetParameterValueFromHashTable("session_id");
                     Webweaver.MainForm.WebweaverConfiguration.SessionId = Session_ID;
                     Hashtable UploadedFile = (Hashtable)ResponseHandler.GetParameterValueFromHashTable("file");
-                    FileEntryClass NewFile = new FileEntryClass();
+                    FileEntry NewFile = new FileEntry();
                     NewFile.FileName = UploadedFile["name"].ToString();
                     NewFile.Id = UploadedFile["id"].ToString();
                     NewFile.FileSize = Convert.ToInt64(UploadedFile["size"].ToString());
                     NewFile.Description = UploadedFile["description"].ToString();
                     NewFile.Readable = 1;
                     NewFile.Writeable = 1;
-                    NewFile.CreationUser = new UserEntryClass();
+                    NewFile.CreationUser = new UserEntry();
                     NewFile.CreationUser.Login = Webweaver.MainForm.WebweaverConfiguration.Username;
                     NewFile.CreationUser.Name = Webweaver.MainForm.WebweaverConfiguration.UserNameInReality;
                     // The new entry is filled locally with the current user as creator and
@@ -861,7 +865,7 @@ namespace Panel
                     double Seconds = Convert.ToDouble(ResponseHandler.GetParameterValueFromHashTable("date"));
                     CreationDate = CreationDate.AddSeconds(Seconds);
                     NewFile.CreationUser.Date = CreationDate;
-                    NewFile.ModifiedUser = new UserEntryClass();
+                    NewFile.ModifiedUser = new UserEntry();
                     NewFile.ModifiedUser.Login = Webweaver.MainForm.WebweaverConfiguration.Username;
                     NewFile.ModifiedUser.Name = Webweaver.MainForm.WebweaverConfiguration.UserNameInReality;
                     NewFile.ModifiedUser.RoleId = Webweaver.MainForm.WebweaverConfiguration.UserRoleId;
@@ -870,20 +874,20 @@ namespace Panel
                     {
                         NewFile.Data = Miniature;
                     }
-                    PluginClass.PanelForm.FileInformation.AllFiles.Add(NewFile);
-                    PluginClass.PanelForm.MainProgressBar.Value = 8;
+                    PluginClass.PanelForm.FileInformation.allFiles.Add(NewFile);
+                    PluginClass.PanelForm.GetMainProgressBar().Value = 8;
                     PluginClass.PanelForm.FileInformation.InsertIntoFileStructure(NewFile, Login);
                     PluginClass.PanelForm.Cursor = Cursors.Default;
-                    PluginClass.PanelForm.MainProgressBar.Value = PluginClass.PanelForm.MainProgressBar.Maximum;
+                    PluginClass.PanelForm.GetMainProgressBar().Value = PluginClass.PanelForm.GetMainProgressBar().Maximum;
                     // Only the quota of this login is refreshed from the server. The list entry is
                     // removed and re-added, which moves it to the end. If the quota call fails,
                     // the method returns null even though the upload succeeded.
-                    for (int j = 0; j <= PluginClass.PanelForm.FileInformation.QuotaList.Count - 1; j++)
+                    for (int j = 0; j <= PluginClass.PanelForm.FileInformation.quotaList.Count - 1; j++)
                     {
-                        QuotaEntryClass TestQuota = (QuotaEntryClass)PluginClass.PanelForm.FileInformation.QuotaList[j];
+                        QuotaEntry TestQuota = (QuotaEntry)PluginClass.PanelForm.FileInformation.quotaList[j];
                         if (TestQuota.Login.Equals(Login))
                         {
-                            TestQuota = QuotaEntryClass.GetActualQuotas(Login);
+                            TestQuota = QuotaEntry.GetActualQuotas("external", Login);
                             if (TestQuota == null)
                             {
                                 return null;
@@ -891,12 +895,12 @@ namespace Panel
                             // RemoveAt followed by Add keeps Count the same, so the loop index
                             // stays valid. The entry moved to the end is visited again and is
                             // replaced once more.
-                            PluginClass.PanelForm.FileInformation.QuotaList.RemoveAt(j);
-                            PluginClass.PanelForm.FileInformation.QuotaList.Add(TestQuota);
+                            PluginClass.PanelForm.FileInformation.quotaList.RemoveAt(j);
+                            PluginClass.PanelForm.FileInformation.quotaList.Add(TestQuota);
 
                         }
                     }
-                    PluginClass.PanelForm.MainProgressBar.Visible = false;
+                    PluginClass.PanelForm.GetMainProgressBar().Visible = false;
                     return NewFile;
                 }
                 else
@@ -907,26 +911,26 @@ namespace Panel
                     {
                         string Session_ID = (string)ResponseHandler.GetParameterValueFromHashTable("session_id");
                         Webweaver.MainForm.WebweaverConfiguration.SessionId = Session_ID;
-                        PluginClass.PanelForm.MainProgressBar.Visible = false;
+                        PluginClass.PanelForm.GetMainProgressBar().Visible = false;
 
                         // RETRY and RESUME both upload again without the Description argument, so
                         // a description passed in is not sent on the retry.
-                        return FileEntryClass.UploadFile(FilePath, FolderId, Login);
+                        return FileEntry.UploadFile(FilePath, FolderId, Login);
                     }
                     else if (ResponseHandler.GetParameterValueFromHashTable("result").Equals("RESUME"))
                     {
                         string Session_ID = (string)ResponseHandler.GetParameterValueFromHashTable("session_id");
                         Webweaver.MainForm.WebweaverConfiguration.SessionId = Session_ID;
-                        PluginClass.PanelForm.MainProgressBar.Visible = false;
-                        return FileEntryClass.UploadFile(FilePath, FolderId, Login);
+                        PluginClass.PanelForm.GetMainProgressBar().Visible = false;
+                        return FileEntry.UploadFile(FilePath, FolderId, Login);
                     }
                     else if (ResponseHandler.GetParameterValueFromHashTable("result").Equals("ERROR"))
                     {
                         string Session_ID = (string)ResponseHandler.GetParameterValueFromHashTable("session_id");
                         Webweaver.MainForm.WebweaverConfiguration.SessionId = Session_ID;
-                        PluginClass.PanelForm.MainProgressBar.Visible = false;
+                        PluginClass.PanelForm.GetMainProgressBar().Visible = false;
                         string errorcode = (string)ResponseHandler.GetParameterValueFromHashTable("error");
-                        WebweaverResourcesClass tempResources = new WebweaverResourcesClass(typeof(WebweaverFileInformationClass));
+                        WebweaverResourcesClass tempResources = new WebweaverResourcesClass(typeof(WebweaverFileInformation));
                         MessageBox.Show(WebweaverErrorMessagesClass.GetErrorMessage(errorcode), tempResources.GetString("Messenger.ConnectionFailure.Title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                         PluginClass.PanelForm.ShowFiles(FolderId);
                         return null;
@@ -935,9 +939,9 @@ namespace Panel
                     {
                         string Session_ID = (string)ResponseHandler.GetParameterValueFromHashTable("session_id");
                         Webweaver.MainForm.WebweaverConfiguration.SessionId = Session_ID;
-                        PluginClass.PanelForm.MainProgressBar.Visible = false;
+                        PluginClass.PanelForm.GetMainProgressBar().Visible = false;
                         string errorcode = (string)ResponseHandler.GetParameterValueFromHashTable("error");
-                        WebweaverResourcesClass tempResources = new WebweaverResourcesClass(typeof(WebweaverFileInformationClass));
+                        WebweaverResourcesClass tempResources = new WebweaverResourcesClass(typeof(WebweaverFileInformation));
                         MessageBox.Show(WebweaverErrorMessagesClass.GetErrorMessage(errorcode), tempResources.GetString("Messenger.ConnectionFailure.Title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                         PluginClass.PanelForm.ShowFiles(FolderId);
                         return null;
@@ -951,7 +955,7 @@ namespace Panel
             catch (Exception Ex)
             {
                 PluginClass.PanelForm.Cursor = Cursors.Default;
-                PluginClass.PanelForm.MainProgressBar.Visible = false;
+                PluginClass.PanelForm.GetMainProgressBar().Visible = false;
                 MessageBox.Show(myResources.GetString("Admin.ConnectionFailure.Text"), myResources.GetString("Admin.ConnectionFailure.Title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return null;
             }
@@ -965,12 +969,12 @@ namespace Panel
         /// <returns>Returns, whether the download and save was successful</returns>
         public static bool DownloadAndSaveFiles(string Login, ArrayList FileIdList, string LocalPath)
         {
-            WebweaverResourcesClass myResources = new WebweaverResourcesClass(typeof(FileEntryClass));
+            WebweaverResourcesClass myResources = new WebweaverResourcesClass(typeof(FileEntry));
 
             ArrayList NotOverwriteFileIdArrayList = new ArrayList();
-            for (int i = 0; i <= Plugin.PluginClass.PanelForm.FileInformation.AllFiles.Count - 1; i++)
+            for (int i = 0; i <= Plugin.PluginClass.PanelForm.FileInformation.allFiles.Count - 1; i++)
             {
-                FileEntryClass File = (FileEntryClass)Plugin.PluginClass.PanelForm.FileInformation.AllFiles[i];
+                FileEntry File = (FileEntry)Plugin.PluginClass.PanelForm.FileInformation.allFiles[i];
             }
             for (int i = 0; i <= FileIdList.Count- 1; i++)
             {
@@ -979,7 +983,7 @@ namespace Panel
                 // becomes "report.pdf". Because Substring keeps the '/', the separator is replaced
                 // with '_' during cleaning.
                 string FileName = FileIdList[i].ToString().Substring(FileIdList[i].ToString().LastIndexOf("/"));
-                FileName = FileEntryClass.RemoveSpecialCharactersFromFileName(FileName);
+                FileName = FileEntry.RemoveSpecialCharactersFromFileName(FileName);
                 FileName = FileName.Substring(FileName.IndexOf(",") + 1);
                 bool LimitExceeded = false;
                 if (File.Exists(LocalPath + Path.DirectorySeparatorChar + FileName))
@@ -988,9 +992,9 @@ namespace Panel
                     OverwriteMessageText = OverwriteMessageText.Replace("%1", LocalPath + Path.DirectorySeparatorChar + FileName);
                     if (MessageBox.Show(OverwriteMessageText, myResources.GetString("Filestorage.FileEntryClass.DownloadAndOverwriteFileQuestion.Title"), MessageBoxButtons.YesNo, MessageBoxIcon.Question).Equals(DialogResult.Yes))
                     {
-                        for (int j = 0; j <= Plugin.PluginClass.PanelForm.FileInformation.AllFiles.Count - 1; j++)
+                        for (int j = 0; j <= Plugin.PluginClass.PanelForm.FileInformation.allFiles.Count - 1; j++)
                         {
-                            FileEntryClass File = (FileEntryClass)Plugin.PluginClass.PanelForm.FileInformation.AllFiles[j];
+                            FileEntry File = (FileEntry)Plugin.PluginClass.PanelForm.FileInformation.allFiles[j];
                             // An existing file the user agreed to overwrite is dropped without a
                             // message when it is over the limit. Only new files report the limit.
                             if (File.Id.Equals(FileIdList[i].ToString()) && File.Login.Equals(Login) && File.FileSize > Plugin.PluginClass.MaxFileSize)
@@ -1006,9 +1010,9 @@ namespace Panel
                 }
                 else
                 {
-                    for (int j = 0; j <= Plugin.PluginClass.PanelForm.FileInformation.AllFiles.Count - 1; j++)
+                    for (int j = 0; j <= Plugin.PluginClass.PanelForm.FileInformation.allFiles.Count - 1; j++)
                     {
-                        FileEntryClass File = (FileEntryClass)Plugin.PluginClass.PanelForm.FileInformation.AllFiles[j];
+                        FileEntry File = (FileEntry)Plugin.PluginClass.PanelForm.FileInformation.allFiles[j];
                         if (File.Id.Equals(FileIdList[i].ToString()) && File.Login.Equals(Login) && File.FileSize > Plugin.PluginClass.MaxFileSize)
                         {
                             LimitExceeded = true;
@@ -1101,7 +1105,7 @@ namespace Panel
                                 Hashtable CreateFile = (Hashtable)ResponseHandler.GetParameterValueFromHashTable(NameOfParameter);
 
                                 string FileName = CreateFile["name"].ToString();
-                                FileName = FileEntryClass.RemoveSpecialCharactersFromFileName(FileName);
+                                FileName = FileEntry.RemoveSpecialCharactersFromFileName(FileName);
                                 string FileBase64Content = CreateFile["data"].ToString();
                                 byte[] FileContent = System.Convert.FromBase64String(FileBase64Content);
 
@@ -1136,7 +1140,7 @@ namespace Panel
                         string Session_ID = (string)ResponseHandler.GetParameterValueFromHashTable("session_id");
                         Webweaver.MainForm.WebweaverConfiguration.SessionId = Session_ID;
 
-                        return FileEntryClass.DownloadAndSaveFiles(Login, FileIdList, LocalPath);
+                        return FileEntry.DownloadAndSaveFiles(Login, FileIdList, LocalPath);
                     }
                     else if (ResponseHandler.GetParameterValueFromHashTable("result").Equals("RESUME"))
                     {
@@ -1148,7 +1152,7 @@ namespace Panel
                         string Session_ID = (string)ResponseHandler.GetParameterValueFromHashTable("session_id");
                         Webweaver.MainForm.WebweaverConfiguration.SessionId = Session_ID;
                         string errorcode = (string)ResponseHandler.GetParameterValueFromHashTable("error");
-                        WebweaverResourcesClass tempResources = new WebweaverResourcesClass(typeof(WebweaverFileInformationClass));
+                        WebweaverResourcesClass tempResources = new WebweaverResourcesClass(typeof(WebweaverFileInformation));
                         MessageBox.Show(WebweaverErrorMessagesClass.GetErrorMessage(errorcode), tempResources.GetString("Messenger.ConnectionFailure.Title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                     }
                     if (ResponseHandler.GetParameterValueFromHashTable("result").Equals("FATAL"))
@@ -1156,7 +1160,7 @@ namespace Panel
                         string Session_ID = (string)ResponseHandler.GetParameterValueFromHashTable("session_id");
                         Webweaver.MainForm.WebweaverConfiguration.SessionId = Session_ID;
                         string errorcode = (string)ResponseHandler.GetParameterValueFromHashTable("error");
-                        WebweaverResourcesClass tempResources = new WebweaverResourcesClass(typeof(WebweaverFileInformationClass));
+                        WebweaverResourcesClass tempResources = new WebweaverResourcesClass(typeof(WebweaverFileInformation));
                         MessageBox.Show(WebweaverErrorMessagesClass.GetErrorMessage(errorcode), tempResources.GetString("Messenger.ConnectionFailure.Title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                     }
                     return false;
@@ -1175,19 +1179,19 @@ namespace Panel
         /// <param name="FileIdArrayList">ArrayList of file ids</param>
         /// <param name="Login">Login of the folder</param>
         /// <returns>Returns, whether the deletion was successful</returns>
-        public static bool DeleteFiles(ArrayList FileIdArrayList, string Login)
+        public static bool DeleteFiles(List<string> FileIdArrayList, string Login)
         {
             // An empty list counts as success and sends nothing.
             if (FileIdArrayList.Count.Equals(0))
             {
                 return true;
             }
-            WebweaverResourcesClass myResources = new WebweaverResourcesClass(typeof(FileEntryClass));
+            WebweaverResourcesClass myResources = new WebweaverResourcesClass(typeof(FileEntry));
 
             HandleWebWeaverWebServiceResponseClass ResponseHandler = null;
-            for (int i = 0; i <= PluginClass.PanelForm.FileInformation.AllFiles.Count - 1; i++)
+            for (int i = 0; i <= PluginClass.PanelForm.FileInformation.allFiles.Count - 1; i++)
             {
-                FileEntryClass File = (FileEntryClass)Plugin.PluginClass.PanelForm.FileInformation.AllFiles[i];
+                FileEntry File = (FileEntry)Plugin.PluginClass.PanelForm.FileInformation.allFiles[i];
                 if (File.Id.Equals(FileIdArrayList[0].ToString()) && File.Login.Equals(Login))
                 {
                     if (File.Writeable.Equals(0))
@@ -1282,30 +1286,30 @@ namespace Panel
                         // Removing from AllFiles while the index moves forward skips the element
                         // after a match. This is harmless only as long as each Id and Login pair
                         // occurs once.
-                        for (int j = 0; j <= PluginClass.PanelForm.FileInformation.AllFiles.Count - 1; j++)
+                        for (int j = 0; j <= PluginClass.PanelForm.FileInformation.allFiles.Count - 1; j++)
                         {
-                            FileEntryClass File = (FileEntryClass)Plugin.PluginClass.PanelForm.FileInformation.AllFiles[j];
+                            FileEntry File = (FileEntry)Plugin.PluginClass.PanelForm.FileInformation.allFiles[j];
                             if (File.Id.Equals(FileIdArrayList[i].ToString()) && File.Login.Equals(Login))
                             {
-                                PluginClass.PanelForm.FileInformation.AllFiles.Remove(File);
+                                PluginClass.PanelForm.FileInformation.allFiles.Remove(File);
                                 TotalQuota += File.FileSize;
                                 
                             }
                         }
                         PluginClass.PanelForm.FileInformation.RemoveFromFileStructure(FileIdArrayList[i].ToString(),Login);
                     }
-                    for (int i = 0; i <= PluginClass.PanelForm.FileInformation.QuotaList.Count - 1; i++)
+                    for (int i = 0; i <= PluginClass.PanelForm.FileInformation.quotaList.Count - 1; i++)
                     {
-                        QuotaEntryClass TestQuota = (QuotaEntryClass)Plugin.PluginClass.PanelForm.FileInformation.QuotaList[i];
+                        QuotaEntry TestQuota = (QuotaEntry)Plugin.PluginClass.PanelForm.FileInformation.quotaList[i];
                         if (TestQuota.Login.Equals(Login))
                         {
-                            PluginClass.PanelForm.FileInformation.QuotaList.RemoveAt(i);
+                            PluginClass.PanelForm.FileInformation.quotaList.RemoveAt(i);
                             // Local adjustment only. Used goes down and free goes up by the summed
                             // size, for example by 3000 after deleting files of 1000 and 2000
                             // bytes. No quota request is made.
                             TestQuota.UsedQuota = TestQuota.UsedQuota - TotalQuota;
                             TestQuota.FreeQuota = TestQuota.FreeQuota + TotalQuota;
-                            PluginClass.PanelForm.FileInformation.QuotaList.Add(TestQuota);
+                            PluginClass.PanelForm.FileInformation.quotaList.Add(TestQuota);
                         }
                     }
                     PluginClass.PanelForm.Cursor = Cursors.Default;
@@ -1320,7 +1324,7 @@ namespace Panel
                         string Session_ID = (string)ResponseHandler.GetParameterValueFromHashTable("session_id");
                         Webweaver.MainForm.WebweaverConfiguration.SessionId = Session_ID;
 
-                        return FileEntryClass.DeleteFiles(FileIdArrayList, Login);
+                        return FileEntry.DeleteFiles(FileIdArrayList, Login);
                     }
                     else if (ResponseHandler.GetParameterValueFromHashTable("result").Equals("RESUME"))
                     {
@@ -1331,12 +1335,12 @@ namespace Panel
                         int SuccessfulFiles = ResponseHandler.GetNumberOfOKCalledFunctions() - 3;
                         for (int i = 0; i <= SuccessfulFiles - 1; i++)
                         {
-                            for (int j = 0; j <= PluginClass.PanelForm.FileInformation.AllFiles.Count - 1; j++)
+                            for (int j = 0; j <= PluginClass.PanelForm.FileInformation.allFiles.Count - 1; j++)
                             {
-                                FileEntryClass File = (FileEntryClass)Plugin.PluginClass.PanelForm.FileInformation.AllFiles[j];
+                                FileEntry File = (FileEntry)Plugin.PluginClass.PanelForm.FileInformation.allFiles[j];
                                 if (File.Id.Equals(FileIdArrayList[i].ToString()) && File.Login.Equals(Login))
                                 {
-                                    PluginClass.PanelForm.FileInformation.AllFiles.Remove(File);
+                                    PluginClass.PanelForm.FileInformation.allFiles.Remove(File);
                                 }
                             }
                             PluginClass.PanelForm.FileInformation.RemoveFromFileStructure(FileIdArrayList[i].ToString(), Login);
@@ -1344,14 +1348,14 @@ namespace Panel
 
                         FileIdArrayList.RemoveRange(SuccessfulFiles - 1, FileIdArrayList.Count - SuccessfulFiles);
 
-                        return FileEntryClass.DeleteFiles(FileIdArrayList, Login);
+                        return FileEntry.DeleteFiles(FileIdArrayList, Login);
                     }
                     else if (ResponseHandler.GetParameterValueFromHashTable("result").Equals("ERROR"))
                     {
                         string Session_ID = (string)ResponseHandler.GetParameterValueFromHashTable("session_id");
                         Webweaver.MainForm.WebweaverConfiguration.SessionId = Session_ID;
                         string errorcode = (string)ResponseHandler.GetParameterValueFromHashTable("error");
-                        WebweaverResourcesClass tempResources = new WebweaverResourcesClass(typeof(WebweaverFileInformationClass));
+                        WebweaverResourcesClass tempResources = new WebweaverResourcesClass(typeof(WebweaverFileInformation));
                         MessageBox.Show(WebweaverErrorMessagesClass.GetErrorMessage(errorcode), tempResources.GetString("Messenger.ConnectionFailure.Title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                     }
                     else if (ResponseHandler.GetParameterValueFromHashTable("result").Equals("FATAL"))
@@ -1359,7 +1363,7 @@ namespace Panel
                         string Session_ID = (string)ResponseHandler.GetParameterValueFromHashTable("session_id");
                         Webweaver.MainForm.WebweaverConfiguration.SessionId = Session_ID;
                         string errorcode = (string)ResponseHandler.GetParameterValueFromHashTable("error");
-                        WebweaverResourcesClass tempResources = new WebweaverResourcesClass(typeof(WebweaverFileInformationClass));
+                        WebweaverResourcesClass tempResources = new WebweaverResourcesClass(typeof(WebweaverFileInformation));
                         MessageBox.Show(WebweaverErrorMessagesClass.GetErrorMessage(errorcode), tempResources.GetString("Messenger.ConnectionFailure.Title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                     }
                     return false;
@@ -1430,14 +1434,14 @@ namespace Panel
                 if (ResponseHandler.GetParameterValueFromHashTable("result").Equals(true))
                 {
                     string Session_ID = (string)ResponseHandler.GetParameterValueFromHashTable("session_id");
-                    FileEntryClass File = null;
+                    FileEntry File = null;
 
-                    for (int i = 0; i <= PluginClass.PanelForm.FileInformation.AllFiles.Count - 1; i++)
+                    for (int i = 0; i <= PluginClass.PanelForm.FileInformation.allFiles.Count - 1; i++)
                     {
-                        FileEntryClass TestFile = (FileEntryClass)Plugin.PluginClass.PanelForm.FileInformation.AllFiles[i];
+                        FileEntry TestFile = (FileEntry)Plugin.PluginClass.PanelForm.FileInformation.allFiles[i];
                         if (TestFile.Id.Equals(FileId) && TestFile.Login.Equals(Login))
                         {
-                            PluginClass.PanelForm.FileInformation.AllFiles.Remove(TestFile);
+                            PluginClass.PanelForm.FileInformation.allFiles.Remove(TestFile);
                             File = TestFile;
                         }
 
@@ -1454,7 +1458,7 @@ namespace Panel
                     File.ModifiedUser.Login = Webweaver.MainForm.WebweaverConfiguration.Username;
                     File.ModifiedUser.Name = Webweaver.MainForm.WebweaverConfiguration.UserNameInReality;
                     File.ModifiedUser.RoleId = Webweaver.MainForm.WebweaverConfiguration.UserRoleId;
-                    PluginClass.PanelForm.FileInformation.AllFiles.Add(File);
+                    PluginClass.PanelForm.FileInformation.allFiles.Add(File);
                     PluginClass.PanelForm.FileInformation.InsertIntoFileStructure(File, Login);
                     PluginClass.PanelForm.Cursor = Cursors.Default;
                     return true;
@@ -1468,7 +1472,7 @@ namespace Panel
                         string Session_ID = (string)ResponseHandler.GetParameterValueFromHashTable("session_id");
                         Webweaver.MainForm.WebweaverConfiguration.SessionId = Session_ID;
 
-                        return FileEntryClass.ChangeFileDescription(Login, FileId, NewDescription);
+                        return FileEntry.ChangeFileDescription(Login, FileId, NewDescription);
                     }
                     if (ResponseHandler.GetParameterValueFromHashTable("result").Equals("RESUME"))
                     {
@@ -1480,7 +1484,7 @@ namespace Panel
                         string Session_ID = (string)ResponseHandler.GetParameterValueFromHashTable("session_id");
                         Webweaver.MainForm.WebweaverConfiguration.SessionId = Session_ID;
                         string errorcode = (string)ResponseHandler.GetParameterValueFromHashTable("error");
-                        WebweaverResourcesClass tempResources = new WebweaverResourcesClass(typeof(WebweaverFileInformationClass));
+                        WebweaverResourcesClass tempResources = new WebweaverResourcesClass(typeof(WebweaverFileInformation));
                         MessageBox.Show(WebweaverErrorMessagesClass.GetErrorMessage(errorcode), tempResources.GetString("Messenger.ConnectionFailure.Title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                     }
                     if (ResponseHandler.GetParameterValueFromHashTable("result").Equals("FATAL"))
@@ -1488,7 +1492,7 @@ namespace Panel
                         string Session_ID = (string)ResponseHandler.GetParameterValueFromHashTable("session_id");
                         Webweaver.MainForm.WebweaverConfiguration.SessionId = Session_ID;
                         string errorcode = (string)ResponseHandler.GetParameterValueFromHashTable("error");
-                        WebweaverResourcesClass tempResources = new WebweaverResourcesClass(typeof(WebweaverFileInformationClass));
+                        WebweaverResourcesClass tempResources = new WebweaverResourcesClass(typeof(WebweaverFileInformation));
                         MessageBox.Show(WebweaverErrorMessagesClass.GetErrorMessage(errorcode), tempResources.GetString("Messenger.ConnectionFailure.Title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                     }
                     return false;
@@ -1497,7 +1501,7 @@ namespace Panel
             catch (Exception Ex)
             {
                 PluginClass.PanelForm.Cursor = Cursors.Default;
-                WebweaverResourcesClass MyResources = new WebweaverResourcesClass(typeof(FileEntryClass));
+                WebweaverResourcesClass MyResources = new WebweaverResourcesClass(typeof(FileEntry));
                 MessageBox.Show(MyResources.GetString("Admin.ConnectionFailure.Text"), MyResources.GetString("Admin.ConnectionFailure.Title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return false;
             }
@@ -1510,10 +1514,10 @@ namespace Panel
         /// <returns>Returns, whether the change of the name was successful</returns>
         public static bool ChangeFileName(string Login, string FileId, string NewName)
         {
-            WebweaverResourcesClass myResources = new WebweaverResourcesClass(typeof(FileEntryClass));
-            for (int i = 0; i <= PluginClass.PanelForm.FileInformation.AllFiles.Count - 1; i++)
+            WebweaverResourcesClass myResources = new WebweaverResourcesClass(typeof(FileEntry));
+            for (int i = 0; i <= PluginClass.PanelForm.FileInformation.allFiles.Count - 1; i++)
             {
-                FileEntryClass File = (FileEntryClass)Plugin.PluginClass.PanelForm.FileInformation.AllFiles[i];
+                FileEntry File = (FileEntry)Plugin.PluginClass.PanelForm.FileInformation.allFiles[i];
                 if (File.Id.Equals(FileId) && File.Login.Equals(Login))
                 {
                 }
@@ -1566,14 +1570,14 @@ namespace Panel
                 if (ResponseHandler.GetParameterValueFromHashTable("result").Equals(true))
                 {
                     string Session_ID = (string)ResponseHandler.GetParameterValueFromHashTable("session_id");
-                    FileEntryClass File = null;
+                    FileEntry File = null;
 
-                    for (int i = 0; i <= PluginClass.PanelForm.FileInformation.AllFiles.Count - 1; i++)
+                    for (int i = 0; i <= PluginClass.PanelForm.FileInformation.allFiles.Count - 1; i++)
                     {
-                        FileEntryClass TestFile = (FileEntryClass)Plugin.PluginClass.PanelForm.FileInformation.AllFiles[i];
+                        FileEntry TestFile = (FileEntry)Plugin.PluginClass.PanelForm.FileInformation.allFiles[i];
                         if (TestFile.Id.Equals(FileId) && TestFile.Login.Equals(Login))
                         {
-                            PluginClass.PanelForm.FileInformation.AllFiles.Remove(TestFile);
+                            PluginClass.PanelForm.FileInformation.allFiles.Remove(TestFile);
                             File = TestFile;
                         }
 
@@ -1584,7 +1588,7 @@ namespace Panel
                     // there is no comma, the whole Id becomes the new name.
                     string OldIDWithoutName = File.Id.Substring(0, File.Id.LastIndexOf(',') + 1);
                     File.Id = OldIDWithoutName + NewName;                    
-                    PluginClass.PanelForm.FileInformation.AllFiles.Add(File);
+                    PluginClass.PanelForm.FileInformation.allFiles.Add(File);
                     PluginClass.PanelForm.FileInformation.InsertIntoFileStructure(File, Login);
                     PluginClass.PanelForm.Cursor = Cursors.Default;
                     return true;
@@ -1598,7 +1602,7 @@ namespace Panel
                         string Session_ID = (string)ResponseHandler.GetParameterValueFromHashTable("session_id");
                         Webweaver.MainForm.WebweaverConfiguration.SessionId = Session_ID;
 
-                        return FileEntryClass.ChangeFileName(Login, FileId, NewName);
+                        return FileEntry.ChangeFileName(Login, FileId, NewName);
                     }
                     if (ResponseHandler.GetParameterValueFromHashTable("result").Equals("RESUME"))
                     {
@@ -1610,7 +1614,7 @@ namespace Panel
                         string Session_ID = (string)ResponseHandler.GetParameterValueFromHashTable("session_id");
                         Webweaver.MainForm.WebweaverConfiguration.SessionId = Session_ID;
                         string errorcode = (string)ResponseHandler.GetParameterValueFromHashTable("error");
-                        WebweaverResourcesClass tempResources = new WebweaverResourcesClass(typeof(WebweaverFileInformationClass));
+                        WebweaverResourcesClass tempResources = new WebweaverResourcesClass(typeof(WebweaverFileInformation));
                         MessageBox.Show(WebweaverErrorMessagesClass.GetErrorMessage(errorcode), tempResources.GetString("Messenger.ConnectionFailure.Title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                     }
                     if (ResponseHandler.GetParameterValueFromHashTable("result").Equals("FATAL"))
@@ -1618,7 +1622,7 @@ namespace Panel
                         string Session_ID = (string)ResponseHandler.GetParameterValueFromHashTable("session_id");
                         Webweaver.MainForm.WebweaverConfiguration.SessionId = Session_ID;
                         string errorcode = (string)ResponseHandler.GetParameterValueFromHashTable("error");
-                        WebweaverResourcesClass tempResources = new WebweaverResourcesClass(typeof(WebweaverFileInformationClass));
+                        WebweaverResourcesClass tempResources = new WebweaverResourcesClass(typeof(WebweaverFileInformation));
                         MessageBox.Show(WebweaverErrorMessagesClass.GetErrorMessage(errorcode), tempResources.GetString("Messenger.ConnectionFailure.Title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                     }
                     return false;
@@ -1641,12 +1645,12 @@ namespace Panel
         /// <returns>Returns, whether the download and save was successful</returns>
         public static bool DownloadAndSaveFilesPartial(string Login, ArrayList FileIdList, string LocalPath)
         {
-            WebweaverResourcesClass myResources = new WebweaverResourcesClass(typeof(FileEntryClass));
+            WebweaverResourcesClass myResources = new WebweaverResourcesClass(typeof(FileEntry));
 
             ArrayList NotOverwriteFileIdArrayList = new ArrayList();
-            for (int i = 0; i <= PluginClass.PanelForm.FileInformation.AllFiles.Count - 1; i++)
+            for (int i = 0; i <= PluginClass.PanelForm.FileInformation.allFiles.Count - 1; i++)
             {
-                FileEntryClass File = (FileEntryClass)Plugin.PluginClass.PanelForm.FileInformation.AllFiles[i];
+                FileEntry File = (FileEntry)Plugin.PluginClass.PanelForm.FileInformation.allFiles[i];
                 // The first id is looked up but its result is not used. The size limit is not
                 // checked here.
                 if (File.Id.Equals(FileIdList[0].ToString()) && File.Login.Equals(Login))
@@ -1659,7 +1663,7 @@ namespace Panel
             for (int i = 0; i <= FileIdList.Count - 1; i++)
             {
                 string FileName = FileIdList[i].ToString().Substring(FileIdList[i].ToString().LastIndexOf("/"));
-                FileName = FileEntryClass.RemoveSpecialCharactersFromFileName(FileName);
+                FileName = FileEntry.RemoveSpecialCharactersFromFileName(FileName);
                 FileName = FileName.Substring(FileName.IndexOf(",") + 1);
                 if (File.Exists(LocalPath + Path.DirectorySeparatorChar + FileName))
                 {
@@ -1683,8 +1687,8 @@ namespace Panel
             }
             for (int i = 0; i <= NotOverwriteFileIdArrayList.Count - 1; i++)
             {
-                long PartSize = Plugin.PluginClass.DownloadPartSize;
-                string DownloadResult = FileEntryClass.DownloadFile(FileIdList[i].ToString(), Login, 0, PartSize);
+                long PartSize = PriveTix.MainFileEntry.upAndDownloadPartSize;
+                string DownloadResult = FileEntry.DownloadFile(FileIdList[i].ToString(), Login, 0, PartSize);
                 if (!DownloadResult.Equals(""))
                 {
                     try
@@ -1723,7 +1727,7 @@ namespace Panel
         /// null. A user with only the "client" right, or with no admin right on a non-writeable
         /// folder, is refused.
         /// </summary>
-        public static FileEntryClass UploadFileSessionFiles(string FilePath, string FolderId, string Login, int PartSize)
+        public static FileEntry UploadFileSessionFiles(string FilePath, string FolderId, string Login, int PartSize)
         {
             FileStream NewFile = null;
             string FileName = "";
@@ -1731,7 +1735,7 @@ namespace Panel
             string Description = "";
             byte[] Miniature = null;
             long FileSize = 0;
-            WebweaverResourcesClass myResources = new WebweaverResourcesClass(typeof(FileEntryClass));
+            WebweaverResourcesClass myResources = new WebweaverResourcesClass(typeof(FileEntry));
 
             string BlackRight = "";
             for (int i = 0; i <= Webweaver.MainForm.WebweaverConfiguration.MemberOfInstitutionsList.Length - 1; i++)
@@ -1764,9 +1768,9 @@ namespace Panel
 
                 return null;
             }
-            for (int i = 0; i <= PluginClass.PanelForm.FileInformation.AllFolders.Count - 1; i++)
+            for (int i = 0; i <= PluginClass.PanelForm.FileInformation.allFolders.Count - 1; i++)
             {
-                FolderEntryClass TestFolder = (FolderEntryClass)Plugin.PluginClass.PanelForm.FileInformation.AllFolders[i];
+                FolderEntry TestFolder = (FolderEntry)Plugin.PluginClass.PanelForm.FileInformation.allFolders[i];
                 if (FolderId.Equals(TestFolder.Id) && Login.Equals(TestFolder.Login))
                 {
                     // A folder id with no match in AllFolders skips this check.
@@ -1780,7 +1784,7 @@ namespace Panel
             }
             try
             {
-                PluginClass.PanelForm.MainStatusStrip.Items[0].Text = myResources.GetString("Filestorage.FilesAreUploading.Text");
+                PluginClass.PanelForm.MainStatusStripItems()[0].Text = myResources.GetString("Filestorage.FilesAreUploading.Text");
                 NewFile = File.OpenRead(FilePath);
                 FileName = Path.GetFileName(FilePath);
                 FileSize = NewFile.Length;
@@ -1817,10 +1821,10 @@ namespace Panel
 
                 // One step per full part plus two, for the import and the final step. For example
                 // 2500 bytes with 1000-byte parts gives a Maximum of 4.
-                PluginClass.PanelForm.MainProgressBar.Maximum = Convert.ToInt32(FileSize / PartSize) + 2;
-                PluginClass.PanelForm.MainProgressBar.Value = 0;
-                PluginClass.PanelForm.MainProgressBar.Visible = true;
-                PluginClass.PanelForm.MainStatusStrip.Refresh();
+                PluginClass.PanelForm.GetMainProgressBar().Maximum = Convert.ToInt32(FileSize / PartSize) + 2;
+                PluginClass.PanelForm.GetMainProgressBar().Value = 0;
+                PluginClass.PanelForm.GetMainProgressBar().Visible = true;
+                PluginClass.PanelForm.MainStatusStripRefresh();
                 if (!FolderId.Contains("/"))
                 {
                     FolderId = "";
@@ -1850,12 +1854,12 @@ namespace Panel
                 return null;
             }
 
-            if (PluginClass.AlwaysEnterFileDescriptionBeforeUpload.Equals(true) && NewFolderForm.NoFileDescriptionEntering.Equals(false))
+            if (PluginClass.AlwaysEnterFileDescriptionBeforeUpload.Equals(true) && NewFolder.noFileDescriptionEntering.Equals(false))
             {
-                if (EnterDescriptionForm.EnterNoFurtherDescriptionsthisUploadSession.Equals(false))
+                if (EnterDescription.EnterNoFurtherDescriptionsthisUploadSession.Equals(false))
                 {
 
-                    EnterDescriptionForm myNewForm = new EnterDescriptionForm();
+                    EnterDescription myNewForm = new EnterDescription();
                     myNewForm.SetForm(FilePath);
                     if (myNewForm.ShowDialog(PluginClass.PanelForm).Equals(DialogResult.OK))
                     {
@@ -1865,9 +1869,9 @@ namespace Panel
                     {
                         if (myNewForm.DialogResult.Equals(DialogResult.Abort))
                         {
-                            PluginClass.PanelForm.MainProgressBar.Visible = false;
+                            PluginClass.PanelForm.GetMainProgressBar().Visible = false;
                             PluginClass.PanelForm.Cursor = Cursors.Default;
-                            PluginClass.PanelForm.MainStatusStrip.Items[0].Text = myResources.GetString("Filestorage.Ready.Text");
+                            PluginClass.PanelForm.MainStatusStripItems()[0].Text = myResources.GetString("Filestorage.Ready.Text");
                             NewFile.Close();
                             return null;
                         }
@@ -1931,7 +1935,7 @@ namespace Panel
                 {
                     string Session_ID = (string)ResponseHandler.GetParameterValueFromHashTable("session_id");
                     Webweaver.MainForm.WebweaverConfiguration.SessionId = Session_ID;
-                    PluginClass.PanelForm.MainProgressBar.Value++;
+                    PluginClass.PanelForm.GetMainProgressBar().Value++;
                     Application.DoEvents();
                     Hashtable UploadedFile = (Hashtable)ResponseHandler.GetParameterValueFromHashTable("file");
 
@@ -1957,13 +1961,13 @@ namespace Panel
                                 FileContentPart2 = FileContentPart3;
                             }
 
-                            if (FileEntryClass.AppendFileSessionFiles(FileContentPart2, NewSessionFileId).Equals(false))
+                            if (FileEntry.AppendFileSessionFiles(FileContentPart2, NewSessionFileId).Equals(false))
                             {
                                 NewFile.Close();
-                                PluginClass.PanelForm.MainProgressBar.Visible = false;
+                                PluginClass.PanelForm.GetMainProgressBar().Visible = false;
                                 throw (new Exception());
                             }
-                            PluginClass.PanelForm.MainProgressBar.Value++;
+                            PluginClass.PanelForm.GetMainProgressBar().Value++;
                             Application.DoEvents();
                         }
                     }
@@ -1971,38 +1975,38 @@ namespace Panel
                     // The import into the target folder happens only after every part has been
                     // appended. A failed append throws before the import, and the session file is
                     // then not deleted.
-                    FileEntryClass CopiedFileEntry = FileEntryClass.CopySessionFileToPanel(NewSessionFileId, FolderId, Description, Miniature, Login);
+                    FileEntry CopiedFileEntry = FileEntry.CopySessionFileToPanel(NewSessionFileId, FolderId, Description, Miniature, Login);
                     if (CopiedFileEntry == null)
                     {
-                        PluginClass.PanelForm.MainProgressBar.Visible = false;
-                        PluginClass.PanelForm.MainProgressBar.Value = 0;
+                        PluginClass.PanelForm.GetMainProgressBar().Visible = false;
+                        PluginClass.PanelForm.GetMainProgressBar().Value = 0;
                         throw (new Exception());
                     }
                     ArrayList SessionFileIdArrayList = new ArrayList();
                     SessionFileIdArrayList.Add(NewSessionFileId);
-                    if (FileEntryClass.DeleteSessionFiles(SessionFileIdArrayList).Equals(false))
+                    if (FileEntry.DeleteSessionFiles(SessionFileIdArrayList).Equals(false))
                     {
-                        PluginClass.PanelForm.MainProgressBar.Visible = false;
-                        PluginClass.PanelForm.MainProgressBar.Value = 0;
+                        PluginClass.PanelForm.GetMainProgressBar().Visible = false;
+                        PluginClass.PanelForm.GetMainProgressBar().Value = 0;
                         throw (new Exception());
                     }
-                    PluginClass.PanelForm.MainProgressBar.Value++;
-                    PluginClass.PanelForm.FileInformation.AllFiles.Add(CopiedFileEntry);
+                    PluginClass.PanelForm.GetMainProgressBar().Value++;
+                    PluginClass.PanelForm.FileInformation.allFiles.Add(CopiedFileEntry);
                     PluginClass.PanelForm.FileInformation.InsertIntoFileStructure(CopiedFileEntry, Login);
-                    PluginClass.PanelForm.MainStatusStrip.Items[0].Text = myResources.GetString("Filestorage.Ready.Text");
+                    PluginClass.PanelForm.MainStatusStripItems()[0].Text = myResources.GetString("Filestorage.Ready.Text");
                     PluginClass.PanelForm.Cursor = Cursors.Default;
-                    for (int j = 0; j <= PluginClass.PanelForm.FileInformation.QuotaList.Count - 1; j++)
+                    for (int j = 0; j <= PluginClass.PanelForm.FileInformation.quotaList.Count - 1; j++)
                     {
-                        QuotaEntryClass TestQuota = (QuotaEntryClass)PluginClass.PanelForm.FileInformation.QuotaList[j];
+                        QuotaEntry TestQuota = (QuotaEntry)PluginClass.PanelForm.FileInformation.quotaList[j];
                         if (TestQuota.Login.Equals(Login))
                         {
-                            TestQuota = QuotaEntryClass.GetActualQuotas(Login);
+                            TestQuota = QuotaEntry.GetActualQuotas("external", Login);
                             if (TestQuota == null)
                             {
                                 return null;
                             }
-                            PluginClass.PanelForm.FileInformation.QuotaList.RemoveAt(j);
-                            PluginClass.PanelForm.FileInformation.QuotaList.Add(TestQuota);
+                            PluginClass.PanelForm.FileInformation.quotaList.RemoveAt(j);
+                            PluginClass.PanelForm.FileInformation.quotaList.Add(TestQuota);
 
                         }
                     }
@@ -2016,22 +2020,22 @@ namespace Panel
                     {
                         string Session_ID = (string)ResponseHandler.GetParameterValueFromHashTable("session_id");
                         Webweaver.MainForm.WebweaverConfiguration.SessionId = Session_ID;
-                        return FileEntryClass.UploadFileSessionFiles(FilePath, FolderId, Login, PartSize);
+                        return FileEntry.UploadFileSessionFiles(FilePath, FolderId, Login, PartSize);
                     }
                     else if (ResponseHandler.GetParameterValueFromHashTable("result").Equals("RESUME"))
                     {
                         string Session_ID = (string)ResponseHandler.GetParameterValueFromHashTable("session_id");
                         Webweaver.MainForm.WebweaverConfiguration.SessionId = Session_ID;
                         // RESUME falls back to a single-request upload of the whole file.
-                        return FileEntryClass.UploadFile(FilePath, FolderId, Login);
+                        return FileEntry.UploadFile(FilePath, FolderId, Login);
                     }
                     else if (ResponseHandler.GetParameterValueFromHashTable("result").Equals("ERROR"))
                     {
                         string Session_ID = (string)ResponseHandler.GetParameterValueFromHashTable("session_id");
                         Webweaver.MainForm.WebweaverConfiguration.SessionId = Session_ID;
-                        PluginClass.PanelForm.MainProgressBar.Visible = false;
+                        PluginClass.PanelForm.GetMainProgressBar().Visible = false;
                         string errorcode = (string)ResponseHandler.GetParameterValueFromHashTable("error");
-                        WebweaverResourcesClass tempResources = new WebweaverResourcesClass(typeof(WebweaverFileInformationClass));
+                        WebweaverResourcesClass tempResources = new WebweaverResourcesClass(typeof(WebweaverFileInformation));
                         MessageBox.Show(WebweaverErrorMessagesClass.GetErrorMessage(errorcode), tempResources.GetString("Messenger.ConnectionFailure.Title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                         return null;
                     }
@@ -2040,8 +2044,8 @@ namespace Panel
                         string Session_ID = (string)ResponseHandler.GetParameterValueFromHashTable("session_id");
                         Webweaver.MainForm.WebweaverConfiguration.SessionId = Session_ID;
                         string errorcode = (string)ResponseHandler.GetParameterValueFromHashTable("error");
-                        PluginClass.PanelForm.MainProgressBar.Visible = false;
-                        WebweaverResourcesClass tempResources = new WebweaverResourcesClass(typeof(WebweaverFileInformationClass));
+                        PluginClass.PanelForm.GetMainProgressBar().Visible = false;
+                        WebweaverResourcesClass tempResources = new WebweaverResourcesClass(typeof(WebweaverFileInformation));
                         MessageBox.Show(WebweaverErrorMessagesClass.GetErrorMessage(errorcode), tempResources.GetString("Messenger.ConnectionFailure.Title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                         return null;
                     }
@@ -2076,7 +2080,7 @@ namespace Panel
         /// </summary>
         public static bool DeleteSessionFiles(ArrayList SessionFileIdArrayList)
         {
-            WebweaverResourcesClass myResources = new WebweaverResourcesClass(typeof(FileEntryClass));
+            WebweaverResourcesClass myResources = new WebweaverResourcesClass(typeof(FileEntry));
             HandleWebWeaverWebServiceResponseClass ResponseHandler = null;
             try
             {
@@ -2133,7 +2137,7 @@ namespace Panel
                     {
                         string Session_ID = (string)ResponseHandler.GetParameterValueFromHashTable("session_id");
                         Webweaver.MainForm.WebweaverConfiguration.SessionId = Session_ID;
-                        return FileEntryClass.DeleteSessionFiles(SessionFileIdArrayList);
+                        return FileEntry.DeleteSessionFiles(SessionFileIdArrayList);
                     }
                     else if (ResponseHandler.GetParameterValueFromHashTable("result").Equals("RESUME"))
                     {
@@ -2142,14 +2146,14 @@ namespace Panel
                         int SuccessfulFiles = ResponseHandler.GetNumberOfOKCalledFunctions() - 3;
                         SessionFileIdArrayList.RemoveRange(SuccessfulFiles - 1, SessionFileIdArrayList.Count - SuccessfulFiles);
 
-                        return FileEntryClass.DeleteSessionFiles(SessionFileIdArrayList);
+                        return FileEntry.DeleteSessionFiles(SessionFileIdArrayList);
                     }
                     else if (ResponseHandler.GetParameterValueFromHashTable("result").Equals("ERROR"))
                     {
                         string Session_ID = (string)ResponseHandler.GetParameterValueFromHashTable("session_id");
                         Webweaver.MainForm.WebweaverConfiguration.SessionId = Session_ID;
                         string errorcode = (string)ResponseHandler.GetParameterValueFromHashTable("error");
-                        WebweaverResourcesClass tempResources = new WebweaverResourcesClass(typeof(WebweaverFileInformationClass));
+                        WebweaverResourcesClass tempResources = new WebweaverResourcesClass(typeof(WebweaverFileInformation));
                         MessageBox.Show(WebweaverErrorMessagesClass.GetErrorMessage(errorcode), tempResources.GetString("Messenger.ConnectionFailure.Title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                     }
                     else if (ResponseHandler.GetParameterValueFromHashTable("result").Equals("FATAL"))
@@ -2157,7 +2161,7 @@ namespace Panel
                         string Session_ID = (string)ResponseHandler.GetParameterValueFromHashTable("session_id");
                         Webweaver.MainForm.WebweaverConfiguration.SessionId = Session_ID;
                         string errorcode = (string)ResponseHandler.GetParameterValueFromHashTable("error");
-                        WebweaverResourcesClass tempResources = new WebweaverResourcesClass(typeof(WebweaverFileInformationClass));
+                        WebweaverResourcesClass tempResources = new WebweaverResourcesClass(typeof(WebweaverFileInformation));
                         MessageBox.Show(WebweaverErrorMessagesClass.GetErrorMessage(errorcode), tempResources.GetString("Messenger.ConnectionFailure.Title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                     }
                     return false;
@@ -2254,7 +2258,7 @@ namespace Panel
         /// argument. It builds the local entry from the reply with full rights and the current
         /// user. It returns null on any failure without showing a message.
         /// </summary>
-        public static FileEntryClass CopySessionFileToPanel(string SessionFileId, string FolderId, string FileDescription, byte[] ThumbnailData, string Login)
+        public static FileEntry CopySessionFileToPanel(string SessionFileId, string FolderId, string FileDescription, byte[] ThumbnailData, string Login)
         {
             try
             {
@@ -2319,14 +2323,14 @@ namespace Panel
                     string Session_ID = (string)ResponseHandler.GetParameterValueFromHashTable("session_id");
                     Webweaver.MainForm.WebweaverConfiguration.SessionId = Session_ID;
                     Hashtable UploadedFile = (Hashtable)ResponseHandler.GetParameterValueFromHashTable("file");
-                    FileEntryClass NewFile = new FileEntryClass();
+                    FileEntry NewFile = new FileEntry();
                     NewFile.FileName = UploadedFile["name"].ToString();
                     NewFile.Id = UploadedFile["id"].ToString();
                     NewFile.FileSize = Convert.ToInt64(UploadedFile["size"].ToString());
                     NewFile.Description = UploadedFile["description"].ToString();
                     NewFile.Readable = 1;
                     NewFile.Writeable = 1;
-                    NewFile.CreationUser = new UserEntryClass();
+                    NewFile.CreationUser = new UserEntry();
                     NewFile.CreationUser.Login = Webweaver.MainForm.WebweaverConfiguration.Username;
                     NewFile.CreationUser.Name = Webweaver.MainForm.WebweaverConfiguration.UserNameInReality;
                     NewFile.CreationUser.RoleId = Webweaver.MainForm.WebweaverConfiguration.UserRoleId;
@@ -2335,7 +2339,7 @@ namespace Panel
                     double Seconds = Convert.ToDouble(ResponseHandler.GetParameterValueFromHashTable("date"));
                     CreationDate = CreationDate.AddSeconds(Seconds);
                     NewFile.CreationUser.Date = CreationDate;
-                    NewFile.ModifiedUser = new UserEntryClass();
+                    NewFile.ModifiedUser = new UserEntry();
                     NewFile.ModifiedUser.Login = Webweaver.MainForm.WebweaverConfiguration.Username;
                     NewFile.ModifiedUser.Name = Webweaver.MainForm.WebweaverConfiguration.UserNameInReality;
                     NewFile.ModifiedUser.RoleId = Webweaver.MainForm.WebweaverConfiguration.UserRoleId;
@@ -2422,7 +2426,7 @@ namespace Panel
                 Functions[3][2][1] = Offset.ToString();
                 Functions[3][3] = new string[2];
                 Functions[3][3][0] = "limit";
-                Functions[3][3][1] = PluginClass.DownloadPartSize.ToString();
+                Functions[3][3][1] = PriveTix.MainFileEntry.upAndDownloadPartSize.ToString();
 
                 PluginClass.PanelForm.Cursor = Cursors.WaitCursor;
 
@@ -2447,7 +2451,7 @@ namespace Panel
                         string Session_ID = (string)ResponseHandler.GetParameterValueFromHashTable("session_id");
                         Webweaver.MainForm.WebweaverConfiguration.SessionId = Session_ID;
 
-                        return FileEntryClass.AppendLocalFile(FileId, Login, Offset);
+                        return FileEntry.AppendLocalFile(FileId, Login, Offset);
                     }
                     else if (ResponseHandler.GetParameterValueFromHashTable("result").Equals("FATAL"))
                     {
@@ -2477,9 +2481,9 @@ namespace Panel
         public static string CreateLocalTempPath(string FileId, string CurrentLogin)
         {
             string FileName = "";
-            for (int i = 0; i <= PluginClass.PanelForm.FileInformation.AllFiles.Count - 1; i++)
+            for (int i = 0; i <= PluginClass.PanelForm.FileInformation.allFiles.Count - 1; i++)
             {
-                FileEntryClass CurrentFile = (FileEntryClass)Plugin.PluginClass.PanelForm.FileInformation.AllFiles[i];
+                FileEntry CurrentFile = (FileEntry)Plugin.PluginClass.PanelForm.FileInformation.allFiles[i];
                 if (FileId.Equals(CurrentFile.Id) && CurrentFile.Login.Equals(CurrentLogin))
                 {
                     FileName = CurrentFile.FileName;
@@ -2528,16 +2532,16 @@ namespace Panel
         /// <returns>Returns, whether the file was successful downloaded and saved</returns>
         public static bool DownloadAndSaveFile(string FileId, string Login, string LocalFilePath)
         {
-            WebweaverResourcesClass myResources = new WebweaverResourcesClass(typeof(FileEntryClass));
+            WebweaverResourcesClass myResources = new WebweaverResourcesClass(typeof(FileEntry));
 
             ArrayList NotOverwriteFileIdArrayList = new ArrayList();
-            for (int i = 0; i <= PluginClass.PanelForm.FileInformation.AllFiles.Count - 1; i++)
+            for (int i = 0; i <= PluginClass.PanelForm.FileInformation.allFiles.Count - 1; i++)
             {
-                FileEntryClass File = (FileEntryClass)Plugin.PluginClass.PanelForm.FileInformation.AllFiles[i];
+                FileEntry File = (FileEntry)Plugin.PluginClass.PanelForm.FileInformation.allFiles[i];
             }
 
-            long PartSize = Plugin.PluginClass.DownloadPartSize;
-            string DownloadResult = FileEntryClass.DownloadFile(FileId, Login, 0, PartSize);
+            long PartSize = PriveTix.MainFileEntry.upAndDownloadPartSize;
+            string DownloadResult = FileEntry.DownloadFile(FileId, Login, 0, PartSize);
             if (!DownloadResult.Equals(""))
             {
                 try
@@ -2633,14 +2637,14 @@ namespace Panel
                 if (ResponseHandler.GetParameterValueFromHashTable("result").Equals(true))
                 {
                     string Session_ID = (string)ResponseHandler.GetParameterValueFromHashTable("session_id");
-                    FileEntryClass File = null;
+                    FileEntry File = null;
 
-                    for (int i = 0; i <= PluginClass.PanelForm.FileInformation.AllFiles.Count - 1; i++)
+                    for (int i = 0; i <= PluginClass.PanelForm.FileInformation.allFiles.Count - 1; i++)
                     {
-                        FileEntryClass TestFile = (FileEntryClass)Plugin.PluginClass.PanelForm.FileInformation.AllFiles[i];
+                        FileEntry TestFile = (FileEntry)Plugin.PluginClass.PanelForm.FileInformation.allFiles[i];
                         if (TestFile.Id.Equals(FileId) && TestFile.Login.Equals(CurrentLogin))
                         {
-                            PluginClass.PanelForm.FileInformation.AllFiles.Remove(TestFile);
+                            PluginClass.PanelForm.FileInformation.allFiles.Remove(TestFile);
                             File = TestFile;
                         }
 
@@ -2655,7 +2659,7 @@ namespace Panel
                     File.ModifiedUser.Name = Webweaver.MainForm.WebweaverConfiguration.UserNameInReality;
                     File.ModifiedUser.RoleId = Webweaver.MainForm.WebweaverConfiguration.UserRoleId;
                     Hashtable ChangedFile = (Hashtable)ResponseHandler.GetParameterValueFromHashTable("file");
-                    NotificationUserClass newNotificationUser = new NotificationUserClass();
+                    NotificationUser newNotificationUser = new NotificationUser();
 
                     // Expected shape: file.download_notification.users is a list of Hashtables
                     // with the keys login, name_hr and type.
@@ -2672,7 +2676,7 @@ namespace Panel
                         }
                     }
                     File.DownloadNotificationsList.Add(newNotificationUser);
-                    PluginClass.PanelForm.FileInformation.AllFiles.Add(File);
+                    PluginClass.PanelForm.FileInformation.allFiles.Add(File);
                     PluginClass.PanelForm.FileInformation.InsertIntoFileStructure(File, CurrentLogin);
                     PluginClass.PanelForm.Cursor = Cursors.Default;
                     return true;
@@ -2686,21 +2690,21 @@ namespace Panel
                         string Session_ID = (string)ResponseHandler.GetParameterValueFromHashTable("session_id");
                         Webweaver.MainForm.WebweaverConfiguration.SessionId = Session_ID;
 
-                        return FileEntryClass.AddFileNotificationLogin(CurrentLogin, FileId, NewNotificationLogin);
+                        return FileEntry.AddFileNotificationLogin(CurrentLogin, FileId, NewNotificationLogin);
                     }
                     if (ResponseHandler.GetParameterValueFromHashTable("result").Equals("RESUME"))
                     {
                         string Session_ID = (string)ResponseHandler.GetParameterValueFromHashTable("session_id");
                         Webweaver.MainForm.WebweaverConfiguration.SessionId = Session_ID;
 
-                        return FileEntryClass.AddFileNotificationLogin(CurrentLogin, FileId, NewNotificationLogin);
+                        return FileEntry.AddFileNotificationLogin(CurrentLogin, FileId, NewNotificationLogin);
                     }
                     if (ResponseHandler.GetParameterValueFromHashTable("result").Equals("ERROR"))
                     {
                         string Session_ID = (string)ResponseHandler.GetParameterValueFromHashTable("session_id");
                         Webweaver.MainForm.WebweaverConfiguration.SessionId = Session_ID;
                         string errorcode = (string)ResponseHandler.GetParameterValueFromHashTable("error");
-                        WebweaverResourcesClass tempResources = new WebweaverResourcesClass(typeof(WebweaverFileInformationClass));
+                        WebweaverResourcesClass tempResources = new WebweaverResourcesClass(typeof(WebweaverFileInformation));
                         MessageBox.Show(WebweaverErrorMessagesClass.GetErrorMessage(errorcode), tempResources.GetString("Messenger.ConnectionFailure.Title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                     }
                     if (ResponseHandler.GetParameterValueFromHashTable("result").Equals("FATAL"))
@@ -2708,7 +2712,7 @@ namespace Panel
                         string Session_ID = (string)ResponseHandler.GetParameterValueFromHashTable("session_id");
                         Webweaver.MainForm.WebweaverConfiguration.SessionId = Session_ID;
                         string errorcode = (string)ResponseHandler.GetParameterValueFromHashTable("error");
-                        WebweaverResourcesClass tempResources = new WebweaverResourcesClass(typeof(WebweaverFileInformationClass));
+                        WebweaverResourcesClass tempResources = new WebweaverResourcesClass(typeof(WebweaverFileInformation));
                         MessageBox.Show(WebweaverErrorMessagesClass.GetErrorMessage(errorcode), tempResources.GetString("Messenger.ConnectionFailure.Title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                     }
                     return false;
@@ -2717,7 +2721,7 @@ namespace Panel
             catch (Exception Ex)
             {
                 PluginClass.PanelForm.Cursor = Cursors.Default;
-                WebweaverResourcesClass MyResources = new WebweaverResourcesClass(typeof(FolderEntryClass));
+                WebweaverResourcesClass MyResources = new WebweaverResourcesClass(typeof(FolderEntry));
                 MessageBox.Show(MyResources.GetString("Admin.ConnectionFailure.Text"), MyResources.GetString("Admin.ConnectionFailure.Title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return false;
             }
@@ -2781,14 +2785,14 @@ namespace Panel
                 if (ResponseHandler.GetParameterValueFromHashTable("result").Equals(true))
                 {
                     string Session_ID = (string)ResponseHandler.GetParameterValueFromHashTable("session_id");
-                    FileEntryClass File = null;
+                    FileEntry File = null;
 
-                    for (int i = 0; i <= PluginClass.PanelForm.FileInformation.AllFiles.Count - 1; i++)
+                    for (int i = 0; i <= PluginClass.PanelForm.FileInformation.allFiles.Count - 1; i++)
                     {
-                        FileEntryClass TestFile = (FileEntryClass)Plugin.PluginClass.PanelForm.FileInformation.AllFiles[i];
+                        FileEntry TestFile = (FileEntry)Plugin.PluginClass.PanelForm.FileInformation.allFiles[i];
                         if (TestFile.Id.Equals(FileId) && TestFile.Login.Equals(CurrentLogin))
                         {
-                            PluginClass.PanelForm.FileInformation.AllFiles.Remove(TestFile);
+                            PluginClass.PanelForm.FileInformation.allFiles.Remove(TestFile);
                             File = TestFile;
                         }
 
@@ -2807,14 +2811,14 @@ namespace Panel
                     // back-to-back duplicates of the same login can remain.
                     for (int i = 0; i <= File.DownloadNotificationsList.Count-1; i++)
                     {
-                        NotificationUserClass deleteUsersNotification = (NotificationUserClass)File.DownloadNotificationsList[i];
+                        NotificationUser deleteUsersNotification = (NotificationUser)File.DownloadNotificationsList[i];
                         if (deleteUsersNotification.Login.Equals(DeleteNotificationLogin))
                         {
                             File.DownloadNotificationsList.Remove(deleteUsersNotification);
                         }
                     }
 
-                    PluginClass.PanelForm.FileInformation.AllFiles.Add(File);
+                    PluginClass.PanelForm.FileInformation.allFiles.Add(File);
                     PluginClass.PanelForm.FileInformation.InsertIntoFileStructure(File, CurrentLogin);
                     PluginClass.PanelForm.Cursor = Cursors.Default;
                     return true;
@@ -2828,20 +2832,20 @@ namespace Panel
                         string Session_ID = (string)ResponseHandler.GetParameterValueFromHashTable("session_id");
                         Webweaver.MainForm.WebweaverConfiguration.SessionId = Session_ID;
 
-                        return FileEntryClass.DeleteFileNotificationLogin(CurrentLogin, FileId, DeleteNotificationLogin);
+                        return FileEntry.DeleteFileNotificationLogin(CurrentLogin, FileId, DeleteNotificationLogin);
                     }
                     if (ResponseHandler.GetParameterValueFromHashTable("result").Equals("RESUME"))
                     {
                         string Session_ID = (string)ResponseHandler.GetParameterValueFromHashTable("session_id");
                         Webweaver.MainForm.WebweaverConfiguration.SessionId = Session_ID;
-                        return FileEntryClass.DeleteFileNotificationLogin(CurrentLogin, FileId, DeleteNotificationLogin);
+                        return FileEntry.DeleteFileNotificationLogin(CurrentLogin, FileId, DeleteNotificationLogin);
                     }
                     if (ResponseHandler.GetParameterValueFromHashTable("result").Equals("ERROR"))
                     {
                         string Session_ID = (string)ResponseHandler.GetParameterValueFromHashTable("session_id");
                         Webweaver.MainForm.WebweaverConfiguration.SessionId = Session_ID;
                         string errorcode = (string)ResponseHandler.GetParameterValueFromHashTable("error");
-                        WebweaverResourcesClass tempResources = new WebweaverResourcesClass(typeof(WebweaverFileInformationClass));
+                        WebweaverResourcesClass tempResources = new WebweaverResourcesClass(typeof(WebweaverFileInformation));
                         MessageBox.Show(WebweaverErrorMessagesClass.GetErrorMessage(errorcode), tempResources.GetString("Messenger.ConnectionFailure.Title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                     }
                     if (ResponseHandler.GetParameterValueFromHashTable("result").Equals("FATAL"))
@@ -2849,7 +2853,7 @@ namespace Panel
                         string Session_ID = (string)ResponseHandler.GetParameterValueFromHashTable("session_id");
                         Webweaver.MainForm.WebweaverConfiguration.SessionId = Session_ID;
                         string errorcode = (string)ResponseHandler.GetParameterValueFromHashTable("error");
-                        WebweaverResourcesClass tempResources = new WebweaverResourcesClass(typeof(WebweaverFileInformationClass));
+                        WebweaverResourcesClass tempResources = new WebweaverResourcesClass(typeof(WebweaverFileInformation));
                         MessageBox.Show(WebweaverErrorMessagesClass.GetErrorMessage(errorcode), tempResources.GetString("Messenger.ConnectionFailure.Title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                     }
                     return false;
@@ -2858,7 +2862,7 @@ namespace Panel
             catch (Exception Ex)
             {
                 PluginClass.PanelForm.Cursor = Cursors.Default;
-                WebweaverResourcesClass MyResources = new WebweaverResourcesClass(typeof(FolderEntryClass));
+                WebweaverResourcesClass MyResources = new WebweaverResourcesClass(typeof(FolderEntry));
                 MessageBox.Show(MyResources.GetString("Admin.ConnectionFailure.Text"), MyResources.GetString("Admin.ConnectionFailure.Title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return false;
             }
@@ -2929,14 +2933,14 @@ namespace Panel
                 if (ResponseHandler.GetParameterValueFromHashTable("result").Equals(true))
                 {
                     string Session_ID = (string)ResponseHandler.GetParameterValueFromHashTable("session_id");
-                    FileEntryClass File = null;
+                    FileEntry File = null;
 
-                    for (int i = 0; i <= PluginClass.PanelForm.FileInformation.AllFiles.Count - 1; i++)
+                    for (int i = 0; i <= PluginClass.PanelForm.FileInformation.allFiles.Count - 1; i++)
                     {
-                        FileEntryClass TestFile = (FileEntryClass)Plugin.PluginClass.PanelForm.FileInformation.AllFiles[i];
+                        FileEntry TestFile = (FileEntry)Plugin.PluginClass.PanelForm.FileInformation.allFiles[i];
                         if (TestFile.Id.Equals(FileId) && TestFile.Login.Equals(CurrentLogin))
                         {
-                            PluginClass.PanelForm.FileInformation.AllFiles.Remove(TestFile);
+                            PluginClass.PanelForm.FileInformation.allFiles.Remove(TestFile);
                             File = TestFile;
                         }
 
@@ -2958,7 +2962,7 @@ namespace Panel
                         File.OwnerDownloadNotification = 0;
                     }
 
-                    PluginClass.PanelForm.FileInformation.AllFiles.Add(File);
+                    PluginClass.PanelForm.FileInformation.allFiles.Add(File);
                     PluginClass.PanelForm.FileInformation.InsertIntoFileStructure(File, CurrentLogin);
                     PluginClass.PanelForm.Cursor = Cursors.Default;
                     return true;
@@ -2972,21 +2976,21 @@ namespace Panel
                         string Session_ID = (string)ResponseHandler.GetParameterValueFromHashTable("session_id");
                         Webweaver.MainForm.WebweaverConfiguration.SessionId = Session_ID;
 
-                        return FileEntryClass.ChangeFileNotification(FileId, CurrentLogin, NotificationValue);
+                        return FileEntry.ChangeFileNotification(FileId, CurrentLogin, NotificationValue);
                     }
                     if (ResponseHandler.GetParameterValueFromHashTable("result").Equals("RESUME"))
                     {
                         string Session_ID = (string)ResponseHandler.GetParameterValueFromHashTable("session_id");
                         Webweaver.MainForm.WebweaverConfiguration.SessionId = Session_ID;
 
-                        return FileEntryClass.ChangeFileNotification(FileId, CurrentLogin, NotificationValue);
+                        return FileEntry.ChangeFileNotification(FileId, CurrentLogin, NotificationValue);
                     }
                     if (ResponseHandler.GetParameterValueFromHashTable("result").Equals("ERROR"))
                     {
                         string Session_ID = (string)ResponseHandler.GetParameterValueFromHashTable("session_id");
                         Webweaver.MainForm.WebweaverConfiguration.SessionId = Session_ID;
                         string errorcode = (string)ResponseHandler.GetParameterValueFromHashTable("error");
-                        WebweaverResourcesClass tempResources = new WebweaverResourcesClass(typeof(WebweaverFileInformationClass));
+                        WebweaverResourcesClass tempResources = new WebweaverResourcesClass(typeof(WebweaverFileInformation));
                         MessageBox.Show(WebweaverErrorMessagesClass.GetErrorMessage(errorcode), tempResources.GetString("Messenger.ConnectionFailure.Title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                     }
                     if (ResponseHandler.GetParameterValueFromHashTable("result").Equals("FATAL"))
@@ -2994,7 +2998,7 @@ namespace Panel
                         string Session_ID = (string)ResponseHandler.GetParameterValueFromHashTable("session_id");
                         Webweaver.MainForm.WebweaverConfiguration.SessionId = Session_ID;
                         string errorcode = (string)ResponseHandler.GetParameterValueFromHashTable("error");
-                        WebweaverResourcesClass tempResources = new WebweaverResourcesClass(typeof(WebweaverFileInformationClass));
+                        WebweaverResourcesClass tempResources = new WebweaverResourcesClass(typeof(WebweaverFileInformation));
                         MessageBox.Show(WebweaverErrorMessagesClass.GetErrorMessage(errorcode), tempResources.GetString("Messenger.ConnectionFailure.Title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                     }
                     return false;
@@ -3003,7 +3007,7 @@ namespace Panel
             catch (Exception Ex)
             {
                 PluginClass.PanelForm.Cursor = Cursors.Default;
-                WebweaverResourcesClass MyResources = new WebweaverResourcesClass(typeof(FolderEntryClass));
+                WebweaverResourcesClass MyResources = new WebweaverResourcesClass(typeof(FolderEntry));
                 MessageBox.Show(MyResources.GetString("Admin.ConnectionFailure.Text"), MyResources.GetString("Admin.ConnectionFailure.Title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return false;
             }
@@ -3018,13 +3022,13 @@ namespace Panel
         /// <returns>Returns, whether the move and save was successful</returns>
         public static bool MoveFilesDirectly(string CurrentLogin, ArrayList FileIdList, string NewFolderId)
         {
-            WebweaverResourcesClass myResources = new WebweaverResourcesClass(typeof(FileEntryClass));            
+            WebweaverResourcesClass myResources = new WebweaverResourcesClass(typeof(FileEntry));            
             HandleWebWeaverWebServiceResponseClass ResponseHandler = null;
 
             string relatedClientRight = "";
             if (CurrentLogin.Equals(Webweaver.MainForm.WebweaverConfiguration.Username))
             {
-                ArrayList RelatedRights = Webweaver.MainForm.WebweaverConfiguration.UserBaseRights;
+                System.Collections.Specialized.StringCollection RelatedRights = Webweaver.MainForm.WebweaverConfiguration.UserBaseRights;
 
                 for (int j=0;j<=RelatedRights.Count-1;j++)
                 {
@@ -3120,17 +3124,17 @@ namespace Panel
                                 Hashtable changeFile = (Hashtable)ResponseHandler.GetParameterValueFromHashTable(NameOfParameter);
                                 string newID = changeFile["id"].ToString();
 
-                                FileEntryClass file = null;
+                                FileEntry file = null;
 
-                                for (int j = 0; j <= PluginClass.PanelForm.FileInformation.AllFiles.Count - 1; j++)
+                                for (int j = 0; j <= PluginClass.PanelForm.FileInformation.allFiles.Count - 1; j++)
                                 {
-                                    FileEntryClass TestFile = (FileEntryClass)Plugin.PluginClass.PanelForm.FileInformation.AllFiles[j];
+                                    FileEntry TestFile = (FileEntry)Plugin.PluginClass.PanelForm.FileInformation.allFiles[j];
                                     if (TestFile.Id.Equals((string)FileIdList[CurrentFileNumber]) && TestFile.Login.Equals(CurrentLogin))
                                     {
                                         file = TestFile;
                                     }
                                 }
-                                PluginClass.PanelForm.FileInformation.AllFiles.Remove(file);
+                                PluginClass.PanelForm.FileInformation.allFiles.Remove(file);
                                 PluginClass.PanelForm.FileInformation.RemoveFromFileStructure(file.Id, CurrentLogin);
 
                                 
@@ -3142,7 +3146,7 @@ namespace Panel
                                 file.ModifiedUser.RoleId = Webweaver.MainForm.WebweaverConfiguration.UserRoleId;
 
                                 file.Id = newID;
-                                PluginClass.PanelForm.FileInformation.AllFiles.Add(file);
+                                PluginClass.PanelForm.FileInformation.allFiles.Add(file);
                                 PluginClass.PanelForm.FileInformation.InsertIntoFileStructure(file, CurrentLogin);
                                 CurrentFileNumber++;
                             }
@@ -3164,21 +3168,21 @@ namespace Panel
                         string Session_ID = (string)ResponseHandler.GetParameterValueFromHashTable("session_id");
                         Webweaver.MainForm.WebweaverConfiguration.SessionId = Session_ID;
 
-                        return FileEntryClass.MoveFilesDirectly(CurrentLogin, FileIdList, NewFolderId);
+                        return FileEntry.MoveFilesDirectly(CurrentLogin, FileIdList, NewFolderId);
                     }
                     if (ResponseHandler.GetParameterValueFromHashTable("result").Equals("RESUME"))
                     {
                         string Session_ID = (string)ResponseHandler.GetParameterValueFromHashTable("session_id");
                         Webweaver.MainForm.WebweaverConfiguration.SessionId = Session_ID;
 
-                        return FileEntryClass.MoveFilesDirectly(CurrentLogin, FileIdList, NewFolderId);
+                        return FileEntry.MoveFilesDirectly(CurrentLogin, FileIdList, NewFolderId);
                     }
                     if (ResponseHandler.GetParameterValueFromHashTable("result").Equals("ERROR"))
                     {
                         string Session_ID = (string)ResponseHandler.GetParameterValueFromHashTable("session_id");
                         Webweaver.MainForm.WebweaverConfiguration.SessionId = Session_ID;
                         string errorcode = (string)ResponseHandler.GetParameterValueFromHashTable("error");
-                        WebweaverResourcesClass tempResources = new WebweaverResourcesClass(typeof(WebweaverFileInformationClass));
+                        WebweaverResourcesClass tempResources = new WebweaverResourcesClass(typeof(WebweaverFileInformation));
                         MessageBox.Show(WebweaverErrorMessagesClass.GetErrorMessage(errorcode), tempResources.GetString("Messenger.ConnectionFailure.Title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                     }
                     if (ResponseHandler.GetParameterValueFromHashTable("result").Equals("FATAL"))
@@ -3186,7 +3190,7 @@ namespace Panel
                         string Session_ID = (string)ResponseHandler.GetParameterValueFromHashTable("session_id");
                         Webweaver.MainForm.WebweaverConfiguration.SessionId = Session_ID;
                         string errorcode = (string)ResponseHandler.GetParameterValueFromHashTable("error");
-                        WebweaverResourcesClass tempResources = new WebweaverResourcesClass(typeof(WebweaverFileInformationClass));
+                        WebweaverResourcesClass tempResources = new WebweaverResourcesClass(typeof(WebweaverFileInformation));
                         MessageBox.Show(WebweaverErrorMessagesClass.GetErrorMessage(errorcode), tempResources.GetString("Messenger.ConnectionFailure.Title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                     }
                     return false;
@@ -3312,20 +3316,20 @@ namespace Panel
                         string Session_ID = (string)ResponseHandler.GetParameterValueFromHashTable("session_id");
                         Webweaver.MainForm.WebweaverConfiguration.SessionId = Session_ID;
 
-                        return FileEntryClass.ExportFilesToSessionFiles(FileIdList, Login);
+                        return FileEntry.ExportFilesToSessionFiles(FileIdList, Login);
                     }
                     if (ResponseHandler.GetParameterValueFromHashTable("result").Equals("RESUME"))
                     {
                         string Session_ID = (string)ResponseHandler.GetParameterValueFromHashTable("session_id");
                         Webweaver.MainForm.WebweaverConfiguration.SessionId = Session_ID;
-                        return FileEntryClass.ExportFilesToSessionFiles(FileIdList, Login);
+                        return FileEntry.ExportFilesToSessionFiles(FileIdList, Login);
                     }
                     if (ResponseHandler.GetParameterValueFromHashTable("result").Equals("FATAL"))
                     {
                         string Session_ID = (string)ResponseHandler.GetParameterValueFromHashTable("session_id");
                         Webweaver.MainForm.WebweaverConfiguration.SessionId = Session_ID;
                         string errorcode = (string)ResponseHandler.GetParameterValueFromHashTable("error");
-                        WebweaverResourcesClass tempResources = new WebweaverResourcesClass(typeof(WebweaverFileInformationClass));
+                        WebweaverResourcesClass tempResources = new WebweaverResourcesClass(typeof(WebweaverFileInformation));
                         MessageBox.Show(WebweaverErrorMessagesClass.GetErrorMessage(errorcode), tempResources.GetString("Messenger.ConnectionFailure.Title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                     }
                     if (ResponseHandler.GetParameterValueFromHashTable("result").Equals("ERROR"))
@@ -3333,7 +3337,7 @@ namespace Panel
                         string Session_ID = (string)ResponseHandler.GetParameterValueFromHashTable("session_id");
                         Webweaver.MainForm.WebweaverConfiguration.SessionId = Session_ID;
                         string errorcode = (string)ResponseHandler.GetParameterValueFromHashTable("error");
-                        WebweaverResourcesClass tempResources = new WebweaverResourcesClass(typeof(WebweaverFileInformationClass));
+                        WebweaverResourcesClass tempResources = new WebweaverResourcesClass(typeof(WebweaverFileInformation));
                         MessageBox.Show(WebweaverErrorMessagesClass.GetErrorMessage(errorcode), tempResources.GetString("Messenger.ConnectionFailure.Title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                     }                    
                     return NewSessionFileIdArrayList;
@@ -3403,20 +3407,20 @@ namespace Panel
                     {
                         string Session_ID = (string)ResponseHandler.GetParameterValueFromHashTable("session_id");
                         Webweaver.MainForm.WebweaverConfiguration.SessionId = Session_ID;
-                        return FileEntryClass.ExportFileToSessionFiles(FileId, Login);
+                        return FileEntry.ExportFileToSessionFiles(FileId, Login);
                     }
                     if (ResponseHandler.GetParameterValueFromHashTable("result").Equals("RESUME"))
                     {
                         string Session_ID = (string)ResponseHandler.GetParameterValueFromHashTable("session_id");
                         Webweaver.MainForm.WebweaverConfiguration.SessionId = Session_ID;
-                        return FileEntryClass.ExportFileToSessionFiles(FileId, Login);
+                        return FileEntry.ExportFileToSessionFiles(FileId, Login);
                     }
                     if (ResponseHandler.GetParameterValueFromHashTable("result").Equals("FATAL"))
                     {
                         string Session_ID = (string)ResponseHandler.GetParameterValueFromHashTable("session_id");
                         Webweaver.MainForm.WebweaverConfiguration.SessionId = Session_ID;
                         string errorcode = (string)ResponseHandler.GetParameterValueFromHashTable("error");
-                        WebweaverResourcesClass tempResources = new WebweaverResourcesClass(typeof(WebweaverFileInformationClass));
+                        WebweaverResourcesClass tempResources = new WebweaverResourcesClass(typeof(WebweaverFileInformation));
                         MessageBox.Show(WebweaverErrorMessagesClass.GetErrorMessage(errorcode), tempResources.GetString("Messenger.ConnectionFailure.Title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                     }
                     if (ResponseHandler.GetParameterValueFromHashTable("result").Equals("ERROR"))
@@ -3424,7 +3428,7 @@ namespace Panel
                         string Session_ID = (string)ResponseHandler.GetParameterValueFromHashTable("session_id");
                         Webweaver.MainForm.WebweaverConfiguration.SessionId = Session_ID;
                         string errorcode = (string)ResponseHandler.GetParameterValueFromHashTable("error");
-                        WebweaverResourcesClass tempResources = new WebweaverResourcesClass(typeof(WebweaverFileInformationClass));
+                        WebweaverResourcesClass tempResources = new WebweaverResourcesClass(typeof(WebweaverFileInformation));
                         MessageBox.Show(WebweaverErrorMessagesClass.GetErrorMessage(errorcode), tempResources.GetString("Messenger.ConnectionFailure.Title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                     }
                     return "";
@@ -3510,14 +3514,14 @@ namespace Panel
                             if (ResponseHandler.GetParameterValueFromHashTable(NameOfParameter).GetType().ToString().Equals("System.Collections.Hashtable"))
                             {
                                 Hashtable uploadedFile = (Hashtable)ResponseHandler.GetParameterValueFromHashTable(NameOfParameter);
-                                FileEntryClass NewFile = new FileEntryClass();
+                                FileEntry NewFile = new FileEntry();
                                 NewFile.FileName = uploadedFile["name"].ToString();
                                 NewFile.Id = uploadedFile["id"].ToString();
                                 NewFile.FileSize = Convert.ToInt64(uploadedFile["size"].ToString());
                                 NewFile.Description = uploadedFile["description"].ToString();
                                 NewFile.Readable = 1;
                                 NewFile.Writeable = 1;
-                                NewFile.CreationUser = new UserEntryClass();
+                                NewFile.CreationUser = new UserEntry();
                                 NewFile.CreationUser.Login = Webweaver.MainForm.WebweaverConfiguration.Username;
                                 NewFile.CreationUser.Name = Webweaver.MainForm.WebweaverConfiguration.UserNameInReality;
                                 NewFile.CreationUser.RoleId = Webweaver.MainForm.WebweaverConfiguration.UserRoleId;
@@ -3526,7 +3530,7 @@ namespace Panel
                                 double Seconds = Convert.ToDouble(ResponseHandler.GetParameterValueFromHashTable("date"));
                                 CreationDate = CreationDate.AddSeconds(Seconds);
                                 NewFile.CreationUser.Date = CreationDate;
-                                NewFile.ModifiedUser = new UserEntryClass();
+                                NewFile.ModifiedUser = new UserEntry();
                                 NewFile.ModifiedUser.Login = Webweaver.MainForm.WebweaverConfiguration.Username;
                                 NewFile.ModifiedUser.Name = Webweaver.MainForm.WebweaverConfiguration.UserNameInReality;
                                 NewFile.ModifiedUser.RoleId = Webweaver.MainForm.WebweaverConfiguration.UserRoleId;
@@ -3552,20 +3556,20 @@ namespace Panel
                         string Session_ID = (string)ResponseHandler.GetParameterValueFromHashTable("session_id");
                         Webweaver.MainForm.WebweaverConfiguration.SessionId = Session_ID;
 
-                        return FileEntryClass.ImportSessionFilesToFilestorage(SessionFileIdList, FolderId, FileDescriptionList, FileMiniatureDataList, Login);
+                        return FileEntry.ImportSessionFilesToFilestorage(SessionFileIdList, FolderId, FileDescriptionList, FileMiniatureDataList, Login);
                     }
                     if (ResponseHandler.GetParameterValueFromHashTable("result").Equals("RESUME"))
                     {
                         string Session_ID = (string)ResponseHandler.GetParameterValueFromHashTable("session_id");
                         Webweaver.MainForm.WebweaverConfiguration.SessionId = Session_ID;
-                        return FileEntryClass.ImportSessionFilesToFilestorage(SessionFileIdList, FolderId, FileDescriptionList, FileMiniatureDataList, Login);
+                        return FileEntry.ImportSessionFilesToFilestorage(SessionFileIdList, FolderId, FileDescriptionList, FileMiniatureDataList, Login);
                     }
                     if (ResponseHandler.GetParameterValueFromHashTable("result").Equals("FATAL"))
                     {
                         string Session_ID = (string)ResponseHandler.GetParameterValueFromHashTable("session_id");
                         Webweaver.MainForm.WebweaverConfiguration.SessionId = Session_ID;
                         string errorcode = (string)ResponseHandler.GetParameterValueFromHashTable("error");
-                        WebweaverResourcesClass tempResources = new WebweaverResourcesClass(typeof(WebweaverFileInformationClass));
+                        WebweaverResourcesClass tempResources = new WebweaverResourcesClass(typeof(WebweaverFileInformation));
                         MessageBox.Show(WebweaverErrorMessagesClass.GetErrorMessage(errorcode), tempResources.GetString("Messenger.ConnectionFailure.Title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                     }
                     if (ResponseHandler.GetParameterValueFromHashTable("result").Equals("ERROR"))
@@ -3573,7 +3577,7 @@ namespace Panel
                         string Session_ID = (string)ResponseHandler.GetParameterValueFromHashTable("session_id");
                         Webweaver.MainForm.WebweaverConfiguration.SessionId = Session_ID;
                         string errorcode = (string)ResponseHandler.GetParameterValueFromHashTable("error");
-                        WebweaverResourcesClass tempResources = new WebweaverResourcesClass(typeof(WebweaverFileInformationClass));
+                        WebweaverResourcesClass tempResources = new WebweaverResourcesClass(typeof(WebweaverFileInformation));
                         MessageBox.Show(WebweaverErrorMessagesClass.GetErrorMessage(errorcode), tempResources.GetString("Messenger.ConnectionFailure.Title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                     }
                     return NewFiles;
@@ -3590,7 +3594,7 @@ namespace Panel
         /// server's rights. On success the cached quota for this login is refreshed. If that
         /// refresh fails, null is returned even though the import succeeded.
         /// </summary>
-        public static FileEntryClass ImportSessionFileToFilestorage(string SessionFileId, string FolderId, string FileDescription, byte[] FileMiniatureData, string Login)
+        public static FileEntry ImportSessionFileToFilestorage(string SessionFileId, string FolderId, string FileDescription, byte[] FileMiniatureData, string Login)
         {
             byte[] ThumbnailData = null;
             try
@@ -3655,12 +3659,12 @@ namespace Panel
                     string Session_ID = (string)ResponseHandler.GetParameterValueFromHashTable("session_id");
                     Webweaver.MainForm.WebweaverConfiguration.SessionId = Session_ID;
                     Hashtable UploadedFile = (Hashtable)ResponseHandler.GetParameterValueFromHashTable("file");
-                    FileEntryClass NewFile = new FileEntryClass();
+                    FileEntry NewFile = new FileEntry();
                     NewFile.FileName = UploadedFile["name"].ToString();
                     NewFile.Id = UploadedFile["id"].ToString();
                     NewFile.FileSize = Convert.ToInt64(UploadedFile["size"].ToString());
                     NewFile.Description = UploadedFile["description"].ToString();
-                    NewFile.CreationUser = new UserEntryClass();
+                    NewFile.CreationUser = new UserEntry();
                     NewFile.CreationUser.Login = Webweaver.MainForm.WebweaverConfiguration.Username;
                     NewFile.CreationUser.Name = Webweaver.MainForm.WebweaverConfiguration.UserNameInReality;
                     NewFile.CreationUser.RoleId = Webweaver.MainForm.WebweaverConfiguration.UserRoleId;
@@ -3669,7 +3673,7 @@ namespace Panel
                     double Seconds = Convert.ToDouble(ResponseHandler.GetParameterValueFromHashTable("date"));
                     CreationDate = CreationDate.AddSeconds(Seconds);
                     NewFile.CreationUser.Date = CreationDate;
-                    NewFile.ModifiedUser = new UserEntryClass();
+                    NewFile.ModifiedUser = new UserEntry();
                     NewFile.ModifiedUser.Login = Webweaver.MainForm.WebweaverConfiguration.Username;
                     NewFile.ModifiedUser.Name = Webweaver.MainForm.WebweaverConfiguration.UserNameInReality;
                     NewFile.ModifiedUser.RoleId = Webweaver.MainForm.WebweaverConfiguration.UserRoleId;
@@ -3678,18 +3682,18 @@ namespace Panel
                     NewFile.Writeable = Convert.ToInt32(UploadedFile["writable"].ToString());
                     NewFile.Data = FileMiniatureData;
 
-                    for (int j = 0; j <= PluginClass.PanelForm.FileInformation.QuotaList.Count - 1; j++)
+                    for (int j = 0; j <= PluginClass.PanelForm.FileInformation.quotaList.Count - 1; j++)
                     {
-                        QuotaEntryClass TestQuota = (QuotaEntryClass)PluginClass.PanelForm.FileInformation.QuotaList[j];
+                        QuotaEntry TestQuota = (QuotaEntry)PluginClass.PanelForm.FileInformation.quotaList[j];
                         if (TestQuota.Login.Equals(Login))
                         {
-                            TestQuota = QuotaEntryClass.GetActualQuotas(Login);
+                            TestQuota = QuotaEntry.GetActualQuotas("external", Login);
                             if (TestQuota == null)
                             {
                                 return null;
                             }
-                            PluginClass.PanelForm.FileInformation.QuotaList.RemoveAt(j);
-                            PluginClass.PanelForm.FileInformation.QuotaList.Add(TestQuota);
+                            PluginClass.PanelForm.FileInformation.quotaList.RemoveAt(j);
+                            PluginClass.PanelForm.FileInformation.quotaList.Add(TestQuota);
 
                         }
                     }
@@ -3703,21 +3707,21 @@ namespace Panel
                         string Session_ID = (string)ResponseHandler.GetParameterValueFromHashTable("session_id");
                         Webweaver.MainForm.WebweaverConfiguration.SessionId = Session_ID;
 
-                        return FileEntryClass.ImportSessionFileToFilestorage(SessionFileId, FolderId, FileDescription, FileMiniatureData, Login);
+                        return FileEntry.ImportSessionFileToFilestorage(SessionFileId, FolderId, FileDescription, FileMiniatureData, Login);
                     }
                     if (ResponseHandler.GetParameterValueFromHashTable("result").Equals("RESUME"))
                     {
                         string Session_ID = (string)ResponseHandler.GetParameterValueFromHashTable("session_id");
                         Webweaver.MainForm.WebweaverConfiguration.SessionId = Session_ID;
 
-                        return FileEntryClass.ImportSessionFileToFilestorage(SessionFileId, FolderId, FileDescription, FileMiniatureData, Login);
+                        return FileEntry.ImportSessionFileToFilestorage(SessionFileId, FolderId, FileDescription, FileMiniatureData, Login);
                     }
                     if (ResponseHandler.GetParameterValueFromHashTable("result").Equals("FATAL"))
                     {
                         string Session_ID = (string)ResponseHandler.GetParameterValueFromHashTable("session_id");
                         Webweaver.MainForm.WebweaverConfiguration.SessionId = Session_ID;
                         string errorcode = (string)ResponseHandler.GetParameterValueFromHashTable("error");
-                        WebweaverResourcesClass tempResources = new WebweaverResourcesClass(typeof(WebweaverFileInformationClass));
+                        WebweaverResourcesClass tempResources = new WebweaverResourcesClass(typeof(WebweaverFileInformation));
                         MessageBox.Show(WebweaverErrorMessagesClass.GetErrorMessage(errorcode), tempResources.GetString("Messenger.ConnectionFailure.Title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                     }
                     if (ResponseHandler.GetParameterValueFromHashTable("result").Equals("ERROR"))
@@ -3725,7 +3729,7 @@ namespace Panel
                         string Session_ID = (string)ResponseHandler.GetParameterValueFromHashTable("session_id");
                         Webweaver.MainForm.WebweaverConfiguration.SessionId = Session_ID;
                         string errorcode = (string)ResponseHandler.GetParameterValueFromHashTable("error");
-                        WebweaverResourcesClass tempResources = new WebweaverResourcesClass(typeof(WebweaverFileInformationClass));
+                        WebweaverResourcesClass tempResources = new WebweaverResourcesClass(typeof(WebweaverFileInformation));
                         MessageBox.Show(WebweaverErrorMessagesClass.GetErrorMessage(errorcode), tempResources.GetString("Messenger.ConnectionFailure.Title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                     }
                     return null;

@@ -6,17 +6,19 @@ using System.Data;
 using System.Security.Permissions;
 using Webweaver;
 using Plugin;
+using MideTec;
+using PluginClass = Plugin.PluginClass;
 
 namespace Panel
 {
-	public class FolderNotificationForm : System.Windows.Forms.Form
+	public class FolderNotification : System.Windows.Forms.Form
 	{
 		private string FolderId;
 		public bool ChangesDone = false;
 		private bool CheckBoxCheckDone = false;
 		private System.ComponentModel.IContainer components = null;
 
-		public FolderNotificationForm()
+		public FolderNotification()
 		{
 			//
 			// The InitializeComponent() call is required for Windows Forms designer support.
@@ -28,22 +30,22 @@ namespace Panel
 		{
 			FolderId = Id;
 			
-			WebweaverResourcesClass resources = new WebweaverResourcesClass(typeof(FileNotificationForm));
+			WebweaverResourcesClass resources = new WebweaverResourcesClass(typeof(FolderNotification));
 			NotificationForMeAtUploadCheckBox.Text = resources.GetString("Panel.FolderNotificationForm.NotificationForMeAtUploadCheckBox.Text");
 			ExistentNotificationLoginGroupBox.Text = resources.GetString("Panel.FolderNotificationForm.ExistentNotificationLoginGroupBox.Text");
 			NewLoginForNotifcationGroupBox.Text = resources.GetString("Panel.FolderNotificationForm.NewLoginForNotificationGroupBox.Text");
 			OKButton.Text = resources.GetString("OKButton.Text");
 			DeleteLoginForModificationButton.Text = resources.GetString("Panel.FolderNotificationForm.DeleteLoginForNotificationButton.Text");
 			
-			for (int AllFoldersCounter = 0; AllFoldersCounter <= (PluginClass.PanelForm.FileInformation.AllFolders.Count - 1); AllFoldersCounter++)
+			for (int AllFoldersCounter = 0; AllFoldersCounter <= (PluginClass.PanelForm.FileInformation.allFolders.Count - 1); AllFoldersCounter++)
 			{
-				FolderEntryClass TempFolder = (FolderEntryClass) PluginClass.PanelForm.FileInformation.AllFolders[AllFoldersCounter];
+				FolderEntry TempFolder = (FolderEntry) PluginClass.PanelForm.FileInformation.allFolders[AllFoldersCounter];
 				
 				if (TempFolder.Id.Equals(FolderId) && (TempFolder.Login.Equals(PluginClass.PanelForm.SelectedFolderLogin)))
 				{
 					for (int NotificationUserCounter = 0; NotificationUserCounter <= (TempFolder.UploadNotificationsList.Count - 1); NotificationUserCounter++)
 					{
-						NotificationUserClass TempUploadNotification = (NotificationUserClass) TempFolder.UploadNotificationsList[NotificationUserCounter];
+						NotificationUser TempUploadNotification = (NotificationUser) TempFolder.UploadNotificationsList[NotificationUserCounter];
 						NotifcationLoginsListBox.Items.Add(TempUploadNotification);
 					}
 					
@@ -72,21 +74,21 @@ namespace Panel
 				System.Windows.Forms.MessageBox.Show("Kein Login ausgewählt!");
 			else
 			{
-				NotificationUserClass NotificationUser = (NotificationUserClass) NotifcationLoginsListBox.SelectedItem;
+				NotificationUser NotificationUser = (NotificationUser) NotifcationLoginsListBox.SelectedItem;
 				string LoginForDelete = NotificationUser.Login;
 				
-				if (FolderEntryClass.DeleteFolderNotificationLogin(PluginClass.PanelForm.SelectedFolderLogin, FolderId, LoginForDelete).Equals(true))
+				if (FolderEntry.DeleteFolderNotificationLogin(PluginClass.PanelForm.SelectedFolderLogin, FolderId, LoginForDelete).Equals(true))
 				{
 					NotifcationLoginsListBox.Items.Clear();
 					
-					for (int AllFoldersCounter = 0; AllFoldersCounter <= (PluginClass.PanelForm.FileInformation.AllFolders.Count - 1); AllFoldersCounter++)
+					for (int AllFoldersCounter = 0; AllFoldersCounter <= (PluginClass.PanelForm.FileInformation.allFolders.Count - 1); AllFoldersCounter++)
 					{
-						FolderEntryClass TempFolder = (FolderEntryClass) PluginClass.PanelForm.FileInformation.AllFolders[AllFoldersCounter];
+						FolderEntry TempFolder = (FolderEntry) PluginClass.PanelForm.FileInformation.allFolders[AllFoldersCounter];
 						if (TempFolder.Id.Equals(FolderId) && (TempFolder.Login.Equals(PluginClass.PanelForm.SelectedFolderLogin)))
 						{
 							for (int NotificationUserCounter = 0; NotificationUserCounter <= (TempFolder.UploadNotificationsList.Count - 1); NotificationUserCounter++)
 							{
-								NotificationUserClass TempUploadNotification = (NotificationUserClass) TempFolder.UploadNotificationsList[NotificationUserCounter];
+								NotificationUser TempUploadNotification = (NotificationUser) TempFolder.UploadNotificationsList[NotificationUserCounter];
 								NotifcationLoginsListBox.Items.Add(TempUploadNotification);
 							}
 						}
@@ -108,18 +110,18 @@ namespace Panel
 				System.Windows.Forms.MessageBox.Show("Kein Login eingetragen!");
 			else
 			{
-				if (FolderEntryClass.AddFolderNotificationLogin(PluginClass.PanelForm.SelectedFolderLogin, FolderId, AddLoginForNotificationTextBox.Text).Equals(true))
+				if (FolderEntry.AddFolderNotificationLogin(PluginClass.PanelForm.SelectedFolderLogin, FolderId, AddLoginForNotificationTextBox.Text).Equals(true))
 				{
 					NotifcationLoginsListBox.Items.Clear();
 					
-					for (int AllFoldersCounter = 0; AllFoldersCounter <= (PluginClass.PanelForm.FileInformation.AllFolders.Count - 1); AllFoldersCounter++)
+					for (int AllFoldersCounter = 0; AllFoldersCounter <= (PluginClass.PanelForm.FileInformation.allFolders.Count - 1); AllFoldersCounter++)
 					{
-						FolderEntryClass TempFolder = (FolderEntryClass) PluginClass.PanelForm.FileInformation.AllFolders[AllFoldersCounter];
+						FolderEntry TempFolder = (FolderEntry) PluginClass.PanelForm.FileInformation.allFolders[AllFoldersCounter];
 						if (TempFolder.Id.Equals(FolderId) && (TempFolder.Login.Equals(PluginClass.PanelForm.SelectedFolderLogin)))
 						{
 							for (int NotificationUserCounter = 0; NotificationUserCounter <= (TempFolder.UploadNotificationsList.Count - 1); NotificationUserCounter++)
 							{
-								NotificationUserClass TempUploadNotification = (NotificationUserClass) TempFolder.UploadNotificationsList[NotificationUserCounter];
+								NotificationUser TempUploadNotification = (NotificationUser) TempFolder.UploadNotificationsList[NotificationUserCounter];
 								NotifcationLoginsListBox.Items.Add(TempUploadNotification);
 							}
 						}
@@ -139,9 +141,9 @@ namespace Panel
 			{
 				if (NotificationForMeAtUploadCheckBox.Checked.Equals(true))
 				{
-					if (FolderEntryClass.ChangeFolderNotification(FolderId, PluginClass.PanelForm.SelectedFolderLogin, true).Equals(true))
+					if (FolderEntry.ChangeFolderNotification(FolderId, PluginClass.PanelForm.SelectedFolderLogin, true).Equals(true))
 					{
-						NotificationUserClass NotificationUser = new NotificationUserClass();
+						NotificationUser NotificationUser = new NotificationUser();
 						NotificationUser.Login = Webweaver.MainForm.WebweaverConfiguration.Username;
 						NotificationUser.FullName = Webweaver.MainForm.WebweaverConfiguration.UserNameInReality;
 						NotificationUser.Role = Webweaver.MainForm.WebweaverConfiguration.UserRoleId;
@@ -153,7 +155,7 @@ namespace Panel
 					{
 						for (int NotifcationLoginsListBoxCounter = 0; NotifcationLoginsListBoxCounter <= (NotifcationLoginsListBox.Items.Count - 1); NotifcationLoginsListBoxCounter++)
 						{
-							NotificationUserClass NotificationUser = (NotificationUserClass) NotifcationLoginsListBox.Items[NotifcationLoginsListBoxCounter];
+							NotificationUser NotificationUser = (NotificationUser) NotifcationLoginsListBox.Items[NotifcationLoginsListBoxCounter];
 							
 							if (NotificationUser.Login.Equals(Webweaver.MainForm.WebweaverConfiguration.Username))
 								NotifcationLoginsListBox.Items.Remove(NotificationUser);
@@ -165,7 +167,7 @@ namespace Panel
 				}
 				else
 				{
-					if (FolderEntryClass.ChangeFolderNotification(FolderId, PluginClass.PanelForm.SelectedFolderLogin, false).Equals(true))
+					if (FolderEntry.ChangeFolderNotification(FolderId, PluginClass.PanelForm.SelectedFolderLogin, false).Equals(true))
 						ChangesDone = true;
 					else
 					{
@@ -290,7 +292,7 @@ namespace Panel
 			this.NewLoginForNotifcationGroupBox.TabStop = false;
 			this.NewLoginForNotifcationGroupBox.Text = "Weitere Benachrichtigung hinzufügen";
 			// 
-			// FolderNotificationForm
+			// FolderNotification
 			// 
 			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
