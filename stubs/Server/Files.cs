@@ -397,13 +397,20 @@ namespace StandInServer
 			changed = true;
 		}
 
-		/// <summary>Moves a session file into the focused file area.</summary>
+		/// <summary>Copies a session file into the focused file area; the session file stays until delete_file.</summary>
 		void ImportSessionFile(Call c)
 		{
 			SessionFile file = FindSessionFile(c.Arg("id"));
-			Item item = StoreFile(FileArea(true), c.Arg("folder_id"), file.Name, file.Blob, file.Size, c.Arg("description"));
-			store.SessionFiles.Remove(file);
-			FileReply(c, item);
+			string blob = store.CopyBlob(file.Blob);
+			try
+			{
+				FileReply(c, StoreFile(FileArea(true), c.Arg("folder_id"), file.Name, blob, file.Size, c.Arg("description")));
+			}
+			catch (Fail)
+			{
+				store.DeleteBlob(blob);
+				throw;
+			}
 		}
 
 		/// <summary>Copies a stored file into a new session file of the caller (e.g. to send it by the messenger).</summary>
