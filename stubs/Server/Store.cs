@@ -250,7 +250,7 @@ namespace StandInServer
 			{
 				return new List<string> { "files", "client", "members", "messenger" };
 			}
-			return new List<string> { "files_admin", "client_admin", "messenger", "members", "profile_write", "notes_write", "calendar_write", "addresses_write", "tasks_write" };
+			return new List<string> { "files_admin", "client_admin", "messenger_write", "members", "profile_write", "notes_write", "calendar_write", "addresses_write", "tasks_write" };
 		}
 
 		/// <summary>Default quotas in MB: a file area of 100 MB for persons, 500 MB for groups and classes, 1000 MB for an institution.</summary>
