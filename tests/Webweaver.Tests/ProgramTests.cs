@@ -1,0 +1,213 @@
+// Tests of the program's own jobs (008_Webweaver): configuration, profiles, host lookup, login,
+// keep-alive and logout against the stand-in server, module loading, server replies, update check.
+using System;
+using System.CodeDom.Compiler;
+using System.Collections;
+using System.IO;
+using System.Linq;
+using Microsoft.CSharp;
+using MideTec;
+using PriveTix;
+using TestSupport;
+using Webweaver;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Webweaver.Tests
+{
+	public class ProgramTests : IDisposable
+	{
+		private readonly string folder = Path.Combine(Path.GetTempPath(), "wwtest-" + Guid.NewGuid().ToString("N"));
+
+		private ConfigurationClass Configuration => ConfigurationClass.WebweaverConfiguration;
+
+		public ProgramTests()
+		{
+			// configuration folder of the program (UNIX: $XDG_CONFIG_HOME/RendaVio/)
+			Environment.SetEnvironmentVariable("HOME", folder);
+			Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(folder, ".config"));
+			Directory.CreateDirectory(Path.Combine(folder, "profiles"));
+			WebweaverConfigurationClass.DetectOS();
+			WebweaverConfigurationClass.ConfigFileStorePath = folder;
+			WebweaverConfigurationClass.ServerAddress = string.Empty;
+			ConfigurationClass.WebweaverConfiguration = new ConfigurationClass();
+			ConfigurationClass.SingleServerAuthentification = new ServerAuthentification();
+		}
+
+		public void Dispose()
+		{
+			Directory.Delete(folder, true);
+		}
+
+		[Fact]
+		public void StartReadsVersionAndSettings()
+		{
+			string programFolder = Path.Combine(folder, "program");
+			string configFolder = Path.Combine(folder, ".config", "RendaVio");
+			Directory.CreateDirectory(programFolder);
+			Directory.CreateDirectory(configFolder);
+			File.WriteAllText(Path.Combine(programFolder, "version.xml"), "<v><WebWeaverDesktopVersion>4.0.1.3.2</WebWeaverDesktopVersion><ShowHint>false</ShowHint></v>");
+			File.WriteAllText(Path.Combine(configFolder, "webweaver.xml"), "<Webweaversettings><Language>English</Language><AutoLogin>true</AutoLogin>"
+				+ "<UserProfile>anna@example.org</UserProfile><ForkLookupURL>http://127.0.0.1:1/service/soap.php</ForkLookupURL></Webweaversettings>");
+			Directory.CreateDirectory(Path.Combine(configFolder, "profiles"));
+			File.WriteAllText(Path.Combine(configFolder, "profiles", "anna@example.org.xml"), "<WebWeaverProfile><ServerName>127.0.0.1:1</ServerName></WebWeaverProfile>");
+			WebweaverConfigurationClass.applicationPath = programFolder;
+
+			Assert.True(Configuration.GetWebweaverConfiguration());
+
+			Assert.Equal(configFolder + Path.DirectorySeparatorChar, WebweaverConfigurationClass.ConfigFileStorePath);
+			Assert.Equal("English", WebweaverResources.ProgramLanguage);
+			Assert.True(Configuration.AutoLogin);
+			Assert.Equal("anna@example.org", Configuration.profile);
+			Assert.Equal("127.0.0.1:1", WebweaverConfigurationClass.ServerAddress);
+			Assert.Equal("http://127.0.0.1:1/service/soap.php", WebweaverConfigurationClass.ForkLookupURL);
+			// an odd fourth number marks a beta version, the fifth is the beta number
+			Assert.Equal("4.0.1.3", WebweaverConfigurationClass.WebweaverVersion);
+			Assert.True(Configuration.BetaMode);
+			Assert.Equal(2, ProgramVersion.betaVersion);
+		}
+
+		[Fact]
+		public void LoginKeepAliveAndLogoutAtTheServer()
+		{
+			using (StandInServer server = new StandInServer())
+			{
+				string profileFile = Path.Combine(folder, "profiles", "admin@example.org.xml");
+				ServerAuthentification.WriteProfile("admin@example.org", server.Address, "admin@example.org", "secret", string.Empty);
+				Configuration.GetUserProfile("admin@example.org");
+				Assert.True(Configuration.ProfileRead);
+				Assert.Equal("secret", Configuration.password);
+				Configuration.UseHTTPSConnection = false;
+				ServerAuthentification authentification = ConfigurationClass.SingleServerAuthentification;
+
+				authentification.Login();
+
+				Assert.True(authentification.IsInSystem);
+				Assert.Equal("http://" + server.Address + "/soap.php", WebServiceCaller.WebServiceURL);
+				Assert.Equal("Anna Admin", Configuration.userNameInReality);
+				Assert.Contains(Configuration.memberOfInstitutionsList, member => member.Login == "school@example.org");
+				Assert.Contains("members", Configuration.UserBaseRights.Cast<string>());
+				// a second start of the program sees the profile as in use
+				Assert.True(FileLock.IsLocked(profileFile));
+
+				string sessionId = Configuration.sessionId;
+				SessionThread keepAlive = new SessionThread();
+				keepAlive.DoThread(null);
+				keepAlive.Stop();
+				Assert.True(authentification.IsInSystem);
+				Assert.Equal(sessionId, Configuration.SessionId);
+
+				Assert.True(authentification.Logout());
+				Assert.False(authentification.IsInSystem);
+				Assert.False(FileLock.IsLocked(profileFile));
+			}
+		}
+
+		[Fact]
+		public void ProfileWithoutServerGetsTheResponsibleHost()
+		{
+			using (StandInServer server = new StandInServer())
+			{
+				WebweaverConfigurationClass.ForkLookupURL = "http://" + server.Address + "/service/soap.php";
+				// a new profile (NewProfileDialog) has no server yet
+				ServerAuthentification.WriteProfile("lisa.meier@example.org", string.Empty, "lisa.meier@example.org", "secret", string.Empty);
+
+				Configuration.GetUserProfile("lisa.meier@example.org");
+
+				Assert.True(Configuration.ProfileRead);
+				Assert.Equal(server.Address, WebweaverConfigurationClass.ServerAddress);
+				Assert.Contains("<ServerName>" + server.Address + "</ServerName>", File.ReadAllText(Path.Combine(folder, "profiles", "lisa.meier@example.org.xml")));
+			}
+		}
+
+		[Fact]
+		public void ModulesLoadInIdOrderAndStartOnlyAfterLogin()
+		{
+			string modules = Path.Combine(folder, "Modules");
+			Directory.CreateDirectory(modules);
+			CompilePlugin(Path.Combine(modules, "panel.dll"), 2);
+			CompilePlugin(Path.Combine(modules, "browser.dll"), 1);
+			WebweaverConfigurationClass.applicationPath = folder;
+			ConfigurationClass.SingleServerAuthentification.IsInSystem = true;
+
+			PluginClass plugins = new PluginClass();
+
+			Assert.Equal(2, plugins.NumberOfPlugins);
+			Assert.Equal("browser.dll", plugins.PluginList[1].FileName);
+			Assert.Equal("panel.dll", plugins.PluginList[2].FileName);
+			// a click starts a stopped module and stops a running one
+			Assert.True(plugins.StartPlugin(2));
+			Assert.True(plugins.PluginList[2].PluginStatus);
+			plugins.StartPlugin(2);
+			Assert.False(plugins.PluginList[2].PluginStatus);
+
+			// the IDs must run 1..n: with a gap no module is loaded
+			CompilePlugin(Path.Combine(modules, "pimsync.dll"), 4);
+			Assert.Equal(0, new PluginClass().NumberOfPlugins);
+		}
+
+		[Fact]
+		public void ServerRepliesAreFlattenedAndTheResultAggregated()
+		{
+			using (StandInServer server = new StandInServer())
+			{
+				ServerAuthentification.WriteProfile("admin@example.org", server.Address, "admin@example.org", "secret", string.Empty);
+				Configuration.GetUserProfile("admin@example.org");
+				Configuration.UseHTTPSConnection = false;
+				ConfigurationClass.SingleServerAuthentification.Login();
+				string[][][] request = new string[][][] {
+					DataTypes.SetSession(Configuration.sessionId), DataTypes.SetOptions(string.Empty), DataTypes.SetFocus("messages", string.Empty),
+					new string[][] { new string[] { "method", "get_messages" } }, new string[][] { new string[] { "method", "get_messages" } } };
+				WebServiceCaller caller = new WebServiceCaller();
+
+				HandleWebWeaverWebServiceResponse response = new HandleWebWeaverWebServiceResponse(caller.RequestFunctionFromWebServiceResultObject(request));
+
+				Assert.Equal(true, response.GetParameterValueFromHashTable("result"));
+				// a repeated call is kept under method_1, its keys under key_n
+				Assert.True(caller.resultHashList.ContainsKey("get_messages_1"));
+				Assert.IsType<ArrayList>(response.GetParameterValueFromHashTable("messages"));
+				Assert.Contains(caller.resultHashTable.Keys.Cast<string>(), key => key.StartsWith("messages_"));
+
+				request[4] = new string[][] { new string[] { "method", "no_such_function" } };
+				response = new HandleWebWeaverWebServiceResponse(caller.RequestFunctionFromWebServiceResultObject(request));
+				// one failed call decides the result of the whole batch
+				Assert.Equal("ERROR", response.GetParameterValueFromHashTable("result"));
+				Assert.False(response.GetParameterBoolFromHashTable("result"));
+			}
+		}
+
+		[Fact]
+		public void UpdateOnlyForANewerServerVersion()
+		{
+			WebweaverConfigurationClass.clientVersion = "4.0.1.3";
+			WebWeaverUpdate update = new WebWeaverUpdate();
+
+			Assert.True(update.IsUpdateNeeded("4.0.2.0"));
+			Assert.True(update.IsUpdateNeeded("5.0.0.0"));
+			Assert.False(update.IsUpdateNeeded("4.0.1.3"));
+			Assert.False(update.IsUpdateNeeded("4.0.0.9"));
+			// a fifth number is a pre-release of the same version
+			Assert.True(update.IsUpdateNeeded("4.0.1.3.1"));
+			WebweaverConfigurationClass.clientVersion = "4.0.1.3.2";
+			Assert.False(update.IsUpdateNeeded("4.0.1.3.1"));
+		}
+
+		/// <summary>
+		/// A module DLL with Plugin.PluginClass of the given ID, as the program loads it from Modules/.
+		/// </summary>
+		private static void CompilePlugin(string path, int id)
+		{
+			string source = "using System.Drawing; using System.Windows.Forms; namespace Plugin { public class PluginClass : IPlugin {"
+				+ "public string FileName { get { return \"" + Path.GetFileName(path) + "\"; } } public bool IsActivated { get; set; }"
+				+ "public int PluginID { get { return " + id + "; } } public Image PluginImageNormal { get { return null; } }"
+				+ "public Image PluginImageHover { get { return null; } } public string PluginName { get { return \"m" + id + "\"; } }"
+				+ "public bool PluginStatus { get; set; } public void InitPlugin() {} public bool StartPlugin() { return true; }"
+				+ "public bool StopPlugin() { return true; } public void HandlePluginEvents() {} public void ShowPluginSettings(ref Panel p) {}"
+				+ "public void SavePluginSettings() {} public void ReadPluginSettings() {} public void LogoffPlugin() {} } }";
+			CompilerParameters parameters = new CompilerParameters(new string[] { typeof(Plugin.IPlugin).Assembly.Location, "System.dll", "System.Windows.Forms.dll", "System.Drawing.dll" }, path);
+			CompilerResults results = new CSharpCodeProvider().CompileAssemblyFromSource(parameters, source);
+			Assert.Empty(results.Errors);
+		}
+	}
+}
