@@ -811,10 +811,8 @@ namespace AdminClient {
 					}
 					if (withStatistics) {
 						Hashtable statisticsEntry = (Hashtable)hwwsr.GetParameterValueFromHashTable("statistics");
-						// The presence checks for first_login, last_login and total_logins look at
-						// the top-level result table, while the values are read from the nested
-						// statistics table. "created" is checked on the statistics table.
-						if (wsc.resultHashTable.ContainsKey("first_login")) {
+						// All statistic entries are checked and read on the nested statistics table.
+						if (statisticsEntry.ContainsKey("first_login")) {
 							Hashtable firstLoginEntry = (Hashtable)statisticsEntry["first_login"];
 							returnStruct.FirstLoginDate = DateTimeHandler.GetLocalDateTimeFromUnix(firstLoginEntry["date"].ToString());
 						}
@@ -829,14 +827,14 @@ namespace AdminClient {
 							returnStruct.CreationInformation.Name = createdByEntry["name_hr"].ToString();
 							returnStruct.CreationInformation.CreationTime = DateTimeHandler.GetLocalDateTimeFromUnix(createdEntry["date"].ToString());
 						}
-						if (wsc.resultHashTable.ContainsKey("last_login")) {
+						if (statisticsEntry.ContainsKey("last_login")) {
 							Hashtable lastLoginEntry = (Hashtable)statisticsEntry["last_login"];
 							returnStruct.LastLoginDate = DateTimeHandler.GetLocalDateTimeFromUnix(lastLoginEntry["date"].ToString());
 						}
 						else {
 							returnStruct.LastLoginDate = DateTime.MinValue;
 						}
-						if (wsc.resultHashTable.ContainsKey("total_logins")) {
+						if (statisticsEntry.ContainsKey("total_logins")) {
 							Hashtable totalLoginsEntry = (Hashtable)statisticsEntry["total_logins"];
 							returnStruct.TotalLogins = Convert.ToInt64(totalLoginsEntry["count"].ToString());
 							long duration = Convert.ToInt64(totalLoginsEntry["duration"].ToString());
