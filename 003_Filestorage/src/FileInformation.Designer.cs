@@ -1,8 +1,7 @@
 using System;
 using System.Windows.Forms;
 using MideTec;
-using PriveTix.ConfigurationClass;
-using PriveTix.IndexClass;
+using static PriveTix.ConfigurationClass;
 using Plugin;
 
 namespace Filestorage

@@ -3,8 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Windows.Forms;
 using MideTec;
-using PriveTix.ConfigurationClass;
-using PriveTix.IndexClass;
+using static PriveTix.ConfigurationClass;
 using Plugin;
 
 namespace Filestorage

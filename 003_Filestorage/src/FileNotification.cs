@@ -1,8 +1,6 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using WebweaverFileInformation = MideTec.WebweaverFileInformation;
-using FileEntry = Plugin.FileEntry;
 
 namespace Filestorage
 {

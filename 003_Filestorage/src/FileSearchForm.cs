@@ -4,9 +4,11 @@ using System.Drawing;
 using System.Windows.Forms;
 using Webweaver;
 using System.Collections;
+using System.Collections.Generic;
 using Plugin;
+using PluginClass = Plugin.PluginClass;
 using System.Text;
-using BrideNor.Utils;
+using MideTec;
 
 namespace Filestorage {
 	public class FileSearchForm : Form	{
@@ -60,12 +62,11 @@ namespace Filestorage {
 			this.DownloadFileToolStripMenuItem.Text = WWResources.GetString("Filestorage.FileSearchForm.DownloadFileToolStripMenuItem.Text");
 			this.FileInformationToolStripMenuItem.Text = WWResources.GetString("Filestorage.FileSearchForm.FileInformationToolStripMenuItem.Text");
 			this.Text = WWResources.GetString("Filestorage.FileSearchFormTitle.Text");
-			for(int Counter=0;Counter<=PluginClass.FileStorageForm.FileInformation.RootNodes.Count-1;Counter++) {
-				FolderClass SearchFolder = (FolderClass)PluginClass.FileStorageForm.FileInformation.RootNodes[Counter];
-				if(SearchFolder.Login.Equals(PluginClass.FileStorageForm.SelectedFolderLogin)) {
-					this.FilestorageLabel.Text = SearchFolder.FolderName+" ("+PluginClass.FileStorageForm.SelectedFolderLogin+")";
+			foreach(FolderData SearchFolder in PluginClass.GetFileStorageForm().FileInformation.RootNodesDictionary.Values) {
+				if(SearchFolder.Login.Equals(PluginClass.GetFileStorageForm().SelectedRootFolderLogin)) {
+					this.FilestorageLabel.Text = SearchFolder.FolderName+" ("+PluginClass.GetFileStorageForm().SelectedRootFolderLogin+")";
 					this.FileStorageName = SearchFolder.FolderName;
-					this.SearchLogins.Add(PluginClass.FileStorageForm.SelectedFolderLogin);
+					this.SearchLogins.Add(PluginClass.GetFileStorageForm().SelectedRootFolderLogin);
 				}
 			}
 			this.ResultContextMenuStrip.Opening  += new CancelEventHandler(this.ResultContextMenuStripOpening);
@@ -129,50 +130,49 @@ namespace Filestorage {
 
 		private void OpenFileToolStripMenuItemClick(object sender, EventArgs e) {
 			if(this.ResultListView.SelectedItems.Count.Equals(1)) {
-				FileEntryClass SelectedFileEntry = (FileEntryClass)this.ResultListView.SelectedItems[0].Tag;
-				PluginClass.FileStorageForm.OpenFile(SelectedFileEntry);
+				FileEntry SelectedFileEntry = (FileEntry)this.ResultListView.SelectedItems[0].Tag;
+				PluginClass.GetFileStorageForm().OpenFile(SelectedFileEntry);
 			}
 		}
 
 		private void DownloadFileToolStripMenuItemClick(object sender, EventArgs e) {
 			if(this.ResultListView.SelectedItems.Count.Equals(1)) {
-				FileEntryClass SelectedFileEntry = (FileEntryClass)this.ResultListView.SelectedItems[0].Tag;
+				FileEntry SelectedFileEntry = (FileEntry)this.ResultListView.SelectedItems[0].Tag;
 				FolderBrowserDialog Folder = new FolderBrowserDialog();
 				Folder.SelectedPath = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
 				if(Folder.ShowDialog().Equals(DialogResult.OK)) {
-					if(MainForm.WebweaverConfiguration.OSVersion.Equals("Windows")) {
+					if(WebweaverConfigurationClass.osVersion.Equals("Windows")) {
 						UserFileAccessRights AccessRights = new UserFileAccessRights(Folder.SelectedPath);
 						if(AccessRights.canWrite().Equals(false)) {
 							return;
 						}
 					}
-					ArrayList Files = new ArrayList();
+					List<string> Files = new List<string>();
 					Files.Add(SelectedFileEntry.Id);
-					DownloadThreadClass DownloadThread = new DownloadThreadClass(SelectedFileEntry.Login,Files,Folder.SelectedPath);
+					new DownloadThread(SelectedFileEntry.Login,Files,Folder.SelectedPath);
 				}
 			}
 		}
 
 		private void ShowFileToolStripMenuItemClick(object sender, EventArgs e) {
 			if(this.ResultListView.SelectedItems.Count.Equals(1)) {
-				FileEntryClass SelectedFileEntry = (FileEntryClass)this.ResultListView.SelectedItems[0].Tag;
+				FileEntry SelectedFileEntry = (FileEntry)this.ResultListView.SelectedItems[0].Tag;
 				string FolderId = SelectedFileEntry.Id.Substring(0,SelectedFileEntry.Id.LastIndexOf("/"));
-				PluginClass.FileStorageForm.CheckForFolderSelection(SelectedFileEntry.Login,FolderId,PluginClass.FileStorageForm.FolderTreeView.Nodes);
-				PluginClass.FileStorageForm.ShowFiles(FolderId);
-				PluginClass.FileStorageForm.SelectFile(SelectedFileEntry.Id);
+				PluginClass.GetFileStorageForm().CheckForFolderSelection(SelectedFileEntry.Login,FolderId,PluginClass.GetFileStorageForm().GetFolderTreeViewNodes());
+				PluginClass.GetFileStorageForm().ShowFiles(FolderId, false);
+				PluginClass.GetFileStorageForm().SelectFile(SelectedFileEntry.Id);
 				this.Hide();
 			}
 		}
 
 		private void FileInformationToolStripMenuItemClick(object sender, EventArgs e) {
 			if(this.ResultListView.SelectedItems.Count.Equals(1)) {
-				FileEntryClass SelectedFileEntry = (FileEntryClass)this.ResultListView.SelectedItems[0].Tag;
-				FileInformationForm FileInformation = new FileInformationForm();
+				FileEntry SelectedFileEntry = (FileEntry)this.ResultListView.SelectedItems[0].Tag;
+				FileInformation FileInformation = new FileInformation();
 				FileInformation.SetForm(SelectedFileEntry);
 				FileInformation.ShowDialog();
-				for(int Counter=0;Counter<=PluginClass.FileStorageForm.FileInformation.AllFiles.Count-1;Counter++) {
-					FileEntryClass TempFileEntry = (FileEntryClass)PluginClass.FileStorageForm.FileInformation.AllFiles[Counter];
-					if(TempFileEntry.Login.Equals(PluginClass.FileStorageForm.SelectedFolderLogin) && TempFileEntry.Id.Equals(SelectedFileEntry.Id)) {
+				foreach(FileEntry TempFileEntry in WebweaverFileInformation.AllFileEntries.Values) {
+					if(TempFileEntry.Login.Equals(PluginClass.GetFileStorageForm().SelectedRootFolderLogin) && TempFileEntry.Id.Equals(SelectedFileEntry.Id)) {
 						this.ResultListView.SelectedItems[0].SubItems[3].Text = TempFileEntry.Description;
 						this.ResultListView.SelectedItems[0].Tag = TempFileEntry;
 						return;
@@ -228,30 +228,29 @@ namespace Filestorage {
 		}
 
 		private void ResultListViewColumnClicked(object Sender, System.Windows.Forms.ColumnClickEventArgs EvArgs) {
-			ListViewItemComparerClass.CurrentSortedWay = ListViewItemComparerClass.LastSortedWay;
+			ListViewItemComparer.CurrentSortedWay = ListViewItemComparer.LastSortedWay;
 			ListView SenderList = (ListView)Sender;
-			SenderList.ListViewItemSorter = new ListViewItemComparerClass(EvArgs.Column);
+			SenderList.ListViewItemSorter = new ListViewItemComparer(EvArgs.Column);
 			SenderList.Sort();
-			if(ListViewItemComparerClass.LastSortedColumn.Equals(EvArgs.Column)) {
-				if(ListViewItemComparerClass.CurrentSortedWay.Equals(1)) {
-					ListViewItemComparerClass.LastSortedWay = 0;
-					ListViewItemComparerClass.CurrentSortedWay = 1;
+			if(ListViewItemComparer.LastSortedColumn.Equals(EvArgs.Column)) {
+				if(ListViewItemComparer.CurrentSortedWay.Equals(true)) {
+					ListViewItemComparer.LastSortedWay = false;
+					ListViewItemComparer.CurrentSortedWay = true;
 				} else {
-					ListViewItemComparerClass.LastSortedWay = 1;
-					ListViewItemComparerClass.CurrentSortedWay = 0;
+					ListViewItemComparer.LastSortedWay = true;
+					ListViewItemComparer.CurrentSortedWay = false;
 				}
 			} else {
-				ListViewItemComparerClass.LastSortedWay = 1;
-				ListViewItemComparerClass.CurrentSortedWay = 0;
+				ListViewItemComparer.LastSortedWay = true;
+				ListViewItemComparer.CurrentSortedWay = false;
 			}
-			ListViewItemComparerClass.LastSortedColumn = EvArgs.Column;
+			ListViewItemComparer.LastSortedColumn = EvArgs.Column;
 		}
 
 		private int SearchFiles(string Login) {
 			if(this.FileSearchMode.Equals(true) && this.DescriptionSearchMode.Equals(false)) {
-				for(int Counter=0;Counter<=PluginClass.FileStorageForm.FileInformation.AllFiles.Count-1;Counter++) {
-					FileEntryClass TempFileEntry = (FileEntryClass)PluginClass.FileStorageForm.FileInformation.AllFiles[Counter];
-					if(TempFileEntry.Login.Equals(PluginClass.FileStorageForm.SelectedFolderLogin) && TempFileEntry.FileName.ToLower().Contains(this.SearchFileNameTextBox.Text.ToLower())) {
+				foreach(FileEntry TempFileEntry in WebweaverFileInformation.AllFileEntries.Values) {
+					if(TempFileEntry.Login.Equals(PluginClass.GetFileStorageForm().SelectedRootFolderLogin) && TempFileEntry.FileName.ToLower().Contains(this.SearchFileNameTextBox.Text.ToLower())) {
 						string[] Items = new string[4];
 						Items[0] = TempFileEntry.FileName;
 						Items[1] = this.FileStorageName;
@@ -264,9 +263,8 @@ namespace Filestorage {
 				}
 			}
 			if(this.FileSearchMode.Equals(false) && this.DescriptionSearchMode.Equals(true)) {
-				for(int Counter=0;Counter<=PluginClass.FileStorageForm.FileInformation.AllFiles.Count-1;Counter++) {
-					FileEntryClass TempFileEntry = (FileEntryClass)PluginClass.FileStorageForm.FileInformation.AllFiles[Counter];
-					if(TempFileEntry.Login.Equals(PluginClass.FileStorageForm.SelectedFolderLogin) && TempFileEntry.Description.ToLower().Contains(this.SearchFileNameTextBox.Text.ToLower())) {
+				foreach(FileEntry TempFileEntry in WebweaverFileInformation.AllFileEntries.Values) {
+					if(TempFileEntry.Login.Equals(PluginClass.GetFileStorageForm().SelectedRootFolderLogin) && TempFileEntry.Description.ToLower().Contains(this.SearchFileNameTextBox.Text.ToLower())) {
 						string[] Items = new string[4];
 						Items[0] = TempFileEntry.FileName;
 						Items[1] = this.FileStorageName;
@@ -279,9 +277,8 @@ namespace Filestorage {
 				}
 			}
 			if(this.FileSearchMode.Equals(true) && this.DescriptionSearchMode.Equals(true)) {
-				for(int Counter=0;Counter<=PluginClass.FileStorageForm.FileInformation.AllFiles.Count-1;Counter++) {
-					FileEntryClass TempFileEntry = (FileEntryClass)PluginClass.FileStorageForm.FileInformation.AllFiles[Counter];
-					if(TempFileEntry.Login.Equals(PluginClass.FileStorageForm.SelectedFolderLogin)) {
+				foreach(FileEntry TempFileEntry in WebweaverFileInformation.AllFileEntries.Values) {
+					if(TempFileEntry.Login.Equals(PluginClass.GetFileStorageForm().SelectedRootFolderLogin)) {
 						if(TempFileEntry.Description.ToLower().Contains(this.SearchFileNameTextBox.Text.ToLower()) || TempFileEntry.FileName.ToLower().Contains(this.SearchFileNameTextBox.Text.ToLower())) {
 							string[] Items = new string[4];
 							Items[0] = TempFileEntry.FileName;

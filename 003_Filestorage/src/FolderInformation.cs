@@ -316,7 +316,7 @@ namespace Filestorage
 			InitializeComponent();
 
 			// Adds 30 pixels of height on MacOS only; the width stays as designed.
-			if (MideTec.ZenreniaConfigurationClass.osVersion == "MacOS") {
+			if (MideTec.WebweaverConfigurationClass.osVersion == "MacOS") {
 				Size = new Size(Size.Width, Size.Height + 30);
 			}
 		}
@@ -329,29 +329,29 @@ namespace Filestorage
 		public void SetForm(string actualFolderId, string actualFolderLogin)
 		{
 			//Festlegen der Sprache ---
-			MainGroupBox.Text = MideTec.ZenreniaResources.GetString("Filestorage.FolderInformationForm.MainGroupBox.Text");
-			PositionLabel.Text = MideTec.ZenreniaResources.GetString("Filestorage.FolderInformationForm.PositionLabel.Text");
-			DescriptionLabel.Text = MideTec.ZenreniaResources.GetString("Filestorage.FolderInformationForm.DescriptionLabel.Text");
-			SizeLabel.Text = MideTec.ZenreniaResources.GetString("Filestorage.FolderInformationForm.SizeLabel.Text");
+			MainGroupBox.Text = MideTec.WebweaverResources.GetString("Filestorage.FolderInformationForm.MainGroupBox.Text");
+			PositionLabel.Text = MideTec.WebweaverResources.GetString("Filestorage.FolderInformationForm.PositionLabel.Text");
+			DescriptionLabel.Text = MideTec.WebweaverResources.GetString("Filestorage.FolderInformationForm.DescriptionLabel.Text");
+			SizeLabel.Text = MideTec.WebweaverResources.GetString("Filestorage.FolderInformationForm.SizeLabel.Text");
 			// This label reuses the file information form's resource key and adds the colon
 			// itself.
-			InternalLinkLabel.Text = MideTec.ZenreniaResources.GetString("Filestorage.FileInformationForm.InternalLinkLabel.Text") + ":";
-			CreationUserLabel.Text = MideTec.ZenreniaResources.GetString("Filestorage.FolderInformationForm.CreationUserLabel.Text");
-			CreationTimeLabel.Text = MideTec.ZenreniaResources.GetString("Filestorage.FolderInformationForm.CreationTimeLabel.Text");
-			ModifiedUserLabel.Text = MideTec.ZenreniaResources.GetString("Filestorage.FolderInformationForm.ModifiedUserLabel.Text");
-			ModifiedTimeLabel.Text = MideTec.ZenreniaResources.GetString("Filestorage.FolderInformationForm.ModifiedTimeLabel.Text");
-			FileStorageGroupBox.Text = MideTec.ZenreniaResources.GetString("Filestorage.FolderInformationForm.FileStorageGroupBox.Text");
-			ReadableCheckBox.Text = MideTec.ZenreniaResources.GetString("Filestorage.FolderInformationForm.ReadableCheckBox.Text");
-			WriteableCheckBox.Text = MideTec.ZenreniaResources.GetString("Filestorage.FolderInformationForm.WriteableCheckBox.Text");
-			ChangeDescriptionButton.Text = MideTec.ZenreniaResources.GetString("Filestorage.FolderInformationForm.ChangeDescriptionButton.Text");
-			NotificationButton.Text = MideTec.ZenreniaResources.GetString("Filestorage.FolderInformationForm.NotificationButton.Text");
-			OKButton.Text = MideTec.ZenreniaResources.GetString("OKButton.Text");
-			this.Text = MideTec.ZenreniaResources.GetString("Filestorage.FolderInformationFormTitle.Text");
+			InternalLinkLabel.Text = MideTec.WebweaverResources.GetString("Filestorage.FileInformationForm.InternalLinkLabel.Text") + ":";
+			CreationUserLabel.Text = MideTec.WebweaverResources.GetString("Filestorage.FolderInformationForm.CreationUserLabel.Text");
+			CreationTimeLabel.Text = MideTec.WebweaverResources.GetString("Filestorage.FolderInformationForm.CreationTimeLabel.Text");
+			ModifiedUserLabel.Text = MideTec.WebweaverResources.GetString("Filestorage.FolderInformationForm.ModifiedUserLabel.Text");
+			ModifiedTimeLabel.Text = MideTec.WebweaverResources.GetString("Filestorage.FolderInformationForm.ModifiedTimeLabel.Text");
+			FileStorageGroupBox.Text = MideTec.WebweaverResources.GetString("Filestorage.FolderInformationForm.FileStorageGroupBox.Text");
+			ReadableCheckBox.Text = MideTec.WebweaverResources.GetString("Filestorage.FolderInformationForm.ReadableCheckBox.Text");
+			WriteableCheckBox.Text = MideTec.WebweaverResources.GetString("Filestorage.FolderInformationForm.WriteableCheckBox.Text");
+			ChangeDescriptionButton.Text = MideTec.WebweaverResources.GetString("Filestorage.FolderInformationForm.ChangeDescriptionButton.Text");
+			NotificationButton.Text = MideTec.WebweaverResources.GetString("Filestorage.FolderInformationForm.NotificationButton.Text");
+			OKButton.Text = MideTec.WebweaverResources.GetString("OKButton.Text");
+			this.Text = MideTec.WebweaverResources.GetString("Filestorage.FolderInformationFormTitle.Text");
 			currentFolderId = actualFolderId;
 
 			// All cached entries are scanned, and every entry matching both Id and Login fills the
 			// form.
-			foreach (FolderEntry folderEntry in ZenreniaFileInformation.AllFolderEntries.Values) {
+			foreach (FolderEntry folderEntry in WebweaverFileInformation.AllFolderEntries.Values) {
 				ownerOfCurrentFolder = folderEntry.CreationUser.Login;
 
 				if (folderEntry.Id == actualFolderId && folderEntry.Login == actualFolderLogin) {
@@ -376,7 +376,7 @@ namespace Filestorage
 					DescriptionTextBox.Text = currentDescription;
 					//Die Schaltfläche wird erst bei einer Textänderung aktiviert
 					DescriptionTextBox.TextChanged += new EventHandler(DescriptionTextBoxTextChanged);
-					long allSize = ZenreniaFileInformation.GetAllFileSizesInFolder(folderEntry.Id, folderEntry.Login);
+					long allSize = WebweaverFileInformation.GetAllFileSizesInFolder(folderEntry.Id, folderEntry.Login);
 					SizeLabel.Text = MideTec.StringHandler.GetSizeLabel(SizeLabel.Text, allSize);
 					// These labels append ": value" to their localized text, so calling SetForm
 					// twice on one form would append the values a second time.
@@ -402,8 +402,8 @@ namespace Filestorage
 
 					// In the user's own root folder, the access checkboxes and notifications are
 					// disabled.
-					if (Plugin.PluginClass.GetFileStorageForm().SelectedRootFolderLogin == PriveTix.ConfigurationClass.ZenreniaConfiguration.username) {
-						FileStorageLabel.Text = PriveTix.ConfigurationClass.ZenreniaConfiguration.userNameInReality;
+					if (Plugin.PluginClass.GetFileStorageForm().SelectedRootFolderLogin == PriveTix.ConfigurationClass.WebweaverConfiguration.username) {
+						FileStorageLabel.Text = PriveTix.ConfigurationClass.WebweaverConfiguration.userNameInReality;
 						WriteableCheckBox.Enabled = false;
 						ReadableCheckBox.Enabled = false;
 						NotificationButton.Enabled = false;
@@ -411,7 +411,7 @@ namespace Filestorage
 						// In an institution's root folder, only files_admin may change access and
 						// notifications. files_write may open notifications only for folders the
 						// user created. Any other right gets neither.
-						foreach (MideTec.MemberOfInstitutionEntry memberOfInstitutionsEntry in PriveTix.ConfigurationClass.ZenreniaConfiguration.memberOfInstitutionsList) {
+						foreach (MideTec.MemberOfInstitutionEntry memberOfInstitutionsEntry in PriveTix.ConfigurationClass.WebweaverConfiguration.memberOfInstitutionsList) {
 							if (memberOfInstitutionsEntry.Login == Plugin.PluginClass.GetFileStorageForm().SelectedRootFolderLogin) {
 								FileStorageLabel.Text = memberOfInstitutionsEntry.FullName;
 								
@@ -426,7 +426,7 @@ namespace Filestorage
 									ReadableCheckBox.Enabled = false;
 									
 									if (memberOfInstitutionsEntry.MemberRights.Contains("files_write")) {
-										NotificationButton.Enabled = (ownerOfCurrentFolder == PriveTix.ConfigurationClass.ZenreniaConfiguration.username);
+										NotificationButton.Enabled = (ownerOfCurrentFolder == PriveTix.ConfigurationClass.WebweaverConfiguration.username);
 										rightInCurrentFolder = "files_write";
 									} else {
 										NotificationButton.Enabled = false;
@@ -472,19 +472,19 @@ namespace Filestorage
 
 			//Nur Leserecht: Nichts ändern dürfen
 			if (MainForm.MemberRightsInSelectedFolderLogin == "files") {
-				MessageBox.Show(MideTec.ZenreniaResources.GetString("Filestorage.YouDontHaveTheRightToChangeFolderDescription.Text"), MideTec.ZenreniaResources.GetString("Filestorage.YouDontHaveTheRightToChangeFolderDescription.Title"), MessageBoxButtons.OK, MessageBoxIcon.Information);
+				MessageBox.Show(MideTec.WebweaverResources.GetString("Filestorage.YouDontHaveTheRightToChangeFolderDescription.Text"), MideTec.WebweaverResources.GetString("Filestorage.YouDontHaveTheRightToChangeFolderDescription.Title"), MessageBoxButtons.OK, MessageBoxIcon.Information);
 				return;
 			}
 
 			//Normaler Nutzer
 			if (MainForm.MemberRightsInSelectedFolderLogin == "files_write") {
 				//In fremden Ordner
-				if (ZenreniaFileInformation.AllFolderEntries.ContainsKey(currentFolderId)) {
-					FolderEntry folderEntry = ZenreniaFileInformation.AllFolderEntries[currentFolderId];
+				if (WebweaverFileInformation.AllFolderEntries.ContainsKey(currentFolderId)) {
+					FolderEntry folderEntry = WebweaverFileInformation.AllFolderEntries[currentFolderId];
 					// Logins are compared case-insensitively. Editing is also allowed when the
 					// folder Id equals the username.
-					if (folderEntry.CreationUser.Login.ToLower() != PriveTix.ConfigurationClass.ZenreniaConfiguration.username.ToLower() && folderEntry.Id != PriveTix.ConfigurationClass.ZenreniaConfiguration.username) {
-						MessageBox.Show(MideTec.ZenreniaResources.GetString("Filestorage.YouDontHaveTheRightToChangeFolderDescription.Text"), MideTec.ZenreniaResources.GetString("Filestorage.YouDontHaveTheRightToChangeFolderDescription.Title"), MessageBoxButtons.OK, MessageBoxIcon.Information);
+					if (folderEntry.CreationUser.Login.ToLower() != PriveTix.ConfigurationClass.WebweaverConfiguration.username.ToLower() && folderEntry.Id != PriveTix.ConfigurationClass.WebweaverConfiguration.username) {
+						MessageBox.Show(MideTec.WebweaverResources.GetString("Filestorage.YouDontHaveTheRightToChangeFolderDescription.Text"), MideTec.WebweaverResources.GetString("Filestorage.YouDontHaveTheRightToChangeFolderDescription.Title"), MessageBoxButtons.OK, MessageBoxIcon.Information);
 						return;
 					}
 				}
@@ -492,7 +492,7 @@ namespace Filestorage
 
 			string selectedLogin = Plugin.PluginClass.GetFileStorageForm().SelectedRootFolderLogin;
 
-			Plugin.PluginClass.GetFileStorageForm().MainStatusStripItems()[0].Text = MideTec.ZenreniaResources.GetString("Filestorage.FolderDescriptionIsChanging.Text");
+			Plugin.PluginClass.GetFileStorageForm().MainStatusStripItems()[0].Text = MideTec.WebweaverResources.GetString("Filestorage.FolderDescriptionIsChanging.Text");
 			Plugin.PluginClass.GetFileStorageForm().MainStatusStripRefresh();
 							
 			string folderDescription = MideTec.StringHandler.ReplaceNewline(DescriptionTextBox.Text, " ");
@@ -502,16 +502,16 @@ namespace Filestorage
 				((TreeNode)Plugin.PluginClass.GetFileStorageForm().GetFolderTreeViewSelectedNode()).ToolTipText = folderDescription;
 			}
 							
-			foreach (FolderEntry folderEntry in ZenreniaFileInformation.AllFolderEntries.Values) {
+			foreach (FolderEntry folderEntry in WebweaverFileInformation.AllFolderEntries.Values) {
 				if (folderEntry.Id == currentFolderId && folderEntry.Login == Plugin.PluginClass.GetFileStorageForm().SelectedRootFolderLogin) {
 					// The label is rebuilt from the resource text because its current text already
 					// contains the old value.
-					ModifiedUserLabel.Text = MideTec.ZenreniaResources.GetString("Filestorage.FolderInformationForm.ModifiedUserLabel.Text") + ": " + folderEntry.ModifiedUser.Name;
-					ModifiedTimeLabel.Text = MideTec.ZenreniaResources.GetString("Filestorage.FolderInformationForm.ModifiedTimeLabel.Text") + ": " + folderEntry.ModifiedUser.Date.ToLocalTime().ToString("g");
+					ModifiedUserLabel.Text = MideTec.WebweaverResources.GetString("Filestorage.FolderInformationForm.ModifiedUserLabel.Text") + ": " + folderEntry.ModifiedUser.Name;
+					ModifiedTimeLabel.Text = MideTec.WebweaverResources.GetString("Filestorage.FolderInformationForm.ModifiedTimeLabel.Text") + ": " + folderEntry.ModifiedUser.Date.ToLocalTime().ToString("g");
 				}
 			}
 			
-			Plugin.PluginClass.GetFileStorageForm().MainStatusStripItems()[0].Text = MideTec.ZenreniaResources.GetString("Filestorage.Ready.Text");
+			Plugin.PluginClass.GetFileStorageForm().MainStatusStripItems()[0].Text = MideTec.WebweaverResources.GetString("Filestorage.Ready.Text");
 			Plugin.PluginClass.GetFileStorageForm().MainStatusStripRefresh();
 			
 		}
@@ -552,10 +552,10 @@ namespace Filestorage
 			folderNotification.ShowDialog();
 			// The modified user and time are refreshed only when the dialog reports changes.
 			if (folderNotification.ChangesDone) {
-				foreach (FolderEntry folderEntry in ZenreniaFileInformation.AllFolderEntries.Values) {
+				foreach (FolderEntry folderEntry in WebweaverFileInformation.AllFolderEntries.Values) {
 					if (folderEntry.Id == currentFolderId && folderEntry.Login == Plugin.PluginClass.GetFileStorageForm().SelectedRootFolderLogin) {
-						ModifiedUserLabel.Text = MideTec.ZenreniaResources.GetString("Filestorage.FolderInformationForm.ModifiedUserLabel.Text") + ": " + folderEntry.ModifiedUser.Name;
-						ModifiedTimeLabel.Text = MideTec.ZenreniaResources.GetString("Filestorage.FolderInformationForm.ModifiedTimeLabel.Text") + ": " + folderEntry.ModifiedUser.Date.ToLocalTime().ToString("g");
+						ModifiedUserLabel.Text = MideTec.WebweaverResources.GetString("Filestorage.FolderInformationForm.ModifiedUserLabel.Text") + ": " + folderEntry.ModifiedUser.Name;
+						ModifiedTimeLabel.Text = MideTec.WebweaverResources.GetString("Filestorage.FolderInformationForm.ModifiedTimeLabel.Text") + ": " + folderEntry.ModifiedUser.Date.ToLocalTime().ToString("g");
 					}
 				}
 			}

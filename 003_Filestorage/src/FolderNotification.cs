@@ -213,9 +213,9 @@ namespace Filestorage
             this.OKButton.Text = MideTec.WebweaverResources.GetString("OKButton.Text");
             this.DeleteLoginForModificationButton.Text = MideTec.WebweaverResources.GetString("Filestorage.FolderNotificationForm.DeleteLoginForNotificationButton.Text");
             
-            if (MideTec.WebweaverFileInformation.AllFolderEntries.ContainsKey(id))
+            if (WebweaverFileInformation.AllFolderEntries.ContainsKey(id))
             {
-                MideTec.FolderEntry folderEntry = MideTec.WebweaverFileInformation.AllFolderEntries[this.folderId];
+                FolderEntry folderEntry = WebweaverFileInformation.AllFolderEntries[this.folderId];
                 // The entry is only shown when it belongs to the root login selected in the
                 // storage form. Otherwise the dialog opens with an empty list and no path.
                 if (folderEntry.Login == Plugin.PluginClass.GetFileStorageForm().SelectedRootFolderLogin)
@@ -266,9 +266,9 @@ namespace Filestorage
                 this.OKButton.Text = MideTec.WebweaverResources.GetString("OKButton.Text");
                 this.DeleteLoginForModificationButton.Text = MideTec.WebweaverResources.GetString("Filestorage.FolderNotificationForm.DeleteLoginForNotificationButton.Text");
             
-                if (MideTec.WebweaverFileInformation.AllFolderEntries.ContainsKey(folderID))
+                if (WebweaverFileInformation.AllFolderEntries.ContainsKey(folderID))
                 {
-                    MideTec.FolderEntry folderEntry = MideTec.WebweaverFileInformation.AllFolderEntries[folderID];
+                    FolderEntry folderEntry = WebweaverFileInformation.AllFolderEntries[folderID];
                     if (folderEntry.Login == Plugin.PluginClass.GetFileStorageForm().SelectedRootFolderLogin)
                     {
                         foreach (MideTec.NotificationUser notificationUser in folderEntry.UploadNotificationsList)
@@ -317,7 +317,7 @@ namespace Filestorage
                 this.NotificationForMeAtUploadCheckBox.Checked = false;
                 return;
             }
-            else if (MideTec.FolderEntry.DeleteFolderNotificationLogin(Plugin.PluginClass.GetFileStorageForm().SelectedRootFolderLogin, this.folderId, deleteUsername))
+            else if (FolderEntry.DeleteFolderNotificationLogin(Plugin.PluginClass.GetFileStorageForm().SelectedRootFolderLogin, this.folderId, deleteUsername))
             {
                 this.NotifcationLoginsListBox.Items.RemoveAt(deleteIndex);
                 this.NotifcationLoginsListBox.Sorted = true;
@@ -338,12 +338,12 @@ namespace Filestorage
                 this.AddLoginForNotificationTextBox.Clear();
                 return;
             }
-            else if (MideTec.FolderEntry.AddFolderNotificationLogin(Plugin.PluginClass.GetFileStorageForm().SelectedRootFolderLogin, this.folderId, this.AddLoginForNotificationTextBox.Text))
+            else if (FolderEntry.AddFolderNotificationLogin(Plugin.PluginClass.GetFileStorageForm().SelectedRootFolderLogin, this.folderId, this.AddLoginForNotificationTextBox.Text))
             {
                 // After a successful add, the list entry is taken from the folder entries rather
                 // than built here. Only users whose login matches the typed text exactly are
                 // added.
-                foreach (MideTec.FolderEntry fe in MideTec.WebweaverFileInformation.AllFolderEntries.Values)
+                foreach (FolderEntry fe in WebweaverFileInformation.AllFolderEntries.Values)
                 {
                     if (fe.Id == this.folderId && fe.Login == Plugin.PluginClass.GetFileStorageForm().SelectedRootFolderLogin)
                     {
@@ -392,7 +392,7 @@ namespace Filestorage
                     if (user.Login == PriveTix.ConfigurationClass.WebweaverConfiguration.username)
                         return;
                 }
-                if (MideTec.FolderEntry.ChangeFolderNotification(this.folderId, Plugin.PluginClass.GetFileStorageForm().SelectedRootFolderLogin, true))
+                if (FolderEntry.ChangeFolderNotification(this.folderId, Plugin.PluginClass.GetFileStorageForm().SelectedRootFolderLogin, true))
                 {
                     // The list entry for the current user is built from the local configuration,
                     // because the server call only reports success.
@@ -413,7 +413,7 @@ namespace Filestorage
             }
             else
             {
-                if (MideTec.FolderEntry.ChangeFolderNotification(this.folderId, Plugin.PluginClass.GetFileStorageForm().SelectedRootFolderLogin, false))
+                if (FolderEntry.ChangeFolderNotification(this.folderId, Plugin.PluginClass.GetFileStorageForm().SelectedRootFolderLogin, false))
                 {
                     // The loop stops right after Remove, because the collection must not be
                     // iterated again once it has changed.

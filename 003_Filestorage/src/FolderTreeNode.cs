@@ -14,7 +14,7 @@ namespace Filestorage
 
 		}
 
-		public FolderTreeNode(FolderClass Folder)
+		public FolderTreeNode(FolderData Folder)
 		{
 			FolderId = Folder.FolderInformation.Id;
 			Text = Folder.FolderName;

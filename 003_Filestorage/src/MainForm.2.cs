@@ -4,20 +4,9 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using BackgroundTasks;
-using Filestorage.HelpfulClasses;
 using Filestorage.Properties;
-using ScriptingObjects;
-using WebWeaver;
-using WebWeaver.Widgets;
-using WebWeaver.Widgets.Decorator;
-using WebverLibrary;
-using WebWeaver.Widgets.InjectorDialogs;
-using WebWeaver.Widgets.InjectorDialogs.Settings;
-using WebWeaver.Utilities;
 using MideTec;
 
-using Widgets = WebWeaver.Widgets;
 
 #endregion
 
@@ -616,7 +605,8 @@ namespace Filestorage
 		    // 
 		    // FolderImageList
 		    // 
-		    this.FolderImageList.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("FolderImageList.ImageStream")));
+		    this.FolderImageList.Images.Add("folder.png", ((System.Drawing.Image)(resources.GetObject("folder.png"))));
+		    this.FolderImageList.Images.Add("folder_open.png", ((System.Drawing.Image)(resources.GetObject("folder_open.png"))));
 		    this.FolderImageList.TransparentColor = System.Drawing.Color.Transparent;
 		    this.FolderImageList.Images.SetKeyName(0, "folder.png");
 		    this.FolderImageList.Images.SetKeyName(1, "folder_open.png");

@@ -9,7 +9,6 @@ using MideTec;
 
 using Microsoft.Win32;
 
-using Devart.Data.SQLite;
 
 #pragma warning disable IDE0059
 

@@ -11,8 +11,6 @@ namespace Filestorage
     {
         #region Variables
 
-        private System.ComponentModel.IContainer components = null;
-        private System.Windows.Forms.ToolStripProgressBar mainProgressBar;
         #endregion
 
         #region Methods

@@ -4,7 +4,7 @@ using System.Windows.Forms;
 
 using PriveTix;
 using MideTec;
-using WebweaverConfiguration = PriveTix.ConfigurationClass.WebweaverConfiguration;
+using static PriveTix.ConfigurationClass;
 
 namespace Filestorage  {
   /// <summary>

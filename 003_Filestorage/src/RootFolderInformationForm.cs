@@ -5,6 +5,9 @@ using System.Windows.Forms;
 using System.Resources;
 using Webweaver;
 using Plugin;
+using PluginClass = Plugin.PluginClass;
+using PriveTix;
+using MideTec;
 
 namespace Filestorage
 {
@@ -33,17 +36,15 @@ namespace Filestorage
 			this.NotificationsButton.Text = WebweaverResources.GetString("Filestorage.FolderInformationForm.NotificationButton.Text");
 			this.OKButton.Text = WebweaverResources.GetString("OKButton.Text");
 			this.Text = WebweaverResources.GetString("Filestorage.RootFolderInformationFormTitle.Text");
-			for (int i = 0; i <= PluginClass.FileStorageForm.FileInformation.QuotaList.Count - 1; i++) {
-				QuotaEntryClass CurrentQuotaEntry = (QuotaEntryClass)PluginClass.FileStorageForm.FileInformation.QuotaList[i];
-				if (CurrentQuotaEntry.Login.Equals(PluginClass.FileStorageForm.SelectedFolderLogin)) {
+			foreach (QuotaEntry CurrentQuotaEntry in QuotaEntryData.QuotaList.Values) {
+				if (CurrentQuotaEntry.Login.Equals(PluginClass.GetFileStorageForm().SelectedRootFolderLogin)) {
 					this.LoginLabel.Text = this.LoginLabel.Text + ": " + CurrentQuotaEntry.Login;
 					int RoleId = 0;
 					if (CurrentQuotaEntry.Login.Equals(Webweaver.MainForm.WebweaverConfiguration.Username)) {
 						this.RealNameLabel.Text = this.RealNameLabel.Text + ": " + Webweaver.MainForm.WebweaverConfiguration.UserNameInReality;
 						RoleId = Webweaver.MainForm.WebweaverConfiguration.UserRoleId;
 					} else {
-						for (int m = 0; m <= Webweaver.MainForm.WebweaverConfiguration.MemberOfInstitutionsList.Length - 1; m++) {
-							MemberOfInstitutionEntryClass MemberOfInstitution = Webweaver.MainForm.WebweaverConfiguration.MemberOfInstitutionsList[m];
+						foreach (MemberOfInstitutionEntry MemberOfInstitution in ConfigurationClass.WebweaverConfiguration.memberOfInstitutionsList) {
 							if (MemberOfInstitution.Login.Equals(CurrentQuotaEntry.Login)) {
 								this.RealNameLabel.Text = this.RealNameLabel.Text + ": " + MemberOfInstitution.FullName;
 								RoleId = MemberOfInstitution.Type;
@@ -133,7 +134,7 @@ namespace Filestorage
 			} else {
 				this.MemberRightLabel.Text = this.MemberRightLabel.Text + ": " + WebweaverResources.GetString("Filestorage.RootFolderInformationForm.Active.Text");
 			}
-			if (PluginClass.FileStorageForm.SelectedFolderLogin.Equals(Webweaver.MainForm.WebweaverConfiguration.Username)) {
+			if (PluginClass.GetFileStorageForm().SelectedRootFolderLogin.Equals(Webweaver.MainForm.WebweaverConfiguration.Username)) {
 				this.NotificationsButton.Enabled = false;
 			}
 		}
@@ -147,20 +148,19 @@ namespace Filestorage
 		{
 			//Zeige Benachrichtigungseinstellungen an
 			//Wurde für dieses Konto schon eingestellt?
-			for (int i = 0; i <= PluginClass.FileStorageForm.FileInformation.AllNotifications.Count - 1; i++) {
-				RootNotificationClass RootNotification = (RootNotificationClass)PluginClass.FileStorageForm.FileInformation.AllNotifications[i];
-				if (RootNotification.Login.Equals(PluginClass.FileStorageForm.SelectedFolderLogin)) {
-					RootFolderNotificationForm FolderNotificationForm = new RootFolderNotificationForm();
+			foreach (RootNotification RootNotification in PluginClass.GetFileStorageForm().FileInformation.AllNotificationsDictionary.Values) {
+				if (RootNotification.Login.Equals(PluginClass.GetFileStorageForm().SelectedRootFolderLogin)) {
+					RootFolderNotification FolderNotificationForm = new RootFolderNotification();
 					FolderNotificationForm.SetForm(RootNotification.Login);
 					FolderNotificationForm.ShowDialog();
 					return;
 				}
 			}
 				//Nein obige Schleife wurde nie gebrochen. Gibt es eine setting-Datei
-				if (Filestorage.WebweaverFileInformationClass.GetRootNotificationSettings(PluginClass.FileStorageForm.SelectedFolderLogin) != null) {
+				if (PluginClass.GetFileStorageForm().FileInformation.GetRootNotificationSettings(PluginClass.GetFileStorageForm().SelectedRootFolderLogin) != null) {
 					//Zeige Benachrichtigungseinstellungen an
-					RootFolderNotificationForm FolderNotificationForm = new RootFolderNotificationForm();
-					FolderNotificationForm.SetForm(PluginClass.FileStorageForm.SelectedFolderLogin);
+					RootFolderNotification FolderNotificationForm = new RootFolderNotification();
+					FolderNotificationForm.SetForm(PluginClass.GetFileStorageForm().SelectedRootFolderLogin);
 					FolderNotificationForm.ShowDialog();
 				}
 			}

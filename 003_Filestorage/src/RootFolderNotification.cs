@@ -11,7 +11,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System;
 
-using PriveTix.ConfigurationClass;
+using static PriveTix.ConfigurationClass;
 using MideTec;
 
 namespace Filestorage

@@ -401,7 +401,7 @@ namespace Plugin
         /// </summary>
         public void  InitPlugin()
         {
-            WebweaverConfiguration config = ConfigurationClass.WebweaverConfiguration;
+            ConfigurationClass config = ConfigurationClass.WebweaverConfiguration;
 
             //set name of plugin in the user selected language
             nameOfPlugin = WebweaverResources.GetString("FileStorage.PluginName.Text");
@@ -662,7 +662,7 @@ namespace Plugin
         {
             // StartPlugin reloads the settings file each time, so in-memory values not written by
             // SaveSettings are replaced.
-            WebweaverConfiguration config = ConfigurationClass.WebweaverConfiguration;
+            ConfigurationClass config = ConfigurationClass.WebweaverConfiguration;
 
             //read webweaver settings
             ReadSettings();

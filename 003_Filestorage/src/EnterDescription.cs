@@ -5,7 +5,7 @@ using System.Windows.Forms;
 
 namespace Filestorage
 {
-	public class EnterDescriptionForm : System.Windows.Forms.Form
+	public class EnterDescription : System.Windows.Forms.Form
 	{
 		
 		public static bool EnterNoFurtherDescriptionsthisUploadSession;
@@ -20,7 +20,7 @@ namespace Filestorage
 		private System.Windows.Forms.Button DismissButton;
 		private System.Windows.Forms.Button OKButton;
 		
-		public EnterDescriptionForm()
+		public EnterDescription()
 		{
 			
 			//
@@ -33,14 +33,14 @@ namespace Filestorage
 		{
 			
 			Webweaver.WebweaverResourcesClass objResourceManager;
-			objResourceManager = new Webweaver.WebweaverResourcesClass(typeof(EnterDescriptionForm));
+			objResourceManager = new Webweaver.WebweaverResourcesClass(typeof(EnterDescription));
 			//show section for entering new descriptions
-			FileNameGroupBox.Text = objResourceManager.GetString("Filestorage.EnterDescriptionForm.FileNameGroupBox.Text");
-			DescriptionGroupBox.Text = objResourceManager.GetString("Filestorage.EnterDescriptionForm.DescriptionGroupBox.Text");
-			NoFurtherDescriptionThisUploadSessionCheckBox.Text = objResourceManager.GetString("Filestorage.EnterDescriptionForm.NoFurtherDescriptionThisUploadSessionCheckBox.Text");
+			FileNameGroupBox.Text = objResourceManager.GetString("Filestorage.EnterDescription.FileNameGroupBox.Text");
+			DescriptionGroupBox.Text = objResourceManager.GetString("Filestorage.EnterDescription.DescriptionGroupBox.Text");
+			NoFurtherDescriptionThisUploadSessionCheckBox.Text = objResourceManager.GetString("Filestorage.EnterDescription.NoFurtherDescriptionThisUploadSessionCheckBox.Text");
 			OKButton.Text = objResourceManager.GetString("OKButton.Text");
-			DismissButton.Text = objResourceManager.GetString("Filestorage.EnterDescriptionForm.DismissButton.Text");
-			CancelUploadButton.Text = objResourceManager.GetString("Filestorage.EnterDescriptionForm.CancelUploadButton.Text");
+			DismissButton.Text = objResourceManager.GetString("Filestorage.EnterDescription.DismissButton.Text");
+			CancelUploadButton.Text = objResourceManager.GetString("Filestorage.EnterDescription.CancelUploadButton.Text");
 			this.Text = objResourceManager.GetString("Filestorage.EnterDescriptionTitleNormal.Text");
 			FileNameTextBox.Text = System.IO.Path.GetFileName(FilePath);
 			
@@ -48,13 +48,13 @@ namespace Filestorage
 		public void SetForm(string FileId, string OldDescription)
 		{
 			Webweaver.WebweaverResourcesClass objResourceManager;
-			objResourceManager = new Webweaver.WebweaverResourcesClass(typeof(EnterDescriptionForm));
+			objResourceManager = new Webweaver.WebweaverResourcesClass(typeof(EnterDescription));
 			//show section for entering new descriptions
-			DescriptionGroupBox.Text = objResourceManager.GetString("Filestorage.EnterDescriptionForm.DescriptionGroupBox.Text");
-			NoFurtherDescriptionThisUploadSessionCheckBox.Text = objResourceManager.GetString("Filestorage.EnterDescriptionForm.NoFurtherDescriptionThisUploadSessionCheckBox.Text");
+			DescriptionGroupBox.Text = objResourceManager.GetString("Filestorage.EnterDescription.DescriptionGroupBox.Text");
+			NoFurtherDescriptionThisUploadSessionCheckBox.Text = objResourceManager.GetString("Filestorage.EnterDescription.NoFurtherDescriptionThisUploadSessionCheckBox.Text");
 			
-			DismissButton.Text = objResourceManager.GetString("Filestorage.EnterDescriptionForm.DismissButton.Text");
-			CancelUploadButton.Text = objResourceManager.GetString("Filestorage.EnterDescriptionForm.CancelUploadButton.Text");
+			DismissButton.Text = objResourceManager.GetString("Filestorage.EnterDescription.DismissButton.Text");
+			CancelUploadButton.Text = objResourceManager.GetString("Filestorage.EnterDescription.CancelUploadButton.Text");
 			DismissButton.Visible = false;
 			if ((Webweaver.MainForm.WebweaverConfiguration.OSVersion.Equals("MacOS") == true || Webweaver.MainForm.WebweaverConfiguration.OSVersion.Equals("UNIX") == true))
 			{
@@ -63,14 +63,12 @@ namespace Filestorage
 			}
 			
 			NoFurtherDescriptionThisUploadSessionCheckBox.Visible = false;
-			//look if description exists in Plugin.PluginClass.FileStorageForm.FileInformation
+			//look if description exists in WebweaverFileInformation
 			int i;
-			FileEntryClass FileEntry = null;
-			FileEntryClass f;
-			for (i = 0; i <= Plugin.PluginClass.FileStorageForm.FileInformation.AllFiles.Count - 1; i++)
+			FileEntry FileEntry = null;
+			foreach (FileEntry f in WebweaverFileInformation.AllFileEntries.Values)
 			{
-				f = (FileEntryClass) Plugin.PluginClass.FileStorageForm.FileInformation.AllFiles[i];
-				if (f.Id.Equals(FileId) && f.Login.Equals(Plugin.PluginClass.FileStorageForm.SelectedFolderLogin))
+				if (f.Id.Equals(FileId) && f.Login.Equals(Plugin.PluginClass.GetFileStorageForm().SelectedRootFolderLogin))
 				{
 					FileEntry = f;
 				}
@@ -78,11 +76,11 @@ namespace Filestorage
 			if (OldDescription.Equals("") && (FileEntry == null))
 			{
 				//enter new descriptions
-				FileNameGroupBox.Text = objResourceManager.GetString("Filestorage.EnterDescriptionForm.FileNameGroupBox.Text");
-				DescriptionGroupBox.Text = objResourceManager.GetString("Filestorage.EnterDescriptionForm.DescriptionGroupBox.Text");
+				FileNameGroupBox.Text = objResourceManager.GetString("Filestorage.EnterDescription.FileNameGroupBox.Text");
+				DescriptionGroupBox.Text = objResourceManager.GetString("Filestorage.EnterDescription.DescriptionGroupBox.Text");
 				OKButton.Text = objResourceManager.GetString("OKButton.Text");
-				DismissButton.Text = objResourceManager.GetString("Filestorage.EnterDescriptionForm.DismissButton.Text");
-				CancelUploadButton.Text = objResourceManager.GetString("Filestorage.EnterDescriptionForm.CancelUploadButton.Text");
+				DismissButton.Text = objResourceManager.GetString("Filestorage.EnterDescription.DismissButton.Text");
+				CancelUploadButton.Text = objResourceManager.GetString("Filestorage.EnterDescription.CancelUploadButton.Text");
 				this.Text = objResourceManager.GetString("Filestorage.EnterDescriptionTitleNormal.Text");
 				FileNameTextBox.Text = System.IO.Path.GetFileName(FileId);
 				return;
@@ -120,7 +118,7 @@ namespace Filestorage
 					FileNameTextBox.Text = PathName + "/" + FileId.Substring(FileId.LastIndexOf(',') + 1);
 				}
 				this.Text = objResourceManager.GetString("Filestorage.EnterDescriptionTitleChangeDesription.Text");
-				FileNameGroupBox.Text = objResourceManager.GetString("Filestorage.EnterDescriptionForm.FileNameGroupBoxChangeDescription.Text");
+				FileNameGroupBox.Text = objResourceManager.GetString("Filestorage.EnterDescription.FileNameGroupBoxChangeDescription.Text");
 			}
 			
 			string RealText = "";
@@ -142,12 +140,12 @@ namespace Filestorage
 		public void SetForm(string FolderId, string OldDescription, bool FolderMode)
 		{
 			Webweaver.WebweaverResourcesClass objResourceManager;
-			objResourceManager = new Webweaver.WebweaverResourcesClass(typeof(EnterDescriptionForm));
+			objResourceManager = new Webweaver.WebweaverResourcesClass(typeof(EnterDescription));
 			//show section for entering new descriptions
-			DescriptionGroupBox.Text = objResourceManager.GetString("Filestorage.EnterDescriptionForm.DescriptionGroupBox.Text");
+			DescriptionGroupBox.Text = objResourceManager.GetString("Filestorage.EnterDescription.DescriptionGroupBox.Text");
 			
-			DismissButton.Text = objResourceManager.GetString("Filestorage.EnterDescriptionForm.DismissButton.Text");
-			CancelUploadButton.Text = objResourceManager.GetString("Filestorage.EnterDescriptionForm.CancelUploadButton.Text");
+			DismissButton.Text = objResourceManager.GetString("Filestorage.EnterDescription.DismissButton.Text");
+			CancelUploadButton.Text = objResourceManager.GetString("Filestorage.EnterDescription.CancelUploadButton.Text");
 			DismissButton.Visible = false;
 			if ((Webweaver.MainForm.WebweaverConfiguration.OSVersion.Equals("MacOS") == true || Webweaver.MainForm.WebweaverConfiguration.OSVersion.Equals("UNIX") == true))
 			{
@@ -155,14 +153,12 @@ namespace Filestorage
 				System.Threading.Thread.Sleep(400);
 			}
 			
-			//look if description exists in Plugin.PluginClass.FileStorageForm.FileInformation
+			//look if description exists in WebweaverFileInformation
 			int i;
-			FolderEntryClass FolderEntry = null;
-			FolderEntryClass f;
-			for (i = 0; i <= Plugin.PluginClass.FileStorageForm.FileInformation.AllFolders.Count - 1; i++)
+			FolderEntry FolderEntry = null;
+			foreach (FolderEntry f in WebweaverFileInformation.AllFolderEntries.Values)
 			{
-				f = (FolderEntryClass) Plugin.PluginClass.FileStorageForm.FileInformation.AllFolders[i];
-				if (f.Id.Equals(FolderId) && f.Login.Equals(Plugin.PluginClass.FileStorageForm.SelectedFolderLogin))
+				if (f.Id.Equals(FolderId) && f.Login.Equals(Plugin.PluginClass.GetFileStorageForm().SelectedRootFolderLogin))
 				{
 					FolderEntry = f;
 				}
@@ -192,8 +188,8 @@ namespace Filestorage
 			{
 				FileNameTextBox.Text = PathName + "/" + FolderId.Substring(FolderId.LastIndexOf(',') + 1);
 			}
-			this.Text = objResourceManager.GetString("Filestorage.EnterDescriptionFormTitle.FolderMode");
-			FileNameGroupBox.Text = objResourceManager.GetString("Filestorage.EnterDescriptionForm.FileNameGroupBoxChangeDescription.Text");
+			this.Text = objResourceManager.GetString("Filestorage.EnterDescriptionTitle.FolderMode");
+			FileNameGroupBox.Text = objResourceManager.GetString("Filestorage.EnterDescription.FileNameGroupBoxChangeDescription.Text");
 			
 			string RealText = "";
 			int a;
@@ -355,7 +351,7 @@ namespace Filestorage
 			this.NoFurtherDescriptionThisUploadSessionCheckBox.UseVisualStyleBackColor = true;
 			this.NoFurtherDescriptionThisUploadSessionCheckBox.CheckedChanged += new System.EventHandler(this.NoFurtherDescriptionThisUploadSessionCheckBoxCheckedChanged);
 			// 
-			// EnterDescriptionForm
+			// EnterDescription
 			// 
 			this.AcceptButton = this.OKButton;
 			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
@@ -371,7 +367,7 @@ namespace Filestorage
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
 			this.MaximizeBox = false;
 			this.MinimizeBox = false;
-			this.Name = "EnterDescriptionForm";
+			this.Name = "EnterDescription";
 			this.ShowIcon = false;
 			this.ShowInTaskbar = false;
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
