@@ -589,7 +589,9 @@ namespace PimSync
         private void OKButtonClick(object sender, EventArgs e)
         {
             // The form is hidden, not closed, so it can be shown again. Changes were already saved
-            // by the select and delete handlers, and this save runs once more.
+            // by the select and delete handlers, and this save runs once more. The dialog result ends
+            // the modal run; under Mono a plain Hide leaves the other windows disabled.
+            this.DialogResult = DialogResult.OK;
             this.Hide();
             PluginClass.SaveSettings();
         } // OKButtonClick
@@ -602,6 +604,7 @@ namespace PimSync
         private void DismissButtonClick(object sender, EventArgs e)
         {
             // Hides the form instead of closing it so the same instance can be shown again.
+            this.DialogResult = DialogResult.Cancel;
             this.Hide();
             // Reloads the lists and text boxes from the stored settings. Picks and deletions are
             // saved as soon as they happen, so this step does not undo them.
