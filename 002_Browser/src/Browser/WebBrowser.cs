@@ -89,6 +89,8 @@ namespace Browser
         public WebBrowser()
         {
             InitializeComponent();
+            // The zoom saved by the plugin applies when the first document is completed.
+            this.WebControl.ActualZoomValue = Plugin.PluginClass.BrowserZoomValue;
 
             //Get WorkingArea to check if windows should be hidden if
             //it's not visible on the screen (if resolution was changed).

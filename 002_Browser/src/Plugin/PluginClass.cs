@@ -692,8 +692,8 @@ namespace Plugin
                 if (WebweaverConfigurationClass.osVersion == "UNIX")
                 {
                     browserProcess = new Process();
-                    // Firefox gets the URL as its argument. A failed start is swallowed, and
-                    // PluginState is false either way.
+                    // Firefox gets the URL as its argument. A failed start is reported as on
+                    // Windows, and PluginState is false either way.
                     browserProcess.StartInfo.FileName = "firefox";
                     browserProcess.StartInfo.Arguments = URL;
                     browserProcess.StartInfo.UseShellExecute = true;
@@ -703,6 +703,10 @@ namespace Plugin
                     }
                     catch (Exception)
                     {
+                        // No process was started, so HandlePluginEvents has none to ask.
+                        browserProcess = null;
+                        waitMessage.Close();
+                        MessageBox.Show(WebweaverResources.GetString("Browser.StandardBrowserCannotBeStarted.Text"), WebweaverResources.GetString("Browser.StandardBrowserCannotBeStarted.Title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                     }
                     PluginState = false;
                 }

@@ -294,9 +294,12 @@ namespace Quickmessenger
 			box.SelectionLength = 0;
 			box.SelectionColor = Color.Black;
 			box.AppendText(header);
-			box.SelectionStart = box.TextLength;
-			box.SelectionColor = Color.FromArgb(color);
+			// Only the text gets the colour: it is selected after appending, as the send thread does.
+			int start = box.TextLength;
 			box.AppendText(text + Environment.NewLine);
+			box.SelectionStart = start;
+			box.SelectionLength = box.TextLength - start;
+			box.SelectionColor = Color.FromArgb(color);
 			box.SelectionStart = box.TextLength;
 			box.SelectionLength = 0;
 			box.ScrollToCaret();
@@ -368,8 +371,13 @@ namespace Quickmessenger
 
 		private void FindMembersContextMenuItemClick(object sender, EventArgs e)
 		{
+			// Not modal: the dialog hides itself after sending, and its SendMessage is used after that.
+			if (FindMembersForm != null)
+			{
+				FindMembersForm.Dispose();
+			}
 			FindMembersForm = new FindOtherMembers();
-			FindMembersForm.ShowDialog();
+			FindMembersForm.Show();
 		}
 
 		private void AddMemberContextMenuItemClick(object sender, EventArgs e)
