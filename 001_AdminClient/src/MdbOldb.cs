@@ -16,6 +16,12 @@ namespace AdminClient {
         {
             try
             {
+                // Mono has no OLE DB: its OleDbConnection throws and its finalizer then ends the
+                // program, so outside Windows no connection is created and the caller reports it.
+                if (MideTec.WebweaverConfigurationClass.osVersion != "Windows")
+                {
+                    return null;
+                }
                 string connectionString = @"Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + fileName;
                 OleDbConnection olecon = new OleDbConnection(connectionString);
                 // The caller owns the open connection and must close it. The Jet 4.0 provider only

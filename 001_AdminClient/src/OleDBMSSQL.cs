@@ -24,6 +24,12 @@ namespace AdminClient
 
             try
             {
+                // Mono has no OLE DB: its OleDbConnection throws and its finalizer then ends the
+                // program, so outside Windows no connection is created and the caller reports it.
+                if (MideTec.WebweaverConfigurationClass.osVersion != "Windows")
+                {
+                    return null;
+                }
                 OleDbConnection oleDBConnection = new OleDbConnection(connectionString);
                 oleDBConnection.Open();
                 return oleDBConnection;

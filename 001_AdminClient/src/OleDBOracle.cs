@@ -19,6 +19,12 @@ namespace AdminClient
             // login still reports the provider as present.
             try
             {
+                // Mono has no OLE DB: its OleDbConnection throws and its finalizer then ends the
+                // program, so outside Windows no connection is created and Oracle is not offered.
+                if (MideTec.WebweaverConfigurationClass.osVersion != "Windows")
+                {
+                    return false;
+                }
                 string connString = "Provider=MSDAORA; Data Source=localhost; User Id=test; Password=test";
                 OleDbConnection oleConn = new OleDbConnection(connString);
                 oleConn.Open();
@@ -45,6 +51,12 @@ namespace AdminClient
         {
             try
             {
+                // Mono has no OLE DB: its OleDbConnection throws and its finalizer then ends the
+                // program, so outside Windows no connection is created and the caller reports it.
+                if (MideTec.WebweaverConfigurationClass.osVersion != "Windows")
+                {
+                    return null;
+                }
                 // The builder quotes values, so a server name or password containing ';' or '='
                 // cannot add further keywords to the connection string.
                 OleDbConnectionStringBuilder connectionStringBuilder = new OleDbConnectionStringBuilder();
