@@ -119,6 +119,7 @@ namespace Webweaver
 
 			Move += new EventHandler(MainFormMove);
 			FormClosing += new FormClosingEventHandler(MainFormClosing);
+			Microsoft.Win32.SystemEvents.SessionSwitch += new Microsoft.Win32.SessionSwitchEventHandler(SystemEventsSessionSwitch);
 
 			WebweaverPlugins = new PluginClass();
 			SetMenuTexts();
@@ -465,6 +466,30 @@ namespace Webweaver
 			Close();
 		}
 
+		/// <summary>
+		/// Option "log off while the screen is locked" (Windows): log off at the lock, log in again
+		/// with the profile at the unlock.
+		/// </summary>
+		private void SystemEventsSessionSwitch(object sender, Microsoft.Win32.SessionSwitchEventArgs e)
+		{
+			if (!WebweaverConfigurationClass.SwitchOnWindowsConsoleLock)
+			{
+				return;
+			}
+			if (e.Reason == Microsoft.Win32.SessionSwitchReason.SessionLock && ConfigurationClass.SingleServerAuthentification.IsInSystem)
+			{
+				WebweaverConfigurationClass.ScreenLocked = true;
+				WasLoggedInAtScreenLock = true;
+				DoLogout();
+			}
+			else if (e.Reason == Microsoft.Win32.SessionSwitchReason.SessionUnlock && WasLoggedInAtScreenLock)
+			{
+				WebweaverConfigurationClass.ScreenLocked = false;
+				DoLoginAs(ConfigurationClass.WebweaverConfiguration.profile);
+				WasLoggedInAtScreenLock = false;
+			}
+		}
+
 		private void MainFormMove(object sender, EventArgs e)
 		{
 			ConfigurationClass.WebweaverConfiguration.mainWindowPosition = Location;
@@ -472,6 +497,7 @@ namespace Webweaver
 
 		private void MainFormClosing(object sender, FormClosingEventArgs e)
 		{
+			Microsoft.Win32.SystemEvents.SessionSwitch -= new Microsoft.Win32.SessionSwitchEventHandler(SystemEventsSessionSwitch);
 			WebweaverConfigurationClass.WebWeaverDesktopClosing = true;
 			if (ConfigurationClass.SingleServerAuthentification.IsInSystem)
 			{

@@ -36,7 +36,11 @@ namespace Webweaver
 
 			WebweaverResources.GetWebweaverResources();
 			ConfigurationClass.SingleServerAuthentification = new ServerAuthentification();
-			ConfigurationClass.WebweaverConfiguration.GetWebweaverConfiguration();
+			// first start of the portable edition: normal or temporary-login edition
+			if (!ConfigurationClass.WebweaverConfiguration.GetWebweaverConfiguration() && WebweaverConfigurationClass.IsPortable && !ConfigurationClass.WebweaverConfiguration.IsTempLoginVersion)
+			{
+				new SelectTempLoginVersionInPortableVersion().ShowDialog();
+			}
 
 			// The profile is in use by a running program: choose another one (or exit)
 			string profile = ConfigurationClass.WebweaverConfiguration.profile;
