@@ -141,6 +141,13 @@ namespace Webweaver.Tests
 			Assert.True(plugins.PluginList[2].PluginStatus);
 			plugins.StartPlugin(2);
 			Assert.False(plugins.PluginList[2].PluginStatus);
+			// a logout stops the running modules; they can be started again after the next login
+			plugins.StartPlugin(2);
+			plugins.ResetPluginList();
+			plugins.ResetPluginList();
+			Assert.False(plugins.PluginList[2].PluginStatus);
+			Assert.True(plugins.StartPlugin(2));
+			Assert.True(plugins.PluginList[2].PluginStatus);
 
 			// the IDs must run 1..n: with a gap no module is loaded
 			CompilePlugin(Path.Combine(modules, "pimsync.dll"), 4);

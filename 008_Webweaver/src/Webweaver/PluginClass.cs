@@ -152,9 +152,9 @@ namespace Webweaver
                     idx++;
                 }
 
-                // The two fields now refer to the same array object, so writes through PluginList
-                // also show up in AllPluginList.
-                this.AllPluginList = this.PluginList;
+                // AllPluginList keeps its own copy of the loaded modules, so ResetPluginList can
+                // restore the slots it clears in PluginList.
+                this.AllPluginList = (IPlugin[])this.PluginList.Clone();
                 this.NumberOfAllPlugins = this.NumberOfPlugins;
             }
             catch (Exception ex)
@@ -346,9 +346,9 @@ namespace Webweaver
 					if (this.PluginList[i].PluginStatus)
 					{
 						this.PluginList[i].StopPlugin();
-						// The slot is cleared in the shared array. PluginList and AllPluginList
-						// are the same object, so the restore below brings back the array with
-						// these slots already cleared.
+						// The module is stopped and its slot cleared; the restore below brings it
+						// back from AllPluginList as a stopped module.
+						this.PluginList[i].PluginStatus = false;
 						this.PluginList[i] = null;
 					}
 				}
@@ -358,7 +358,7 @@ namespace Webweaver
 				System.Diagnostics.Debug.WriteLine(ex.Message + Environment.NewLine + ex.StackTrace);
 			}
 			// The full list and count are restored even when stopping failed.
-			this.PluginList = this.AllPluginList;
+			this.PluginList = (IPlugin[])this.AllPluginList.Clone();
 			this.NumberOfPlugins = NumberOfAllPlugins;
 		}
         
