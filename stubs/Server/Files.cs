@@ -135,17 +135,17 @@ namespace StandInServer
 			return usage;
 		}
 
-		/// <summary>{usage, free, limit, sequence, version} in bytes; the limit is the owner's file_quota in MB.</summary>
+		/// <summary>{usage, free, limit, sequence, version} in bytes; the limit is the owner's file_quota.</summary>
 		Hash Quota(User owner)
 		{
-			long limit = Int64.Parse(Store.GetField(owner.Quotas, "file_quota") ?? "0") * 1024 * 1024;
+			long limit = Int64.Parse(Store.GetField(owner.Quotas, "file_quota") ?? "0");
 			long usage = Usage(owner);
 			return new Hash { { "usage", usage.ToString() }, { "free", Math.Max(0, limit - usage).ToString() }, { "limit", limit.ToString() }, { "sequence", owner.FilesSequence.ToString() }, { "version", owner.FilesSequence.ToString() } };
 		}
 
 		void CheckQuota(User owner, long size, Item replaced)
 		{
-			long limit = Int64.Parse(Store.GetField(owner.Quotas, "file_quota") ?? "0") * 1024 * 1024;
+			long limit = Int64.Parse(Store.GetField(owner.Quotas, "file_quota") ?? "0");
 			if (Usage(owner) - (replaced == null ? 0 : replaced.Size) + size > limit)
 			{
 				throw new Fail("Upload failed: out of quota");

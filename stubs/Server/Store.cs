@@ -244,22 +244,22 @@ namespace StandInServer
 		{
 			if (type == 16)
 			{
-				return new List<string> { "admin", "files", "client", "members", "messenger" };
+				return new List<string> { "admin_admin", "files_admin", "client", "members", "messenger" };
 			}
 			if (type == 17 || type == 18 || type == 19 || type == 20)
 			{
-				return new List<string> { "files", "client", "members", "messenger" };
+				return new List<string> { "files_admin", "client", "members", "messenger" };
 			}
-			return new List<string> { "files_admin", "client_admin", "messenger_write", "members", "profile_write", "notes_write", "calendar_write", "addresses_write", "tasks_write" };
+			return new List<string> { "files_admin", "client_admin", "messenger_write", "members", "profile_write", "notes_write", "calendar_write", "address_write", "tasks_write" };
 		}
 
-		/// <summary>Default quotas in MB: a file area of 100 MB for persons, 500 MB for groups and classes, 1000 MB for an institution.</summary>
+		/// <summary>Default quotas in bytes (as the admin client reads them): a file area of 100 MB for persons, 500 MB for groups and classes, 1000 MB for an institution.</summary>
 		public static List<Field> DefaultQuotas(int type)
 		{
 			List<Field> quotas = new List<Field>();
 			foreach (string name in QuotaNames)
 			{
-				quotas.Add(new Field { Name = name, Value = name == "file_quota" ? (type == 16 ? "1000" : type >= 17 && type <= 20 ? "500" : "100") : name == "external_quota" ? "0" : "50" });
+				quotas.Add(new Field { Name = name, Value = ((name == "file_quota" ? (type == 16 ? 1000 : type >= 17 && type <= 20 ? 500 : 100) : name == "external_quota" ? 0 : 50) * 1048576L).ToString() });
 			}
 			return quotas;
 		}
