@@ -122,7 +122,7 @@ namespace Webweaver
                     }
                 }
 
-                this.BirthdayLabel.Text = WebweaverResources.GetString("Webweaver.ShowProfileForm.Fullname.Text");
+                this.BirthdayLabel.Text = WebweaverResources.GetString("Webweaver.ShowProfileForm.Birthday.Text");
                 this.BirthdayTextBox.Text = GetValueForProfileKey("birthday");
 
                 this.PostcodeLabel.Text = WebweaverResources.GetString("Webweaver.ShowProfileForm.Homepostalcode.Text");
