@@ -1032,7 +1032,7 @@ namespace AdminClient
                         {
                             // An empty moderator is not linked. If linking fails, the moderator is
                             // cleared locally and a warning is shown, but the user is still kept.
-                            if (newUser.Moderator != string.Empty)
+                            if (!string.IsNullOrEmpty(newUser.Moderator))
                             {
                                 // Moderator richtig verknüpfen bzw. aus Institution holen
                                 if (!AddNewMember.AddModeratorToNewLogin(newUser, newUser.Moderator, SetNewModeratorCheckBox.Checked, cloningUser.Login))
