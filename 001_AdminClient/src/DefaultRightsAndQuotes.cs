@@ -130,6 +130,31 @@ namespace AdminClient
 		void SaveQuotasButtonClick(object sender, EventArgs e)
 		{
 			AdminClient.RoleEntry role = (AdminClient.RoleEntry)RoleComboBoxQuotas.SelectedItem;
+			// The boxes show kilobytes, the server keeps bytes (as shown above: stored / 1024).
+			Dictionary<string, long> quotas = new Dictionary<string, long>();
+			try
+			{
+				quotas.Add("mail_quota", Convert.ToInt64(MailQuotaTextBox.Text) * 1024);
+				quotas.Add("web_quota", Convert.ToInt64(WebQuotaTextBox.Text) * 1024);
+				quotas.Add("file_quota", Convert.ToInt64(FileQuotaTextBox.Text) * 1024);
+				quotas.Add("wiki_quota", Convert.ToInt64(WikiQuotaTextBox.Text) * 1024);
+				quotas.Add("image_quota", Convert.ToInt64(PhotoQuotaTextBox.Text) * 1024);
+				quotas.Add("external_quota", Convert.ToInt64(ExternalQuotaTextBox.Text) * 1024);
+				quotas.Add("courselets_quota", Convert.ToInt64(CourseletsQuotaTextBox.Text) * 1024);
+				quotas.Add("learning_log_quota", Convert.ToInt64(LerntagebuchQuotaTextBox.Text) * 1024);
+				quotas.Add("forum_quota", Convert.ToInt64(ForumQuotaTextBox.Text) * 1024);
+				quotas.Add("blog_quota", Convert.ToInt64(BlogQuotaTextBox.Text) * 1024);
+			}
+			catch (Exception)
+			{
+				MessageBox.Show(MideTec.WebweaverResources.GetString("Admin.NoNumbersEntered.Text"), MideTec.WebweaverResources.GetString("Admin.DefaultRightsAndQuotesFormTitle.Text"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+				return;
+			}
+			// On success the shared default list (the one the role selection reads) holds the new entry.
+			if (!AdminClient.WebweaverUser.SetNewDefaultQuotasForRole(role.RoleId, quotas))
+			{
+				MessageBox.Show(MideTec.WebweaverResources.GetString("Admin.ConnectionFailure.Text"), MideTec.WebweaverResources.GetString("Admin.ConnectionFailure.Title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+			}
 		}
 
 		/// <summary>

@@ -1660,13 +1660,9 @@ namespace AdminClient
                             InformationBackgroundWorker.RunWorkerAsync();
                             
                             PluginClass.GetAdminForm().Cursor = Cursors.WaitCursor;
-                            if (WebweaverConfigurationClass.osVersion == "Windows")
-                            {
-                                // ShowDialog blocks until InformationBackgroundWorkerCompleted
-                                // hides the form, so the lists read below are complete. The wait
-                                // is shown only on Windows.
-                                synchronizeInformationProgress.ShowDialog();
-                            }
+                            // ShowDialog blocks until InformationBackgroundWorkerCompleted hides
+                            // the form, so the lists read below are complete (on every system).
+                            synchronizeInformationProgress.ShowDialog();
 
                             PluginClass.GetAdminForm().Cursor = Cursors.Default;
                             PluginClass.GetAdminForm().MainStatusBar.Text = WebweaverResources.GetString("Admin.Ready.Text");

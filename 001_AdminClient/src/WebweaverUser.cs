@@ -1046,9 +1046,10 @@ namespace AdminClient {
 				returnValues[0] = DataTypes.SetSession(WebweaverConfiguration.sessionId);
 				returnValues[1] = DataTypes.SetOptions(string.Empty);
 				returnValues[2] = DataTypes.SetFocus("administration", PluginClass.Institution);
-				returnValues[3] = new string[12][];
+				returnValues[3] = new string[13][];
 				returnValues[3][0] = new string[2] { "method", "set_defaults" };
 				returnValues[3][1] = new string[2] { "property", "default_quotas" };
+				returnValues[3][12] = new string[2] { "type", role.ToString() };
 				returnValues[3][2] = new string[2] { "mail_quota", quotas["mail_quota"].ToString() };
 				returnValues[3][3] = new string[2] { "web_quota", quotas["web_quota"].ToString() };
 				returnValues[3][4] = new string[2] { "file_quota", quotas["file_quota"].ToString() };
@@ -1106,7 +1107,11 @@ namespace AdminClient {
 				returnValues[0] = DataTypes.SetSession(WebweaverConfiguration.sessionId);
 				returnValues[1] = DataTypes.SetOptions(string.Empty);
 				returnValues[2] = DataTypes.SetFocus("administration", PluginClass.Institution);
-				returnValues[3] = DataTypes.SetGroupClassDefaults(rightsToSet, role.ToString());
+				returnValues[3] = new string[4][];
+				returnValues[3][0] = new string[2] { "method", "set_defaults" };
+				returnValues[3][1] = new string[2] { "property", "default_base_rights" };
+				returnValues[3][2] = new string[2] { "type", role.ToString() };
+				returnValues[3][3] = new string[2] { "base_rights", rightsToSet };
 				WebServiceCaller wsc = new WebServiceCaller();
 				HandleWebWeaverWebServiceResponse hwwsr = new HandleWebWeaverWebServiceResponse(wsc.RequestFunctionFromWebServiceResultObject(returnValues));
 				if (hwwsr.GetParameterBoolFromHashTable("result")) {
