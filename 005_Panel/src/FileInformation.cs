@@ -301,6 +301,8 @@ namespace Panel
 		{
 			// Hide keeps the instance and its controls alive for reuse. DoEvents lets the owner
 			// repaint at once.
+			// Setting DialogResult ends ShowDialog; Mono leaves the owner disabled when a modal form is only hidden.
+			this.DialogResult = System.Windows.Forms.DialogResult.OK;
 			this.Hide();
 			Application.DoEvents();
 		}

@@ -73,6 +73,8 @@ namespace Panel {
 		}
 
 		void OKButtonClick(object sender, EventArgs e) {
+			// Setting DialogResult ends ShowDialog; Mono leaves the owner disabled when a modal form is only hidden.
+			this.DialogResult = System.Windows.Forms.DialogResult.OK;
 			this.Hide();
 			Close();
 			Application.DoEvents();

@@ -151,6 +151,8 @@ namespace Panel
 			if (ResultListView.SelectedItems.Count == 1)
 			{
 				Plugin.PluginClass.PanelForm.OpenFile((FileEntry)ResultListView.SelectedItems[0].Tag);
+				// Setting DialogResult ends ShowDialog; Mono leaves the owner disabled when a modal form is only hidden.
+				this.DialogResult = System.Windows.Forms.DialogResult.OK;
 				this.Hide();
 				System.Windows.Forms.Application.DoEvents();
 			}
@@ -197,6 +199,8 @@ namespace Panel
 				Plugin.PluginClass.PanelForm.CheckForFolderSelection(selectedFile.Login,folderId,Plugin.PluginClass.PanelForm.folderTreeView.Nodes);
 				Plugin.PluginClass.PanelForm.ShowFiles(folderId);
 				Plugin.PluginClass.PanelForm.SelectFile(selectedFile.Id);
+				// Setting DialogResult ends ShowDialog; Mono leaves the owner disabled when a modal form is only hidden.
+				this.DialogResult = System.Windows.Forms.DialogResult.OK;
 				this.Hide();
 				System.Windows.Forms.Application.DoEvents();
 			}

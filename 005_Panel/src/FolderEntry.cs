@@ -750,7 +750,6 @@ namespace Panel
 					
 					Plugin.PluginClass.PanelForm.FileInformation.RemoveFileStructure(Login);
 					Plugin.PluginClass.PanelForm.FileInformation.CreateLocalFileSystemStructure(Login);
-					Plugin.PluginClass.PanelForm.FileInformation.InsertIntoFileStructure(TempFolderEntryVariable, Login);
 					
 					Plugin.PluginClass.PanelForm.Cursor = Cursors.Default;
 					return true;

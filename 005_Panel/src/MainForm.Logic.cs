@@ -256,7 +256,10 @@ namespace Panel
 		{
 			folderTreeView.BeginUpdate();
 			folderTreeView.Nodes.Clear();
-			foreach (FolderData root in FileInformation.rootNodes)
+			// The roots in the order of AllFileSystems: a rebuilt root comes last in rootNodes.
+			List<FolderData> roots = new List<FolderData>(FileInformation.rootNodes);
+			roots.Sort(delegate (FolderData x, FolderData y) { return AllFileSystems.IndexOf(x.Login).CompareTo(AllFileSystems.IndexOf(y.Login)); });
+			foreach (FolderData root in roots)
 			{
 				FolderTreeNode rootNode = new FolderTreeNode(root.Login, root.FolderName, root.FolderInformation.Description);
 				rootNode.FolderId = root.FolderInformation.Id;

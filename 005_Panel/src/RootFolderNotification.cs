@@ -88,6 +88,8 @@ namespace Panel
 			
 			// Hidden first so the window disappears at once. DoEvents then processes the pending
 			// messages.
+			// Setting DialogResult ends ShowDialog; Mono leaves the owner disabled when a modal form is only hidden.
+			this.DialogResult = System.Windows.Forms.DialogResult.OK;
 			this.Hide();
 			this.Close();
 			Application.DoEvents();

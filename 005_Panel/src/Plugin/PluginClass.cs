@@ -793,6 +793,9 @@ namespace Plugin
 
         public static void ReadSettings()
         {
+            // The standard temp path holds unless the file names an own one, also when there is
+            // no settings file yet.
+            MainForm.TempPath = Path.GetTempPath() + "WW3D_Panel";
             try
             {
                 XmlFileStorePath = WebweaverConfigurationClass.ConfigFileStorePath;
