@@ -62,6 +62,7 @@ namespace AdminClient {
             OKButton.Click += new EventHandler(OKButtonClick);
             OKButton.ImageKey = WebweaverResources.GetString("OKButton.ImageKey");
             OKButton.Text = WebweaverResources.GetString("OKButton.Text");
+            OwnLoginNameRadioButton.CheckedChanged += new EventHandler(OwnLoginNameRadioButtonCheckedChanged);
             OwnLoginNameRadioButton.ImageKey = WebweaverResources.GetString("OwnLoginNameRadioButton.ImageKey");
             OwnLoginNameRadioButton.Text = WebweaverResources.GetString("OwnLoginNameRadioButton.Text");
             UpdateRadioButton.ImageKey = WebweaverResources.GetString("UpdateRadioButton.ImageKey");
