@@ -35,12 +35,12 @@ namespace Filestorage
 			Webweaver.WebweaverResourcesClass objResourceManager;
 			objResourceManager = new Webweaver.WebweaverResourcesClass(typeof(EnterDescription));
 			//show section for entering new descriptions
-			FileNameGroupBox.Text = objResourceManager.GetString("Filestorage.EnterDescription.FileNameGroupBox.Text");
-			DescriptionGroupBox.Text = objResourceManager.GetString("Filestorage.EnterDescription.DescriptionGroupBox.Text");
-			NoFurtherDescriptionThisUploadSessionCheckBox.Text = objResourceManager.GetString("Filestorage.EnterDescription.NoFurtherDescriptionThisUploadSessionCheckBox.Text");
+			FileNameGroupBox.Text = objResourceManager.GetString("Filestorage.EnterDescriptionForm.FileNameGroupBox.Text");
+			DescriptionGroupBox.Text = objResourceManager.GetString("Filestorage.EnterDescriptionForm.DescriptionGroupBox.Text");
+			NoFurtherDescriptionThisUploadSessionCheckBox.Text = objResourceManager.GetString("Filestorage.EnterDescriptionForm.NoFurtherDescriptionThisUploadSessionCheckBox.Text");
 			OKButton.Text = objResourceManager.GetString("OKButton.Text");
-			DismissButton.Text = objResourceManager.GetString("Filestorage.EnterDescription.DismissButton.Text");
-			CancelUploadButton.Text = objResourceManager.GetString("Filestorage.EnterDescription.CancelUploadButton.Text");
+			DismissButton.Text = objResourceManager.GetString("Filestorage.EnterDescriptionForm.DismissButton.Text");
+			CancelUploadButton.Text = objResourceManager.GetString("Filestorage.EnterDescriptionForm.CancelUploadButton.Text");
 			this.Text = objResourceManager.GetString("Filestorage.EnterDescriptionTitleNormal.Text");
 			FileNameTextBox.Text = System.IO.Path.GetFileName(FilePath);
 			
@@ -50,11 +50,11 @@ namespace Filestorage
 			Webweaver.WebweaverResourcesClass objResourceManager;
 			objResourceManager = new Webweaver.WebweaverResourcesClass(typeof(EnterDescription));
 			//show section for entering new descriptions
-			DescriptionGroupBox.Text = objResourceManager.GetString("Filestorage.EnterDescription.DescriptionGroupBox.Text");
-			NoFurtherDescriptionThisUploadSessionCheckBox.Text = objResourceManager.GetString("Filestorage.EnterDescription.NoFurtherDescriptionThisUploadSessionCheckBox.Text");
+			DescriptionGroupBox.Text = objResourceManager.GetString("Filestorage.EnterDescriptionForm.DescriptionGroupBox.Text");
+			NoFurtherDescriptionThisUploadSessionCheckBox.Text = objResourceManager.GetString("Filestorage.EnterDescriptionForm.NoFurtherDescriptionThisUploadSessionCheckBox.Text");
 			
-			DismissButton.Text = objResourceManager.GetString("Filestorage.EnterDescription.DismissButton.Text");
-			CancelUploadButton.Text = objResourceManager.GetString("Filestorage.EnterDescription.CancelUploadButton.Text");
+			DismissButton.Text = objResourceManager.GetString("Filestorage.EnterDescriptionForm.DismissButton.Text");
+			CancelUploadButton.Text = objResourceManager.GetString("Filestorage.EnterDescriptionForm.CancelUploadButton.Text");
 			DismissButton.Visible = false;
 			if ((Webweaver.MainForm.WebweaverConfiguration.OSVersion.Equals("MacOS") == true || Webweaver.MainForm.WebweaverConfiguration.OSVersion.Equals("UNIX") == true))
 			{
@@ -76,11 +76,11 @@ namespace Filestorage
 			if (OldDescription.Equals("") && (FileEntry == null))
 			{
 				//enter new descriptions
-				FileNameGroupBox.Text = objResourceManager.GetString("Filestorage.EnterDescription.FileNameGroupBox.Text");
-				DescriptionGroupBox.Text = objResourceManager.GetString("Filestorage.EnterDescription.DescriptionGroupBox.Text");
+				FileNameGroupBox.Text = objResourceManager.GetString("Filestorage.EnterDescriptionForm.FileNameGroupBox.Text");
+				DescriptionGroupBox.Text = objResourceManager.GetString("Filestorage.EnterDescriptionForm.DescriptionGroupBox.Text");
 				OKButton.Text = objResourceManager.GetString("OKButton.Text");
-				DismissButton.Text = objResourceManager.GetString("Filestorage.EnterDescription.DismissButton.Text");
-				CancelUploadButton.Text = objResourceManager.GetString("Filestorage.EnterDescription.CancelUploadButton.Text");
+				DismissButton.Text = objResourceManager.GetString("Filestorage.EnterDescriptionForm.DismissButton.Text");
+				CancelUploadButton.Text = objResourceManager.GetString("Filestorage.EnterDescriptionForm.CancelUploadButton.Text");
 				this.Text = objResourceManager.GetString("Filestorage.EnterDescriptionTitleNormal.Text");
 				FileNameTextBox.Text = System.IO.Path.GetFileName(FileId);
 				return;
@@ -118,7 +118,7 @@ namespace Filestorage
 					FileNameTextBox.Text = PathName + "/" + FileId.Substring(FileId.LastIndexOf(',') + 1);
 				}
 				this.Text = objResourceManager.GetString("Filestorage.EnterDescriptionTitleChangeDesription.Text");
-				FileNameGroupBox.Text = objResourceManager.GetString("Filestorage.EnterDescription.FileNameGroupBoxChangeDescription.Text");
+				FileNameGroupBox.Text = objResourceManager.GetString("Filestorage.EnterDescriptionForm.FileNameGroupBoxChangeDescription.Text");
 			}
 			
 			string RealText = "";
@@ -142,10 +142,10 @@ namespace Filestorage
 			Webweaver.WebweaverResourcesClass objResourceManager;
 			objResourceManager = new Webweaver.WebweaverResourcesClass(typeof(EnterDescription));
 			//show section for entering new descriptions
-			DescriptionGroupBox.Text = objResourceManager.GetString("Filestorage.EnterDescription.DescriptionGroupBox.Text");
+			DescriptionGroupBox.Text = objResourceManager.GetString("Filestorage.EnterDescriptionForm.DescriptionGroupBox.Text");
 			
-			DismissButton.Text = objResourceManager.GetString("Filestorage.EnterDescription.DismissButton.Text");
-			CancelUploadButton.Text = objResourceManager.GetString("Filestorage.EnterDescription.CancelUploadButton.Text");
+			DismissButton.Text = objResourceManager.GetString("Filestorage.EnterDescriptionForm.DismissButton.Text");
+			CancelUploadButton.Text = objResourceManager.GetString("Filestorage.EnterDescriptionForm.CancelUploadButton.Text");
 			DismissButton.Visible = false;
 			if ((Webweaver.MainForm.WebweaverConfiguration.OSVersion.Equals("MacOS") == true || Webweaver.MainForm.WebweaverConfiguration.OSVersion.Equals("UNIX") == true))
 			{
@@ -188,8 +188,8 @@ namespace Filestorage
 			{
 				FileNameTextBox.Text = PathName + "/" + FolderId.Substring(FolderId.LastIndexOf(',') + 1);
 			}
-			this.Text = objResourceManager.GetString("Filestorage.EnterDescriptionTitle.FolderMode");
-			FileNameGroupBox.Text = objResourceManager.GetString("Filestorage.EnterDescription.FileNameGroupBoxChangeDescription.Text");
+			this.Text = objResourceManager.GetString("Filestorage.EnterDescriptionFormTitle.FolderMode");
+			FileNameGroupBox.Text = objResourceManager.GetString("Filestorage.EnterDescriptionForm.FileNameGroupBoxChangeDescription.Text");
 			
 			string RealText = "";
 			int a;

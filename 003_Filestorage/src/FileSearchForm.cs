@@ -91,7 +91,7 @@ namespace Filestorage {
 		
 		void SearchButtonClick(object sender, EventArgs e) {
 			this.ResultListView.Items.Clear();
-			this.FoundItems = new System.Windows.Forms.ListView.ListViewItemCollection(this.ResultListView);
+			this.FoundItems = this.ResultListView.Items;
 			for(int Counter=0;Counter<=this.SearchLogins.Count-1;Counter++) {
 				this.SearchFiles(this.SearchLogins[Counter].ToString());
 			}

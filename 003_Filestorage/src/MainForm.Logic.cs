@@ -1092,6 +1092,7 @@ namespace Filestorage
             TreeView targetTreeView = new TreeView();
             targetTreeView.SetBounds(8, 8, 344, 348);
             targetTreeView.ImageList = FolderImageList;
+            targetTreeView.ImageIndex = 0;
             targetTreeView.SelectedImageIndex = 1;
             targetTreeView.HideSelection = false;
             foreach (MemberOfInstitutionEntry fileSystem in AllFileSystemsDictionary.Values)
@@ -1103,6 +1104,7 @@ namespace Filestorage
                 }
                 targetTreeView.Nodes.Add(rootNode);
             }
+            targetTreeView.SelectedNode = targetTreeView.Nodes[0];
             Button okButton = new Button();
             okButton.Text = WebweaverResources.GetString("OKButton.Text");
             okButton.DialogResult = DialogResult.OK;

@@ -175,9 +175,9 @@ namespace Plugin
 			set { limitOfFileOrFolderEntriesPerRequest = value; }
 		}
 		
-		public static int XSize {get; set;} //size of main window x = activeXXSize
+		public static int XSize {get; set;} = 1024; //size of main window x = activeXXSize
 		public static int XStartPos {get; set;} //startposition of main window
-		public static int YSize {get; set;} //size of main window y
+		public static int YSize {get; set;} = 560; //size of main window y
 		public static int YStartPos {get; set;} //window position
 
 		/// <summary>This is the max size that any file can have. Set the value in bytes.</summary>
