@@ -525,10 +525,7 @@ namespace Filestorage
             return false;
         }
 
-        /// <summary>
-        /// True if a folder and everything in it was created by the user (a clean folder); the
-        /// check is only needed with files_write or when only clean folders may be deleted.
-        /// </summary>
+        /// <summary>True if a folder and everything in it was created by the user.</summary>
         private static bool CheckForOwnFilesAndFolders(FolderData folder)
         {
             foreach (FileEntry fileEntry in folder.FileEntries.Values)
@@ -830,15 +827,23 @@ namespace Filestorage
         private void DeleteFolderContextMenuItemClick(object sender, EventArgs e)
         {
             FolderTreeNode node = GetFolderTreeViewSelectedNode();
-            if (node != null && node.FolderId.Length > 0)
+            if (node == null || node.FolderId.Length == 0)
             {
-                DeleteFolder(node);
+                return;
             }
+            // a folder with contents only when the settings allow deleting folders that are not clean
+            FolderData folder = GetFolderData(node.FolderLogin, node.FolderId);
+            if (PluginClass.OnlyDeleteCleanFolders && folder != null && (folder.FileEntries.Count > 0 || folder.FolderDataEntries.Count > 0))
+            {
+                MessageBox.Show(WebweaverResources.GetString("Filestorage.FolderIsNotEmpty.Text").Replace("%1", folder.FolderName), WebweaverResources.GetString("Filestorage.FolderIsNotEmpty.Title"), MessageBoxButtons.OK, MessageBoxIcon.Information);
+                return;
+            }
+            DeleteFolder(node);
         }
 
         /// <summary>
-        /// Deletes a folder with its contents: not with the right "files"; with "files_write" or
-        /// while only clean folders may be deleted, all in it must be the user's own.
+        /// Deletes a folder with its contents: not with the right "files"; with "files_write" all
+        /// in it must be the user's own.
         /// </summary>
         public bool DeleteFolder(FolderTreeNode node)
         {
@@ -853,7 +858,7 @@ namespace Filestorage
             {
                 return false;
             }
-            if ((rights == "files_write" || PluginClass.OnlyDeleteCleanFolders)
+            if (rights == "files_write"
                 && (folder.FolderInformation.CreationUser.Login != ConfigurationClass.WebweaverConfiguration.username || !CheckForOwnFilesAndFolders(folder)))
             {
                 MessageBox.Show(WebweaverResources.GetString("Filestorage.YouCannotDeleteAFolderOfAnotherUser.Text").Replace("%1", folder.FolderName), WebweaverResources.GetString("Filestorage.YouCannotDeleteAFolderOfAnotherUser.Title"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
