@@ -1,0 +1,147 @@
+// Tests of 002 Browser: the autologin URL opened in the browser (UNIX: firefox, here a script on
+// PATH that writes down its argument), the second click, the open-at-login setting, and a failed
+// browser start.
+using System;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Threading;
+using System.Windows.Forms;
+using MideTec;
+using Plugin;
+using PriveTix;
+using TestSupport;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Browser.Tests
+{
+	public class BrowserTests : IDisposable
+	{
+		private readonly string folder = Path.Combine(Path.GetTempPath(), "browsertest-" + Guid.NewGuid().ToString("N"));
+		private readonly string urlFile;
+		private readonly StandInServer server = new StandInServer();
+
+		public BrowserTests()
+		{
+			Directory.CreateDirectory(Path.Combine(folder, "bin"));
+			Environment.SetEnvironmentVariable("HOME", folder);
+			urlFile = Path.Combine(folder, "opened.txt");
+			string firefox = Path.Combine(folder, "bin", "firefox");
+			File.WriteAllText(firefox, "#!/bin/sh\necho \"$1\" >> " + urlFile + "\n");
+			new System.Diagnostics.Process { StartInfo = { FileName = "chmod", Arguments = "+x " + firefox, UseShellExecute = false } }.Start();
+			WebweaverConfigurationClass.DetectOS();
+			WebweaverConfigurationClass.ConfigFileStorePath = folder + Path.DirectorySeparatorChar;
+			// The settings are static: each test starts from a saved file without the open-at-login choice.
+			File.WriteAllText(Path.Combine(folder, "profilesBrowser_module.xml"), "<WebweaverModuleSettings><ModuleActivated>true</ModuleActivated><OpenBrowserWindowAtLogin>false</OpenBrowserWindowAtLogin></WebweaverModuleSettings>");
+			WebweaverResources.ProgramLanguage = "English";
+			if (WebweaverResources.resourcesStrings == null)
+			{
+				// The test host is not the program folder: the texts come in as translations from a location.
+				WebweaverResources.resourcesStrings = new System.Collections.Generic.Dictionary<string, System.Collections.Generic.Dictionary<string, string>>();
+				WebweaverResources.customResourcesStrings = new System.Collections.Generic.Dictionary<string, System.Collections.Generic.Dictionary<string, string>>();
+				WebweaverResources.UrlForCustomTranslationFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "translations.xml");
+				Assert.True(WebweaverResources.GetAdditionalResourcesFromServer());
+			}
+			ConfigurationClass.WebweaverConfiguration = new ConfigurationClass();
+			ConfigurationClass.WebweaverConfiguration.username = "admin@example.org";
+			ConfigurationClass.WebweaverConfiguration.password = "secret";
+			ConfigurationClass.WebweaverConfiguration.UseHTTPSConnection = false;
+			WebweaverConfigurationClass.ServerAddress = server.Address;
+			ConfigurationClass.SingleServerAuthentification = new ServerAuthentification();
+			ConfigurationClass.SingleServerAuthentification.Login();
+			Assert.True(ConfigurationClass.SingleServerAuthentification.IsInSystem);
+		}
+
+		public void Dispose()
+		{
+			server.Dispose();
+			Directory.Delete(folder, true);
+		}
+
+		private void UseBrowserPath(bool withFirefox)
+		{
+			Environment.SetEnvironmentVariable("PATH", (withFirefox ? Path.Combine(folder, "bin") + ":" : string.Empty) + "/usr/bin:/bin");
+		}
+
+		private string[] OpenedUrls(int count)
+		{
+			for (int i = 0; i < 100 && (!File.Exists(urlFile) || File.ReadAllLines(urlFile).Length < count); i++)
+			{
+				Thread.Sleep(100);
+			}
+			return File.Exists(urlFile) ? File.ReadAllLines(urlFile) : new string[0];
+		}
+
+		[Fact]
+		public void StartAndSecondClick_OpenTheServerSignedInInTheBrowser()
+		{
+			UseBrowserPath(true);
+			PluginClass plugin = new PluginClass();
+			plugin.InitPlugin();
+
+			Assert.True(plugin.StartPlugin());
+			// The host marks it started; its next click stops it, which opens the page again.
+			plugin.PluginStatus = true;
+			plugin.HandlePluginEvents();
+			Assert.True(plugin.StopPlugin());
+
+			string[] urls = OpenedUrls(2);
+			Assert.Equal(2, urls.Length);
+			Assert.NotEqual(urls[0], urls[1]);
+			Assert.StartsWith("http://" + server.Address + "/autologin?sid=", urls[0]);
+			using (WebClient client = new WebClient { Proxy = null })
+			{
+				Assert.Contains("Anna Admin", client.DownloadString(urls[1]));
+			}
+		}
+
+		[Fact]
+		public void OpenAtLoginSetting_IsSavedAndOpensTheBrowserAtTheNextLogin()
+		{
+			UseBrowserPath(true);
+			PluginClass plugin = new PluginClass();
+			plugin.InitPlugin();
+			Panel panel = new Panel();
+			plugin.ShowPluginSettings(ref panel);
+			CheckBox openAtLogin = panel.Controls.OfType<Panel>().Single().Controls.OfType<CheckBox>().Single(c => c.Text == "Open the browser window at login");
+			openAtLogin.Checked = true;
+			plugin.SavePluginSettings();
+			Assert.Contains("<OpenBrowserWindowAtLogin>true</OpenBrowserWindowAtLogin>", File.ReadAllText(Path.Combine(folder, "profilesBrowser_module.xml")));
+			Assert.False(File.Exists(urlFile));
+
+			new PluginClass().InitPlugin();
+
+			Assert.Single(OpenedUrls(1));
+		}
+
+		[Fact]
+		public void FailedBrowserStart_IsReportedAndTheNextClickStillWorks()
+		{
+			UseBrowserPath(false);
+			PluginClass plugin = new PluginClass();
+			plugin.InitPlugin();
+			string reported = null;
+			System.Windows.Forms.Timer dismiss = new System.Windows.Forms.Timer { Interval = 200 };
+			dismiss.Tick += delegate
+			{
+				foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name.Contains("MessageBox")).ToList())
+				{
+					reported = box.Text;
+					box.Close();
+				}
+			};
+			dismiss.Start();
+
+			plugin.StartPlugin();
+			dismiss.Stop();
+
+			Assert.Equal("Browser", reported);
+			Assert.Null(Application.OpenForms.Cast<Form>().FirstOrDefault(f => f is MyMessageBox && f.Visible));
+			plugin.PluginStatus = true;
+			plugin.HandlePluginEvents();
+			Assert.True(plugin.PluginStatus);
+		}
+	}
+}
