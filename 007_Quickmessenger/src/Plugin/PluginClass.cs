@@ -1146,6 +1146,9 @@ namespace Plugin
 				// back unchanged after unlocking.
 				if (!WebweaverConfigurationClass.ScreenLocked)
 				{
+					// The window of the ended session is hidden, as the host stops only modules
+					// that still count as running.
+					StopPlugin();
 					PluginState = false;
 					
 					QuickMessengerDialog.RedrawMemberList = true;

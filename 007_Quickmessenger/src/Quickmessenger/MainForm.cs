@@ -65,6 +65,7 @@ namespace Quickmessenger
 		public FindOtherMembers FindMembersForm { get; set; }
 
 		private string attachedFilePath;
+		private string shownLogin;
 		private static bool blinkHandlerAdded;
 
 		public MainForm()
@@ -217,6 +218,19 @@ namespace Quickmessenger
 		public void SetFormText()
 		{
 			ConfigurationClass configuration = ConfigurationClass.WebweaverConfiguration;
+			// Another user logged in: the conversations of the last one go.
+			if (shownLogin != configuration.username)
+			{
+				shownLogin = configuration.username;
+				while (RecievedMessagesTabControl.TabPages.Count > 1)
+				{
+					RecievedMessagesTabControl.TabPages.RemoveAt(1);
+				}
+				RecievedMessagesTextBox.Clear();
+				DownloadFilesBox.Items.Clear();
+				DownloadFilesBox.Visible = false;
+				Speichern.Visible = false;
+			}
 			Text = WebweaverResources.GetString("Quickmessenger.PluginName.Text") + " - " + configuration.userNameInReality + " (" + configuration.username + ")";
 			MemberListGroupBox.Text = WebweaverResources.GetString("Messenger.MemberListGroupBox.Text");
 			RecievedMessagesGroupBox.Text = WebweaverResources.GetString("Messenger.RecievedMessagesGroupBox.Text");
