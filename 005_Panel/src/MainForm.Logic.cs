@@ -12,7 +12,7 @@ using PriveTix;
 namespace Panel
 {
 	/// <summary>
-	/// Main window of the panel: one root per panel (own login and each institution), the folder
+	/// Main window of the panel: one root per panel (own login and each membership with a panel right), the folder
 	/// tree of its "panel" folder on the left and the files of the selected folder on the right.
 	/// </summary>
 	public partial class MainForm : Form
@@ -44,7 +44,7 @@ namespace Panel
 		/// <summary>
 		/// Extensions that are only opened after a question (DownloadRiskyFileExtensions).
 		/// </summary>
-		private static readonly string[] riskyFileExtensions = { ".exe", ".com", ".bat", ".cmd", ".pif", ".scr", ".vbs", ".vbe", ".js", ".jse", ".wsf", ".wsh", ".msi", ".jar", ".sh", ".hta", ".lnk" };
+		private static readonly string[] riskyFileExtensions = { ".exe", ".com", ".bat", ".cmd", ".pif", ".scr", ".msi", ".vbs", ".vbe", ".js", ".jse", ".wsf", ".wsh", ".hta", ".cpl", ".reg", ".jar", ".lnk", ".ps1", ".sh" };
 
 		public WebweaverFileInformation FileInformation { get; set; }
 		public string SelectedFolderLogin { get; set; }
@@ -211,7 +211,7 @@ namespace Panel
 		}
 
 		/// <summary>
-		/// Loads the panels (own login and every institution) from the server, creates a missing
+		/// Loads the panels (own login and every membership with a "client" right) from the server, creates a missing
 		/// "panel" folder and shows the tree again, keeping the selected folder when it still exists.
 		/// </summary>
 		public void SetForm()
@@ -228,7 +228,7 @@ namespace Panel
 			AllFileSystems.Add(ConfigurationClass.WebweaverConfiguration.username);
 			foreach (MemberOfInstitutionEntry institution in ConfigurationClass.WebweaverConfiguration.memberOfInstitutionsList)
 			{
-				if (institution.Type == (int)MemberRole.Institution && !AllFileSystems.Contains(institution.Login))
+				if (GetMemberRights(institution.Login) != string.Empty && !AllFileSystems.Contains(institution.Login))
 					AllFileSystems.Add(institution.Login);
 			}
 			foreach (string fileSystem in AllFileSystems)
@@ -284,6 +284,8 @@ namespace Panel
 			foreach (FolderData subFolder in folder.FolderEntries)
 			{
 				FolderTreeNode subNode = new FolderTreeNode(subFolder);
+				subNode.ImageIndex = 0;
+				subNode.SelectedImageIndex = 1;
 				FindSubFolders(ref subNode, subFolder);
 				node.Nodes.Add(subNode);
 			}

@@ -187,7 +187,7 @@ namespace Panel.Tests
 			using (StandInServer server = new StandInServer())
 			{
 				MainForm form = Open(server);
-				Assert.Equal(new[] { "Anna Admin", "Example School" }, form.folderTreeView.Nodes.Cast<TreeNode>().Select(n => n.Text));
+				Assert.Equal(new[] { "Anna Admin", "Example School", "Chess club" }, form.folderTreeView.Nodes.Cast<TreeNode>().Select(n => n.Text));
 				string root = form.FileInformation.GetPanelRootFolderId(Login);
 				Assert.Matches(@"^/\d+,panel$", root);
 				Assert.Equal(root, form.IdOfCurrentShowedFolder);
