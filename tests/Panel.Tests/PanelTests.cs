@@ -236,6 +236,14 @@ namespace Panel.Tests
 				WaitFor(() => DownloadThread.SingleDownloadThread == null);
 				Assert.Equal("board notes", System.IO.File.ReadAllText(Path.Combine(target, "notes.txt")));
 				Assert.Equal(big, System.IO.File.ReadAllText(Path.Combine(target, "big.txt")));
+
+				// "Download folder" takes the folder with its subfolders
+				FolderEntry lesson = FolderEntry.CreateFolder(form.IdOfCurrentShowedFolder, Login, "Lesson", string.Empty);
+				FolderEntry sub = FolderEntry.CreateFolder(lesson.Id, Login, "Pictures", string.Empty);
+				form.ShowFiles(sub.Id);
+				Upload(form, "board.txt", "picture");
+				Assert.True(FolderEntry.DownloadFolder(Login, lesson.Id, target, true));
+				Assert.Equal("picture", System.IO.File.ReadAllText(Path.Combine(target, "Pictures", "board.txt")));
 			}
 		}
 
