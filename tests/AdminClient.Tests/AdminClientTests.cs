@@ -1,0 +1,462 @@
+// Tests of 001 AdminClient (the administration module) and 004 ImportExport against the stand-in
+// server: one test per job as the module runs it (plugin start, member list, dialogs), then the
+// rules and error paths the jobs rest on.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using AdminClient;
+using ImportExport;
+using MideTec;
+using PriveTix;
+using TestSupport;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace AdminClient.Tests
+{
+	/// <summary>One stand-in server with admin@example.org logged in, shared by the tests.</summary>
+	public sealed class LoggedInServer : IDisposable
+	{
+		public const string Login = "admin@example.org";
+		public readonly StandInServer Server = new StandInServer();
+		public readonly string Folder = Path.Combine(Path.GetTempPath(), "admintest-" + Guid.NewGuid().ToString("N"));
+
+		public LoggedInServer()
+		{
+			Environment.SetEnvironmentVariable("HOME", Folder);
+			Directory.CreateDirectory(Path.Combine(Folder, "profiles"));
+			WebweaverConfigurationClass.DetectOS();
+			WebweaverConfigurationClass.ConfigFileStorePath = Folder + Path.DirectorySeparatorChar;
+			ConfigurationClass.WebweaverConfiguration = new ConfigurationClass();
+			ConfigurationClass.SingleServerAuthentification = new ServerAuthentification();
+			WebweaverResources.ProgramLanguage = "English";
+			if (WebweaverResources.resourcesStrings == null)
+			{
+				// The test host is not the program folder: the texts come in as translations from a location.
+				WebweaverResources.resourcesStrings = new Dictionary<string, Dictionary<string, string>>();
+				WebweaverResources.customResourcesStrings = new Dictionary<string, Dictionary<string, string>>();
+				WebweaverResources.UrlForCustomTranslationFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "translations.xml");
+				Assert.True(WebweaverResources.GetAdditionalResourcesFromServer());
+			}
+			ServerAuthentification.WriteProfile(Login, Server.Address, Login, "secret", string.Empty);
+			ConfigurationClass.WebweaverConfiguration.GetUserProfile(Login);
+			ConfigurationClass.WebweaverConfiguration.UseHTTPSConnection = false;
+			ConfigurationClass.SingleServerAuthentification.Login();
+			Assert.True(ConfigurationClass.SingleServerAuthentification.IsInSystem);
+		}
+
+		public void Dispose()
+		{
+			Server.Dispose();
+			Directory.Delete(Folder, true);
+		}
+	}
+
+	/// <summary>Answers the modal dialogs a job opens (message boxes, settings forms) from a timer thread.</summary>
+	public sealed class DialogAnswerer : IDisposable
+	{
+		private readonly System.Threading.Timer timer;
+
+		public DialogAnswerer(Action<Form> answer)
+		{
+			timer = new System.Threading.Timer(_ =>
+			{
+				foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+				{
+					if (form.Visible && form.Modal && form.IsHandleCreated)
+					{
+						form.BeginInvoke(new Action(() => answer(form)));
+					}
+				}
+			}, null, 500, 500);
+		}
+
+		public void Dispose()
+		{
+			timer.Dispose();
+		}
+	}
+
+	public class AdminClientTests : IClassFixture<LoggedInServer>, IDisposable
+	{
+		private const string School = "school@example.org";
+
+		/// <summary>How the modal dialogs of a job are answered (default: closed), and the ones that came up.</summary>
+		private Action<Form> answer = form => form.Close();
+		private readonly List<Form> answered = new List<Form>();
+		private readonly DialogAnswerer answerer;
+
+		public AdminClientTests(LoggedInServer server)
+		{
+			answerer = new DialogAnswerer(form =>
+			{
+				if (!answered.Contains(form))
+				{
+					answered.Add(form);
+				}
+				answer(form);
+			});
+		}
+
+		public void Dispose()
+		{
+			answerer.Dispose();
+			if (Plugin.PluginClass.AdminForm != null)
+			{
+				Plugin.PluginClass.AdminForm.Dispose();
+				Plugin.PluginClass.AdminForm = null;
+			}
+		}
+
+		private static T Get<T>(object owner, string name)
+		{
+			return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(owner);
+		}
+
+		private static void Click(object owner, string handler)
+		{
+			owner.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).Invoke(owner, new object[] { null, EventArgs.Empty });
+		}
+
+		/// <summary>
+		/// The module's window as StartPlugin builds it, with the school chosen in the institution box.
+		/// It is not shown: in the test host Mono's X11 layer fails on forms with a main menu.
+		/// </summary>
+		private static MainForm OpenAdministration()
+		{
+			Plugin.PluginClass.AdminForm = new MainForm();
+			Plugin.PluginClass.PluginState = true;
+			MainForm form = Plugin.PluginClass.GetAdminForm();
+			Get<ComboBox>(form, "InstitutionComboBox").SelectedIndex = 1;
+			Assert.Equal(School, Plugin.PluginClass.Institution);
+			return form;
+		}
+
+		private static WebweaverUser Member(string login)
+		{
+			return MainForm.WebweaverUserList.First(user => user.Login == login);
+		}
+
+		/// <summary>Reads one account from the server (get_user with focus on the school).</summary>
+		private static Hashtable ServerUser(string login)
+		{
+			WebServiceCaller caller = new WebServiceCaller();
+			caller.RequestFunctionFromWebServiceResultObject(new string[][][] {
+				DataTypes.SetSession(ConfigurationClass.WebweaverConfiguration.sessionId), DataTypes.SetOptions(string.Empty),
+				DataTypes.SetFocus("administration", School), new string[][] { new string[] { "method", "get_user" }, new string[] { "login", login } } });
+			Hashtable reply = (Hashtable)caller.resultHashList["get_user"];
+			return reply != null && reply.ContainsKey("user") ? (Hashtable)reply["user"] : null;
+		}
+
+		private static List<string> Rights(Hashtable user, string key)
+		{
+			return ((ArrayList)user[key]).Cast<string>().ToList();
+		}
+
+		[Fact]
+		public void StartLoadsTheMembersOfTheChosenInstitutionWithTheAdminRight()
+		{
+			MainForm form = OpenAdministration();
+
+			Assert.Equal("admin_admin", MainForm.AdminRightInActualInstitution);
+			Assert.Contains(MainForm.WebweaverUserList, user => user.Login == "chess@example.org" && user.RoleNumber == 18);
+			Assert.Equal("Form 5", Member("lisa.meier@example.org").MappingA);
+			Assert.Equal(MainForm.WebweaverUserList.Count, Get<ListView>(form, "memberListView").Items.Count);
+		}
+
+		[Fact]
+		public void RoleFilterShowsOnlyThatRole()
+		{
+			MainForm form = OpenAdministration();
+
+			Get<ComboBox>(form, "FilterComboBox").SelectedItem = "Pupil";
+
+			List<string> shown = Get<ListView>(form, "memberListView").Items.Cast<ListViewItem>().Select(item => item.SubItems[1].Text).ToList();
+			Assert.Equal(new[] { "lisa.meier@example.org", "max.schulz@example.org" }, shown.OrderBy(login => login));
+		}
+
+		[Fact]
+		public void NewMemberIsCreatedInTheInstitution()
+		{
+			OpenAdministration();
+			AddNewMember dialog = new AddNewMember();
+			Get<TextBox>(dialog, "LoginTextBox").Text = "nina.neu";
+			Get<TextBox>(dialog, "FullNameTextBox").Text = "Nina Neu";
+			Get<TextBox>(dialog, "PasswordTextBox").Text = "secret1";
+
+			Click(dialog, "OKButtonClick");
+
+			Assert.Equal(DialogResult.OK, dialog.DialogResult);
+			Assert.Equal("Nina Neu", ServerUser("nina.neu@example.org")["fullname"]);
+			Assert.Contains(MainForm.WebweaverUserList, user => user.Login == "nina.neu@example.org");
+		}
+
+		[Fact]
+		public void ClonedMemberGetsTheSettingsAndMembershipsOfTheTemplate()
+		{
+			OpenAdministration();
+			CloneUser dialog = new CloneUser(Member("t.mueller@example.org"));
+			dialog.AutomaticPasswordCheckBox.Checked = true;
+			answer = form =>
+			{
+				NewCloneUser newMember = (NewCloneUser)form;
+				newMember.LoginTextBox.Text = "clone.one";
+				newMember.NameTextBox.Text = "Clone One";
+				newMember.DialogResult = DialogResult.OK;
+			};
+			Click(dialog, "NewMemberButtonClick");
+
+			Click(dialog, "OKButtonClick");
+
+			// only the new member dialog came up: the template has no moderator to link
+			Assert.Single(answered);
+			Hashtable clone = ServerUser("clone.one@example.org");
+			Assert.Equal("1", clone["mapping1"].ToString());
+			Assert.Contains(((ArrayList)clone["member"]).Cast<Hashtable>(), group => (string)group["login"] == "class5a@example.org");
+		}
+
+		[Fact]
+		public void ChangingSeveralMembersKeepsTheRightsLeftUnchanged()
+		{
+			OpenAdministration();
+			ChangeMember dialog = new ChangeMember();
+			dialog.SetForm(new List<WebweaverUser> { Member("lisa.meier@example.org"), Member("max.schulz@example.org") });
+			// as the base rights dialog hands them over for several members: files unchanged, messenger on, the rest off
+			typeof(ChangeMember).GetField("newBaseRights", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(dialog, new List<string> { "files_nochange", "messenger" });
+			Get<ComboBox>(dialog, "MappingAComboBox").SelectedItem = "Form 5";
+
+			Click(dialog, "OKButtonClick");
+
+			Assert.Equal(DialogResult.OK, dialog.DialogResult);
+			foreach (string login in new[] { "lisa.meier@example.org", "max.schulz@example.org" })
+			{
+				Hashtable user = ServerUser(login);
+				Assert.Equal(new[] { "files_admin", "messenger" }, Rights(user, "base_rights"));
+				Assert.Equal("2", user["mapping1"].ToString());
+				Assert.Equal(Rights(user, "base_rights"), Member(login).BaseRights);
+			}
+		}
+
+		[Fact]
+		public void ChangeRefusedByTheServerKeepsTheDialogOpenAndTheMember()
+		{
+			OpenAdministration();
+			WebweaverUser me = Member(LoggedInServer.Login);
+			ChangeMember dialog = new ChangeMember();
+			dialog.SetForm(me);
+			Get<CheckBox>(dialog, "EnabledCheckBox").Checked = false;
+
+			Click(dialog, "OKButtonClick");
+
+			Assert.Single(answered);
+			Assert.Equal(DialogResult.None, dialog.DialogResult);
+			Assert.True(me.IsEnabled);
+			Assert.Equal("1", ServerUser(LoggedInServer.Login)["is_enabled"].ToString());
+		}
+
+		[Fact]
+		public void DeletedMemberIsGoneAndTheInstitutionCannotBeDeleted()
+		{
+			MainForm form = OpenAdministration();
+
+			Assert.True(form.DeleteUser(Member("p.weber@example.org")));
+			Assert.Null(ServerUser("p.weber@example.org"));
+			Assert.Empty(answered);
+			Assert.False(form.DeleteUser(Member(School)));
+			Assert.Single(answered);
+		}
+
+		[Fact]
+		public void ExternalMemberLeavesTheInstitution()
+		{
+			MainForm form = OpenAdministration();
+
+			Assert.True(form.EraseExternalUsers(new List<string> { "eva.extern@other.example" }, 1));
+
+			Assert.DoesNotContain(((ArrayList)ServerUser("eva.extern@other.example")["member"]).Cast<Hashtable>(), group => (string)group["login"] == School);
+		}
+
+		[Fact]
+		public void MemberAddedToAGroupByLogin()
+		{
+			OpenAdministration();
+			AddMembersToGroupOrClass dialog = new AddMembersToGroupOrClass("chess@example.org");
+			Get<RadioButton>(dialog, "ChooseNewMemberFromTextBoxRadioButton").Checked = true;
+			Get<TextBox>(dialog, "SingleLoginTextBox").Text = "s.schmidt@example.org";
+
+			Click(dialog, "OKButtonClick");
+
+			Assert.Contains(dialog.NewMembersList, user => user.Login == "s.schmidt@example.org");
+			Assert.Contains(((ArrayList)ServerUser("s.schmidt@example.org")["member"]).Cast<Hashtable>(), group => (string)group["login"] == "chess@example.org");
+		}
+
+		[Fact]
+		public void GroupMemberListShowsTheMembersAndModerator()
+		{
+			OpenAdministration();
+
+			ShowClassesOrGroups dialog = new ShowClassesOrGroups(Member("class5a@example.org"));
+
+			Assert.Equal(new[] { "lisa.meier@example.org", "max.schulz@example.org", "t.mueller@example.org" }, dialog.GroupUserList.Select(user => user.Login).OrderBy(login => login));
+			Assert.EndsWith("t.mueller@example.org", Get<Label>(dialog, "ModeratorLabel").Text);
+		}
+
+		[Fact]
+		public void MemberInfoShowsTheLoginStatistics()
+		{
+			OpenAdministration();
+			ShowUserInfo info = new ShowUserInfo { SingleWebweaverUser = Member(LoggedInServer.Login) };
+
+			info.SetForm();
+
+			Dictionary<string, string> rows = Get<ListView>(info, "InfoListView").Items.Cast<ListViewItem>().ToDictionary(item => item.Text, item => item.SubItems[1].Text);
+			Assert.NotEqual("-", rows["Last login"]);
+			Assert.NotEqual("0", rows["Logins"]);
+			Assert.Contains("chess@example.org", Get<ListView>(info, "MembershipListView").Items.Cast<ListViewItem>().Select(item => item.SubItems[1].Text));
+		}
+
+		[Fact]
+		public void NewMappingIsAddedForTheRole()
+		{
+			OpenAdministration();
+			NewMapping dialog = new NewMapping(0, 2);
+			Get<TextBox>(dialog, "NewMappingTextBox").Text = "Bus route B";
+
+			Click(dialog, "OKButtonClick");
+
+			Assert.Contains(WebweaverUser.MappingList.Values, mapping => mapping.Name == "Bus route B" && mapping.Type == 0 && mapping.SubType == 2);
+		}
+
+		[Fact]
+		public void ExportedMemberListReadsBackFromTheXlsxFile()
+		{
+			OpenAdministration();
+			ExportMemberList export = new ExportMemberList();
+			export.ExportMemberListIntoOneFile(false);
+			string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".xlsx");
+
+			Excel2007ImportExport.WriteUserListToExcelFile(file, export.ExportRows);
+			WebWeaverUserListTable table = Excel2007ImportExport.GetUserListfromExcelFile(file);
+			File.Delete(file);
+
+			Assert.Equal(export.ExportRows.Count, table.rows.Count);
+			Assert.Contains(table.rows, row => row.Contains("t.mueller@example.org"));
+		}
+
+		[Fact]
+		public void ImportCreatesTheMembersOfTheFile()
+		{
+			OpenAdministration();
+			WebWeaverUserListTable table = new WebWeaverUserListTable(new List<List<string>> { new List<string> { "Ole", "Import" }, new List<string> { "Pia", "Import" } });
+			// the column settings (first name, last name, generated login and password) are taken as offered
+			answer = form => form.DialogResult = DialogResult.OK;
+			ImportMemberDialog dialog = new ImportMemberDialog(table);
+			Assert.Equal(2, dialog.MemberListView.Items.Count);
+
+			// no list of the generated passwords is saved
+			answer = form => form.DialogResult = DialogResult.Cancel;
+			Click(dialog, "OKButtonClick");
+
+			Assert.Equal("Ole Import", ServerUser("ole.import@example.org")["fullname"]);
+			Assert.NotNull(ServerUser("pia.import@example.org"));
+		}
+
+		[Fact]
+		public void DatabaseImportOutsideWindowsCreatesNoOleDbConnection()
+		{
+			SelectImportMethod choice = new SelectImportMethod();
+
+			Assert.False(Get<RadioButton>(choice, "OracleImportMethodRadioButton").Enabled);
+			Assert.Null(MdbOldb.OpenMDBDataBase("members.mdb"));
+			Assert.Null(OleDBMSSQL.OpenMSSQLDataBase("db.example", "members", "user", "secret"));
+			// Mono's OleDbConnection would end the test host in its finalizer here
+			GC.Collect();
+			GC.WaitForPendingFinalizers();
+		}
+
+		[Fact]
+		public void InstitutionDefaultQuotasAndBaseRightsAreSaved()
+		{
+			OpenAdministration();
+			DefaultRightsAndQuotes dialog = new DefaultRightsAndQuotes();
+			ComboBox roles = Get<ComboBox>(dialog, "RoleComboBoxQuotas");
+			roles.SelectedItem = roles.Items.OfType<RoleEntry>().First(role => role.RoleId == 1);
+			Get<TextBox>(dialog, "FileQuotaTextBox").Text = "2048";
+
+			Click(dialog, "SaveQuotasButtonClick");
+			Assert.Empty(answered);
+			Assert.True(WebweaverUser.SetNewDefaultBaseRightsForRole(1, new List<string> { "files", "messenger" }));
+
+			RightsAndQuotas defaults = WebweaverUser.GetDefaultRightsAndQuotas(School);
+			Assert.Equal(2048L * 1024, RightsAndQuotas.DefaultQuotasList.Last(entry => entry.RoleId == 1).FileQuota);
+			Assert.Equal(new[] { "files", "messenger" }, RightsAndQuotas.DefaultBaseRightsList.Last(entry => entry.RoleId == 1).BaseRights);
+		}
+
+		[Fact]
+		public void GroupDefaultMemberRightsGoBackToTheInstitutionDefaults()
+		{
+			OpenAdministration();
+
+			DefaultMemberRightsEntry pupils = WebweaverUser.ResetDefaultMemberRightsForRoleInGroupOrClass("chess@example.org", 1);
+
+			Assert.True(pupils.DefaultsFromRoot);
+			Assert.Equal(3, WebweaverUser.GetDefaultRightsForRoleInGroupOrClass("chess@example.org").Count);
+		}
+
+		[Fact]
+		public void ModuleSettingsAreSavedAndReadBack()
+		{
+			Plugin.PluginClass plugin = new Plugin.PluginClass();
+			plugin.InitPlugin();
+			Panel panel = new Panel();
+			plugin.ShowPluginSettings(ref panel);
+			// the options dialog: "don't reset the window after closing" ticked
+			((CheckBox)typeof(Plugin.PluginClass).GetField("resetWindowCheckBox", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Checked = true;
+			Plugin.PluginClass.XStartPos = 123;
+
+			plugin.SavePluginSettings();
+			Plugin.PluginClass.XStartPos = 0;
+			Plugin.PluginClass.ResetAdminWindowAfterClosing = true;
+			plugin.ReadPluginSettings();
+
+			Assert.Equal(123, Plugin.PluginClass.XStartPos);
+			Assert.False(Plugin.PluginClass.ResetAdminWindowAfterClosing);
+		}
+	}
+
+	/// <summary>The file formats of 004 ImportExport the import and export jobs rest on.</summary>
+	public class ImportExportTests
+	{
+		private readonly string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+
+		[Fact]
+		public void OdsFileKeepsRowsAndCells()
+		{
+			List<List<string>> rows = new List<List<string>> { new List<string> { "Anna", "Admin", "admin@example.org" }, new List<string> { "Lisa", "Meier & Co", "lisa.meier@example.org" } };
+
+			Assert.True(ODFImportExport.WriteUserListToODFFile(file + ".ods", rows));
+			WebWeaverUserListTable table = ODFImportExport.GetUserListFromODFFile(file + ".ods");
+			File.Delete(file + ".ods");
+
+			Assert.Equal(rows, table.rows);
+		}
+
+		[Fact]
+		public void CsvFieldsLoseTheirQuotesOnlyWhenWhollyQuoted()
+		{
+			File.WriteAllLines(file, new[] { "\"Meier\";Lisa;5a", "Schulz;\"Max\" M;" });
+
+			List<List<string>> rows = CSVImport.ReadCSVFile(file, ';');
+			File.Delete(file);
+
+			Assert.Equal(new[] { "Meier", "Lisa", "5a" }, rows[0]);
+			Assert.Equal(new[] { "Schulz", "\"Max\" M", "" }, rows[1]);
+			Assert.Null(CSVImport.ReadCSVFile(file, ';'));
+		}
+	}
+}
