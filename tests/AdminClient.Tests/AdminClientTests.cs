@@ -91,8 +91,11 @@ namespace AdminClient.Tests
 		private readonly List<Form> answered = new List<Form>();
 		private readonly DialogAnswerer answerer;
 
+		private readonly LoggedInServer server;
+
 		public AdminClientTests(LoggedInServer server)
 		{
+			this.server = server;
 			answerer = new DialogAnswerer(form =>
 			{
 				if (!answered.Contains(form))
@@ -181,19 +184,30 @@ namespace AdminClient.Tests
 		}
 
 		[Fact]
-		public void NewMemberIsCreatedInTheInstitution()
+		public void NewMemberIsCreatedAndGetsTheOwnMailTextOfItsRole()
 		{
 			OpenAdministration();
+			ChangeExternalMailText template = new ChangeExternalMailText();
+			ComboBox roles = Get<ComboBox>(template, "RoleComboBox");
+			roles.SelectedItem = roles.Items.OfType<RoleEntry>().First(role => role.RoleId == 0);
+			Get<TextBox>(template, "SubjectTextBox").Text = "Your school account";
+			Get<TextBox>(template, "TextTextBox").Text = "Hello ~fullname~" + Environment.NewLine + "Login ~login~";
+			Click(template, "OKButtonClick");
 			AddNewMember dialog = new AddNewMember();
 			Get<TextBox>(dialog, "LoginTextBox").Text = "nina.neu";
 			Get<TextBox>(dialog, "FullNameTextBox").Text = "Nina Neu";
 			Get<TextBox>(dialog, "PasswordTextBox").Text = "secret1";
+			Get<CheckBox>(dialog, "SendPasswordToExternalEmailAddress").Checked = true;
+			Get<TextBox>(dialog, "ExternalMailAddressTextBox").Text = "nina@home.example";
 
 			Click(dialog, "OKButtonClick");
 
 			Assert.Equal(DialogResult.OK, dialog.DialogResult);
 			Assert.Equal("Nina Neu", ServerUser("nina.neu@example.org")["fullname"]);
 			Assert.Contains(MainForm.WebweaverUserList, user => user.Login == "nina.neu@example.org");
+			string state = File.ReadAllText(Path.Combine(server.Server.DataFolder, "state.xml"));
+			Assert.Contains("<Subject>Your school account</Subject>", state);
+			Assert.Contains("Hello Nina Neu" + Environment.NewLine + "Login nina.neu@example.org", state.Replace("&#xD;", "").Replace("\r", ""));
 		}
 
 		[Fact]
@@ -293,6 +307,52 @@ namespace AdminClient.Tests
 
 			Assert.Contains(dialog.NewMembersList, user => user.Login == "s.schmidt@example.org");
 			Assert.Contains(((ArrayList)ServerUser("s.schmidt@example.org")["member"]).Cast<Hashtable>(), group => (string)group["login"] == "chess@example.org");
+		}
+
+		/// <summary>Selects rows of the member list (Mono keeps a selection only once the list has its window handle).</summary>
+		private static void Select(MainForm form, params string[] logins)
+		{
+			Assert.NotEqual(IntPtr.Zero, Get<ListView>(form, "memberListView").Handle);
+			foreach (ListViewItem item in Get<ListView>(form, "memberListView").Items)
+			{
+				item.Selected = logins.Contains(item.SubItems[1].Text);
+			}
+		}
+
+		[Fact]
+		public void SelectedMembersJoinTheChosenGroups()
+		{
+			MainForm form = OpenAdministration();
+			Select(form, "max.schulz@example.org");
+			answer = dialog =>
+			{
+				CheckedListBox groups = Get<CheckedListBox>(dialog, "GroupOrClassCheckedListBox");
+				groups.SetItemChecked(groups.Items.IndexOf("Chess club (Group)"), true);
+				Click(dialog, "OKButtonClick");
+				dialog.DialogResult = DialogResult.OK;
+			};
+
+			Click(form, "InsertSeveralMembersIntoGroupOrClassMenuItemClicked");
+
+			Assert.Contains(((ArrayList)ServerUser("max.schulz@example.org")["member"]).Cast<Hashtable>(), group => (string)group["login"] == "chess@example.org");
+		}
+
+		[Fact]
+		public void SelectedMembersGetTheChosenMappings()
+		{
+			MainForm form = OpenAdministration();
+			Select(form, "lisa.meier@example.org", "max.schulz@example.org");
+			answer = dialog =>
+			{
+				ComboBox mappingsB = Get<ComboBox>(dialog, "MappingBComboBox");
+				mappingsB.SelectedItem = mappingsB.Items.OfType<MappingEntry>().First(mapping => mapping.Name == "Bus route A");
+				Click(dialog, "OKButtonClick");
+			};
+
+			Click(form, "ChangeMappingsForSelectedMembersMenuItemClicked");
+
+			Assert.Equal("3", ServerUser("lisa.meier@example.org")["mapping2"].ToString());
+			Assert.Equal("3", ServerUser("max.schulz@example.org")["mapping2"].ToString());
 		}
 
 		[Fact]
