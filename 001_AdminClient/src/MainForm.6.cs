@@ -468,9 +468,9 @@ namespace AdminClient{
 			else {
 				string ver = Environment.OSVersion.ToString();
 				
-				// The sixth character of the OS version text is read as a digit, and values above
-				// 5 use "open"; shorter version text throws here.
-				if (Convert.ToInt16(ver[5]) - 48 > 5) {
+				// macOS opens the page with "open"; other systems call "firefox". (The digit of the
+				// kernel version in the OS text no longer tells them apart: Linux 6 counted as macOS.)
+				if (WebweaverConfigurationClass.osVersion == "MacOS") {
 					Process helpViewer = new Process();
 					helpViewer.StartInfo.FileName = "open";
 					helpViewer.StartInfo.Arguments = "https://"+domainName+"/wws/399425.php?sid="
