@@ -15,7 +15,7 @@ namespace AdminClient {
     public class ShowUserProfile : Form {
         private System.ComponentModel.IContainer components;
 
-        private WebBrowserClass MainWebBrowser;
+        private Webweaver.WebBrowserClass MainWebBrowser;
 
         /// <summary> 
         /// Clean up any resources being used.
