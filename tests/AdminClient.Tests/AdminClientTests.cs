@@ -28,26 +28,8 @@ namespace AdminClient.Tests
 
 		public LoggedInServer()
 		{
-			Environment.SetEnvironmentVariable("HOME", Folder);
-			Directory.CreateDirectory(Path.Combine(Folder, "profiles"));
-			WebweaverConfigurationClass.DetectOS();
-			WebweaverConfigurationClass.ConfigFileStorePath = Folder + Path.DirectorySeparatorChar;
-			ConfigurationClass.WebweaverConfiguration = new ConfigurationClass();
-			ConfigurationClass.SingleServerAuthentification = new ServerAuthentification();
-			WebweaverResources.ProgramLanguage = "English";
-			if (WebweaverResources.resourcesStrings == null)
-			{
-				// The test host is not the program folder: the texts come in as translations from a location.
-				WebweaverResources.resourcesStrings = new Dictionary<string, Dictionary<string, string>>();
-				WebweaverResources.customResourcesStrings = new Dictionary<string, Dictionary<string, string>>();
-				WebweaverResources.UrlForCustomTranslationFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "translations.xml");
-				Assert.True(WebweaverResources.GetAdditionalResourcesFromServer());
-			}
-			ServerAuthentification.WriteProfile(Login, Server.Address, Login, "secret", string.Empty);
-			ConfigurationClass.WebweaverConfiguration.GetUserProfile(Login);
-			ConfigurationClass.WebweaverConfiguration.UseHTTPSConnection = false;
-			ConfigurationClass.SingleServerAuthentification.Login();
-			Assert.True(ConfigurationClass.SingleServerAuthentification.IsInSystem);
+			TestProgram.UseHome(Folder);
+			TestProgram.LogIn(Server, Login);
 		}
 
 		public void Dispose()

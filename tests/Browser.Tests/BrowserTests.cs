@@ -26,32 +26,14 @@ namespace Browser.Tests
 		public BrowserTests()
 		{
 			Directory.CreateDirectory(Path.Combine(folder, "bin"));
-			Environment.SetEnvironmentVariable("HOME", folder);
 			urlFile = Path.Combine(folder, "opened.txt");
 			string firefox = Path.Combine(folder, "bin", "firefox");
 			File.WriteAllText(firefox, "#!/bin/sh\necho \"$1\" >> " + urlFile + "\n");
 			new System.Diagnostics.Process { StartInfo = { FileName = "chmod", Arguments = "+x " + firefox, UseShellExecute = false } }.Start();
-			WebweaverConfigurationClass.DetectOS();
-			WebweaverConfigurationClass.ConfigFileStorePath = folder + Path.DirectorySeparatorChar;
+			TestProgram.UseHome(folder);
 			// The settings are static: each test starts from a saved file without the open-at-login choice.
 			File.WriteAllText(Path.Combine(folder, "profilesBrowser_module.xml"), "<WebweaverModuleSettings><ModuleActivated>true</ModuleActivated><OpenBrowserWindowAtLogin>false</OpenBrowserWindowAtLogin></WebweaverModuleSettings>");
-			WebweaverResources.ProgramLanguage = "English";
-			if (WebweaverResources.resourcesStrings == null)
-			{
-				// The test host is not the program folder: the texts come in as translations from a location.
-				WebweaverResources.resourcesStrings = new System.Collections.Generic.Dictionary<string, System.Collections.Generic.Dictionary<string, string>>();
-				WebweaverResources.customResourcesStrings = new System.Collections.Generic.Dictionary<string, System.Collections.Generic.Dictionary<string, string>>();
-				WebweaverResources.UrlForCustomTranslationFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "translations.xml");
-				Assert.True(WebweaverResources.GetAdditionalResourcesFromServer());
-			}
-			ConfigurationClass.WebweaverConfiguration = new ConfigurationClass();
-			ConfigurationClass.WebweaverConfiguration.username = "admin@example.org";
-			ConfigurationClass.WebweaverConfiguration.password = "secret";
-			ConfigurationClass.WebweaverConfiguration.UseHTTPSConnection = false;
-			WebweaverConfigurationClass.ServerAddress = server.Address;
-			ConfigurationClass.SingleServerAuthentification = new ServerAuthentification();
-			ConfigurationClass.SingleServerAuthentification.Login();
-			Assert.True(ConfigurationClass.SingleServerAuthentification.IsInSystem);
+			TestProgram.LogIn(server, "admin@example.org");
 		}
 
 		public void Dispose()

@@ -26,20 +26,10 @@ namespace Filestorage.Tests
 
 		public ServerFixture()
 		{
-			Directory.CreateDirectory(Home);
-			Environment.SetEnvironmentVariable("HOME", Home);
+			TestProgram.UseHome(Home);
 			Environment.SetEnvironmentVariable("TMPDIR", Home);
-			WebweaverConfigurationClass.DetectOS();
-			WebweaverConfigurationClass.ConfigFileStorePath = Home;
-			WebweaverConfigurationClass.ServerAddress = Server.Address;
 			WebweaverConfigurationClass.UseInternetExplorerProxySettings = false;
 			WebweaverConfigurationClass.UseNoProxyServer = true;
-			WebweaverResources.ProgramLanguage = "English";
-			// the test host is not the program folder: the texts come in as translations from a location
-			WebweaverResources.resourcesStrings = new Dictionary<string, Dictionary<string, string>>();
-			WebweaverResources.customResourcesStrings = new Dictionary<string, Dictionary<string, string>>();
-			WebweaverResources.UrlForCustomTranslationFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "translations.xml");
-			WebweaverResources.GetAdditionalResourcesFromServer();
 		}
 
 		public void Dispose()
@@ -87,12 +77,7 @@ namespace Filestorage.Tests
 		private void Start(string login)
 		{
 			plugin.LogoffPlugin();
-			ConfigurationClass.WebweaverConfiguration.username = login;
-			ConfigurationClass.WebweaverConfiguration.password = "secret";
-			ConfigurationClass.WebweaverConfiguration.UseHTTPSConnection = false;
-			ConfigurationClass.SingleServerAuthentification = new ServerAuthentification();
-			ConfigurationClass.SingleServerAuthentification.Login();
-			Assert.True(ConfigurationClass.SingleServerAuthentification.IsInSystem);
+			TestProgram.LogIn(fixture.Server, login);
 			plugin.InitPlugin();
 			Assert.True(plugin.StartPlugin());
 			form = PluginClass.GetFileStorageForm();

@@ -28,20 +28,9 @@ namespace Panel.Tests
 
 		public PanelTests()
 		{
-			Environment.SetEnvironmentVariable("HOME", folder);
-			Directory.CreateDirectory(Path.Combine(folder, "profiles"));
-			WebweaverConfigurationClass.DetectOS();
-			WebweaverConfigurationClass.ConfigFileStorePath = folder + Path.DirectorySeparatorChar;
-			ConfigurationClass.WebweaverConfiguration = new ConfigurationClass();
-			ConfigurationClass.SingleServerAuthentification = new ServerAuthentification();
+			TestProgram.UseHome(folder);
 			ConfigurationClass.WebweaverConfiguration.username = Login;
 			ConfigurationClass.WebweaverConfiguration.memberOfInstitutionsList = new MemberOfInstitutionEntry[0];
-			WebweaverResources.ProgramLanguage = "English";
-			// The test host is not the program folder: the texts come in as translations from a location.
-			WebweaverResources.resourcesStrings = new Dictionary<string, Dictionary<string, string>>();
-			WebweaverResources.customResourcesStrings = new Dictionary<string, Dictionary<string, string>>();
-			WebweaverResources.UrlForCustomTranslationFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "translations.xml");
-			WebweaverResources.GetAdditionalResourcesFromServer();
 			PluginClass.AlwaysEnterFileDescriptionBeforeUpload = false;
 			PluginClass.OnlyDeleteCleanFolders = true;
 			PluginClass.CheckedRiskyFileExtensionsHashtable.Clear();

@@ -31,24 +31,10 @@ namespace PimSync.Tests
 
 		public PimSyncTests()
 		{
-			Environment.SetEnvironmentVariable("HOME", folder);
-			Directory.CreateDirectory(Path.Combine(folder, "profiles"));
-			WebweaverConfigurationClass.DetectOS();
-			WebweaverConfigurationClass.ConfigFileStorePath = folder + Path.DirectorySeparatorChar;
-			ConfigurationClass.WebweaverConfiguration = new ConfigurationClass();
-			ConfigurationClass.SingleServerAuthentification = new ServerAuthentification();
+			TestProgram.UseHome(folder);
 			Configuration.username = Login;
 			Configuration.userNameInReality = "Anna Admin";
 			Configuration.memberOfInstitutionsList = new MemberOfInstitutionEntry[0];
-			WebweaverResources.ProgramLanguage = "English";
-			if (WebweaverResources.resourcesStrings == null)
-			{
-				// The test host is not the program folder: the texts come in as translations from a location.
-				WebweaverResources.resourcesStrings = new Dictionary<string, Dictionary<string, string>>();
-				WebweaverResources.customResourcesStrings = new Dictionary<string, Dictionary<string, string>>();
-				WebweaverResources.UrlForCustomTranslationFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "translations.xml");
-				Assert.True(WebweaverResources.GetAdditionalResourcesFromServer());
-			}
 			XMLStore.filePath = Path.Combine(folder, "pimsync_entries.xml");
 			PluginClass.syncConfigurationList.Clear();
 			PluginClass.tempSyncConfigurationList.Clear();

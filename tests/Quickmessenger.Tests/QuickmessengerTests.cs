@@ -33,27 +33,8 @@ namespace Quickmessenger.Tests
 
 		public QuickmessengerTests()
 		{
-			Directory.CreateDirectory(folder);
-			Environment.SetEnvironmentVariable("HOME", folder);
-			WebweaverConfigurationClass.DetectOS();
-			WebweaverConfigurationClass.ConfigFileStorePath = folder + Path.DirectorySeparatorChar;
-			WebweaverResources.ProgramLanguage = "English";
-			if (WebweaverResources.resourcesStrings == null)
-			{
-				// The test host is not the program folder: the texts come in as translations from a location.
-				WebweaverResources.resourcesStrings = new Dictionary<string, Dictionary<string, string>>();
-				WebweaverResources.customResourcesStrings = new Dictionary<string, Dictionary<string, string>>();
-				WebweaverResources.UrlForCustomTranslationFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "translations.xml");
-				Assert.True(WebweaverResources.GetAdditionalResourcesFromServer());
-			}
-			ConfigurationClass.WebweaverConfiguration = new ConfigurationClass();
-			ConfigurationClass.WebweaverConfiguration.username = "admin@example.org";
-			ConfigurationClass.WebweaverConfiguration.password = "secret";
-			ConfigurationClass.WebweaverConfiguration.UseHTTPSConnection = false;
-			WebweaverConfigurationClass.ServerAddress = server.Address;
-			ConfigurationClass.SingleServerAuthentification = new ServerAuthentification();
-			ConfigurationClass.SingleServerAuthentification.Login();
-			Assert.True(ConfigurationClass.SingleServerAuthentification.IsInSystem);
+			TestProgram.UseHome(folder);
+			TestProgram.LogIn(server, "admin@example.org");
 
 			// Message boxes are noted and closed; the add-contact dialog gets the next login.
 			dialogs.Tick += delegate

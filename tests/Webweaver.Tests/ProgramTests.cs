@@ -25,14 +25,9 @@ namespace Webweaver.Tests
 		public ProgramTests()
 		{
 			// configuration folder of the program (UNIX: $XDG_CONFIG_HOME/RendaVio/)
-			Environment.SetEnvironmentVariable("HOME", folder);
+			TestProgram.UseHome(folder);
 			Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(folder, ".config"));
-			Directory.CreateDirectory(Path.Combine(folder, "profiles"));
-			WebweaverConfigurationClass.DetectOS();
-			WebweaverConfigurationClass.ConfigFileStorePath = folder;
 			WebweaverConfigurationClass.ServerAddress = string.Empty;
-			ConfigurationClass.WebweaverConfiguration = new ConfigurationClass();
-			ConfigurationClass.SingleServerAuthentification = new ServerAuthentification();
 		}
 
 		public void Dispose()
