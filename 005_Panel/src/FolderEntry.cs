@@ -1296,7 +1296,6 @@ namespace Panel
 							TempFolderEntryVariable = FolderEntryVariable;
 						}
 					}
-					Plugin.PluginClass.PanelForm.FileInformation.RemoveFolderFromFileStructure(TempFolderEntryVariable.Id, Login);
 					
 					if (NewReadableStatus.Equals(true))
 					{
@@ -1324,7 +1323,7 @@ namespace Panel
 					TempFolderEntryVariable.ModifiedUser.RoleId = Webweaver.MainForm.WebweaverConfiguration.UserRoleId;
 					
 					Plugin.PluginClass.PanelForm.FileInformation.allFolders.Add(TempFolderEntryVariable);
-					Plugin.PluginClass.PanelForm.FileInformation.InsertIntoFileStructure(TempFolderEntryVariable, Login);
+					Plugin.PluginClass.PanelForm.FileInformation.ChangeInFileStructure(TempFolderEntryVariable, Login);
 					
 					Plugin.PluginClass.PanelForm.Cursor = Cursors.Default;
 					return true;
@@ -1461,7 +1460,6 @@ namespace Panel
 							TempFolderEntryVariable = FolderEntryVariable;
 						}
 					}
-					Plugin.PluginClass.PanelForm.FileInformation.RemoveFolderFromFileStructure(TempFolderEntryVariable.Id, CurrentLogin);
 					System.DateTime modify_datetime = new System.DateTime(1970, 1, 1, 0, 0, 0, 0);
 					double sec = System.Convert.ToDouble(HandleWebWeaverWebServiceResponseVariable.GetParameterValueFromHashTable("date"));
 					modify_datetime = modify_datetime.AddSeconds(sec);
@@ -1492,7 +1490,7 @@ namespace Panel
 					
 					TempFolderEntryVariable.UploadNotificationsList.Add(NotificationUserEntryVariable);
 					Plugin.PluginClass.PanelForm.FileInformation.allFolders.Add(TempFolderEntryVariable);
-					Plugin.PluginClass.PanelForm.FileInformation.InsertIntoFileStructure(TempFolderEntryVariable, CurrentLogin);
+					Plugin.PluginClass.PanelForm.FileInformation.ChangeInFileStructure(TempFolderEntryVariable, CurrentLogin);
 					
 					Plugin.PluginClass.PanelForm.Cursor = Cursors.Default;
 					return true;
@@ -1630,7 +1628,6 @@ namespace Panel
 						}
 					}
 					
-					Plugin.PluginClass.PanelForm.FileInformation.RemoveFolderFromFileStructure(TempFolderEntryVariable.Id, CurrentLogin);
 					
 					System.DateTime modify_datetime = new System.DateTime(1970, 1, 1, 0, 0, 0, 0);
 					double sec = System.Convert.ToDouble(HandleWebWeaverWebServiceResponseVariable.GetParameterValueFromHashTable("date"));
@@ -1652,7 +1649,7 @@ namespace Panel
 					}
 					
 					Plugin.PluginClass.PanelForm.FileInformation.allFolders.Add(TempFolderEntryVariable);
-					Plugin.PluginClass.PanelForm.FileInformation.InsertIntoFileStructure(TempFolderEntryVariable, CurrentLogin);
+					Plugin.PluginClass.PanelForm.FileInformation.ChangeInFileStructure(TempFolderEntryVariable, CurrentLogin);
 					
 					Plugin.PluginClass.PanelForm.Cursor = Cursors.Default;
 					return true;
@@ -1797,7 +1794,6 @@ namespace Panel
 						}
 					}
 					
-					Plugin.PluginClass.PanelForm.FileInformation.RemoveFolderFromFileStructure(TempFolderEntryVariable.Id, CurrentLogin);
 					
 					System.DateTime modify_datetime = new System.DateTime(1970, 1, 1, 0, 0, 0, 0);
 					double sec = System.Convert.ToDouble(HandleWebWeaverWebServiceResponseVariable.GetParameterValueFromHashTable("date"));
@@ -1817,7 +1813,7 @@ namespace Panel
 					}
 					
 					Plugin.PluginClass.PanelForm.FileInformation.allFolders.Add(TempFolderEntryVariable);
-					Plugin.PluginClass.PanelForm.FileInformation.InsertIntoFileStructure(TempFolderEntryVariable, CurrentLogin);
+					Plugin.PluginClass.PanelForm.FileInformation.ChangeInFileStructure(TempFolderEntryVariable, CurrentLogin);
 					
 					Plugin.PluginClass.PanelForm.Cursor = Cursors.Default;
 					return true;
