@@ -468,8 +468,7 @@ namespace AdminClient{
 			else {
 				string ver = Environment.OSVersion.ToString();
 				
-				// macOS opens the page with "open"; other systems call "firefox". (The digit of the
-				// kernel version in the OS text no longer tells them apart: Linux 6 counted as macOS.)
+				// macOS opens the page with "open"; other systems call "firefox".
 				if (WebweaverConfigurationClass.osVersion == "MacOS") {
 					Process helpViewer = new Process();
 					helpViewer.StartInfo.FileName = "open";
