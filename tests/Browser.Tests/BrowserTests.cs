@@ -2,6 +2,7 @@
 // PATH that writes down its argument), the second click, the open-at-login setting, and a failed
 // browser start.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -56,6 +57,25 @@ namespace Browser.Tests
 			return File.Exists(urlFile) ? File.ReadAllLines(urlFile) : new string[0];
 		}
 
+		/// <summary>Runs StartPlugin; its message boxes are noted (by title) and closed.</summary>
+		private static List<string> StartNotingMessageBoxes(PluginClass plugin)
+		{
+			List<string> titles = new List<string>();
+			System.Windows.Forms.Timer dismiss = new System.Windows.Forms.Timer { Interval = 200 };
+			dismiss.Tick += delegate
+			{
+				foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name.Contains("MessageBox")).ToList())
+				{
+					titles.Add(box.Text);
+					box.Close();
+				}
+			};
+			dismiss.Start();
+			plugin.StartPlugin();
+			dismiss.Stop();
+			return titles;
+		}
+
 		[Fact]
 		public void StartAndSecondClick_OpenTheServerSignedInInTheBrowser()
 		{
@@ -104,26 +124,26 @@ namespace Browser.Tests
 			UseBrowserPath(false);
 			PluginClass plugin = new PluginClass();
 			plugin.InitPlugin();
-			string reported = null;
-			System.Windows.Forms.Timer dismiss = new System.Windows.Forms.Timer { Interval = 200 };
-			dismiss.Tick += delegate
-			{
-				foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name.Contains("MessageBox")).ToList())
-				{
-					reported = box.Text;
-					box.Close();
-				}
-			};
-			dismiss.Start();
 
-			plugin.StartPlugin();
-			dismiss.Stop();
-
-			Assert.Equal("Browser", reported);
+			Assert.Equal("Browser", StartNotingMessageBoxes(plugin).Last());
 			Assert.Null(Application.OpenForms.Cast<Form>().FirstOrDefault(f => f is MyMessageBox && f.Visible));
 			plugin.PluginStatus = true;
 			plugin.HandlePluginEvents();
 			Assert.True(plugin.PluginStatus);
+		}
+
+		[Fact]
+		public void ServerAnswersError_TheErrorIsShownAndNoNewPageOpened()
+		{
+			UseBrowserPath(true);
+			PluginClass plugin = new PluginClass();
+			plugin.InitPlugin();
+			PluginClass.URL = string.Empty;
+			ConfigurationClass.WebweaverConfiguration.sessionId = "no-such-session";
+
+			Assert.Contains("Login", StartNotingMessageBoxes(plugin));
+			Assert.Equal(string.Empty, PluginClass.URL);
+			Assert.DoesNotContain(OpenedUrls(1), url => url.Contains("/autologin"));
 		}
 	}
 }
