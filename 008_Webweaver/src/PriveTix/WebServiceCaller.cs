@@ -87,7 +87,7 @@ namespace PriveTix
                     }
                     var ws = new Zenrenia.de.zenrenia.fork.ZenreNiaService();
 
-                    // Fixed value (setting ForkLookupURL in webweaver.xml) to make sure the lookup DNS entries are resolved
+                    // Address of the lookup service (setting ForkLookupURL in webweaver.xml), to make sure the lookup DNS entries are resolved
                     ws.Url = WebServiceURL = WebweaverConfigurationClass.ForkLookupURL;
                     // The callback is process-wide in ServicePointManager. Every call adds one
                     // more delegate to it.
