@@ -39,14 +39,15 @@ namespace Quickmessenger.Tests
 			// Message boxes are noted and closed; the add-contact dialog gets the next login.
 			dialogs.Tick += delegate
 			{
-				foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Visible).ToList())
+				List<Form> open = Application.OpenForms.Cast<Form>().Where(f => f.Visible).ToList();
+				foreach (Form form in open)
 				{
 					if (form.GetType().Name.Contains("MessageBox"))
 					{
 						messageBoxes.Add(form.Text);
 						form.Close();
 					}
-					else if (form is AddNewMember && loginsToAdd.Count > 0)
+					else if (form is AddNewMember && loginsToAdd.Count > 0 && !open.Any(f => f.GetType().Name.Contains("MessageBox")))
 					{
 						Private<TextBox>(form, "MemberNameTextBox").Text = loginsToAdd.Dequeue();
 						// Clicked after this tick, so that its message box does not block the timer.
@@ -229,10 +230,8 @@ namespace Quickmessenger.Tests
 			loginsToAdd.Enqueue("paul");
 			loginsToAdd.Enqueue("p.weber@example.org");
 
-			while (!Contact("Paul Weber") && loginsToAdd.Count > 0)
-			{
-				dialog.AddMemberContextMenuItem.PerformClick();
-			}
+			// One dialog: it stays open after the refused text for the second login.
+			dialog.AddMemberContextMenuItem.PerformClick();
 
 			Assert.Contains("Wrong login", messageBoxes);
 			Assert.True(Contact("Paul Weber"));

@@ -68,7 +68,6 @@ namespace Quickmessenger
 			// OKButton
 			// 
 			this.OKButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-			this.OKButton.DialogResult = System.Windows.Forms.DialogResult.OK;
 			this.OKButton.Location = new System.Drawing.Point(43, 86);
 			this.OKButton.Name = "OKButton";
 			this.OKButton.Size = new System.Drawing.Size(95, 23);
@@ -118,8 +117,9 @@ namespace Quickmessenger
 			if(string.IsNullOrEmpty(MemberNameTextBox.Text))
 			{
 				MessageBox.Show(WebweaverResources.GetString("Messenger.EmptyLogin.Text"),WebweaverResources.GetString("Messenger.EmtpyLogin.Title"),MessageBoxButtons.OK,MessageBoxIcon.Asterisk);
-				// The OK button has DialogResult OK, so the dialog would close on return.
-				// Resetting it to None keeps the dialog open for correction.
+				// The dialog stays open for correction: only the success path below sets
+				// DialogResult OK (a button's DialogResult would close it under Mono even when
+				// it is reset here).
 				this.DialogResult = DialogResult.None;
 				return;
 			}
@@ -188,8 +188,8 @@ namespace Quickmessenger
 					// Only the value "1" counts as online.
 					NewUser.IsOnline = User["is_online"].ToString() == "1";
 					NewUser.RealUserName = User["name_hr"].ToString();
-					// No Close call is needed: the DialogResult OK set by the button closes the
-					// modal dialog.
+					// DialogResult OK closes the modal dialog.
+					this.DialogResult = DialogResult.OK;
 					return;
 				}
 				else
