@@ -666,7 +666,8 @@ namespace Panel
 					{
 						Process fileOpener = new Process();
 						fileOpener.StartInfo.ErrorDialog = true;
-						fileOpener.StartInfo.FileName = "open \""+ completePath + "\"";
+						fileOpener.StartInfo.FileName = "open";
+						fileOpener.StartInfo.Arguments = "\""+ completePath + "\"";
 						fileOpener.Start();
 						
 						if(fileOpener.HasExited)
