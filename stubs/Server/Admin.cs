@@ -179,7 +179,10 @@ namespace StandInServer
 			}
 		}
 
-		/// <summary>Creates user_name@<institution's domain> as a member of the focused institution.</summary>
+		/// <summary>
+		/// Creates user_name@<institution's domain> as a member of the focused institution; its uid is
+		/// the one sent (school-file id of a synchronised person or class), else the login.
+		/// </summary>
 		void AddUser(Call c)
 		{
 			User institution = InstitutionOf(AdminFocus(true));
@@ -201,7 +204,7 @@ namespace StandInServer
 			User user = new User
 			{
 				Login = login, Name = fullName != "" ? fullName : name, FullName = fullName, Type = type, Home = institution.Login,
-				Password = person ? Hashes.Md5(c.Arg("password") ?? Hashes.Random()) : null, Uid = c.Arg("authentication_emailaddress"),
+				Password = person ? Hashes.Md5(c.Arg("password") ?? Hashes.Random()) : null, Uid = c.Arg("uid") ?? login,
 				Created = Store.Now, CreatedBy = Me().Login,
 				BaseRights = baseRights == null ? Store.MaxBaseRights(type) : new List<string>(baseRights.Rights),
 				Quotas = quotas == null ? Store.DefaultQuotas(type) : new List<Field>(quotas.Quotas),
@@ -262,6 +265,7 @@ namespace StandInServer
 			}
 			Int32.TryParse(c.Arg("mapping1") ?? user.Mapping1.ToString(), out user.Mapping1);
 			Int32.TryParse(c.Arg("mapping2") ?? user.Mapping2.ToString(), out user.Mapping2);
+			user.Uid = c.Arg("uid") ?? user.Uid;
 			user.IsEnabled = c.Arg("is_enabled") ?? user.IsEnabled;
 			user.IsEasy = c.Arg("is_easy") ?? user.IsEasy;
 			user.IsProfile = c.Arg("is_profile") ?? user.IsProfile;

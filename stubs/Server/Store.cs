@@ -271,7 +271,7 @@ namespace StandInServer
 			string password = Hashes.Md5("secret");
 			Func<string, string, int, string, User> add = (login, name, type, home) =>
 			{
-				User user = new User { Login = login, Name = name, FullName = name, Type = type, Home = home, Password = password, Created = now - 86400 * 30, CreatedBy = "admin@example.org" };
+				User user = new User { Login = login, Name = name, FullName = name, Type = type, Home = home, Password = password, Uid = login, Created = now - 86400 * 30, CreatedBy = "admin@example.org" };
 				user.BaseRights = MaxBaseRights(type);
 				user.Quotas = DefaultQuotas(type);
 				Users.Add(user);
@@ -280,11 +280,12 @@ namespace StandInServer
 			Action<string, string, string[]> join = (member, group, rights) => Memberships.Add(new Membership { Member = member, Group = group, Rights = new List<string>(rights) });
 
 			add(school, "Example School", 16, school).Password = null;
+			// uid: the login for accounts made by hand, the school file's id for synchronised ones
+			// (teacher "First Last", pupil "First.Last.dd_MM_yyyy")
 			User admin = add("admin@example.org", "Anna Admin", 0, school);
-			admin.Uid = "anna.admin";
-			add("t.mueller@example.org", "Thomas Müller", 0, school).Uid = "thomas.mueller";
+			add("t.mueller@example.org", "Thomas Müller", 0, school).Uid = "Thomas Müller";
 			add("s.schmidt@example.org", "Sabine Schmidt", 0, school);
-			add("lisa.meier@example.org", "Lisa Meier", 1, school).Uid = "lisa.meier";
+			add("lisa.meier@example.org", "Lisa Meier", 1, school).Uid = "Lisa.Meier.14_03_2014";
 			add("max.schulz@example.org", "Max Schulz", 1, school);
 			add("p.weber@example.org", "Paul Weber", 2, school);
 			add("eva.extern@other.example", "Eva Extern", 0, "info@other.example");
