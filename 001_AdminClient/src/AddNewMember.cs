@@ -571,9 +571,9 @@ namespace AdminClient {
 					webweaverUser.WikiQuota =  Convert.ToInt64(webweaverUserReturn["wiki_quota"]);
 					webweaverUser.ImageQuota =  Convert.ToInt64(webweaverUserReturn["image_quota"]);
 					webweaverUser.ExternalQuota =  Convert.ToInt64(webweaverUserReturn["external_quota"]);
-					webweaverUser.CourseletsQuota =  Convert.ToInt64(webweaverUserReturn["courselet_quota"]);
+					webweaverUser.CourseletsQuota =  Convert.ToInt64(webweaverUserReturn["courselets_quota"]);
 					webweaverUser.LearningLogQuota =  Convert.ToInt64(webweaverUserReturn["learning_log_quota"]);
-					webweaverUser.ForumQuota =  Convert.ToInt64(webweaverUserReturn["forun_quota"]);
+					webweaverUser.ForumQuota =  Convert.ToInt64(webweaverUserReturn["forum_quota"]);
 					webweaverUser.BlogQuota =  Convert.ToInt64(webweaverUserReturn["blog_quota"]);
 					webweaverUser.BaseRights = ((ArrayList)webweaverUserReturn["base_rights"]).Cast<string>().ToList();
 					if (webweaverUserReturn["member_rights"] != null) {

@@ -208,7 +208,7 @@ namespace AdminClient
 			this.NewMemberMenuItem.Text = WebweaverResources.GetString("NewMemberMenuItem.Text");
 			this.NumberOfMembersLabel.ImageKey = WebweaverResources.GetString("NumberOfMembersLabel.ImageKey");
 			this.OnlyAMappingRadioButton.ImageKey = WebweaverResources.GetString("OnlyAMappingRadioButton.ImageKey");
-			this.OnlyBMappingRadioButton.Text = WebweaverResources.GetString("OnlyAMappingRadioButton.Text");
+			this.OnlyAMappingRadioButton.Text = WebweaverResources.GetString("OnlyAMappingRadioButton.Text");
 			this.OnlyBMappingRadioButton.ImageKey = WebweaverResources.GetString("OnlyBMappingRadioButton.ImageKey");
 			this.OnlyBMappingRadioButton.Text = WebweaverResources.GetString("OnlyBMappingRadioButton.Text");
 			this.RadioButton1.AutoSize = WebweaverConfigurationClass.osVersion == "Windows";
@@ -365,10 +365,10 @@ namespace AdminClient
 			else if (this.memberListView.SelectedItems.Count != 0)
 			{
 				AddMembersToGroupOrClass class2;
-				// ListViewSubItem.ToString() yields text of the form "ListViewSubItem: {jdoe}".
-				// Taking what follows "{" and trimming "}" leaves "jdoe". If there is no "{",
-				// IndexOf returns -1, so the cut starts at 0 and the whole string is kept.
-				string str = this.memberListView.SelectedItems[0].SubItems[1].ToString();
+				// The login column holds the login. A login in braces ("{jdoe}") keeps only what is
+				// inside. If there is no "{", IndexOf returns -1, so the cut starts at 0 and the
+				// whole string is kept.
+				string str = this.memberListView.SelectedItems[0].SubItems[1].Text;
 				str = str.Substring(str.IndexOf("{") + 1).TrimEnd(new char[] { '}' });
 				(class2 = new AddMembersToGroupOrClass(str)).ShowDialog();
 			}
@@ -383,7 +383,7 @@ namespace AdminClient
 			else if (this.memberListView.SelectedItems.Count != 0)
 			{
 				AddMembersToGroupOrClass class2;
-				string str = this.memberListView.SelectedItems[0].SubItems[1].ToString();
+				string str = this.memberListView.SelectedItems[0].SubItems[1].Text;
 				str = str.Substring(str.IndexOf("{") + 1).TrimEnd(new char[] { '}' });
 				(class2 = new AddMembersToGroupOrClass(str)).ShowDialog();
 			}

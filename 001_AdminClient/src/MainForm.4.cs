@@ -878,9 +878,7 @@ namespace AdminClient
 			foreach (ListViewItem listViewItem in memberListView.SelectedItems)
 			{
 				ListViewItem.ListViewSubItemCollection subItems = listViewItem.SubItems;
-				// ToString on a subitem returns "ListViewSubItem: {text}", so the brace extraction
-				// that follows yields just the text.
-				string login = subItems[1].ToString();
+				string login = subItems[1].Text;
 				login = login.Substring(login.IndexOf("{")+1).TrimEnd('}');
 				loginList.Add(login);
 			}
