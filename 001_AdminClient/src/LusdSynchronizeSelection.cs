@@ -1529,8 +1529,10 @@ namespace AdminClient
 
         private void InformationBackgroundWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            // Hiding the progress form ends its ShowDialog in OKButtonClick, which then continues
-            // with the results.
+            // Ending the progress form ends its ShowDialog in OKButtonClick, which then continues
+            // with the results. The result is set first: Mono leaves the owner disabled after a
+            // modal form that is only hidden.
+            synchronizeInformationProgress.DialogResult = DialogResult.OK;
             synchronizeInformationProgress.Hide();
 
             PluginClass.GetAdminForm().Cursor = Cursors.Default;
@@ -3608,7 +3610,7 @@ namespace AdminClient
                 var newWebweaverUser  = pupilMatchKeyPair.Key;
                 var lusdPupil = pupilMatchKeyPair.Value;
 
-                if (newWebweaverUser.MappingA == "Nicht zugeordnet")
+                if (newWebweaverUser.MappingA == WebweaverResources.GetString("Admin.NoMapping.Text"))
                 {
                     foreach (var mappingEntry in WebweaverUser.MappingList.Values)
                     {
@@ -4387,7 +4389,8 @@ namespace AdminClient
 
         private void SyncBackgroundWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            // Hiding the form ends the modal ShowDialog in OKButtonClick.
+            // Ending the form ends the modal ShowDialog in OKButtonClick (result first, as above).
+            synchronizeProgressForm.DialogResult = DialogResult.OK;
             synchronizeProgressForm.Hide();
             Application.DoEvents();
         }
