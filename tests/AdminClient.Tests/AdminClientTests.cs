@@ -98,12 +98,12 @@ namespace AdminClient.Tests
 			}
 		}
 
-		private static T Get<T>(object owner, string name)
+		internal static T Get<T>(object owner, string name)
 		{
 			return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(owner);
 		}
 
-		private static void Click(object owner, string handler)
+		internal static void Click(object owner, string handler)
 		{
 			owner.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).Invoke(owner, new object[] { null, EventArgs.Empty });
 		}
@@ -112,7 +112,7 @@ namespace AdminClient.Tests
 		/// The module's window as StartPlugin builds it, with the school chosen in the institution box.
 		/// It is not shown: in the test host Mono's X11 layer fails on forms with a main menu.
 		/// </summary>
-		private static MainForm OpenAdministration()
+		internal static MainForm OpenAdministration()
 		{
 			Plugin.PluginClass.AdminForm = new MainForm();
 			Plugin.PluginClass.PluginState = true;
@@ -128,7 +128,7 @@ namespace AdminClient.Tests
 		}
 
 		/// <summary>Reads one account from the server (get_user with focus on the school).</summary>
-		private static Hashtable ServerUser(string login)
+		internal static Hashtable ServerUser(string login)
 		{
 			WebServiceCaller caller = new WebServiceCaller();
 			caller.RequestFunctionFromWebServiceResultObject(new string[][][] {
@@ -499,6 +499,57 @@ namespace AdminClient.Tests
 			Assert.Equal(new[] { "Meier", "Lisa", "5a" }, rows[0]);
 			Assert.Equal(new[] { "Schulz", "\"Max\" M", "" }, rows[1]);
 			Assert.Null(CSVImport.ReadCSVFile(file, ';'));
+		}
+	}
+
+	/// <summary>Job 16 on a server of its own: the school files add, move and drop pupils.</summary>
+	public class SchoolFileSyncTests : IClassFixture<LoggedInServer>
+	{
+		private readonly LoggedInServer server;
+
+		public SchoolFileSyncTests(LoggedInServer server)
+		{
+			this.server = server;
+		}
+
+		[Fact]
+		public void SyncAddsMovesAndDeletesThePupilsOfTheSchoolFiles()
+		{
+			string teachers = Path.Combine(server.Folder, "teachers.csv"), pupils = Path.Combine(server.Folder, "pupils.csv");
+			File.WriteAllLines(teachers, new[] { "Name;Vorname;Name_Komplett", "Müller;Thomas;Müller, Thomas" });
+			// Lisa (synchronised before) moves from 5a into 6a, Tom is new, Max is no longer in the file
+			File.WriteAllLines(pupils, new[] { "Name;Vorname;Klasse;Geburtsdatum;Klassenlehrer", "Meier;Lisa;6a;14.03.2014;Müller, Thomas", "Neu;Tom;6a;01.02.2014;Müller, Thomas" });
+			MainForm form = AdminClientTests.OpenAdministration();
+			LusdSynchronizeSelection sync = new LusdSynchronizeSelection();
+			AdminClientTests.Get<TextBox>(sync, "TeacherFilePathTextBox").Text = teachers;
+			AdminClientTests.Get<TextBox>(sync, "PupilsFilePathTextBox").Text = pupils;
+			string deleteQuestion = WebweaverResources.GetString("Admin.LusdSynchronizeSelectionForm.DeleteAllPersonsQuestion.Title");
+
+			// the lists of new, changed and deleted persons taken as offered, the deletion confirmed,
+			// the password list not saved; the progress forms end by themselves
+			using (new DialogAnswerer(dialog =>
+			{
+				Control[] ok = dialog.Controls.Find("OKButton", true);
+				if (ok.Length > 0)
+				{
+					((Button)ok[0]).PerformClick();
+				}
+				else if (!(dialog is SynchronizeInformationProgress || dialog is SynchronizeProgress))
+				{
+					dialog.DialogResult = dialog.Text == deleteQuestion ? DialogResult.Yes : DialogResult.OK;
+				}
+			}))
+			{
+				AdminClientTests.Click(sync, "OKButtonClick");
+			}
+			form.Dispose();
+			Plugin.PluginClass.AdminForm = null;
+
+			Assert.Equal("Tom.Neu.01_02_2014", AdminClientTests.ServerUser("tom.neu@example.org")["uid"]);
+			Assert.Null(AdminClientTests.ServerUser("max.schulz@example.org"));
+			List<string> lisaIn = ((ArrayList)AdminClientTests.ServerUser("lisa.meier@example.org")["member"]).Cast<Hashtable>().Select(group => (string)group["login"]).ToList();
+			Assert.Contains("6a@example.org", lisaIn);
+			Assert.DoesNotContain("class5a@example.org", lisaIn);
 		}
 	}
 }
