@@ -243,6 +243,7 @@ namespace AdminClient
                         MessageBox.Show(MideTec.WebweaverErrorMessages.GetErrorMessage((String)newUserWebServiceResult.GetParameterValueFromHashTable("error")), MideTec.WebweaverResources.GetString("Admin.ConnectionFailure.Title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                     }
 
+                    DialogResult = DialogResult.Abort;
                     // Within this method, the status bar is reset only on the non-success branch.
                     Plugin.PluginClass.GetAdminForm().MainStatusBar.Text = MideTec.WebweaverResources.GetString("Admin.Ready.Text");
                 }
@@ -251,16 +252,15 @@ namespace AdminClient
             {
                 Cursor.Current = Cursors.Default;
                 MessageBox.Show(MideTec.WebweaverResources.GetString("Admin.ConnectionFailure.Text"), MideTec.WebweaverResources.GetString("Admin.ConnectionFailure.Title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                DialogResult = DialogResult.Abort;
             }
             #endregion
 
 
             Cursor.Current = Cursors.Default;
 
-            // The dialog closes with Abort after every attempt past the empty check, whether the
-            // join succeeded, failed or threw. Callers get the new user through
-            // MainForm.AddWebweaverUser, not from this value.
-            DialogResult = DialogResult.Abort;
+            // A successful join keeps the OK of the button, so the caller redraws the list with the
+            // user added through MainForm.AddWebweaverUser; a failed one closes with Abort.
             Close();
         }
 
