@@ -658,8 +658,9 @@ namespace AdminClient
           MessageBox.Show(MideTec.WebweaverResources.GetString("Admin.DefaultRightsInGroupOrClassesForm.ErrorOnChangingRights.Text"), MideTec.WebweaverResources.GetString("Admin.DefaultRightsInGroupOrClassesForm.ErrorOnChangingRights.Title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
         }
       }
-      // The form is hidden rather than closed, and DoEvents lets the owner repaint at once.
-      Hide();
+      // Close ends the modal dialog (Mono keeps a hidden modal form running and the main window
+      // blocked), and DoEvents lets the owner repaint at once.
+      Close();
       Application.DoEvents();
     }
 
