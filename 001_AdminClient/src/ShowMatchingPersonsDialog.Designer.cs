@@ -109,6 +109,7 @@ namespace AdminClient
 		    // 
 		    // DismissButton
 		    // 
+		    this.DismissButton.DialogResult = System.Windows.Forms.DialogResult.Cancel;
 		    this.DismissButton.Location = new System.Drawing.Point(357, 481);
 		    this.DismissButton.Name = "DismissButton";
 		    this.DismissButton.Size = new System.Drawing.Size(111, 23);
