@@ -8,17 +8,31 @@ namespace MideTec
 	/// </summary>
 	public class FileLock
 	{
+		// Mono keeps the share mode within one process: other programs see the lock of this byte
+		// far behind the end of the file, which hinders no reader
+		private const long LockedByte = int.MaxValue;
+
+		// the profile file this program holds (not opened again: closing another handle of the file
+		// would end the lock of this process)
+		private static string lockedPath;
+
 		private FileStream lockedFile;
 
 		/// <summary>
-		/// true when the file is held open by a FileLock (it cannot be opened exclusively)
+		/// true when the file is held by a FileLock of this or another running program
 		/// </summary>
 		public static bool IsLocked(string path)
 		{
+			if (Path.GetFullPath(path) == lockedPath)
+			{
+				return true;
+			}
 			try
 			{
-				using (new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.None))
+				using (FileStream file = new FileStream(path, FileMode.Open, FileAccess.ReadWrite, FileShare.None))
 				{
+					file.Lock(LockedByte, 1);
+					file.Unlock(LockedByte, 1);
 				}
 				return false;
 			}
@@ -37,7 +51,9 @@ namespace MideTec
 			string path = WebweaverConfigurationClass.ConfigFileStorePath + "profiles" + WebweaverResources.directorySeparator + username + ".xml";
 			if (File.Exists(path))
 			{
-				lockedFile = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.Read);
+				lockedFile = new FileStream(path, FileMode.Open, FileAccess.ReadWrite, FileShare.Read);
+				lockedFile.Lock(LockedByte, 1);
+				lockedPath = Path.GetFullPath(path);
 			}
 		}
 
@@ -47,6 +63,7 @@ namespace MideTec
 			{
 				lockedFile.Close();
 				lockedFile = null;
+				lockedPath = null;
 			}
 		}
 	}

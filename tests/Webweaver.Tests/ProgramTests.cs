@@ -1,10 +1,15 @@
 // Tests of the program's own jobs (008_Webweaver): configuration, profiles, host lookup, login,
-// keep-alive and logout against the stand-in server, module loading, server replies, update check.
+// keep-alive and logout against the stand-in server, module loading, server replies, update check,
+// profile edit, profile lock seen by a second program, options round trip, own server profile.
 using System;
 using System.CodeDom.Compiler;
 using System.Collections;
+using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using Microsoft.CSharp;
 using MideTec;
 using PriveTix;
@@ -96,6 +101,100 @@ namespace Webweaver.Tests
 				Assert.True(authentification.Logout());
 				Assert.False(authentification.IsInSystem);
 				Assert.False(FileLock.IsLocked(profileFile));
+			}
+		}
+
+		[Fact]
+		public void EditingAProfileShowsItsStoredPassword()
+		{
+			ServerAuthentification.WriteProfile("anna@example.org", "127.0.0.1:1", "anna@example.org", "secret", string.Empty);
+
+			// the profile manager's "Edit ..." opens the dialog with the profile read from its file
+			using (NewProfileDialog dialog = new NewProfileDialog("anna@example.org"))
+			{
+				Assert.Equal("secret", ((TextBox)Member(dialog, "PasswordTextBox")).Text);
+			}
+			// the file is closed again: the profile can be saved
+			ServerAuthentification.WriteProfile("anna@example.org", "127.0.0.1:1", "anna@example.org", "new", string.Empty);
+			Configuration.GetUserProfile("anna@example.org");
+			Assert.Equal("new", Configuration.password);
+		}
+
+		[Fact]
+		public void AnotherRunningProgramSeesTheProfileInUse()
+		{
+			string profileFile = Path.Combine(folder, "profiles", "anna@example.org.xml");
+			ServerAuthentification.WriteProfile("anna@example.org", "127.0.0.1:1", "anna@example.org", "secret", string.Empty);
+			// a second program asks FileLock.IsLocked at its start
+			string program = Path.Combine(folder, "second.exe");
+			CompilerParameters parameters = new CompilerParameters(new string[] { typeof(FileLock).Assembly.Location }, program);
+			parameters.GenerateExecutable = true;
+			Assert.Empty(new CSharpCodeProvider().CompileAssemblyFromSource(parameters, "class P { static void Main(string[] a) { System.Console.Write(MideTec.FileLock.IsLocked(a[0])); } }").Errors);
+			File.Copy(typeof(FileLock).Assembly.Location, Path.Combine(folder, Path.GetFileName(typeof(FileLock).Assembly.Location)));
+			FileLock profileLock = new FileLock();
+
+			profileLock.LockProfileFile("anna@example.org");
+
+			Assert.True(FileLock.IsLocked(profileFile));
+			Assert.Equal("True", RunProgram(program, profileFile));
+			profileLock.UnLockFile();
+			Assert.Equal("False", RunProgram(program, profileFile));
+		}
+
+		[Fact]
+		public void OptionsAreSavedAndReadAgain()
+		{
+			Directory.CreateDirectory(Path.Combine(folder, ".config", "RendaVio", "profiles"));
+			WebweaverConfigurationClass.applicationPath = AppDomain.CurrentDomain.BaseDirectory;
+			WebweaverResources.ProgramLanguage = "German";
+			Configuration.AutoLogin = true;
+			Configuration.autoStartProfile = "anna@example.org";
+			Configuration.ShowOnlyUnreadSystemMessages = true;
+			// proxy settings (ProxySettings dialog)
+			WebweaverConfigurationClass.UseNoProxyServer = false;
+			WebweaverConfigurationClass.proxyServerURL = "proxy.example.org";
+			WebweaverConfigurationClass.proxyServerPort = 3128;
+
+			Configuration.SaveWebWeaverConfiguration();
+
+			ConfigurationClass.WebweaverConfiguration = new ConfigurationClass();
+			WebweaverResources.ProgramLanguage = "English";
+			WebweaverConfigurationClass.proxyServerURL = string.Empty;
+			WebweaverConfigurationClass.proxyServerPort = 0;
+			Configuration.GetWebweaverConfiguration();
+			Assert.Equal("German", WebweaverResources.ProgramLanguage);
+			Assert.True(Configuration.AutoLogin);
+			Assert.Equal("anna@example.org", Configuration.profile);
+			Assert.True(Configuration.ShowOnlyUnreadSystemMessages);
+			Assert.False(WebweaverConfigurationClass.UseNoProxyServer);
+			Assert.Equal("proxy.example.org", WebweaverConfigurationClass.proxyServerURL);
+			Assert.Equal(3128, WebweaverConfigurationClass.proxyServerPort);
+			WebweaverResources.ProgramLanguage = "English";
+		}
+
+		[Fact]
+		public void OwnServerProfileIsShownAndSaved()
+		{
+			using (StandInServer server = new StandInServer())
+			{
+				TestProgram.LogIn(server, "admin@example.org");
+				Dictionary<string, string> profile;
+				using (ShowProfile show = new ShowProfile())
+				{
+					profile = (Dictionary<string, string>)Member(show, "profiles");
+				}
+				Assert.Equal("Anna Admin", profile["fullname"]);
+
+				using (EditProfile edit = new EditProfile(profile))
+				{
+					((TextBox)Member(edit, "HomeTextBox")).Text = "Musterstadt";
+					typeof(EditProfile).GetMethod("OKButtonClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(edit, new object[] { null, EventArgs.Empty });
+					Assert.Equal(DialogResult.OK, edit.DialogResult);
+				}
+				using (ShowProfile show = new ShowProfile())
+				{
+					Assert.Equal("Musterstadt", ((Dictionary<string, string>)Member(show, "profiles"))["homecity"]);
+				}
 			}
 		}
 
@@ -193,6 +292,24 @@ namespace Webweaver.Tests
 			Assert.True(update.IsUpdateNeeded("4.0.1.3.1"));
 			WebweaverConfigurationClass.clientVersion = "4.0.1.3.2";
 			Assert.False(update.IsUpdateNeeded("4.0.1.3.1"));
+		}
+
+		private static object Member(object form, string name)
+		{
+			return form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+		}
+
+		private static string RunProgram(string program, string argument)
+		{
+			ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + program + "\" \"" + argument + "\"");
+			start.UseShellExecute = false;
+			start.RedirectStandardOutput = true;
+			using (Process process = Process.Start(start))
+			{
+				string output = process.StandardOutput.ReadToEnd();
+				process.WaitForExit();
+				return output;
+			}
 		}
 
 		/// <summary>

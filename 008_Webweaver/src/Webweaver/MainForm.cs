@@ -349,6 +349,8 @@ namespace Webweaver
 					try
 					{
 						bool wasRunning = WebweaverPlugins.PluginList[i].PluginStatus;
+						// InitPlugin builds the module's settings page anew: keep what was entered on it
+						WebweaverPlugins.PluginList[i].SavePluginSettings();
 						if (wasRunning)
 						{
 							WebweaverPlugins.StartPlugin(i);

@@ -28,7 +28,7 @@ namespace Webweaver
 		private Label LoginLabel;
 
 		// Ausdruck zur Variablenverschlüsselung
-		private const string keyForCrypting = "ENCRYPTION_KEY_PLACEHOLDER";
+		private const string keyForCrypting = "YOUR_PROFILE_ENCRYPTION_KEY";
 
 		public string newProfileName = string.Empty;
 

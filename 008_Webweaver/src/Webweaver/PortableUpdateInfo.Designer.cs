@@ -47,6 +47,7 @@ namespace Webweaver
 			this.PortableDownloadLinkLabel.LinkClicked +=
 				new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.PortableDownloadLinkLabelLinkClicked);
 			
+			this.OKButton.DialogResult = System.Windows.Forms.DialogResult.OK;
 			this.OKButton.Location = new System.Drawing.Point(144, 128);
 			this.OKButton.Name = "OKButton";
 			this.OKButton.Size = new System.Drawing.Size(88, 23);

@@ -263,7 +263,7 @@ namespace Webweaver
               }
               else if (WebweaverConfigurationClass.osVersion == "UNIX" || WebweaverConfigurationClass.osVersion == "MacOS")
               {
-                checkPath = WebweaverConfigurationClass.ConfigFileStorePath + "profiles";
+                checkPath = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "/RendaVio/profiles";
 
                 if (!Directory.Exists(checkPath))
                 {

@@ -50,6 +50,7 @@ namespace Webweaver
 			this.ValueColumnHeader.Text = "";
 			this.ValueColumnHeader.Width = 209;
 			
+			this.OKButton.DialogResult = System.Windows.Forms.DialogResult.OK;
 			this.OKButton.Location = new System.Drawing.Point(130, 415);
 			this.OKButton.Name = "OKButton";
 			this.OKButton.Size = new System.Drawing.Size(102, 23);
