@@ -187,6 +187,7 @@ namespace AdminClient.Tests
 			Assert.Equal(DialogResult.OK, dialog.DialogResult);
 			Assert.Equal("Nina Neu", ServerUser("nina.neu@example.org")["fullname"]);
 			Assert.Contains(MainForm.WebweaverUserList, user => user.Login == "nina.neu@example.org");
+			Assert.Equal(Convert.ToInt64(ServerUser("nina.neu@example.org")["forum_quota"]), Member("nina.neu@example.org").ForumQuota);
 			string state = File.ReadAllText(Path.Combine(server.Server.DataFolder, "state.xml"));
 			Assert.Contains("<Subject>Your school account</Subject>", state);
 			Assert.Contains("Hello Nina Neu" + Environment.NewLine + "Login nina.neu@example.org", state.Replace("&#xD;", "").Replace("\r", ""));
@@ -268,13 +269,49 @@ namespace AdminClient.Tests
 		}
 
 		[Fact]
-		public void ExternalMemberLeavesTheInstitution()
+		public void ExternalMemberLeavesAndJoinsAgainThroughTheMenu()
 		{
 			MainForm form = OpenAdministration();
+			Select(form, "eva.extern@other.example");
+			answer = dialog => dialog.DialogResult = DialogResult.OK;
 
-			Assert.True(form.EraseExternalUsers(new List<string> { "eva.extern@other.example" }, 1));
+			Click(form, "EraseExternalMemberItemClicked");
 
 			Assert.DoesNotContain(((ArrayList)ServerUser("eva.extern@other.example")["member"]).Cast<Hashtable>(), group => (string)group["login"] == School);
+			answer = dialog =>
+			{
+				Get<TextBox>(dialog, "NewExternalUserLoginNameTextBox").Text = "eva.extern@other.example";
+				Get<Button>(dialog, "OKButton").PerformClick();
+			};
+
+			Click(form, "AddExternalMemberItemClicked");
+
+			Assert.Contains(((ArrayList)ServerUser("eva.extern@other.example")["member"]).Cast<Hashtable>(), group => (string)group["login"] == School);
+			Assert.Contains(Get<ListView>(form, "memberListView").Items.Cast<ListViewItem>(), item => item.SubItems[1].Text == "eva.extern@other.example");
+		}
+
+		[Fact]
+		public void ReadOnlyRightDeleteOfOneselfAndADuplicateLoginEndInTheProgramsMessages()
+		{
+			MainForm form = OpenAdministration();
+			MainForm.AdminRightInActualInstitution = "admin";
+
+			Click(form, "NewMemberMenuItemClicked");
+
+			Assert.Equal(WebweaverResources.GetString("Admin.NotCorrectRightForFunction.Title"), Assert.Single(answered).Text);
+			Assert.False(form.DeleteUser(Member(LoggedInServer.Login)));
+			Assert.Equal(2, answered.Count);
+			Assert.NotNull(ServerUser(LoggedInServer.Login));
+			AddNewMember dialog = new AddNewMember();
+			Get<TextBox>(dialog, "LoginTextBox").Text = "s.schmidt";
+			Get<TextBox>(dialog, "FullNameTextBox").Text = "Second Schmidt";
+			Get<TextBox>(dialog, "PasswordTextBox").Text = "secret1";
+
+			Click(dialog, "OKButtonClick");
+
+			Assert.Equal(3, answered.Count);
+			Assert.NotEqual(DialogResult.OK, dialog.DialogResult);
+			Assert.Equal("Sabine Schmidt", ServerUser("s.schmidt@example.org")["fullname"]);
 		}
 
 		[Fact]
