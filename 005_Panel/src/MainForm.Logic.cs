@@ -865,9 +865,11 @@ namespace Panel
 			ListViewItem item = fileListView.Items[e.Item];
 			// The list is shown again from the changed data, not from the edited label.
 			e.CancelEdit = true;
-			if (string.IsNullOrEmpty(e.Label) || e.Label == item.Text)
+			// Under Mono the Enter that ends the edit stays in the label as a line break.
+			string label = e.Label == null ? null : e.Label.TrimEnd('\r', '\n');
+			if (string.IsNullOrEmpty(label) || label == item.Text)
 				return;
-			if (FileEntry.ChangeFileName(SelectedFolderLogin, item.Name, e.Label))
+			if (FileEntry.ChangeFileName(SelectedFolderLogin, item.Name, label))
 				BeginInvoke(new MethodInvoker(delegate { ShowFiles(IdOfCurrentShowedFolder); }));
 		}
 
