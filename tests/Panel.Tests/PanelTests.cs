@@ -257,6 +257,56 @@ namespace Panel.Tests
 		}
 
 		[Fact]
+		public void AnOpenedFileIsWrittenBackAsTheOnlyVersion()
+		{
+			// An "open" program on the search path, as a desktop has one
+			string bin = Path.Combine(folder, "bin");
+			Directory.CreateDirectory(bin);
+			System.IO.File.WriteAllText(Path.Combine(bin, "open"), "#!/bin/sh\n");
+			System.Diagnostics.Process.Start("chmod", "+x \"" + Path.Combine(bin, "open") + "\"").WaitForExit();
+			string path = Environment.GetEnvironmentVariable("PATH");
+			Environment.SetEnvironmentVariable("PATH", bin + Path.PathSeparator + path);
+			try
+			{
+				using (StandInServer server = new StandInServer())
+				{
+					MainForm form = Open(server);
+					Upload(form, "notes.txt", "board notes");
+					form.OpenFile(File(form, Login, "notes.txt"));
+					WaitFor(() => DownloadThread.SingleDownloadThread == null);
+					ThreadObject watcher = MainForm.FileCheckList.Single();
+					watcher.FileTimer.Dispose();
+					// the first check finds the file free again (the opener has it no longer)
+					FileChangeCheck.DoThread(watcher);
+
+					System.IO.File.WriteAllText(watcher.FilePath, "board notes of Monday");
+					System.IO.File.SetLastWriteTime(watcher.FilePath, DateTime.Now.AddMinutes(1));
+					Answer(() => FileChangeCheck.DoThread(watcher), dialog =>
+					{
+						((SaveNewVersion)dialog).KeepOnlyNewestVersionCheckBox.Checked = true;
+						Press(dialog, DialogResult.OK);
+					});
+					WaitFor(() => UploadThread.singleUploadThread == null);
+					watcher.FileTimer.Dispose();
+					Assert.Equal(new[] { "notes.txt" }, Listed(form));
+
+					form.SetForm();
+					string target = Path.Combine(folder, "download");
+					Directory.CreateDirectory(target);
+					new DownloadThread(Login, new List<string> { File(form, Login, "notes.txt").Id }, target);
+					WaitFor(() => DownloadThread.SingleDownloadThread == null);
+					Assert.Equal("board notes of Monday", System.IO.File.ReadAllText(Path.Combine(target, "notes.txt")));
+				}
+			}
+			finally
+			{
+				Environment.SetEnvironmentVariable("PATH", path);
+				MainForm.FileCheckList.Clear();
+				MainForm.OpenFileList.Clear();
+			}
+		}
+
+		[Fact]
 		public void FilesAreRenamedDescribedMovedAndDeleted()
 		{
 			using (StandInServer server = new StandInServer())
@@ -265,7 +315,8 @@ namespace Panel.Tests
 				FolderEntry archive = FolderEntry.CreateFolder(form.IdOfCurrentShowedFolder, Login, "Archive", string.Empty);
 				string id = Upload(form, "notes.txt", "board notes");
 
-				Call(form, "FileListViewAfterLabelEdit", form, new LabelEditEventArgs(form.GetFileListView().Items.IndexOfKey(id), "lesson.txt"));
+				// the label as Mono's editor hands it on after Enter
+				Call(form, "FileListViewAfterLabelEdit", form, new LabelEditEventArgs(form.GetFileListView().Items.IndexOfKey(id), "lesson.txt\n"));
 				WaitFor(() => Listed(form).SequenceEqual(new[] { "lesson.txt" }));
 
 				SelectFile(form, "lesson.txt");
@@ -374,6 +425,61 @@ namespace Panel.Tests
 				information.SetForm();
 				Assert.Equal("Total: " + StringHandler.GetSizeLabel(string.Empty, 100L * 1024 * 1024), Field<Label>(information, "MaxQoutaLabel").Text);
 				Assert.Equal("Right: manage", Field<Label>(information, "MemberRightLabel").Text);
+			}
+		}
+
+		[Fact]
+		public void ChangingTheRightsOfAFolderKeepsItsSubfolders()
+		{
+			using (StandInServer server = new StandInServer())
+			{
+				MainForm form = Open(server);
+				FolderEntry lesson = FolderEntry.CreateFolder(form.IdOfCurrentShowedFolder, Login, "Lesson", string.Empty);
+				FolderEntry.CreateFolder(lesson.Id, Login, "Pictures", string.Empty);
+				form.SetForm();
+				Assert.True(FolderEntry.ChangeReadableOrWriteable(Login, lesson.Id, false, true));
+				Assert.False(form.FileInformation.allFolders.Single(f => f.Id == lesson.Id).Readable);
+				Call(form, "ShowFolderTree", Login, lesson.Id);
+				Assert.Equal("Lesson", Node(form, "Pictures").Parent.Text);
+			}
+		}
+
+		[Fact]
+		public void UploadsBeyondTheQuotaOrWithoutWriteRightAndPanelsThatCannotBeMadeAreRefused()
+		{
+			using (StandInServer server = new StandInServer())
+			{
+				MainForm form = Open(server);
+				string file = Path.Combine(folder, "notes.txt");
+				System.IO.File.WriteAllText(file, "board notes");
+
+				// The school's quota has room for 5 more bytes
+				QuotaEntry quota = form.FileInformation.quotaList.Single(q => q.Login == School);
+				new WebServiceCaller().RequestFunctionFromWebServiceResultObject(new string[][][] {
+					DataTypes.SetSession(ConfigurationClass.WebweaverConfiguration.sessionId), DataTypes.SetOptions(string.Empty), DataTypes.SetFocus("administration", School),
+					new string[][] { new[] { "method", "set_user" }, new[] { "login", School }, new[] { "file_quota", (quota.UsedQuota + 5).ToString() } } });
+				form.folderTreeView.SelectedNode = Node(form, "Example School");
+				Answer(() =>
+				{
+					new UploadThread(file, School, form.IdOfCurrentShowedFolder, string.Empty, -99, false);
+					WaitFor(() => UploadThread.singleUploadThread == null);
+				}, dialog => Press(dialog, DialogResult.OK));
+				Assert.Null(File(form, School, "notes.txt"));
+
+				// Lisa may only read in the school and the class; the class has no panel folder yet
+				TestProgram.LogIn(server, "lisa.meier@example.org");
+				string message = null;
+				Answer(() => form.SetForm(), dialog => { message = dialog.Text; Press(dialog, DialogResult.OK); });
+				Assert.Equal(WebweaverResources.GetString("Messenger.ConnectionFailure.Title"), message);
+				Assert.Equal(new[] { "Lisa Meier", "Example School", "Chess club" }, form.folderTreeView.Nodes.Cast<TreeNode>().Select(n => n.Text));
+				form.folderTreeView.SelectedNode = Node(form, "Example School");
+				Answer(() =>
+				{
+					new UploadThread(file, School, form.IdOfCurrentShowedFolder, string.Empty, -99, false);
+					WaitFor(() => UploadThread.singleUploadThread == null);
+				}, dialog => { message = dialog.Text; Press(dialog, DialogResult.OK); });
+				Assert.Equal(WebweaverResources.GetString("Filestorage.NoWriteableRightForFileAvaiable.Title"), message);
+				Assert.Null(File(form, School, "notes.txt"));
 			}
 		}
 
