@@ -286,7 +286,7 @@ namespace StandInServer
 			Match version = Regex.Match(userAgent, @"Desktop (\S+)");
 			c.Reply["user"] = new Hash { { "login", user.Login }, { "name_hr", user.Name }, { "type", user.Type }, { "base_rights", List(user.BaseRights) } };
 			c.Reply["member"] = MemberList(user);
-			c.Reply["client_version"] = version.Success ? version.Groups[1].Value : "";
+			c.Reply["client_version"] = store.ClientVersion != "" ? store.ClientVersion : version.Success ? version.Groups[1].Value : "";
 			c.Reply["client_url"] = "";
 			c.Reply["custom_skinning_url"] = "";
 			c.Reply["custom_translations_url"] = "";

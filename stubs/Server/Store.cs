@@ -108,6 +108,8 @@ namespace StandInServer
 		public List<QuickMessage> QuickMessages = new List<QuickMessage>();
 		public List<SystemMessage> SystemMessages = new List<SystemMessage>();
 		public List<Mail> Mails = new List<Mail>();
+		// the client version the server offers at login (client_version); empty: the version of the client that logs in
+		public string ClientVersion = "";
 
 		[XmlIgnore]
 		public string Folder;
