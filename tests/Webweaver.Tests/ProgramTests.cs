@@ -1,6 +1,6 @@
 // Tests of the program's own jobs (008_Webweaver): configuration, profiles, host lookup, login,
 // keep-alive and logout against the stand-in server, module loading, server replies, update check,
-// profile edit, profile lock seen by a second program, options round trip, own server profile.
+// profile edit, profile lock seen by a second program, options round trip, own server profile, refused login.
 using System;
 using System.CodeDom.Compiler;
 using System.Collections;
@@ -195,6 +195,35 @@ namespace Webweaver.Tests
 				{
 					Assert.Equal("Musterstadt", ((Dictionary<string, string>)Member(show, "profiles"))["homecity"]);
 				}
+			}
+		}
+
+		[Fact]
+		public void AWrongPasswordIsRefusedWithAMessage()
+		{
+			using (StandInServer server = new StandInServer())
+			{
+				ServerAuthentification.WriteProfile("admin@example.org", server.Address, "admin@example.org", "wrong", string.Empty);
+				Configuration.GetUserProfile("admin@example.org");
+				Configuration.UseHTTPSConnection = false;
+				string message = null;
+				// the user reads the program's message and presses OK
+				Timer answer = new Timer { Interval = 200 };
+				answer.Tick += delegate
+				{
+					foreach (Form form in Application.OpenForms.Cast<Form>().Where(form => form.Modal).ToList())
+					{
+						message = form.Text;
+						form.DialogResult = DialogResult.OK;
+					}
+				};
+				answer.Start();
+
+				ConfigurationClass.SingleServerAuthentification.Login();
+
+				answer.Stop();
+				Assert.False(ConfigurationClass.SingleServerAuthentification.IsInSystem);
+				Assert.Equal(WebweaverResources.GetString("ServerAuthentification.ConnectionError.Title"), message);
 			}
 		}
 
