@@ -28,6 +28,8 @@ namespace ExcelLibrary.SpreadSheet
 						for (int i = 0; i < reader.FieldCount; i++)
 						{
 							object value = reader.GetValue(i);
+							// a date cell as its Excel day number, which the readers turn into a date
+							if (value is DateTime) value = ((DateTime)value).ToOADate();
 							if (value != null)
 							{
 								row.cells[i] = new Cell(Convert.ToString(value));

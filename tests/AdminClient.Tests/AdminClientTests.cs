@@ -588,5 +588,40 @@ namespace AdminClient.Tests
 			Assert.Contains("6a@example.org", lisaIn);
 			Assert.DoesNotContain("class5a@example.org", lisaIn);
 		}
+
+		[Fact]
+		public void PupilFileAsExcel2003GivesThePupilsWithTheirBirthdays()
+		{
+			string teachers = Path.Combine(server.Folder, "teachers.csv"), pupils = Path.Combine(server.Folder, "pupils.xls");
+			File.WriteAllLines(teachers, new[] { "Name;Vorname;Name_Komplett", "Müller;Thomas;Müller, Thomas" });
+			NPOI.HSSF.UserModel.HSSFWorkbook book = new NPOI.HSSF.UserModel.HSSFWorkbook();
+			NPOI.SS.UserModel.ISheet sheet = book.CreateSheet("Schüler");
+			NPOI.SS.UserModel.ICellStyle dateStyle = book.CreateCellStyle();
+			dateStyle.DataFormat = book.CreateDataFormat().GetFormat("dd.mm.yyyy");
+			// Lisa's birthday as a date cell, Tom's as text
+			object[][] rows = { new object[] { "Name", "Vorname", "Klasse", "Geburtsdatum", "Klassenlehrer" },
+				new object[] { "Meier", "Lisa", "6a", new DateTime(2014, 3, 14), "Müller, Thomas" }, new object[] { "Neu", "Tom", "6a", "01.02.2014", "Müller, Thomas" } };
+			for (int i = 0; i < rows.Length; i++)
+			{
+				NPOI.SS.UserModel.IRow row = sheet.CreateRow(i);
+				for (int j = 0; j < 5; j++)
+				{
+					NPOI.SS.UserModel.ICell cell = row.CreateCell(j);
+					if (rows[i][j] is DateTime) { cell.SetCellValue((DateTime)rows[i][j]); cell.CellStyle = dateStyle; }
+					else cell.SetCellValue((string)rows[i][j]);
+				}
+			}
+			using (FileStream stream = File.Create(pupils)) book.Write(stream);
+
+			// a faulty row ends in a message box
+			using (new DialogAnswerer(dialog => dialog.Close()))
+			{
+				Assert.True(LusdTeacher.ReadTeacherItemsFromFile(teachers, true));
+				Assert.True(LusdPupil.ReadPupilItemsFromFile(pupils, true));
+			}
+
+			Assert.Equal(new[] { "Lisa.Meier.14_03_2014", "Tom.Neu.01_02_2014" }, LusdPupil.LusdPupilDictionary.Keys.OrderBy(key => key));
+			Assert.Equal("6a", LusdPupil.LusdPupilDictionary["Lisa.Meier.14_03_2014"].LusdClass.ClassName);
+		}
 	}
 }
