@@ -158,7 +158,8 @@ namespace StandInServer
 				}
 			}
 			c.Reply["users"] = users;
-			c.Reply["admin_types"] = new List<object>(Array.ConvertAll(AdminTypes, t => (object)t));
+			// the client adds the external members' role (99) to this list itself
+			c.Reply["admin_types"] = new List<object>(Array.ConvertAll(Array.FindAll(AdminTypes, t => t != 99), t => (object)t));
 		}
 
 		void GetUser(Call c)

@@ -330,6 +330,7 @@ namespace StandInServer
 			{
 				Defaults.Add(new Default { Owner = school, Kind = "member_rights", Type = groupType, MemberType = 0, Rights = new List<string> { "files_admin", "client_admin", "members", "messenger" } });
 				Defaults.Add(new Default { Owner = school, Kind = "member_rights", Type = groupType, MemberType = 1, Rights = new List<string>(readRights) });
+				Defaults.Add(new Default { Owner = school, Kind = "member_rights", Type = groupType, MemberType = 2, Rights = new List<string>(readRights) });
 			}
 
 			Mappings.Add(new Mapping { Owner = school, Id = 1, Name = "Mathematics", Type = 0, SubType = 1 });
