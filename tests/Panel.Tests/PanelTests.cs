@@ -429,6 +429,34 @@ namespace Panel.Tests
 		}
 
 		[Fact]
+		public void NotificationsOfFilesFoldersAndThePanelAreKept()
+		{
+			using (StandInServer server = new StandInServer())
+			{
+				MainForm form = Open(server);
+				// Own notifications are not listed in the own panel: the school's panel
+				form.folderTreeView.SelectedNode = Node(form, "Example School");
+				string id = Upload(form, "notes.txt", "board notes");
+				FolderEntry lesson = FolderEntry.CreateFolder(form.IdOfCurrentShowedFolder, School, "Lesson", string.Empty);
+				Assert.True(FileEntry.AddFileNotificationLogin(School, id, "t.mueller@example.org"));
+				Assert.True(FileEntry.ChangeFileNotification(id, School, true));
+				Assert.True(FolderEntry.AddFolderNotificationLogin(School, lesson.Id, "s.schmidt@example.org"));
+				// the panel's notification dialog reads the settings first
+				Assert.NotNull(WebweaverFileInformation.GetRootNotificationSettings(School));
+				Assert.True(WebweaverFileInformation.AddNotificationLogin(School, "lisa.meier@example.org"));
+				Assert.True(WebweaverFileInformation.ChangeNotification(School, true));
+
+				form.SetForm();
+				Assert.Equal("t.mueller@example.org", File(form, School, "notes.txt").DownloadNotificationsList.Single().Login);
+				Assert.Equal(1, File(form, School, "notes.txt").OwnerDownloadNotification);
+				Assert.Equal("s.schmidt@example.org", form.FileInformation.allFolders.Single(f => f.Id == lesson.Id).UploadNotificationsList.Single().Login);
+				RootNotification root = WebweaverFileInformation.GetRootNotificationSettings(School);
+				Assert.Equal(1, root.uploadNotificationForMe);
+				Assert.Equal("lisa.meier@example.org", root.notificationList.Single().Login);
+			}
+		}
+
+		[Fact]
 		public void ChangingTheRightsOfAFolderKeepsItsSubfolders()
 		{
 			using (StandInServer server = new StandInServer())
