@@ -34,8 +34,8 @@ namespace PimSync {
         #region string filePath
 
         /// <summary>
-        /// Each user login gets its own entries file, so the file name is fixed from the configured
-        /// username when the class is first used.
+        /// Each user login gets its own entries file; SetPathToDataBaseFile sets the name from the
+        /// configured username at every login.
         /// </summary>
         public static string filePath = WebweaverConfigurationClass.ConfigFileStorePath + "pimsync_entries_" + WebweaverConfiguration.username + ".xml";
 
@@ -78,14 +78,25 @@ namespace PimSync {
         #region public static bool SetPathToDataBaseFile
 
         /// <summary>
-        /// Opens the file for read and write and lets other processes read it, creating the file if
-        /// it is missing. Returns false if it cannot be opened, for example when another handle
-        /// holds it without sharing. Clearing entrysRead makes the next read parse the file again.
+        /// Sets the path to the file of the logged in user, opens it for read and write and lets
+        /// other processes read it, creating the file if it is missing. Returns false if it cannot
+        /// be opened or locked, for example when another handle or program holds it. Clearing entrysRead makes the next read parse the file again.
         /// </summary>
         public static bool SetPathToDataBaseFile()
         {
             try {
-                dbFileStream = new FileStream(filePath, FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.Read);
+                filePath = WebweaverConfigurationClass.ConfigFileStorePath + "pimsync_entries_" + WebweaverConfiguration.username + ".xml";
+                FileStream stream = new FileStream(filePath, FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.Read);
+                try {
+                    // Mono keeps share modes within one process: the lock of a byte far behind the
+                    // end of the file shows the database as used to another running program too.
+                    stream.Lock(int.MaxValue, 1);
+                }
+                catch (IOException) {
+                    stream.Dispose();
+                    return false;
+                }
+                dbFileStream = stream;
                 entrysRead = false;
                 return true;
             }
@@ -434,7 +445,7 @@ namespace PimSync {
 
         /// <summary>
         /// Writes the file if anything changed, otherwise only releases the handle. With bLock the
-        /// file is then reopened for reading with no sharing, which keeps other processes out until
+        /// file is then reopened with no sharing and locked, which keeps other processes out until
         /// the next call. Without bLock the cache is dropped so the next read parses the file
         /// again.
         /// </summary>
@@ -460,7 +471,8 @@ namespace PimSync {
             if (bLock) {
                 try {
                     // Returns false when the lock cannot be taken, even if the write succeeded.
-                    dbFileStream = new FileStream(filePath, FileMode.OpenOrCreate, FileAccess.Read, FileShare.None);
+                    dbFileStream = new FileStream(filePath, FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.None);
+                    dbFileStream.Lock(int.MaxValue, 1);
                 }
                 catch (Exception) {
                     return false;

@@ -200,6 +200,37 @@ namespace PimSync.Tests
 		}
 
 		[Fact]
+		public void TheSyncDatabaseOfTheLoginIsRefusedWhileAnotherProgramUsesIt()
+		{
+			string message = null;
+			System.Windows.Forms.Timer answer = new System.Windows.Forms.Timer { Interval = 200 };
+			answer.Tick += (sender, e) =>
+			{
+				foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+				{
+					message = form.Text;
+					form.DialogResult = DialogResult.OK;
+				}
+			};
+			using (new FileStream(Path.Combine(folder, "pimsync_entries_" + Login + ".xml"), FileMode.Create, FileAccess.ReadWrite, FileShare.None))
+			{
+				PluginClass plugin = new PluginClass();
+				plugin.InitPlugin();
+				answer.Start();
+				Assert.False(plugin.StartPlugin());
+				answer.Stop();
+				plugin.LogoffPlugin();
+			}
+			Assert.Equal(WebweaverResources.GetString("PimSync.MainSyncForm.DatabaseIsUsedByAnotherProgram.Title"), message);
+
+			// the next login holds its own database
+			Configuration.username = "t.mueller@example.org";
+			new PluginClass().InitPlugin();
+			Assert.True(PluginClass.dbLocked);
+			Assert.Equal(Path.Combine(folder, "pimsync_entries_t.mueller@example.org.xml"), XMLStore.filePath);
+		}
+
+		[Fact]
 		public void SummaryShowsTheLogOfTheSync()
 		{
 			SyncSummary summary = new SyncSummary();
