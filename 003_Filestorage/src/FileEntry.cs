@@ -340,11 +340,13 @@ namespace Filestorage
             if (WebweaverFileInformation.AllFileEntries.ContainsKey(newFile.Id) && QuotaEntryData.QuotaList.ContainsKey(login))
             {
                 QuotaEntryData.QuotaList[login].UsedQuota -= WebweaverFileInformation.AllFileEntries[newFile.Id].FileSize;
+                QuotaEntryData.QuotaList[login].FreeQuota += WebweaverFileInformation.AllFileEntries[newFile.Id].FileSize;
             }
             WebweaverFileInformation.AllFileEntries[newFile.Id] = newFile;
             if (QuotaEntryData.QuotaList.ContainsKey(login))
             {
                 QuotaEntryData.QuotaList[login].UsedQuota += newFile.FileSize;
+                QuotaEntryData.QuotaList[login].FreeQuota -= newFile.FileSize;
             }
             if (refreshView)
             {
@@ -400,6 +402,7 @@ namespace Filestorage
                     if (QuotaEntryData.QuotaList.ContainsKey(login))
                     {
                         QuotaEntryData.QuotaList[login].UsedQuota -= WebweaverFileInformation.AllFileEntries[fileId].FileSize;
+                        QuotaEntryData.QuotaList[login].FreeQuota += WebweaverFileInformation.AllFileEntries[fileId].FileSize;
                     }
                     WebweaverFileInformation.AllFileEntries.Remove(fileId);
                 }

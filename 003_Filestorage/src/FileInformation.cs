@@ -357,6 +357,8 @@ namespace Filestorage
 		{
 			// Hide leaves the form undisposed so the instance can be shown again. DoEvents lets
 			// the owner repaint straight away.
+			// Setting DialogResult ends ShowDialog; Mono leaves the owner disabled when a modal form is only hidden.
+			this.DialogResult = System.Windows.Forms.DialogResult.OK;
 			this.Hide();
             System.Windows.Forms.Application.DoEvents();
 		}

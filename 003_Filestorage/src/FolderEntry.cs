@@ -122,6 +122,7 @@ namespace Filestorage
                     if (QuotaEntryData.QuotaList.ContainsKey(login))
                     {
                         QuotaEntryData.QuotaList[login].UsedQuota -= WebweaverFileInformation.AllFileEntries[id].FileSize;
+                        QuotaEntryData.QuotaList[login].FreeQuota += WebweaverFileInformation.AllFileEntries[id].FileSize;
                     }
                     WebweaverFileInformation.AllFileEntries.Remove(id);
                 }

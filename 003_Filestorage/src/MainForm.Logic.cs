@@ -1110,6 +1110,9 @@ namespace Filestorage
                 targetTreeView.Nodes.Add(rootNode);
             }
             targetTreeView.SelectedNode = targetTreeView.Nodes[0];
+            // the choice is kept as it is made: Mono resets SelectedNode when the dialog closes
+            FolderTreeNode selectedNode = (FolderTreeNode)targetTreeView.Nodes[0];
+            targetTreeView.AfterSelect += delegate(object sender, TreeViewEventArgs e) { selectedNode = (FolderTreeNode)e.Node; };
             Button okButton = new Button();
             okButton.Text = WebweaverResources.GetString("OKButton.Text");
             okButton.DialogResult = DialogResult.OK;
@@ -1125,7 +1128,7 @@ namespace Filestorage
             {
                 return null;
             }
-            return (FolderTreeNode)targetTreeView.SelectedNode;
+            return selectedNode;
         }
 
         /// <summary>True if the user may write into the target folder of a storage; else a message is shown.</summary>
