@@ -138,8 +138,11 @@ namespace Filestorage.Tests
 			{
 				string folderId = FolderId("admin@example.org", "Private");
 				string content = string.Concat(Enumerable.Repeat("0123456789", 10));
+				long freeQuota = QuotaEntryData.QuotaList["admin@example.org"].FreeQuota;
 				Assert.Equal(1, form.UploadFiles(new[] { LocalFile("parts.txt", content) }, "admin@example.org", folderId));
 				WaitFor(() => UploadThread.SingleUploadThread == null && File("admin@example.org", "parts.txt") != null);
+				// the root information shows the free space that is left
+				Assert.Equal(freeQuota - 100, QuotaEntryData.QuotaList["admin@example.org"].FreeQuota);
 
 				string downloadFolder = Directory.CreateDirectory(Path.Combine(fixture.Home, "download")).FullName;
 				new DownloadThread("admin@example.org", new List<string> { File("admin@example.org", "parts.txt").Id }, downloadFolder);
