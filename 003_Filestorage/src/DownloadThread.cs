@@ -612,7 +612,8 @@ namespace Filestorage
 					{
 						Process fileOpener = new Process();
 						fileOpener.StartInfo.ErrorDialog = true;
-						fileOpener.StartInfo.FileName = "open \""+ completePath + "\"";
+						fileOpener.StartInfo.FileName = "open";
+						fileOpener.StartInfo.Arguments = "\""+ completePath + "\"";
 						fileOpener.Start();
 						
 						if(fileOpener.HasExited)

@@ -884,7 +884,9 @@ namespace Filestorage
         {
             ListViewItem item = fileListView.Items[e.Item];
             FileEntry fileEntry = item.Tag as FileEntry;
-            if (e.Label == null || fileEntry == null || e.Label == fileEntry.FileName)
+            // Under Mono the Enter that ends the edit stays in the label as a line break.
+            string label = e.Label == null ? null : e.Label.TrimEnd('\r', '\n');
+            if (label == null || fileEntry == null || label == fileEntry.FileName)
             {
                 return;
             }
@@ -894,7 +896,7 @@ namespace Filestorage
                 MessageBox.Show(WebweaverResources.GetString("Filestorage.NoReadableRightForFilesRenamingAvaiable.Text"), WebweaverResources.GetString("Filestorage.NoReadableRightForFilesRenamingAvaiable.Title"), MessageBoxButtons.OK, MessageBoxIcon.Information);
                 return;
             }
-            if (e.Label.Trim().Length == 0 || e.Label.Contains("/") || e.Label.Contains("\\") || FileEntry.ChangeFileName(SelectedRootFolderLogin, fileEntry.Id, e.Label) == null)
+            if (label.Trim().Length == 0 || label.Contains("/") || label.Contains("\\") || FileEntry.ChangeFileName(SelectedRootFolderLogin, fileEntry.Id, label) == null)
             {
                 e.CancelEdit = true;
                 return;
