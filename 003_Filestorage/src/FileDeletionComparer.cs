@@ -3,17 +3,18 @@ namespace Filestorage {
 	using MideTec;
 	
 	/// <summary>
-	/// Used to order files by the date part of ModifiedUser when files are removed.
+	/// Orders the versions of a file from the oldest to the newest when old versions are removed.
 	/// </summary>
 	public class FileDeletionComparer : IComparer<FileEntry> {
 		#region IComparer implementation
 		public int Compare (FileEntry x, FileEntry y)
 		{
-			// Returns +1 unless x is strictly later, 0 otherwise; never negative.
-			if(!(x.ModifiedUser.Date>y.ModifiedUser.Date)){
-				return +1;
+			// Oldest first; at the same time the later id (a longer or, as long, greater one) comes last.
+			int order = x.ModifiedUser.Date.CompareTo(y.ModifiedUser.Date);
+			if(order == 0){
+				order = x.Id.Length != y.Id.Length ? x.Id.Length.CompareTo(y.Id.Length) : string.CompareOrdinal(x.Id, y.Id);
 			}
-			return 0;
+			return order;
 		}
 		#endregion
 

@@ -14,8 +14,11 @@ namespace Panel
 
 		public int Compare(FileEntry x, FileEntry y)
 		{
-			// Returns 0 when x's date is later, otherwise 1; it never returns a negative value.
-			return x.ModifiedUser.Date > y.ModifiedUser.Date ? 0 : 1;
+			// Oldest first; at the same time the later id (a longer or, as long, greater one) comes last.
+			int order = x.ModifiedUser.Date.CompareTo(y.ModifiedUser.Date);
+			if (order == 0)
+				order = x.Id.Length != y.Id.Length ? x.Id.Length.CompareTo(y.Id.Length) : string.CompareOrdinal(x.Id, y.Id);
+			return order;
 		}
 		#endregion
 

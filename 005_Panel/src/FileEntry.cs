@@ -874,9 +874,6 @@ namespace Panel
                     {
                         NewFile.Data = Miniature;
                     }
-                    // An upload under a name the folder already holds comes back with that file's id: the old entry goes.
-                    PluginClass.PanelForm.FileInformation.allFiles.RemoveAll(delegate (FileEntry f) { return f.Id == NewFile.Id && f.Login == Login; });
-                    PluginClass.PanelForm.FileInformation.RemoveFromFileStructure(NewFile.Id, Login);
                     PluginClass.PanelForm.FileInformation.allFiles.Add(NewFile);
                     PluginClass.PanelForm.GetMainProgressBar().Value = 8;
                     PluginClass.PanelForm.FileInformation.InsertIntoFileStructure(NewFile, Login);
@@ -1994,9 +1991,6 @@ namespace Panel
                         throw (new Exception());
                     }
                     PluginClass.PanelForm.GetMainProgressBar().Value++;
-                    // An upload under a name the folder already holds comes back with that file's id: the old entry goes.
-                    PluginClass.PanelForm.FileInformation.allFiles.RemoveAll(delegate (FileEntry f) { return f.Id == CopiedFileEntry.Id && f.Login == Login; });
-                    PluginClass.PanelForm.FileInformation.RemoveFromFileStructure(CopiedFileEntry.Id, Login);
                     PluginClass.PanelForm.FileInformation.allFiles.Add(CopiedFileEntry);
                     PluginClass.PanelForm.FileInformation.InsertIntoFileStructure(CopiedFileEntry, Login);
                     PluginClass.PanelForm.MainStatusStripItems()[0].Text = myResources.GetString("Filestorage.Ready.Text");

@@ -930,8 +930,6 @@ namespace Panel
 				FileEntry copy = FileEntry.ImportSessionFileToFilestorage(sessionFileId, target, file.Description, file.Data, login);
 				if (copy == null)
 					break;
-				FileInformation.allFiles.RemoveAll(delegate (FileEntry f) { return f.Id == copy.Id && f.Login == login; });
-				FileInformation.RemoveFromFileStructure(copy.Id, login);
 				FileInformation.allFiles.Add(copy);
 				FileInformation.InsertIntoFileStructure(copy, login);
 			}

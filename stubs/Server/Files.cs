@@ -143,10 +143,10 @@ namespace StandInServer
 			return new Hash { { "usage", usage.ToString() }, { "free", Math.Max(0, limit - usage).ToString() }, { "limit", limit.ToString() }, { "sequence", owner.FilesSequence.ToString() }, { "version", owner.FilesSequence.ToString() } };
 		}
 
-		void CheckQuota(User owner, long size, Item replaced)
+		void CheckQuota(User owner, long size)
 		{
 			long limit = Int64.Parse(Store.GetField(owner.Quotas, "file_quota") ?? "0");
-			if (Usage(owner) - (replaced == null ? 0 : replaced.Size) + size > limit)
+			if (Usage(owner) + size > limit)
 			{
 				throw new Fail("Upload failed: out of quota");
 			}
@@ -183,7 +183,7 @@ namespace StandInServer
 			};
 		}
 
-		/// <summary>Stores data as the file name in folder folderId; a file of that name gets the new content.</summary>
+		/// <summary>Stores data as the file name in folder folderId; beside a file of that name it is a new version with its own id.</summary>
 		Item StoreFile(User owner, string folderId, string name, string blob, long size, string description)
 		{
 			string parent = Parent(owner, folderId);
@@ -193,16 +193,9 @@ namespace StandInServer
 			{
 				throw new Fail("Bad filename");
 			}
-			CheckQuota(owner, size, item);
-			if (item == null)
-			{
-				item = new Item { Owner = owner.Login, Id = MakeId(parent, store.NewId(), name), Created = Store.Now, CreatedBy = Me().Login };
-				store.Items.Add(item);
-			}
-			else
-			{
-				store.DeleteBlob(item.Blob);
-			}
+			CheckQuota(owner, size);
+			item = new Item { Owner = owner.Login, Id = MakeId(parent, store.NewId(), name), Created = Store.Now, CreatedBy = Me().Login };
+			store.Items.Add(item);
 			item.Blob = blob;
 			item.Size = size;
 			item.Description = description ?? item.Description;

@@ -243,6 +243,9 @@ namespace Filestorage.Tests
 			WaitFor(() => UploadThread.SingleUploadThread == null && File("admin@example.org", "todo.txt").FileSize == 8);
 			threadObject.FileTimer.Dispose();
 
+			// the server holds the new version alone
+			form.FileInformation.GetFileStructure("admin@example.org");
+			Assert.Single(WebweaverFileInformation.AllFileEntries.Values, f => f.Login == "admin@example.org" && f.FileName == "todo.txt");
 			string checkPath = Path.Combine(fixture.Home, "check.txt");
 			Assert.True(FileEntry.DownloadAndSaveFile(file.Login, File("admin@example.org", "todo.txt").Id, checkPath, false));
 			Assert.Equal("buy milk", System.IO.File.ReadAllText(checkPath));

@@ -291,6 +291,8 @@ namespace Panel.Tests
 					Assert.Equal(new[] { "notes.txt" }, Listed(form));
 
 					form.SetForm();
+					// the server holds the new version alone
+					Assert.Equal(new[] { "notes.txt" }, Listed(form));
 					string target = Path.Combine(folder, "download");
 					Directory.CreateDirectory(target);
 					new DownloadThread(Login, new List<string> { File(form, Login, "notes.txt").Id }, target);
