@@ -88,9 +88,8 @@ namespace PimSync {
                 filePath = WebweaverConfigurationClass.ConfigFileStorePath + "pimsync_entries_" + WebweaverConfiguration.username + ".xml";
                 FileStream stream = new FileStream(filePath, FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.Read);
                 try {
-                    // Mono keeps share modes within one process: the lock of a byte far behind the
-                    // end of the file shows the database as used to another running program too.
-                    stream.Lock(int.MaxValue, 1);
+                    // shows the database as used to another running program too (see FileLock)
+                    stream.Lock(FileLock.LockedByte, 1);
                 }
                 catch (IOException) {
                     stream.Dispose();
@@ -472,7 +471,7 @@ namespace PimSync {
                 try {
                     // Returns false when the lock cannot be taken, even if the write succeeded.
                     dbFileStream = new FileStream(filePath, FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.None);
-                    dbFileStream.Lock(int.MaxValue, 1);
+                    dbFileStream.Lock(FileLock.LockedByte, 1);
                 }
                 catch (Exception) {
                     return false;

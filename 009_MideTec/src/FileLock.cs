@@ -8,9 +8,11 @@ namespace MideTec
 	/// </summary>
 	public class FileLock
 	{
-		// Mono keeps the share mode within one process: other programs see the lock of this byte
-		// far behind the end of the file, which hinders no reader
-		private const long LockedByte = int.MaxValue;
+		/// <summary>
+		/// Mono keeps the share mode within one process: other programs see the lock of this byte
+		/// far behind the end of the file, which hinders no reader (also used by the PIM sync database)
+		/// </summary>
+		public const long LockedByte = int.MaxValue;
 
 		// the profile file this program holds (not opened again: closing another handle of the file
 		// would end the lock of this process)
