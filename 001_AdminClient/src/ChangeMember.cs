@@ -249,16 +249,17 @@ namespace AdminClient
 				user.BaseRights = MergeRights(newBaseRights, user.BaseRights);
 			}
 			if (newQuotas != null) {
-				user.MailQuota = newQuotas["mail_quota"];
-				user.WebQuota = newQuotas["web_quota"];
-				user.FileQuota = newQuotas["file_quota"];
-				user.WikiQuota = newQuotas["wiki_quota"];
-				user.ImageQuota = newQuotas["image_quota"];
-				user.ExternalQuota = newQuotas["external_quota"];
-				user.CourseletsQuota = newQuotas["courselets_quota"];
-				user.LearningLogQuota = newQuotas["learning_log_quota"];
-				user.ForumQuota = newQuotas["forum_quota"];
-				user.BlogQuota = newQuotas["blog_quota"];
+				Func<string, long, long> quota = (name, old) => newQuotas.ContainsKey(name) ? newQuotas[name] : old;
+				user.MailQuota = quota("mail_quota", user.MailQuota);
+				user.WebQuota = quota("web_quota", user.WebQuota);
+				user.FileQuota = quota("file_quota", user.FileQuota);
+				user.WikiQuota = quota("wiki_quota", user.WikiQuota);
+				user.ImageQuota = quota("image_quota", user.ImageQuota);
+				user.ExternalQuota = quota("external_quota", user.ExternalQuota);
+				user.CourseletsQuota = quota("courselets_quota", user.CourseletsQuota);
+				user.LearningLogQuota = quota("learning_log_quota", user.LearningLogQuota);
+				user.ForumQuota = quota("forum_quota", user.ForumQuota);
+				user.BlogQuota = quota("blog_quota", user.BlogQuota);
 			}
 		}
 
@@ -325,7 +326,7 @@ namespace AdminClient
 
 		/// <summary>
 		/// Shows the quotas of the (first) member in kilobytes with the role's maximum and keeps the
-		/// entered values in bytes, cut to that maximum. The wiki quota belongs to the institution,
+		/// changed values in bytes, cut to that maximum. The wiki quota belongs to the institution,
 		/// groups and classes only.
 		/// </summary>
 		void QuotasButtonClick(object sender, EventArgs e)
@@ -361,7 +362,10 @@ namespace AdminClient
 					Dictionary<string, long> enteredQuotas = new Dictionary<string, long>();
 					for (int i = 0; i < quotaNames.Length; i++) {
 						long quota = Convert.ToInt64(quotaTextBoxes[i].Text) * 1024;
-						enteredQuotas.Add(quotaNames[i], quota > maximums[i] ? maximums[i] : quota);
+						// only a changed quota is sent: every member keeps its other quotas
+						if (quotaTextBoxes[i].Text != (quotas[i] / 1024).ToString()) {
+							enteredQuotas.Add(quotaNames[i], quota > maximums[i] ? maximums[i] : quota);
+						}
 					}
 					newQuotas = enteredQuotas;
 				} catch (Exception) {

@@ -226,6 +226,13 @@ namespace AdminClient.Tests
 			// as the base rights dialog hands them over for several members: files unchanged, messenger on, the rest off
 			typeof(ChangeMember).GetField("newBaseRights", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(dialog, new List<string> { "files_nochange", "messenger" });
 			Get<ComboBox>(dialog, "MappingAComboBox").SelectedItem = "Form 5";
+			// only the mail quota is changed in the quota dialog
+			answer = form =>
+			{
+				Get<TextBox>(form, "MailQuotaTextBox").Text = "20480";
+				form.DialogResult = DialogResult.OK;
+			};
+			Click(dialog, "QuotasButtonClick");
 
 			Click(dialog, "OKButtonClick");
 
@@ -233,6 +240,9 @@ namespace AdminClient.Tests
 			foreach (string login in new[] { "lisa.meier@example.org", "max.schulz@example.org" })
 			{
 				Hashtable user = ServerUser(login);
+				Assert.Equal("20971520", user["mail_quota"].ToString());
+				// the wiki quota (not shown for persons) is kept
+				Assert.Equal("52428800", user["wiki_quota"].ToString());
 				Assert.Equal(new[] { "files_admin", "messenger" }, Rights(user, "base_rights"));
 				Assert.Equal("2", user["mapping1"].ToString());
 				Assert.Equal(Rights(user, "base_rights"), Member(login).BaseRights);
