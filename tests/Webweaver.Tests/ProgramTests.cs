@@ -105,6 +105,31 @@ namespace Webweaver.Tests
 		}
 
 		[Fact]
+		public void ALostConnectionLogsOffLocallyAndFreesTheProfile()
+		{
+			using (StandInServer server = new StandInServer())
+			{
+				string profileFile = Path.Combine(folder, "profiles", "admin@example.org.xml");
+				ServerAuthentification.WriteProfile("admin@example.org", server.Address, "admin@example.org", "secret", string.Empty);
+				File.WriteAllText(profileFile, File.ReadAllText(profileFile).Replace("<UseHTTPS>true", "<UseHTTPS>false"));
+				Directory.CreateDirectory(Path.Combine(folder, "Modules"));
+				WebweaverConfigurationClass.applicationPath = folder;
+				using (MainForm mainForm = new MainForm())
+				{
+					mainForm.DoLoginAs("admin@example.org");
+					Assert.True(FileLock.IsLocked(profileFile));
+
+					// the keep-alive thread gave up on the server
+					ConfigurationClass.SingleServerAuthentification.IsInSystem = false;
+					MainForm.ConnectionLost();
+
+					// "Log in as ..." offers the profile again
+					Assert.False(FileLock.IsLocked(profileFile));
+				}
+			}
+		}
+
+		[Fact]
 		public void EditingAProfileShowsItsStoredPassword()
 		{
 			ServerAuthentification.WriteProfile("anna@example.org", "127.0.0.1:1", "anna@example.org", "secret", string.Empty);

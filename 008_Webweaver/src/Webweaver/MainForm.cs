@@ -136,7 +136,7 @@ namespace Webweaver
 		}
 
 		/// <summary>
-		/// The keep-alive thread lost the server: log out locally.
+		/// The keep-alive thread lost the server: log out locally (the profile is free again, as after a logout).
 		/// </summary>
 		public static void ConnectionLost()
 		{
@@ -145,6 +145,7 @@ namespace Webweaver
 				StartForm.Invoke(new MethodInvoker(ConnectionLost));
 				return;
 			}
+			ConfigurationClass.WebweaverConfiguration.ProfileFileLock.UnLockFile();
 			StartForm.LogoffPlugins();
 			StartForm.SetLoginState();
 		}
