@@ -120,6 +120,14 @@ namespace Quickmessenger.Tests
 			Assert.True(Contact("Thomas Müller") && Contact("Lisa Meier"));
 			Assert.True(dialog.Visible);
 			Assert.True(plugin.PluginStatus);
+			// The text keeps the colour of received messages, also in the tab shown only now.
+			TabPage page = dialog.GetRecievedMessagesTabControl().TabPages.Cast<TabPage>().Single(t => t.ToolTipText == Thomas);
+			dialog.GetRecievedMessagesTabControl().SelectedTab = page;
+			foreach (RichTextBox box in new[] { dialog.RecievedMessagesTextBox, (RichTextBox)page.Controls[0] })
+			{
+				box.Select(box.Text.IndexOf("Hello Anna"), 5);
+				Assert.Equal(WebweaverConfigurationClass.recieveMessageColor, box.SelectionColor.ToArgb());
+			}
 		}
 
 		[Fact]

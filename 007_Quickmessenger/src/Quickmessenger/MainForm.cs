@@ -304,6 +304,9 @@ namespace Quickmessenger
 
 		private static void AppendMessage(RichTextBox box, string header, string text, int color)
 		{
+			// Mono drops the colours of a box whose window is made after they were set (a window
+			// or tab not shown yet): the window is made first.
+			IntPtr boxHandle = box.Handle;
 			box.SelectionStart = box.TextLength;
 			box.SelectionLength = 0;
 			box.SelectionColor = Color.Black;
