@@ -116,6 +116,15 @@ namespace Browser.Tests
 			new PluginClass().InitPlugin();
 
 			Assert.Single(OpenedUrls(1));
+
+			// A deactivated module opens nothing at login (its setting cannot be changed then).
+			panel = new Panel();
+			plugin.ShowPluginSettings(ref panel);
+			panel.Controls.OfType<CheckBox>().Single(c => c.Text == "Module activated").Checked = false;
+			plugin.SavePluginSettings();
+			new PluginClass().InitPlugin();
+			Thread.Sleep(1000);
+			Assert.Single(OpenedUrls(1));
 		}
 
 		[Fact]

@@ -509,7 +509,8 @@ namespace Plugin
                     }
                     catch (Exception) { }
                 }
-                if (openBrowserWindowAtLogin == true)
+                // The host initialises a deactivated module too: it opens nothing.
+                if (openBrowserWindowAtLogin == true && activated)
                 {
                     // Blocks the calling thread for one second before the URL is requested.
                     Thread.Sleep(1000);
