@@ -131,6 +131,23 @@ namespace Quickmessenger.Tests
 		}
 
 		[Fact]
+		public void ServerGoneBeforeTheContactsLoaded_TheProgramStaysAndThePollGoesOnWhenItIsBack()
+		{
+			Assert.True(WaitFor(() => Conversation(Thomas).Contains("Hello Anna")));
+			dialog.CommThread.GUITimer.Change(-1, 0);
+			server.Dispose();
+			// A new poll thread loads the contacts (and pictures) anew: its first poll finds no server.
+			dialog.CommThread = new QuickMessengerThread();
+			WaitFor(() => false, 50);
+
+			using (StandInServer again = new StandInServer())
+			{
+				TestProgram.LogIn(again, "admin@example.org");
+				Assert.True(WaitFor(() => Conversation(Thomas).Split('\n').Count(l => l.Contains("Hello Anna")) == 2));
+			}
+		}
+
+		[Fact]
 		public void SendButton_SendsToTheSelectedConversationUnlessTheRightOnlyReceives()
 		{
 			Assert.True(WaitFor(() => Contact("Thomas Müller")));

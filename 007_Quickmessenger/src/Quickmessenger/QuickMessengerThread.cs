@@ -100,14 +100,15 @@ namespace Quickmessenger
                 catch (Exception)
                 {
                     // While avatars have never loaded, a failed call immediately calls this method
-                    // again. Returning here skips the marker advance and the ThreadIsInWork reset.
-                    if(!MiniaturesLoaded)
+                    // again, once: the failure is noted first, so a server that stays away waits
+                    // for the next tick (calling on without end overflowed the stack and ended
+                    // the program). Returning here skips the marker advance and the
+                    // ThreadIsInWork reset.
+                    bool failedBefore = wasConnectionFailureBefore;
+                    wasConnectionFailureBefore = true;
+                    if(!MiniaturesLoaded && !failedBefore)
                     {
                         WebServiceCommunicationThread();
-                    }
-                    if (!wasConnectionFailureBefore)
-                    {
-                        wasConnectionFailureBefore = true;
                     }
                     return;
                 }
