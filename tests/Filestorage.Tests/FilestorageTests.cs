@@ -130,6 +130,15 @@ namespace Filestorage.Tests
 		}
 
 		[Fact]
+		public void LoggingOffTakesTheWindowOfTheUserAway()
+		{
+			// as the host logs off: LogoffPlugin, then StopPlugin of the running modules
+			plugin.LogoffPlugin();
+			plugin.StopPlugin();
+			Assert.False(form.Visible);
+		}
+
+		[Fact]
 		public void UploadAndDownloadInPartsKeepTheContent()
 		{
 			long partSize = MainFileEntry.upAndDownloadPartSize;

@@ -923,6 +923,9 @@ namespace Plugin
 		    //main form dies 1s later if we don't remove it directly because of screenlocking
 		    if (!WebweaverConfigurationClass.ScreenLocked)
             {
+                // the window of the ended session goes with it: StopPlugin, which the host calls afterwards, no longer reaches it
+                if (fileStorageForm != null)
+                    fileStorageForm.Dispose();
                 fileStorageForm = null;
 
                 //clear file storage handling lists
