@@ -1725,14 +1725,13 @@ namespace Panel
         /// parts are appended, and the session file is then imported into FolderId and deleted.
         /// Files no larger than PartSize go through UploadFile instead. It returns the new entry or
         /// null. A user with only the "client" right, or with no admin right on a non-writeable
-        /// folder, is refused.
+        /// folder, is refused. Description (a written-back file's) is offered in the dialog.
         /// </summary>
-        public static FileEntry UploadFileSessionFiles(string FilePath, string FolderId, string Login, int PartSize)
+        public static FileEntry UploadFileSessionFiles(string FilePath, string FolderId, string Login, int PartSize, string Description)
         {
             FileStream NewFile = null;
             string FileName = "";
             string Base64FileContent = "";
-            string Description = "";
             byte[] Miniature = null;
             long FileSize = 0;
             WebweaverResourcesClass myResources = new WebweaverResourcesClass(typeof(FileEntry));
@@ -1794,7 +1793,7 @@ namespace Panel
                 {
                     NewFile.Close();
                     NewFile.Dispose();
-                    return UploadFile(FilePath, FolderId, Login);
+                    return UploadFile(FilePath, FolderId, Login, Description);
                 }
                 if (Path.GetExtension(FilePath).ToLower().Contains("jpg"))
                 {
@@ -1860,7 +1859,14 @@ namespace Panel
                 {
 
                     EnterDescription myNewForm = new EnterDescription();
-                    myNewForm.SetForm(FilePath);
+                    if (Description.Equals(""))
+                    {
+                        myNewForm.SetForm(FilePath);
+                    }
+                    else
+                    {
+                        myNewForm.SetForm(FilePath, Description);
+                    }
                     if (myNewForm.ShowDialog(PluginClass.PanelForm).Equals(DialogResult.OK))
                     {
                         Description = myNewForm.DescriptionTextBox.Text;
@@ -2020,7 +2026,7 @@ namespace Panel
                     {
                         string Session_ID = (string)ResponseHandler.GetParameterValueFromHashTable("session_id");
                         Webweaver.MainForm.WebweaverConfiguration.SessionId = Session_ID;
-                        return FileEntry.UploadFileSessionFiles(FilePath, FolderId, Login, PartSize);
+                        return FileEntry.UploadFileSessionFiles(FilePath, FolderId, Login, PartSize, Description);
                     }
                     else if (ResponseHandler.GetParameterValueFromHashTable("result").Equals("RESUME"))
                     {

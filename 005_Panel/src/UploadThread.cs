@@ -77,7 +77,7 @@ namespace Panel
 
                 UploadInformation uploadInfo = UnhandledUploads.Dequeue();
 
-                FileEntry uploadedFileEntry = FileEntry.UploadFileSessionFiles(uploadInfo.FileName, uploadInfo.FolderId, uploadInfo.Login, Convert.ToInt32(PriveTix.MainFileEntry.upAndDownloadPartSize));
+                FileEntry uploadedFileEntry = FileEntry.UploadFileSessionFiles(uploadInfo.FileName, uploadInfo.FolderId, uploadInfo.Login, Convert.ToInt32(PriveTix.MainFileEntry.upAndDownloadPartSize), uploadInfo.Description);
 
                 if (uploadedFileEntry != null && uploadInfo.DeleteOlderVersions != -99)
                     FileChangeCheck.DeleteOldVersionsOfFile(uploadInfo.Login, uploadedFileEntry.Id, uploadInfo.DeleteOlderVersions);

@@ -271,7 +271,7 @@ namespace Panel.Tests
 				using (StandInServer server = new StandInServer())
 				{
 					MainForm form = Open(server);
-					Upload(form, "notes.txt", "board notes");
+					Assert.True(FileEntry.ChangeFileDescription(Login, Upload(form, "notes.txt", "board notes"), "Board"));
 					form.OpenFile(File(form, Login, "notes.txt"));
 					WaitFor(() => DownloadThread.SingleDownloadThread == null);
 					ThreadObject watcher = MainForm.FileCheckList.Single();
@@ -281,18 +281,26 @@ namespace Panel.Tests
 
 					System.IO.File.WriteAllText(watcher.FilePath, "board notes of Monday");
 					System.IO.File.SetLastWriteTime(watcher.FilePath, DateTime.Now.AddMinutes(1));
-					Answer(() => FileChangeCheck.DoThread(watcher), dialog =>
+					// the description dialog offers the file's description
+					PluginClass.AlwaysEnterFileDescriptionBeforeUpload = true;
+					string offered = null;
+					Answer(() =>
+					{
+						FileChangeCheck.DoThread(watcher);
+						WaitFor(() => UploadThread.singleUploadThread == null);
+					}, dialog =>
 					{
 						((SaveNewVersion)dialog).KeepOnlyNewestVersionCheckBox.Checked = true;
 						Press(dialog, DialogResult.OK);
-					});
-					WaitFor(() => UploadThread.singleUploadThread == null);
+					}, dialog => { offered = ((EnterDescription)dialog).DescriptionTextBox.Text; Press(dialog, DialogResult.OK); });
 					watcher.FileTimer.Dispose();
+					Assert.Equal("Board", offered);
 					Assert.Equal(new[] { "notes.txt" }, Listed(form));
 
 					form.SetForm();
-					// the server holds the new version alone
+					// the server holds the new version alone, with the description
 					Assert.Equal(new[] { "notes.txt" }, Listed(form));
+					Assert.Equal("Board", File(form, Login, "notes.txt").Description);
 					string target = Path.Combine(folder, "download");
 					Directory.CreateDirectory(target);
 					new DownloadThread(Login, new List<string> { File(form, Login, "notes.txt").Id }, target);
