@@ -151,6 +151,7 @@ namespace Panel
 			else if (MainForm.MemberRightsInSelectedFolderLogin.Contains("admin"))
 			{
 				MemberRightLabel.Text = MemberRightLabel.Text + ": " + WebweaverResources.GetString("Filestorage.RootFolderInformationForm.Admin.Text");
+				NotificationsButton.Enabled = true;
 			}
 			else
 			{

@@ -435,6 +435,12 @@ namespace Panel.Tests
 				information.SetForm();
 				Assert.Equal("Total: " + StringHandler.GetSizeLabel(string.Empty, 100L * 1024 * 1024), Field<Label>(information, "MaxQoutaLabel").Text);
 				Assert.Equal("Right: manage", Field<Label>(information, "MemberRightLabel").Text);
+				// the panel's notifications are set by its managers, the own panel has none
+				Assert.False(Field<Button>(information, "NotificationsButton").Enabled);
+				form.folderTreeView.SelectedNode = Node(form, "Example School");
+				information = new RootFolderInformation();
+				information.SetForm();
+				Assert.True(Field<Button>(information, "NotificationsButton").Enabled);
 			}
 		}
 
