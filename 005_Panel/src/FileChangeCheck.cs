@@ -115,8 +115,8 @@ namespace Panel
 							Debug.WriteLine(ex.Message + Environment.NewLine + ex.StackTrace);
 						}
 						
-						// When asking is switched off, nothing is uploaded here and the path is
-						// only queued in DeleteFileList.
+						// When asking is switched off, the file is uploaded keeping the set number
+						// of old versions.
 						if(Plugin.PluginClass.AlwaysAskBeforeAutomaticUploadAfterChange)
 						{
 							SaveNewVersion form = new SaveNewVersion();
@@ -154,6 +154,7 @@ namespace Panel
 							if(!form.KeepOnlyNewestVersionCheckBox.Checked) new UploadThread(fileObject.FilePath, fileObject.ServerLogin, serverFolderId, fileObject.Description, -99, true);
 							else new UploadThread(fileObject.FilePath, fileObject.ServerLogin, serverFolderId, fileObject.Description, 0, true);
 						}
+						else new UploadThread(fileObject.FilePath, fileObject.ServerLogin, serverFolderId, fileObject.Description, Plugin.PluginClass.numberOfKeepedOldVersions, true);
 						
 						DeleteFileList.Add(fileObject.FilePath);
 					}
@@ -224,6 +225,12 @@ namespace Panel
 						
 						TimerCallback timerDelegate1 = new TimerCallback(DoThread);
 						fileObject.FileTimer = new System.Threading.Timer(timerDelegate1, fileObject ,1000, 4000);
+					}
+					else
+					{
+						new UploadThread(fileObject.FilePath, fileObject.ServerLogin, serverFolderId, fileObject.Description, Plugin.PluginClass.numberOfKeepedOldVersions, true);
+						fileObject.LastWriteTime = File.GetLastWriteTime(fileObject.FilePath);
+						fileObject.FileTimer = new System.Threading.Timer(new TimerCallback(DoThread), fileObject ,1000, 4000);
 					}
 					
 					// The listing is refreshed only when the user is viewing the file's folder.

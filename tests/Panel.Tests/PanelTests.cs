@@ -32,6 +32,7 @@ namespace Panel.Tests
 			ConfigurationClass.WebweaverConfiguration.username = Login;
 			ConfigurationClass.WebweaverConfiguration.memberOfInstitutionsList = new MemberOfInstitutionEntry[0];
 			PluginClass.AlwaysEnterFileDescriptionBeforeUpload = false;
+			PluginClass.AlwaysAskBeforeAutomaticUploadAfterChange = true;
 			PluginClass.OnlyDeleteCleanFolders = true;
 			PluginClass.CheckedRiskyFileExtensionsHashtable.Clear();
 			MainFileEntry.upAndDownloadPartSize = 1048576;
@@ -306,6 +307,19 @@ namespace Panel.Tests
 					new DownloadThread(Login, new List<string> { File(form, Login, "notes.txt").Id }, target);
 					WaitFor(() => DownloadThread.SingleDownloadThread == null);
 					Assert.Equal("board notes of Monday", System.IO.File.ReadAllText(Path.Combine(target, "notes.txt")));
+
+					// without the question a change is written back at once, keeping the set number of old versions
+					PluginClass.AlwaysEnterFileDescriptionBeforeUpload = false;
+					PluginClass.AlwaysAskBeforeAutomaticUploadAfterChange = false;
+					PluginClass.numberOfKeepedOldVersions = 0;
+					System.IO.File.WriteAllText(watcher.FilePath, "board notes of Tuesday");
+					System.IO.File.SetLastWriteTime(watcher.FilePath, DateTime.Now.AddMinutes(2));
+					FileChangeCheck.DoThread(watcher);
+					WaitFor(() => UploadThread.singleUploadThread == null);
+					watcher.FileTimer.Dispose();
+					form.SetForm();
+					Assert.Equal("board notes of Tuesday".Length, File(form, Login, "notes.txt").FileSize);
+					Assert.Equal(new[] { "notes.txt" }, Listed(form));
 				}
 			}
 			finally
