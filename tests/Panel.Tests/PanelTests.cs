@@ -285,16 +285,19 @@ namespace Panel.Tests
 					// the description dialog offers the file's description
 					PluginClass.AlwaysEnterFileDescriptionBeforeUpload = true;
 					string offered = null;
+					bool buttonsShown = false;
 					Answer(() =>
 					{
 						FileChangeCheck.DoThread(watcher);
 						WaitFor(() => UploadThread.singleUploadThread == null);
 					}, dialog =>
 					{
+						buttonsShown = dialog.ClientRectangle.Contains(Field<Button>(dialog, "OkButton").Bounds);
 						((SaveNewVersion)dialog).KeepOnlyNewestVersionCheckBox.Checked = true;
 						Press(dialog, DialogResult.OK);
 					}, dialog => { offered = ((EnterDescription)dialog).DescriptionTextBox.Text; Press(dialog, DialogResult.OK); });
 					watcher.FileTimer.Dispose();
+					Assert.True(buttonsShown);
 					Assert.Equal("Board", offered);
 					Assert.Equal(new[] { "notes.txt" }, Listed(form));
 
