@@ -105,7 +105,7 @@ namespace Webweaver.Tests
 		}
 
 		[Fact]
-		public void ALostConnectionLogsOffLocallyAndFreesTheProfile()
+		public void ALostConnectionOrARefusedNewLoginLogsOffLocallyAndFreesTheProfile()
 		{
 			using (StandInServer server = new StandInServer())
 			{
@@ -124,6 +124,18 @@ namespace Webweaver.Tests
 					MainForm.ConnectionLost();
 
 					// "Log in as ..." offers the profile again
+					Assert.False(FileLock.IsLocked(profileFile));
+
+					// the server no longer knows the session and refuses the new login of the keep-alive
+					mainForm.DoLoginAs("admin@example.org");
+					Configuration.sessionId = "unknown";
+					Configuration.password = "changed";
+					Timer answer = new Timer { Interval = 200 };
+					answer.Tick += delegate { Application.OpenForms.Cast<Form>().Where(form => form.Modal).ToList().ForEach(form => form.DialogResult = DialogResult.OK); };
+					answer.Start();
+					new SessionThread().DoThread(null);
+					answer.Stop();
+					Assert.False(ConfigurationClass.SingleServerAuthentification.IsInSystem);
 					Assert.False(FileLock.IsLocked(profileFile));
 				}
 			}

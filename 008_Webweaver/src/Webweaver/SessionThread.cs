@@ -100,7 +100,7 @@ namespace Webweaver
 							// login as neuer user
 							if (!MainForm.StartForm.DoLogin())
 							{
-
+                                MainForm.ConnectionLost();
                                 MainForm.LostConnection = true;
 
                                 MainForm.StartForm.LoginAsContextMenuItem.Enabled = true;
