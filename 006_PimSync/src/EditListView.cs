@@ -159,9 +159,13 @@ namespace PimSync
 			if(strh == Columns[2].Text)
 			{
 				SyncModeComboBox.Size = new Size(this.Columns[2].Width, SyncModeComboBox.Height);
-				// The -80 offset is fixed, so the left edge depends on the column widths in use.
-				SyncModeComboBox.Location = new Point(col0 - 80, (int)singleItem.Bounds.Y);
+				// The editor lies on the list's parent over the cell: Mono draws a child of the list
+				// that is shown later below the list's own item area. The -80 offset is fixed, so
+				// the left edge depends on the column widths in use.
+				this.Parent.Controls.Add(SyncModeComboBox);
+				SyncModeComboBox.Location = new Point(this.Left + col0 - 80, this.Top + (int)singleItem.Bounds.Y);
 				SyncModeComboBox.Show();
+				SyncModeComboBox.BringToFront();
 				// With DropDownList, setting Text selects a matching item only if one exists, and
 				// selecting it can raise CmbSelected straight away.
 				SyncModeComboBox.Text = subItemText;

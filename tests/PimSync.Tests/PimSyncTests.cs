@@ -5,6 +5,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Collections.Specialized;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -177,7 +178,7 @@ namespace PimSync.Tests
 		}
 
 		[Fact]
-		public void CheckDialogHidesUnchangedEntriesAndSyncsOnlyCheckedChanges()
+		public void CheckDialogHidesUnchangedEntriesAndSyncsCheckedChangesInThePickedMode()
 		{
 			PluginClass.mainForm = new MainSync();
 			List<SingleSyncObject> items = new List<SingleSyncObject>
@@ -185,18 +186,29 @@ namespace PimSync.Tests
 				new SingleSyncObject(Task("Unchanged", Login)) { ActualSyncMode = SyncMode.NothingToDo },
 				new SingleSyncObject(Task("To the server", Login)) { ActualSyncMode = SyncMode.WriteToServer },
 				new SingleSyncObject(Task("To the PIM", Login)) { ActualSyncMode = SyncMode.WriteToPIM },
+				new SingleSyncObject(Task("Wait for later", Login)) { ActualSyncMode = SyncMode.WriteToServer },
 			};
 			ControlSyncItems dialog = new ControlSyncItems("Thunderbird");
 			dialog.SetForm(items, new SyncObject { Login = Login, Name = "Anna Admin", DestinationFolder = "tasks.ics" }, SyncObjectType.TaskEntry);
 
-			Assert.Equal(new[] { "To the server", "To the PIM" }, dialog.PimItemsListView.Items.Cast<ListViewItem>().Select(i => i.Text));
+			Assert.Equal(new[] { "To the server", "To the PIM", "Wait for later" }, dialog.PimItemsListView.Items.Cast<ListViewItem>().Select(i => i.Text));
 			dialog.PimItemsListView.Items[1].Checked = false;
 			dialog.Show();
+			// a click into the mode cell of "Wait for later" (last also in the sorted list) opens the editor
+			// over the cell, where "No change" is picked
+			EditListView list = dialog.PimItemsListView;
+			Point cell = new Point(list.Columns[0].Width + list.Columns[1].Width + list.Columns[2].Width - 20, list.Items[2].Bounds.Y + 2);
+			list.Items[2].Selected = true;
+			typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(list, new object[] { new MouseEventArgs(MouseButtons.Left, 1, cell.X, cell.Y, 0) });
+			typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(list, new object[] { EventArgs.Empty });
+			Assert.Same(list.SyncModeComboBox, dialog.GetChildAtPoint(dialog.PointToClient(list.PointToScreen(cell))));
+			list.SyncModeComboBox.SelectedItem = WebweaverResources.GetString("PimSync.ControlSyncItemsForm.SyncModeComboBox.NoChange.Text");
 			Field<Button>(dialog, "OkButton").PerformClick();
 
 			List<string> synced = PluginClass.mainForm.TasksEntriesList.Select(i => ((TasksEntry)i.SyncObject).Title).ToList();
 			Assert.Contains("To the server", synced);
 			Assert.DoesNotContain("To the PIM", synced);
+			Assert.DoesNotContain("Wait for later", synced);
 		}
 
 		[Fact]
