@@ -284,6 +284,21 @@ namespace Filestorage.Tests
 		}
 
 		[Fact]
+		public void TheSettingsPageFitsIntoTheOptionsDialog()
+		{
+			Panel settingsPanel = new Panel();
+			plugin.ShowPluginSettings(ref settingsPanel);
+			// the dialog as the host builds it, without the module pages (they would need the program's module list)
+			ConfigurationClass.SingleServerAuthentification.IsInSystem = false;
+			using (Webweaver.OptionsDialog options = new Webweaver.OptionsDialog())
+			{
+				TabControl tabs = (TabControl)options.Controls.Find("OptionsTabControl", false)[0];
+				// the reset button of the risky file types lies at the bottom of the page
+				Assert.True(tabs.DisplayRectangle.Height >= settingsPanel.Height, tabs.DisplayRectangle.Height + " < " + settingsPanel.Height);
+			}
+		}
+
+		[Fact]
 		public void WithWriteRightsOnlyOwnFilesAreDeletedAndUploadsStopAtTheQuota()
 		{
 			Start("t.mueller@example.org");
