@@ -189,6 +189,20 @@ namespace Panel.Tests
 		}
 
 		[Fact]
+		public void LoggingOffTakesTheWindowOfTheUserAway()
+		{
+			using (StandInServer server = new StandInServer())
+			{
+				MainForm form = Open(server);
+				// as the host logs off: LogoffPlugin, then StopPlugin of the running modules
+				PluginClass plugin = new PluginClass();
+				plugin.LogoffPlugin();
+				plugin.StopPlugin();
+				Assert.False(form.Visible);
+			}
+		}
+
+		[Fact]
 		public void NewFolderIsCreatedInTheShownFolder()
 		{
 			using (StandInServer server = new StandInServer())

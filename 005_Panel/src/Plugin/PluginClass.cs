@@ -654,9 +654,11 @@ namespace Plugin
         // free/reset additionally references
         public void LogoffPlugin()
         {
-            // Only the reference is dropped; the form is neither closed nor disposed here.
-            // GetPanelForm and the other static helpers read PanelForm without a null check and
-            // throw until StartPlugin creates a new form.
+            // The window of the ended session goes with it (StopPlugin, which the host calls
+            // afterwards, no longer reaches it). GetPanelForm and the other static helpers read
+            // PanelForm without a null check and throw until StartPlugin creates a new form.
+            if (PanelForm != null)
+                PanelForm.Dispose();
             PanelForm = null;
             MainForm.DownloadedFileSystems = new List<string>();
             MainForm.errorFileSystems = new List<string>();
