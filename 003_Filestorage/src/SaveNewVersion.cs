@@ -27,8 +27,8 @@ namespace Filestorage
 			//
 			InitializeComponent();
 
-			// On MacOS the form is made 25 pixels taller.
-			if (WebweaverConfigurationClass.osVersion == "MacOS") this.Size = new System.Drawing.Size(this.Size.Width, (this.Size.Height + 25));
+			// On MacOS and UNIX the form is made 25 pixels taller.
+			if (WebweaverConfigurationClass.osVersion == "MacOS" || WebweaverConfigurationClass.osVersion == "UNIX") this.Size = new System.Drawing.Size(this.Size.Width, (this.Size.Height + 25));
 			// Topmost is applied again once the window actually exists.
 			this.Shown += new EventHandler(SaveVersionFormShown);
 		}

@@ -236,8 +236,21 @@ namespace Filestorage.Tests
 		[Fact]
 		public void AnEditedFileIsWrittenBack()
 		{
-			WebweaverConfigurationClass.AlwaysAskBeforeAutomaticUploadAfterChange = false;
+			WebweaverConfigurationClass.AlwaysAskBeforeAutomaticUploadAfterChange = true;
 			WebweaverConfigurationClass.NumberOfKeepedOldVersions = 0;
+			// the question whether to write back is answered with its Yes button, which must be on the window
+			bool buttonsShown = false;
+			System.Windows.Forms.Timer answer = new System.Windows.Forms.Timer { Interval = 100 };
+			answer.Tick += delegate
+			{
+				foreach (SaveNewVersion question in Application.OpenForms.OfType<SaveNewVersion>().Where(f => f.Visible).ToList())
+				{
+					Button yes = (Button)question.Controls.Find("OkButton", true)[0];
+					buttonsShown = question.ClientRectangle.Contains(yes.Bounds);
+					yes.PerformClick();
+				}
+			};
+			answer.Start();
 			FileEntry file = File("admin@example.org", "todo.txt");
 			string localPath = FileEntry.CreateLocalTempPath(file.Id, file.Login);
 			Assert.True(FileEntry.DownloadAndSaveFile(file.Login, file.Id, localPath, false));
@@ -251,6 +264,8 @@ namespace Filestorage.Tests
 			FileChangeCheck.DoThread(threadObject);
 			WaitFor(() => UploadThread.SingleUploadThread == null && File("admin@example.org", "todo.txt").FileSize == 8);
 			threadObject.FileTimer.Dispose();
+			answer.Stop();
+			Assert.True(buttonsShown);
 
 			// the server holds the new version alone
 			form.FileInformation.GetFileStructure("admin@example.org");
