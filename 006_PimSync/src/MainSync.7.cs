@@ -293,16 +293,8 @@ namespace PimSync
                                     StatusTextBox.AppendText(temp + Environment.NewLine);
                                     syncCanceled = true;
                                 }
-                                else
-                                {
-                                    // The list is taken from CheckSyncMode only while
-                                    // calendarEntriesList is still empty. If something else filled
-                                    // it while the dialog was open, that content is kept instead.
-                                    if (calendarEntriesList.Count == 0)
-                                    {
-                                        calendarEntriesList = tempCalendarEntriesList;
-                                    }
-                                }
+                                // Otherwise OkButtonClick has set calendarEntriesList to the
+                                // entries to sync, an empty list when all were unchecked.
                                 // Refresh repaints the main form after the modal dialog closes,
                                 // before the long write phase begins.
                                 this.Refresh();

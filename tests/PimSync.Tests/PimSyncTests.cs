@@ -99,6 +99,23 @@ namespace PimSync.Tests
 				string ics = Path.Combine(folder, "calendar.ics");
 				PluginClass plugin = OpenPlugin("calendar", ics);
 
+				// checked before: the user unchecks every change and synchronises, so nothing is written
+				Field<CheckBox>(PluginClass.mainForm, "ControlSyncChangesCheckBox").Checked = true;
+				System.Windows.Forms.Timer uncheck = new System.Windows.Forms.Timer { Interval = 100 };
+				uncheck.Tick += (sender, e) =>
+				{
+					foreach (ControlSyncItems form in Application.OpenForms.OfType<ControlSyncItems>().Where(f => f.Visible).ToList())
+					{
+						form.PimItemsListView.Items.Cast<ListViewItem>().ToList().ForEach(i => i.Checked = false);
+						Field<Button>(form, "OkButton").PerformClick();
+					}
+				};
+				uncheck.Start();
+				Sync(plugin);
+				uncheck.Stop();
+				Assert.DoesNotContain("Staff meeting", File.ReadAllText(ics));
+
+				Field<CheckBox>(PluginClass.mainForm, "ControlSyncChangesCheckBox").Checked = false;
 				Sync(plugin);
 				Assert.Contains("SUMMARY:Staff meeting", File.ReadAllText(ics));
 
