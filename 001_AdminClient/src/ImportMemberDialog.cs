@@ -2275,8 +2275,8 @@ namespace AdminClient
                     saveFileDialog.InitialDirectory = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
                     saveFileDialog.DefaultExt = ".txt";
                     // The default file name includes today's date in the current short date
-                    // format.
-                    saveFileDialog.FileName = "Webweaver Imported Logins " + DateTime.Now.ToShortDateString() + ".txt";
+                    // format, its '/' (e.g. 12/18/2026) made '-' so that it names no folder.
+                    saveFileDialog.FileName = "Webweaver Imported Logins " + DateTime.Now.ToShortDateString().Replace('/', '-') + ".txt";
 
                     if (saveFileDialog.ShowDialog() == DialogResult.OK)
                     {

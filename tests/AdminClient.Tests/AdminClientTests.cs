@@ -447,12 +447,24 @@ namespace AdminClient.Tests
 			ImportMemberDialog dialog = new ImportMemberDialog(table);
 			Assert.Equal(2, dialog.MemberListView.Items.Count);
 
-			// no list of the generated passwords is saved
-			answer = form => form.DialogResult = DialogResult.Cancel;
+			// the list of the generated passwords is saved under the offered name, in the test folder
+			answer = form =>
+			{
+				Control fileName = form.Controls.Cast<Control>().FirstOrDefault(control => control.Text.StartsWith("Webweaver Imported Logins"));
+				if (fileName == null)
+				{
+					form.DialogResult = DialogResult.OK;
+					return;
+				}
+				fileName.Text = Path.Combine(server.Folder, fileName.Text);
+				form.Controls.OfType<Button>().First(button => button.Text == "Save").PerformClick();
+			};
 			Click(dialog, "OKButtonClick");
 
 			Assert.Equal("Ole Import", ServerUser("ole.import@example.org")["fullname"]);
 			Assert.NotNull(ServerUser("pia.import@example.org"));
+			string list = File.ReadAllText(Directory.GetFiles(server.Folder, "Webweaver Imported Logins*.txt").Single());
+			Assert.Contains("ole.import@example.org ", list);
 		}
 
 		[Fact]
