@@ -173,11 +173,11 @@ namespace AdminClient
 			
 			foreach (AdminClient.DefaultBaseRightsEntry dber in AdminClient.RightsAndQuotas.DefaultBaseRightsList)
 			{
-				// The first matching entry wins.
+				// No break here: the last matching entry is the newest (every opening of this
+				// dialog appends the defaults again), the one the import reads.
 				if (dber.RoleId == role.RoleId) {
 					list = dber.BaseRights;
 					dberIndex2d = dber;
-					break;
 				}
 			}
 			

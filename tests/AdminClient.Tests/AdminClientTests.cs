@@ -499,6 +499,34 @@ namespace AdminClient.Tests
 		}
 
 		[Fact]
+		public void BaseRightsChangedInTheDefaultsAreTheOnesOfTheNextImport()
+		{
+			OpenAdministration();
+			DefaultRightsAndQuotes defaults = new DefaultRightsAndQuotes();
+			ComboBox roles = Get<ComboBox>(defaults, "RoleComboBoxBaseRights");
+			roles.SelectedItem = roles.Items.OfType<RoleEntry>().First(role => role.RoleId == 2);
+			// partners get no tasks
+			answer = form =>
+			{
+				Get<List<RightsFunction>>(form, "avaiableRightsList").First(function => function.FunctionName == "tasks").FunctionDeactivatedRadioButton.Checked = true;
+				Click(form, "OKButtonClick");
+			};
+			Click(defaults, "BaseRightsButtonClick");
+			answer = form => form.DialogResult = DialogResult.OK;
+			ImportMemberDialog dialog = new ImportMemberDialog(new WebWeaverUserListTable(new List<List<string>> { new List<string> { "Rita", "Rechte" } }));
+			ComboBox importRoles = Get<ComboBox>(dialog, "RoleComboBox");
+			importRoles.SelectedItem = importRoles.Items.Cast<ImportRoleComboBoxItem>().First(role => role.RoleId == 2);
+			Get<CheckBox>(dialog, "SetRightsForNewUsersCheckBox").Checked = true;
+
+			answer = form => form.DialogResult = DialogResult.Cancel;
+			Click(dialog, "OKButtonClick");
+
+			List<string> rights = Rights(ServerUser("rita.rechte@example.org"), "base_rights");
+			Assert.Contains("files_admin", rights);
+			Assert.DoesNotContain("tasks_write", rights);
+		}
+
+		[Fact]
 		public void GroupDefaultMemberRightsGoBackToTheInstitutionDefaults()
 		{
 			OpenAdministration();
