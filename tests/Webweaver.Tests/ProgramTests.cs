@@ -113,11 +113,14 @@ namespace Webweaver.Tests
 				ServerAuthentification.WriteProfile("admin@example.org", server.Address, "admin@example.org", "secret", string.Empty);
 				File.WriteAllText(profileFile, File.ReadAllText(profileFile).Replace("<UseHTTPS>true", "<UseHTTPS>false"));
 				Directory.CreateDirectory(Path.Combine(folder, "Modules"));
+				CompilePlugin(Path.Combine(folder, "Modules", "panel.dll"), 1);
 				WebweaverConfigurationClass.applicationPath = folder;
 				using (MainForm mainForm = new MainForm())
 				{
 					mainForm.DoLoginAs("admin@example.org");
 					Assert.True(FileLock.IsLocked(profileFile));
+					MainForm.WebweaverPlugins.StartPlugin(1);
+					AppDomain.CurrentDomain.SetData("calls", string.Empty);
 
 					// the keep-alive thread gave up on the server
 					ConfigurationClass.SingleServerAuthentification.IsInSystem = false;
@@ -125,6 +128,8 @@ namespace Webweaver.Tests
 
 					// "Log in as ..." offers the profile again
 					Assert.False(FileLock.IsLocked(profileFile));
+					// the running module is stopped before it is logged off (its stop needs what the logoff clears)
+					Assert.Equal("stop logoff ", AppDomain.CurrentDomain.GetData("calls"));
 
 					// the server no longer knows the session and refuses the new login of the keep-alive
 					mainForm.DoLoginAs("admin@example.org");
@@ -388,8 +393,9 @@ namespace Webweaver.Tests
 				+ "public int PluginID { get { return " + id + "; } } public Image PluginImageNormal { get { return null; } }"
 				+ "public Image PluginImageHover { get { return null; } } public string PluginName { get { return \"m" + id + "\"; } }"
 				+ "public bool PluginStatus { get; set; } public void InitPlugin() {} public bool StartPlugin() { return true; }"
-				+ "public bool StopPlugin() { return true; } public void HandlePluginEvents() {} public void ShowPluginSettings(ref Panel p) {}"
-				+ "public void SavePluginSettings() {} public void ReadPluginSettings() {} public void LogoffPlugin() {} } }";
+				+ "public bool StopPlugin() { Call(\"stop\"); return true; } public void HandlePluginEvents() {} public void ShowPluginSettings(ref Panel p) {}"
+				+ "public void SavePluginSettings() {} public void ReadPluginSettings() {} public void LogoffPlugin() { Call(\"logoff\"); }"
+				+ "static void Call(string name) { System.AppDomain.CurrentDomain.SetData(\"calls\", System.AppDomain.CurrentDomain.GetData(\"calls\") + name + \" \"); } } }";
 			CompilerParameters parameters = new CompilerParameters(new string[] { typeof(Plugin.IPlugin).Assembly.Location, "System.dll", "System.Windows.Forms.dll", "System.Drawing.dll" }, path);
 			CompilerResults results = new CSharpCodeProvider().CompileAssemblyFromSource(parameters, source);
 			Assert.Empty(results.Errors);

@@ -207,7 +207,7 @@ namespace Webweaver
 		}
 
 		/// <summary>
-		/// Logs off the modules, stops the running ones and logs out at the server.
+		/// Stops the running modules, logs them off and logs out at the server.
 		/// </summary>
 		public void DoLogout()
 		{
@@ -225,6 +225,8 @@ namespace Webweaver
 				sessionThread.Stop();
 				sessionThread = null;
 			}
+			// stopped first: their stop (e.g. deleting the opened files at the exit) needs what the logoff clears
+			WebweaverPlugins.ResetPluginList();
 			for (int i = 1; i <= WebweaverPlugins.NumberOfPlugins; i++)
 			{
 				try
@@ -236,7 +238,6 @@ namespace Webweaver
 					Debug.WriteLine(ex.Message + Environment.NewLine + ex.StackTrace);
 				}
 			}
-			WebweaverPlugins.ResetPluginList();
 			WebweaverResources.ClearAdditionalResources();
 		}
 
