@@ -147,6 +147,36 @@ namespace Webweaver.Tests
 		}
 
 		[Fact]
+		public void TheProfileManagerActsOnAChosenProfileOnly()
+		{
+			ServerAuthentification.WriteProfile("anna@example.org", "127.0.0.1:1", "anna@example.org", "secret", string.Empty);
+			using (ProfileManager manager = new ProfileManager())
+			{
+				string[] buttons = { "LoginAsButton", "handleProfileButton", "eraseProfileButton", "exportProfileButton" };
+				// a click with no profile chosen would end in a NullReferenceException
+				Assert.All(buttons, name => Assert.False(((Button)Member(manager, name)).Enabled));
+				((ListBox)Member(manager, "profileListBox")).SelectedIndex = 0;
+				Assert.All(buttons, name => Assert.True(((Button)Member(manager, name)).Enabled));
+
+				// "New ...": the user enters a login and saves; the list is read again without a choice
+				Timer answer = new Timer { Interval = 200 };
+				answer.Tick += delegate
+				{
+					foreach (NewProfileDialog dialog in Application.OpenForms.OfType<NewProfileDialog>().ToList())
+					{
+						((TextBox)Member(dialog, "LoginTextBox")).Text = "max.schulz@example.org";
+						typeof(NewProfileDialog).GetMethod("OKButtonClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dialog, new object[] { null, EventArgs.Empty });
+					}
+				};
+				answer.Start();
+				typeof(ProfileManager).GetMethod("NewProfileButtonClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(manager, new object[] { null, EventArgs.Empty });
+				answer.Stop();
+				Assert.Equal(2, ((ListBox)Member(manager, "profileListBox")).Items.Count);
+				Assert.All(buttons, name => Assert.False(((Button)Member(manager, name)).Enabled));
+			}
+		}
+
+		[Fact]
 		public void EditingAProfileShowsItsStoredPassword()
 		{
 			ServerAuthentification.WriteProfile("anna@example.org", "127.0.0.1:1", "anna@example.org", "secret", string.Empty);

@@ -439,6 +439,8 @@ namespace Webweaver
                     System.Diagnostics.Debug.WriteLine(ex.Message + Environment.NewLine + ex.StackTrace);
           MessageBox.Show(WebweaverResources.GetString("ProfileManager.ProfileFailure.Text"), WebweaverResources.GetString("ProfileManager.ProfilesFailure.Title"));
         }
+        // Items.Clear drops the selection without the SelectedIndexChanged event
+        this.ProfileListBoxSelectedIndexChanged(this, EventArgs.Empty);
       }
     }
 
