@@ -175,16 +175,21 @@ namespace StandInServer
 					size += inside.Size;
 				}
 			}
-			return new Hash
+			Hash hash = new Hash
 			{
 				{ "type", item.Folder ? "folder" : "file" }, { "id", item.Id }, { "name", NameOf(item.Id) }, { "size", size.ToString() }, { "description", item.Description },
 				{ "readable", item.Readable }, { "writable", item.Writable }, { "created", Dated(item.Created, item.CreatedBy) }, { "modified", Dated(item.Modified, item.ModifiedBy) },
 				{ item.Folder ? "upload_notification" : "download_notification", Notification(item.Notify) },
 			};
+			if (item.Miniature != null)
+			{
+				hash["miniature"] = new Hash { { "data_encoding", "base64" }, { "data", item.Miniature } };
+			}
+			return hash;
 		}
 
-		/// <summary>Stores data as the file name in folder folderId; beside a file of that name it is a new version with its own id.</summary>
-		Item StoreFile(User owner, string folderId, string name, string blob, long size, string description)
+		/// <summary>Stores data as the file name in folder folderId (with the picture's miniature, base64); beside a file of that name it is a new version with its own id.</summary>
+		Item StoreFile(User owner, string folderId, string name, string blob, long size, string description, string miniature)
 		{
 			string parent = Parent(owner, folderId);
 			CheckName(name, false);
@@ -199,6 +204,7 @@ namespace StandInServer
 			item.Blob = blob;
 			item.Size = size;
 			item.Description = description ?? item.Description;
+			item.Miniature = miniature;
 			Touch(owner, item);
 			return item;
 		}
@@ -366,7 +372,7 @@ namespace StandInServer
 			string blob = store.WriteBlob(data);
 			try
 			{
-				FileReply(c, StoreFile(owner, c.Arg("folder_id"), c.Arg("name"), blob, data.Length, c.Arg("description")));
+				FileReply(c, StoreFile(owner, c.Arg("folder_id"), c.Arg("name"), blob, data.Length, c.Arg("description"), c.Arg("miniature_data")));
 			}
 			catch (Fail)
 			{
@@ -397,7 +403,7 @@ namespace StandInServer
 			string blob = store.CopyBlob(file.Blob);
 			try
 			{
-				FileReply(c, StoreFile(FileArea(true), c.Arg("folder_id"), file.Name, blob, file.Size, c.Arg("description")));
+				FileReply(c, StoreFile(FileArea(true), c.Arg("folder_id"), file.Name, blob, file.Size, c.Arg("description"), c.Arg("miniature_data")));
 			}
 			catch (Fail)
 			{

@@ -55,7 +55,7 @@ namespace StandInServer
 	/// <summary>A stored file or folder; Id is its path ("/a/b") inside the file area of Owner.</summary>
 	public class Item
 	{
-		public string Owner, Id, Description = "", Blob, CreatedBy, ModifiedBy;
+		public string Owner, Id, Description = "", Blob, CreatedBy, ModifiedBy, Miniature;
 		public bool Folder;
 		public string Readable = "1", Writable = "1";
 		public long Size, Created, Modified;

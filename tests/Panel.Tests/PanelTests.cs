@@ -248,6 +248,16 @@ namespace Panel.Tests
 				Upload(form, "board.txt", "picture");
 				Assert.True(FolderEntry.DownloadFolder(Login, lesson.Id, target, true));
 				Assert.Equal("picture", System.IO.File.ReadAllText(Path.Combine(target, "Pictures", "board.txt")));
+
+				// a picture keeps its miniature when the panel is read again
+				string picture = Path.Combine(folder, "board.jpg");
+				using (System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(300, 200))
+					bitmap.Save(picture, System.Drawing.Imaging.ImageFormat.Jpeg);
+				new UploadThread(picture, Login, sub.Id, string.Empty, -99, false);
+				WaitFor(() => UploadThread.singleUploadThread == null);
+				Assert.NotNull(File(form, Login, "board.jpg").Data);
+				form.SetForm();
+				Assert.NotNull(File(form, Login, "board.jpg").Data);
 			}
 		}
 
