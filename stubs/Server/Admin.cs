@@ -421,7 +421,10 @@ namespace StandInServer
 			c.Reply["max_base_rights"] = new List<int>(AdminTypes).ConvertAll(t => (object)new Hash { { "type", t }, { "base_rights", List(Store.MaxBaseRights(t)) } });
 		}
 
-		/// <summary>The largest quotas are ten times the defaults of the type.</summary>
+		/// <summary>
+		/// The largest quotas are ten times the defaults of the type; a wiki only institutions, groups
+		/// and classes have (the client reads a missing wiki_quota as 0 and locks that row).
+		/// </summary>
 		void GetMaxQuotas(Call c)
 		{
 			AdminFocus(false);
@@ -431,7 +434,10 @@ namespace StandInServer
 				Hash quotas = new Hash { { "type", type } };
 				foreach (Field quota in Store.DefaultQuotas(type))
 				{
-					quotas[quota.Name] = (Int64.Parse(quota.Value) * 10).ToString();
+					if (quota.Name != "wiki_quota" || type == 16 || type == 18 || type == 19)
+					{
+						quotas[quota.Name] = (Int64.Parse(quota.Value) * 10).ToString();
+					}
 				}
 				list.Add(quotas);
 			}

@@ -446,6 +446,21 @@ namespace AdminClient.Tests
 			answer = form => form.DialogResult = DialogResult.OK;
 			ImportMemberDialog dialog = new ImportMemberDialog(table);
 			Assert.Equal(2, dialog.MemberListView.Items.Count);
+			// the mail quota of the new members set in the import's quota dialog
+			Get<CheckBox>(dialog, "SetQuotasForNewUsersCheckBox").Checked = true;
+			answer = form =>
+			{
+				if (form is ChangeQuotas)
+				{
+					((ChangeQuotas)form).MailQuotaTextBox.Text = "20480";
+					Click(form, "OKButtonClick");
+				}
+				else
+				{
+					form.DialogResult = DialogResult.OK;
+				}
+			};
+			Click(dialog, "QuotasButtonClick");
 
 			// the list of the generated passwords is saved under the offered name, in the test folder
 			answer = form =>
@@ -465,6 +480,7 @@ namespace AdminClient.Tests
 			Assert.NotNull(ServerUser("pia.import@example.org"));
 			string list = File.ReadAllText(Directory.GetFiles(server.Folder, "Webweaver Imported Logins*.txt").Single());
 			Assert.Contains("ole.import@example.org ", list);
+			Assert.Equal("20971520", ServerUser("pia.import@example.org")["mail_quota"].ToString());
 		}
 
 		[Fact]
