@@ -105,7 +105,7 @@ namespace Webweaver.Tests
 		}
 
 		[Fact]
-		public void ALostConnectionOrARefusedNewLoginLogsOffLocallyAndFreesTheProfile()
+		public void ASessionTheServerLostEndsLocallyAndFreesTheProfile()
 		{
 			using (StandInServer server = new StandInServer())
 			{
@@ -139,6 +139,13 @@ namespace Webweaver.Tests
 					answer.Tick += delegate { Application.OpenForms.Cast<Form>().Where(form => form.Modal).ToList().ForEach(form => form.DialogResult = DialogResult.OK); };
 					answer.Start();
 					new SessionThread().DoThread(null);
+					Assert.False(ConfigurationClass.SingleServerAuthentification.IsInSystem);
+					Assert.False(FileLock.IsLocked(profileFile));
+
+					// "Log off" of a session the server no longer knows (it says: log in again) ends it here too
+					mainForm.DoLoginAs("admin@example.org");
+					Configuration.sessionId = "unknown";
+					mainForm.DoLogout();
 					answer.Stop();
 					Assert.False(ConfigurationClass.SingleServerAuthentification.IsInSystem);
 					Assert.False(FileLock.IsLocked(profileFile));

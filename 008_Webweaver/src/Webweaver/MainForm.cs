@@ -213,7 +213,12 @@ namespace Webweaver
 		{
 			WebWeaverDesktopLoggingOff = true;
 			LogoffPlugins();
-			ConfigurationClass.SingleServerAuthentification.Logout();
+			if (!ConfigurationClass.SingleServerAuthentification.Logout())
+			{
+				// the server could not end the session (not reached, or it no longer knows it): it ends here
+				ConfigurationClass.SingleServerAuthentification.IsInSystem = false;
+				ConfigurationClass.WebweaverConfiguration.ProfileFileLock.UnLockFile();
+			}
 			SetLoginState();
 			WebWeaverDesktopLoggingOff = false;
 		}
