@@ -624,7 +624,7 @@ namespace AdminClient {
 							if (AddModerator(webweaverUser, ModeratorTextBox.Text)) {
 								webweaverUser.Moderator = ModeratorTextBox.Text;
 								
-								if (AddModeratorToNewLogin(webweaverUser, ModeratorTextBox.Text, true, string.Empty)) {
+								if (!AddModeratorToNewLogin(webweaverUser, ModeratorTextBox.Text, true, string.Empty)) {
 									webweaverUser.Moderator = string.Empty;
 									ModeratorTextBox.Text = string.Empty;
 									

@@ -194,6 +194,25 @@ namespace AdminClient.Tests
 		}
 
 		[Fact]
+		public void NewGroupKeepsItsModeratorAsMember()
+		{
+			OpenAdministration();
+			AddNewMember dialog = new AddNewMember();
+			Get<ComboBox>(dialog, "RoleComboBox").SelectedItem = WebweaverResources.GetString("Admin.RoleId18.Text");
+			Get<TextBox>(dialog, "LoginTextBox").Text = "robotics";
+			Get<TextBox>(dialog, "FullNameTextBox").Text = "Robotics club";
+			Get<TextBox>(dialog, "PasswordTextBox").Text = "secret1";
+			Get<TextBox>(dialog, "ModeratorTextBox").Text = "s.schmidt@example.org";
+
+			Click(dialog, "OKButtonClick");
+
+			Assert.Empty(answered);
+			Assert.Equal("s.schmidt@example.org", Member("robotics@example.org").Moderator);
+			Assert.Equal("s.schmidt@example.org", ((Hashtable)ServerUser("robotics@example.org")["moderator"])["login"]);
+			Assert.Contains(((ArrayList)ServerUser("s.schmidt@example.org")["member"]).Cast<Hashtable>(), group => (string)group["login"] == "robotics@example.org");
+		}
+
+		[Fact]
 		public void ClonedMemberGetsTheSettingsAndMembershipsOfTheTemplate()
 		{
 			OpenAdministration();
