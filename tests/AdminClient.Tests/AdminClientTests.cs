@@ -237,6 +237,27 @@ namespace AdminClient.Tests
 		}
 
 		[Fact]
+		public void ClonedClassKeepsTheModeratorOfTheTemplate()
+		{
+			OpenAdministration();
+			CloneUser dialog = new CloneUser(Member("class5a@example.org"));
+			dialog.AutomaticPasswordCheckBox.Checked = true;
+			answer = form =>
+			{
+				NewCloneUser newMember = (NewCloneUser)form;
+				newMember.LoginTextBox.Text = "class5b";
+				newMember.NameTextBox.Text = "Class 5b";
+				newMember.DialogResult = DialogResult.OK;
+			};
+			Click(dialog, "NewMemberButtonClick");
+
+			Click(dialog, "OKButtonClick");
+
+			Assert.Equal("t.mueller@example.org", ((Hashtable)ServerUser("class5b@example.org")["moderator"])["login"]);
+			Assert.Contains(((ArrayList)ServerUser("t.mueller@example.org")["member"]).Cast<Hashtable>(), group => (string)group["login"] == "class5b@example.org");
+		}
+
+		[Fact]
 		public void ChangingSeveralMembersKeepsTheRightsLeftUnchanged()
 		{
 			OpenAdministration();
