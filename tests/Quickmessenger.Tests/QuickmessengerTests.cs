@@ -131,6 +131,26 @@ namespace Quickmessenger.Tests
 		}
 
 		[Fact]
+		public void Relogin_AMessageSentWhileLoggedOffOpensTheWindowAgain()
+		{
+			Assert.True(WaitFor(() => dialog.Visible && Conversation(Thomas).Contains("Hello Anna")));
+			// The host's logoff: the running module is stopped, then logged off.
+			plugin.StopPlugin();
+			plugin.LogoffPlugin();
+			ConfigurationClass.SingleServerAuthentification.Logout();
+			Assert.False(dialog.Visible);
+
+			TestProgram.LogIn(server, Thomas);
+			new SendMessageThread("admin@example.org", "Are you back?", null, dialog.MainProgressBar).StartSendThread();
+			ConfigurationClass.SingleServerAuthentification.Logout();
+			TestProgram.LogIn(server, "admin@example.org");
+			plugin.InitPlugin();
+
+			Assert.True(WaitFor(() => Conversation(Thomas).Contains("Are you back?")));
+			Assert.True(dialog.Visible && plugin.PluginStatus);
+		}
+
+		[Fact]
 		public void ServerGoneBeforeTheContactsLoaded_TheProgramStaysAndThePollGoesOnWhenItIsBack()
 		{
 			Assert.True(WaitFor(() => Conversation(Thomas).Contains("Hello Anna")));
