@@ -1202,6 +1202,11 @@ namespace Filestorage
                     CopyFile(fileEntry.Login, fileEntry.Id, target.FolderId, fileEntry.Description, target.FolderLogin);
                 }
             }
+            FileInformation.CreateLocalFileSystemStructure(target.FolderLogin);
+            if (fileEntries.Count > 0 && fileEntries[0].Login != target.FolderLogin)
+            {
+                FileInformation.CreateLocalFileSystemStructure(fileEntries[0].Login);
+            }
             ShowFiles(IdOfCurrentShowedFolder, false);
             SetMainStatusStripText(WebweaverResources.GetString("Filestorage.Ready.Text"));
             Cursor = Cursors.Default;

@@ -218,6 +218,24 @@ namespace Filestorage.Tests
 		}
 
 		[Fact]
+		public void FilesMovedOrCopiedIntoAFolderAreDownloadedWithIt()
+		{
+			Select("admin@example.org", string.Empty);
+			FolderEntry box = form.CreateFolder("Box", string.Empty);
+			FolderTreeNode target = new FolderTreeNode("Box", "admin@example.org");
+			target.FolderId = box.Id;
+			form.MoveOrCopyFiles(new List<FileEntry> { FileEntry.UploadFile(LocalFile("moved.txt", "moved"), string.Empty, "admin@example.org", "", false) }, target, true);
+			form.MoveOrCopyFiles(new List<FileEntry> { File("school@example.org", "timetable.txt") }, target, false);
+
+			// Download folder, without a refresh before
+			MethodInfo getFolderData = typeof(MainForm).GetMethod("GetFolderData", BindingFlags.NonPublic | BindingFlags.Instance);
+			MethodInfo downloadFolder = typeof(MainForm).GetMethod("DownloadFolder", BindingFlags.NonPublic | BindingFlags.Instance);
+			string localPath = Directory.CreateDirectory(Path.Combine(fixture.Home, "boxdownload")).FullName;
+			Assert.True((bool)downloadFolder.Invoke(form, new object[] { getFolderData.Invoke(form, new object[] { "admin@example.org", box.Id }), localPath }));
+			Assert.Equal(new[] { "moved.txt", "timetable.txt" }, Directory.GetFiles(Path.Combine(localPath, "Box")).Select(Path.GetFileName).OrderBy(n => n));
+		}
+
+		[Fact]
 		public void NotificationsOfFilesAndOfTheStorageRootAreKept()
 		{
 			string fileId = File("school@example.org", "timetable.txt").Id;
