@@ -5,7 +5,7 @@ using DDay.iCal.DataTypes;
 
 namespace PimSync
 {
-	public class TasksEntryClass : PimEntryClass
+	public class TasksEntry : PimEntry
 	{
 		public string Title;
 		public string Description;
@@ -14,13 +14,13 @@ namespace PimSync
 		public DateTime DueDate = DateTime.MinValue;
 		public string EntryId;
 
-		public TasksEntryClass()
+		public TasksEntry()
 		{
 		}
 
-		public static TasksEntryClass CreateTaskEntry(Hashtable SingleTaskEntry)
+		public static TasksEntry CreateTaskEntry(Hashtable SingleTaskEntry)
 		{
-			TasksEntryClass SingleTasksEntry = new TasksEntryClass();
+			TasksEntry SingleTasksEntry = new TasksEntry();
 			try
 			{
 				SingleTasksEntry.Title = SingleTaskEntry["title"].ToString();
@@ -94,21 +94,21 @@ namespace PimSync
 			{
 				Hashtable createddata = (Hashtable) SingleTaskEntry["created"];
 				Hashtable createduserdata = (Hashtable) createddata["user"];
-				SingleTasksEntry.CreatedData = new CreatedDataClass();
+				SingleTasksEntry.CreatedData = new PimSyncData();
 				DateTime start = new DateTime(1970, 1, 1, 0, 0, 0, 0);
 				double createddate = System.Convert.ToDouble(createddata["date"]);
-				SingleTasksEntry.CreatedData.CreatedDate = start.AddSeconds(createddate).ToLocalTime();
-				SingleTasksEntry.CreatedData.CreatedLogin = createduserdata["login"].ToString();
-				SingleTasksEntry.CreatedData.CreatedName = createduserdata["name_hr"].ToString();
-				SingleTasksEntry.CreatedData.CreatedRole = System.Convert.ToInt32(createduserdata["type"].ToString());
+				SingleTasksEntry.CreatedData.Date = start.AddSeconds(createddate).ToLocalTime();
+				SingleTasksEntry.CreatedData.Login = createduserdata["login"].ToString();
+				SingleTasksEntry.CreatedData.Name = createduserdata["name_hr"].ToString();
+				SingleTasksEntry.CreatedData.Role = System.Convert.ToInt32(createduserdata["type"].ToString());
 				Hashtable modifieddata = (Hashtable) SingleTaskEntry["modified"];
 				Hashtable modifieduserdata = (Hashtable) modifieddata["user"];
-				SingleTasksEntry.ModifiedData = new ModifiedDataClass();
+				SingleTasksEntry.ModifiedData = new PimSyncData();
 				double modifieddate = System.Convert.ToDouble(modifieddata["date"]);
-				SingleTasksEntry.ModifiedData.ModifiedDate = start.AddSeconds(modifieddate).ToLocalTime();
-				SingleTasksEntry.ModifiedData.ModifiedLogin = modifieduserdata["login"].ToString();
-				SingleTasksEntry.ModifiedData.ModifiedName = modifieduserdata["name_hr"].ToString();
-				SingleTasksEntry.ModifiedData.ModifiedRole = System.Convert.ToInt32(modifieduserdata["type"].ToString());
+				SingleTasksEntry.ModifiedData.Date = start.AddSeconds(modifieddate).ToLocalTime();
+				SingleTasksEntry.ModifiedData.Login = modifieduserdata["login"].ToString();
+				SingleTasksEntry.ModifiedData.Name = modifieduserdata["name_hr"].ToString();
+				SingleTasksEntry.ModifiedData.Role = System.Convert.ToInt32(modifieduserdata["type"].ToString());
 			}
 			catch (Exception)
 			{
@@ -116,9 +116,9 @@ namespace PimSync
 			return (SingleTasksEntry);
 		}
 
-		public static TasksEntryClass CreateTaskEntry(Digionline.Outlook.Interop.TaskItem SingleTaskItem)
+		public static TasksEntry CreateTaskEntry(Microsoft.Office.Interop.Outlook.TaskItem SingleTaskItem)
 		{
-			TasksEntryClass SingleTasksEntry = new TasksEntryClass();
+			TasksEntry SingleTasksEntry = new TasksEntry();
 			// der Titel der Aufgabe
 			SingleTasksEntry.Title = SingleTaskItem.Subject;
 			// die Beschreibung der Aufgabe
@@ -155,17 +155,17 @@ namespace PimSync
 			// die Id, an der man den Typ erkennt
 			SingleTasksEntry.PIMType = 3;
 			// das Änderungsdatum des Aufgabe
-			SingleTasksEntry.ModifiedData = new ModifiedDataClass();
-			SingleTasksEntry.ModifiedData.ModifiedDate = SingleTaskItem.LastModificationTime;
+			SingleTasksEntry.ModifiedData = new PimSyncData();
+			SingleTasksEntry.ModifiedData.Date = SingleTaskItem.LastModificationTime;
 			// das Erstellungsdatum des Aufgabe
-			SingleTasksEntry.CreatedData = new CreatedDataClass();
-			SingleTasksEntry.CreatedData.CreatedDate = SingleTaskItem.CreationTime;
+			SingleTasksEntry.CreatedData = new PimSyncData();
+			SingleTasksEntry.CreatedData.Date = SingleTaskItem.CreationTime;
 			return (SingleTasksEntry);
 		}
 
-		public static TasksEntryClass CreateTaskEntry(Todo SingleTaskItem)
+		public static TasksEntry CreateTaskEntry(Todo SingleTaskItem)
 		{
-			TasksEntryClass SingleTasksEntry = new TasksEntryClass();
+			TasksEntry SingleTasksEntry = new TasksEntry();
 			try
 			{
 				try
@@ -217,17 +217,17 @@ namespace PimSync
 				}
 				try
 				{
-					SingleTasksEntry.ModifiedData = new ModifiedDataClass();
-					SingleTasksEntry.ModifiedData.ModifiedDate = Convert.ToDateTime(SingleTaskItem.Last_Modified.ToString()).ToLocalTime();
-					SingleTasksEntry.CreatedData = new CreatedDataClass();
-					SingleTasksEntry.CreatedData.CreatedDate = Convert.ToDateTime(SingleTaskItem.Created.ToString()).ToLocalTime();
+					SingleTasksEntry.ModifiedData = new PimSyncData();
+					SingleTasksEntry.ModifiedData.Date = Convert.ToDateTime(SingleTaskItem.Last_Modified.ToString()).ToLocalTime();
+					SingleTasksEntry.CreatedData = new PimSyncData();
+					SingleTasksEntry.CreatedData.Date = Convert.ToDateTime(SingleTaskItem.Created.ToString()).ToLocalTime();
 				}
 				catch (Exception)
 				{
-					SingleTasksEntry.ModifiedData = new ModifiedDataClass();
-					SingleTasksEntry.ModifiedData.ModifiedDate = System.DateTime.Now;
-					SingleTasksEntry.CreatedData = new CreatedDataClass();
-					SingleTasksEntry.CreatedData.CreatedDate = System.DateTime.Now;
+					SingleTasksEntry.ModifiedData = new PimSyncData();
+					SingleTasksEntry.ModifiedData.Date = new DateTime(1970, 1, 1, 0, 0, 0, 0);
+					SingleTasksEntry.CreatedData = new PimSyncData();
+					SingleTasksEntry.CreatedData.Date = new DateTime(1970, 1, 1, 0, 0, 0, 0);
 				}
 				// die Id, an der man den Typ erkennt
 				SingleTasksEntry.PIMType = 3;

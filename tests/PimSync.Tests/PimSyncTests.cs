@@ -155,6 +155,14 @@ namespace PimSync.Tests
 				Assert.Equal(2, tasks.Count);
 				Assert.Contains(tasks, t => t.Title == "Grade the tests of 5a" && t.Completed == 1);
 				Assert.Contains(tasks, t => t.Title == "Order chalk");
+
+				// the task without time stamps in the file is unchanged: a later sync leaves it on the server
+				DateTime written = tasks.Single(t => t.Title == "Order chalk").ModifiedData.Date;
+				Thread.Sleep(3000);
+				Sync(plugin);
+				PluginClass.mainForm.TasksEntriesHashtable.Clear();
+				Assert.True(PluginClass.mainForm.GetTasksHashtable(Login));
+				Assert.Equal(written, PluginClass.mainForm.TasksEntriesHashtable.Values.Cast<TasksEntry>().Single(t => t.Title == "Order chalk").ModifiedData.Date);
 			}
 		}
 
