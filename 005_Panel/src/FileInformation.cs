@@ -36,6 +36,7 @@ namespace Panel
 		private GroupBox MainGroupBox;
 		private System.ComponentModel.IContainer components = null;
 		private Button OkButton;
+		private Button NotificationButton;
 		public FileInformation()
 		{
 			this.currentDescription = string.Empty;
@@ -68,6 +69,7 @@ namespace Panel
 			this.FileReadableCheckBox.Text = WebweaverResources.GetString("Filestorage.FileInformationForm.FileReadableCheckBox.Text");
 			this.FileWriteableCheckBox.Text = WebweaverResources.GetString("Filestorage.FileInformationForm.FileWriteableCheckBox.Text");
 			this.OkButton.Text = WebweaverResources.GetString("OKButton.Text");
+			this.NotificationButton.Text = WebweaverResources.GetString("Filestorage.FileInformationForm.NotificationButton.Text");
 			this.Text = WebweaverResources.GetString("Filestorage.FileInformationFormTitle.Text");
 			for (int i = 0; i < Plugin.PluginClass.PanelForm.FileInformation.allFiles.Count; i++)
 			{
@@ -208,6 +210,7 @@ namespace Panel
 			this.FileReadableCheckBox.Text = WebweaverResources.GetString("Filestorage.FileInformationForm.FileReadableCheckBox.Text");
 			this.FileWriteableCheckBox.Text = WebweaverResources.GetString("Filestorage.FileInformationForm.FileWriteableCheckBox.Text");
 			this.OkButton.Text = WebweaverResources.GetString("OKButton.Text");
+			this.NotificationButton.Text = WebweaverResources.GetString("Filestorage.FileInformationForm.NotificationButton.Text");
 			this.Text = WebweaverResources.GetString("Filestorage.FileInformationFormTitle.Text");
 					this.FileNameLabel.Text = this.FileNameLabel.Text + ":";
 					this.FileNameTextBox.Text = currentEntry.FileName;
@@ -417,13 +420,14 @@ namespace Panel
 			this.PathLabel = new System.Windows.Forms.Label();
 			this.FileSizeLabel = new System.Windows.Forms.Label();
 			this.FileNameLabel = new System.Windows.Forms.Label();
+			this.NotificationButton = new System.Windows.Forms.Button();
 			this.MainGroupBox.SuspendLayout();
 			((System.ComponentModel.ISupportInitialize)(this.FileIconPictureBox)).BeginInit();
 			this.SuspendLayout();
 			// 
 			// OkButton
 			// 
-			this.OkButton.Location = new System.Drawing.Point(139, 504);
+			this.OkButton.Location = new System.Drawing.Point(139, 534);
 			this.OkButton.Name = "OkButton";
 			this.OkButton.Size = new System.Drawing.Size(83, 26);
 			this.OkButton.TabIndex = 0;
@@ -450,9 +454,10 @@ namespace Panel
 			this.MainGroupBox.Controls.Add(this.PathLabel);
 			this.MainGroupBox.Controls.Add(this.FileSizeLabel);
 			this.MainGroupBox.Controls.Add(this.FileNameLabel);
+			this.MainGroupBox.Controls.Add(this.NotificationButton);
 			this.MainGroupBox.Location = new System.Drawing.Point(13, 6);
 			this.MainGroupBox.Name = "MainGroupBox";
-			this.MainGroupBox.Size = new System.Drawing.Size(342, 483);
+			this.MainGroupBox.Size = new System.Drawing.Size(342, 513);
 			this.MainGroupBox.TabIndex = 1;
 			this.MainGroupBox.TabStop = false;
 			// 
@@ -601,12 +606,22 @@ namespace Panel
 			this.FileNameLabel.TabIndex = 0;
 			this.FileNameLabel.Text = "Dateiname";
 			// 
+			// NotificationButton
+			// 
+			this.NotificationButton.Location = new System.Drawing.Point(6, 484);
+			this.NotificationButton.Name = "NotificationButton";
+			this.NotificationButton.Size = new System.Drawing.Size(146, 23);
+			this.NotificationButton.TabIndex = 18;
+			this.NotificationButton.Text = "Benachrichtigungen";
+			this.NotificationButton.UseVisualStyleBackColor = true;
+			this.NotificationButton.Click += new System.EventHandler(this.NotificationButtonClick);
+			// 
 			// FileInformationForm
 			// 
 			this.AcceptButton = this.OkButton;
 			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-			this.ClientSize = new System.Drawing.Size(363, 540);
+			this.ClientSize = new System.Drawing.Size(363, 570);
 			this.Controls.Add(this.MainGroupBox);
 			this.Controls.Add(this.OkButton);
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;

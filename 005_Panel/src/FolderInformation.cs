@@ -39,6 +39,7 @@ namespace Panel
 		private bool OwnerUploadNotificationStatus = false;
 		List<NotificationUser> UploadNotificationsUserList = new List<NotificationUser>();
 		private Button OKButton;
+		private Button NotificationButton;
 		private GroupBox MainGroupBox;
 		private System.ComponentModel.IContainer components = null;
 
@@ -79,6 +80,7 @@ namespace Panel
 			WriteableCheckBox.Text = ResourceManager.GetString("Filestorage.FolderInformationForm.WriteableCheckBox.Text");
 			ChangeDescriptionButton.Text = ResourceManager.GetString("Filestorage.FolderInformationForm.ChangeDescriptionButton.Text");
 			OKButton.Text = ResourceManager.GetString("OKButton.Text");
+			NotificationButton.Text = ResourceManager.GetString("Filestorage.FolderInformationForm.NotificationButton.Text");
 			
 			this.Text = ResourceManager.GetString("Filestorage.FolderInformationFormTitle.Text");
 
@@ -371,6 +373,7 @@ namespace Panel
 			this.OKButton = new System.Windows.Forms.Button();
 			this.PanelGroupBox = new System.Windows.Forms.GroupBox();
 			this.PanelLabel = new System.Windows.Forms.Label();
+			this.NotificationButton = new System.Windows.Forms.Button();
 			this.MainGroupBox.SuspendLayout();
 			this.PanelGroupBox.SuspendLayout();
 			this.SuspendLayout();
@@ -389,9 +392,10 @@ namespace Panel
 			this.MainGroupBox.Controls.Add(this.DescriptionLabel);
 			this.MainGroupBox.Controls.Add(this.PathTextBox);
 			this.MainGroupBox.Controls.Add(this.PositionLabel);
+			this.MainGroupBox.Controls.Add(this.NotificationButton);
 			this.MainGroupBox.Location = new System.Drawing.Point(12, 12);
 			this.MainGroupBox.Name = "MainGroupBox";
-			this.MainGroupBox.Size = new System.Drawing.Size(306, 395);
+			this.MainGroupBox.Size = new System.Drawing.Size(306, 425);
 			this.MainGroupBox.TabIndex = 0;
 			this.MainGroupBox.TabStop = false;
 			this.MainGroupBox.Text = "Ordner";
@@ -403,6 +407,16 @@ namespace Panel
 			this.SizeLabel.Size = new System.Drawing.Size(294, 23);
 			this.SizeLabel.TabIndex = 11;
 			this.SizeLabel.Text = "Größe";
+			// 
+			// NotificationButton
+			// 
+			this.NotificationButton.Location = new System.Drawing.Point(6, 394);
+			this.NotificationButton.Name = "NotificationButton";
+			this.NotificationButton.Size = new System.Drawing.Size(146, 23);
+			this.NotificationButton.TabIndex = 12;
+			this.NotificationButton.Text = "Benachrichtigungen";
+			this.NotificationButton.UseVisualStyleBackColor = true;
+			this.NotificationButton.Click += new System.EventHandler(this.NotificationButtonClick);
 			// 
 			// WriteableCheckBox
 			// 
@@ -501,7 +515,7 @@ namespace Panel
 			// 
 			// OKButton
 			// 
-			this.OKButton.Location = new System.Drawing.Point(127, 475);
+			this.OKButton.Location = new System.Drawing.Point(127, 505);
 			this.OKButton.Name = "OKButton";
 			this.OKButton.Size = new System.Drawing.Size(75, 23);
 			this.OKButton.TabIndex = 1;
@@ -512,7 +526,7 @@ namespace Panel
 			// PanelGroupBox
 			// 
 			this.PanelGroupBox.Controls.Add(this.PanelLabel);
-			this.PanelGroupBox.Location = new System.Drawing.Point(12, 413);
+			this.PanelGroupBox.Location = new System.Drawing.Point(12, 443);
 			this.PanelGroupBox.Name = "PanelGroupBox";
 			this.PanelGroupBox.Size = new System.Drawing.Size(306, 44);
 			this.PanelGroupBox.TabIndex = 2;
@@ -531,7 +545,7 @@ namespace Panel
 			this.AcceptButton = this.OKButton;
 			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-			this.ClientSize = new System.Drawing.Size(325, 514);
+			this.ClientSize = new System.Drawing.Size(325, 544);
 			this.Controls.Add(this.PanelGroupBox);
 			this.Controls.Add(this.OKButton);
 			this.Controls.Add(this.MainGroupBox);

@@ -114,6 +114,28 @@ namespace Panel.Tests
 			};
 		}
 
+		/// <summary>Opens the notifications from an information dialog (button name), then closes the information.</summary>
+		private static Action<Form> Through(string button)
+		{
+			return dialog => dialog.BeginInvoke((Action)delegate
+			{
+				foreach (Button notifications in dialog.Controls.Find(button, true))
+					notifications.PerformClick();
+				Press(dialog, DialogResult.OK);
+			});
+		}
+
+		/// <summary>Adds login in a notification dialog and closes it.</summary>
+		private static Action<Form> Notified(string login)
+		{
+			return dialog =>
+			{
+				Field<TextBox>(dialog, "AddLoginForNotificationTextBox").Text = login;
+				Field<Button>(dialog, "AddNotificationForLoginButton").PerformClick();
+				Press(dialog, DialogResult.OK);
+			};
+		}
+
 		private void LogIn(StandInServer server)
 		{
 			ServerAuthentification.WriteProfile(Login, server.Address, Login, "secret", string.Empty);
@@ -495,12 +517,16 @@ namespace Panel.Tests
 				form.folderTreeView.SelectedNode = Node(form, "Example School");
 				string id = Upload(form, "notes.txt", "board notes");
 				FolderEntry lesson = FolderEntry.CreateFolder(form.IdOfCurrentShowedFolder, School, "Lesson", string.Empty);
-				Assert.True(FileEntry.AddFileNotificationLogin(School, id, "t.mueller@example.org"));
+				form.SetForm();
+				// each information leads to its notifications
+				form.folderTreeView.SelectedNode = Node(form, "Example School");
+				SelectFile(form, "notes.txt");
+				Answer(() => Call(form, "FileInformationContextMenuItemClick"), Through("NotificationButton"), Notified("t.mueller@example.org"));
+				form.folderTreeView.SelectedNode = Node(form, "Lesson");
+				Answer(() => Call(form, "FolderInformationContextMenuItemClick"), Through("NotificationButton"), Notified("s.schmidt@example.org"));
+				form.folderTreeView.SelectedNode = Node(form, "Example School");
+				Answer(() => Call(form, "FolderInformationContextMenuItemClick"), Through("NotificationsButton"), Notified("lisa.meier@example.org"));
 				Assert.True(FileEntry.ChangeFileNotification(id, School, true));
-				Assert.True(FolderEntry.AddFolderNotificationLogin(School, lesson.Id, "s.schmidt@example.org"));
-				// the panel's notification dialog reads the settings first
-				Assert.NotNull(WebweaverFileInformation.GetRootNotificationSettings(School));
-				Assert.True(WebweaverFileInformation.AddNotificationLogin(School, "lisa.meier@example.org"));
 				Assert.True(WebweaverFileInformation.ChangeNotification(School, true));
 
 				form.SetForm();
