@@ -1,6 +1,6 @@
 // Tests of the program's own jobs (008_Webweaver): configuration, profiles, host lookup, login,
 // keep-alive and logout against the stand-in server, module loading, server replies, update check,
-// profile edit, profile lock seen by a second program, options round trip, own server profile, refused login.
+// profile edit, profile lock seen by a second program and its start, options round trip, own server profile, refused login.
 using System;
 using System.CodeDom.Compiler;
 using System.Collections;
@@ -216,8 +216,15 @@ namespace Webweaver.Tests
 
 			Assert.True(FileLock.IsLocked(profileFile));
 			Assert.Equal("True", RunProgram(program, profileFile));
+			// a second start of the program: without a start profile of its own (the README's webweaver.xml), or with
+			// the held one, it shows the other-instance window; a free start profile starts as usual
+			ServerAuthentification.WriteProfile("t.mueller@example.org", "127.0.0.1:1", "t.mueller@example.org", "secret", string.Empty);
+			Assert.True(Program.IsProfileHeldByARunningProgram(string.Empty));
+			Assert.True(Program.IsProfileHeldByARunningProgram("anna@example.org"));
+			Assert.False(Program.IsProfileHeldByARunningProgram("t.mueller@example.org"));
 			profileLock.UnLockFile();
 			Assert.Equal("False", RunProgram(program, profileFile));
+			Assert.False(Program.IsProfileHeldByARunningProgram(string.Empty));
 		}
 
 		[Fact]

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Windows.Forms;
 
 using MideTec;
@@ -42,12 +43,13 @@ namespace Webweaver
 				new SelectTempLoginVersionInPortableVersion().ShowDialog();
 			}
 
-			// The profile is in use by a running program: choose another one (or exit)
+			// The profile is in use by a running program: own settings with another profile (logged in at once), or exit
 			string profile = ConfigurationClass.WebweaverConfiguration.profile;
-			if (!string.IsNullOrEmpty(profile) && FileLock.IsLocked(WebweaverConfigurationClass.ConfigFileStorePath + "profiles" + WebweaverResources.directorySeparator + profile + ".xml"))
+			if (IsProfileHeldByARunningProgram(profile))
 			{
 				WebweaverConfigurationClass.NumberOfWebWeaverInstances++;
 				new AnotherWebWeaverDesktopApplicationIsStarted().ShowDialog();
+				loginWithProfileOfThisInstance = ConfigurationClass.WebweaverConfiguration.profile != profile;
 			}
 
 			if (WebweaverConfigurationClass.showSplashscreen)
@@ -62,6 +64,22 @@ namespace Webweaver
 			Application.Run(mainForm);
 		}
 
+		private static bool loginWithProfileOfThisInstance;
+
+		/// <summary>
+		/// A running program holds the profile it is logged in with (FileLock, see ServerAuthentification.Login).
+		/// Held is the start profile (/p: or the start profile of the options), or without one any profile.
+		/// </summary>
+		public static bool IsProfileHeldByARunningProgram(string profile)
+		{
+			string profiles = WebweaverConfigurationClass.ConfigFileStorePath + "profiles" + WebweaverResources.directorySeparator;
+			if (string.IsNullOrEmpty(profile))
+			{
+				return Directory.Exists(profiles) && Array.Exists(Directory.GetFiles(profiles, "*.xml"), FileLock.IsLocked);
+			}
+			return FileLock.IsLocked(profiles + profile + ".xml");
+		}
+
 		private static void MainFormShown(object sender, EventArgs e)
 		{
 			if (ConfigurationClass.SplashScreen != null)
@@ -69,7 +87,7 @@ namespace Webweaver
 				ConfigurationClass.SplashScreenHide();
 			}
 			ConfigurationClass configuration = ConfigurationClass.WebweaverConfiguration;
-			if (configuration.ProfileRead && (configuration.AutoLogin || configuration.AutoLoginPerCommandLineParameter))
+			if (configuration.ProfileRead && (configuration.AutoLogin || configuration.AutoLoginPerCommandLineParameter || loginWithProfileOfThisInstance))
 			{
 				MainForm.StartForm.DoLogin();
 			}
