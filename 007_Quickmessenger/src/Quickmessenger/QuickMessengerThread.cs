@@ -99,16 +99,11 @@ namespace Quickmessenger
                 }
                 catch (Exception)
                 {
-                    // While avatars have never loaded, a failed call immediately calls this method
-                    // again, once: the failure is noted first, so a server that stays away waits
-                    // for the next tick (calling on without end overflowed the stack and ended
-                    // the program). Returning here skips the marker advance and the
-                    // ThreadIsInWork reset.
-                    bool failedBefore = wasConnectionFailureBefore;
-                    wasConnectionFailureBefore = true;
-                    if(!MiniaturesLoaded && !failedBefore)
+                    // A failed call is retried by the next timer tick. Returning here skips the
+                    // marker advance and the ThreadIsInWork reset.
+                    if (!wasConnectionFailureBefore)
                     {
-                        WebServiceCommunicationThread();
+                        wasConnectionFailureBefore = true;
                     }
                     return;
                 }
