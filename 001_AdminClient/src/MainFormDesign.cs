@@ -59,7 +59,7 @@ namespace AdminClient
         private System.Windows.Forms.RadioButton BothMappingRadioButton;
         private System.Windows.Forms.RadioButton OnlyAMappingRadioButton;
         private System.Windows.Forms.RadioButton OnlyBMappingRadioButton;
-        private System.Windows.Forms.StatusStrip MainStatusStrip;
+        public System.Windows.Forms.StatusStrip MainStatusStrip;
         /// <summary>
         /// The ToolStripMenuItem fields belong with MemberListContextMenu, since a ContextMenuStrip
         /// holds ToolStrip items rather than classic MenuItem objects.

@@ -2,6 +2,7 @@
 
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.IO;
@@ -10,6 +11,7 @@ using System.Text;
 using System.Windows.Forms;
 using Webweaver;
 using Plugin;
+using PluginClass = Plugin.PluginClass;
 
 #endregion
 
@@ -21,10 +23,10 @@ namespace AdminClient
 	/// AllItemsArrayList the list rows. Each handler keeps both lists and MemberListView in step by
 	/// hand.
 	/// </summary>
-	public class ShowGroupsForm : System.Windows.Forms.Form
+	public class ShowClassesOrGroups : System.Windows.Forms.Form
 	{
 		private System.Windows.Forms.ToolStripMenuItem StoreMemberlistToolStripMenuItem;
-		public WebweaverUserClass SelectedGroup;
+		public WebweaverUser SelectedGroup;
 		public ArrayList AllItemsArrayList = new ArrayList();
 		public ArrayList GroupUserList = new ArrayList();
 		private System.Windows.Forms.Button AddMemberButton;
@@ -52,10 +54,10 @@ namespace AdminClient
 		/// Group supplies the login that every server request sets as focus, and the name and
 		/// moderator shown in the header labels.
 		/// </summary>
-		public ShowGroupsForm(WebweaverUserClass Group)
+		public ShowClassesOrGroups(WebweaverUser Group)
 		{
 			InitializeComponent();
-			WebweaverResourcesClass Resource = new WebweaverResourcesClass(typeof(ShowGroupsForm));
+			WebweaverResourcesClass Resource = new WebweaverResourcesClass(typeof(ShowClassesOrGroups));
 			ModeratorLabel.Text = Resource.GetString("ModeratorLabel.Text");
 			GroupNameLabel.Text = Resource.GetString("GroupNameLabel.Text");
 			MemberToolStripMenuItem.Text = Resource.GetString("menuItem1.Text");
@@ -120,7 +122,7 @@ namespace AdminClient
 		{
 			Cursor.Current = Cursors.WaitCursor;
 			
-			WebweaverResourcesClass Resource = new WebweaverResourcesClass(typeof(ShowGroupsForm));
+			WebweaverResourcesClass Resource = new WebweaverResourcesClass(typeof(ShowClassesOrGroups));
 			
 			PluginClass.AdminForm.MainStatusBar.Text = Resource.GetString("Admin.CommunicationWithServer.Text");
 			PluginClass.AdminForm.MainStatusStrip.Refresh();
@@ -158,11 +160,10 @@ namespace AdminClient
 					for(int i=0; i<=UserArrayList.Count-1; i++)
 					{
 						Hashtable UserHashtable = (Hashtable)UserArrayList[i];
-						WebweaverUserClass User = new WebweaverUserClass(UserHashtable);
+						WebweaverUser User = new WebweaverUser(UserHashtable);
 						// member_rights is kept so the rights dialog can be pre-filled and so
 						// "nochange" entries can be resolved later without asking the server
 						// again.
-						User.MemberRights = (ArrayList)UserHashtable["member_rights"];
 						String[] Items = new string[3];
 						Items[0] = User.FullName;
 						Items[1] = User.Login;
@@ -193,7 +194,7 @@ namespace AdminClient
 						for(int i=0; i<=UserArrayList.Count-1; i++)
 						{
 							Hashtable UserHashtable = (Hashtable)UserArrayList[i];
-							WebweaverUserClass User = new WebweaverUserClass(UserHashtable);
+							WebweaverUser User = new WebweaverUser(UserHashtable);
 							String[] Items = new string[3];
 							Items[0] = User.FullName;
 							Items[1] = User.Login;
@@ -252,13 +253,13 @@ namespace AdminClient
 			if(MainForm.AdminRightInActualInstitution.Equals("admin")==true){
 				MessageBox.Show(Resource.GetString("Admin.NotCorrectRightForFunction.Text"), Resource.GetString("Admin.NotCorrectRightForFunction.Title"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 			} else {
-				AddMembersToGroupOrClassForm AddMemberForm = new AddMembersToGroupOrClassForm(SelectedGroup.Login);
+				AddMembersToGroupOrClass AddMemberForm = new AddMembersToGroupOrClass(SelectedGroup.Login);
 				if(AddMemberForm.ShowDialog().Equals(DialogResult.OK))
 				{
 					for(int i=0; i<=AddMemberForm.NewMembersList.Count-1; i++)
 					{
 						ListViewItem NewMemberListViewItem = (ListViewItem)AddMemberForm.NewMemberListViewItemsList[i];
-						WebweaverUserClass NewMember = (WebweaverUserClass)AddMemberForm.NewMembersList[i];
+						WebweaverUser NewMember = (WebweaverUser)AddMemberForm.NewMembersList[i];
 						GroupUserList.Add(NewMember);
 						AllItemsArrayList.Add(NewMemberListViewItem);
 						
@@ -275,7 +276,7 @@ namespace AdminClient
 		{
 			ListView.SelectedListViewItemCollection DeleteUsersList = this.MemberListView.SelectedItems;
 			
-			WebweaverResourcesClass Resource = new WebweaverResourcesClass(typeof(ShowGroupsForm));
+			WebweaverResourcesClass Resource = new WebweaverResourcesClass(typeof(ShowClassesOrGroups));
 			// Removing members needs exactly "admin_admin". Any other right only gets the warning.
 			if(MainForm.AdminRightInActualInstitution.Equals("admin_admin")==false){
 				MessageBox.Show(Resource.GetString("Admin.NotCorrectRightForFunction.Text"), Resource.GetString("Admin.NotCorrectRightForFunction.Title"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -333,7 +334,7 @@ namespace AdminClient
 								
 								for(int i=0; i<=(GroupUserList.Count-1); i++)
 								{
-									WebweaverUserClass RemoveUser = (WebweaverUserClass)GroupUserList[i];
+									WebweaverUser RemoveUser = (WebweaverUser)GroupUserList[i];
 									// Matching is by prefix, so a stored login that begins with
 									// LoginName counts as a match.
 									if(RemoveUser.Login.StartsWith(LoginName))
@@ -427,14 +428,14 @@ namespace AdminClient
 		/// </summary>
 		void MemberRightsInGroupToolStripMenuItemClick(object sender, System.EventArgs e)
 		{
-			WebweaverResourcesClass Resource = new WebweaverResourcesClass(typeof(ShowGroupsForm));
+			WebweaverResourcesClass Resource = new WebweaverResourcesClass(typeof(ShowClassesOrGroups));
 			if(MainForm.AdminRightInActualInstitution.Equals("admin")==true){
 			} else {
 				if(MemberListView.SelectedItems.Count.Equals(0)==true){return;}
 				if(MemberListView.SelectedItems.Count==1)
 				{
 					//Userobjekt holen
-					WebweaverUserClass OldUser = null;
+					WebweaverUser OldUser = null;
 					
 					ListView.SelectedListViewItemCollection Members = this.MemberListView.SelectedItems;
 					ListViewItem Item = Members[0];
@@ -447,14 +448,14 @@ namespace AdminClient
 					// null and is handed to the rights dialog as null.
 					for(int i=0; i<=(GroupUserList.Count-1); i++)
 					{
-						WebweaverUserClass User = (WebweaverUserClass)GroupUserList[i];
+						WebweaverUser User = (WebweaverUser)GroupUserList[i];
 						if(User.Login.Equals(Login))
 						{
 							OldUser = User;
 						}
 					}
 					
-					MemberRightsForm UserRightsForm = new MemberRightsForm(1);
+					MemberRights UserRightsForm = new MemberRights(1);
 					UserRightsForm.SetMemberRights(OldUser, SelectedGroup);
 					if(UserRightsForm.ShowDialog().Equals(DialogResult.OK))
 					{
@@ -495,7 +496,7 @@ namespace AdminClient
 								// dialogs start from the new rights.
 								for(int i=0; i<=(GroupUserList.Count-1); i++)
 								{
-									WebweaverUserClass OldUser2 = (WebweaverUserClass)GroupUserList[i];
+									WebweaverUser OldUser2 = (WebweaverUser)GroupUserList[i];
 									if(OldUser2.Login.Equals(OldUser.Login))
 									{
 										GroupUserList.Remove(OldUser2);
@@ -550,7 +551,7 @@ namespace AdminClient
 				if(MemberListView.SelectedItems.Count>1)
 				{
 					ListView.SelectedListViewItemCollection Members = this.MemberListView.SelectedItems;
-					ArrayList UserArrayList = new ArrayList();
+					List<WebweaverUser> UserArrayList = new List<WebweaverUser>();
 					int YourRole = -1;
 					//die gewählten Nutzer holen
 					for(int i=0; i<=(Members.Count-1); i++)
@@ -563,7 +564,7 @@ namespace AdminClient
 						
 						for(int i2=0; i2<=(GroupUserList.Count-1); i2++)
 						{
-							WebweaverUserClass OldUser = (WebweaverUserClass)GroupUserList[i2];
+							WebweaverUser OldUser = (WebweaverUser)GroupUserList[i2];
 							// Members are found by exact login. A selected row with no matching
 							// user object is skipped, so the batch can hold fewer users than were
 							// selected.
@@ -578,7 +579,7 @@ namespace AdminClient
 						}
 					}
 					
-					MemberRightsForm UserRightsForm = new MemberRightsForm(2);
+					MemberRights UserRightsForm = new MemberRights(2);
 					UserRightsForm.SetMemberRights(UserArrayList, SelectedGroup);
 					if(UserRightsForm.ShowDialog().Equals(DialogResult.OK))
 					{
@@ -586,7 +587,7 @@ namespace AdminClient
 						ArrayList NewUserRights = new ArrayList();
 						for(int i=0; i<=(UserArrayList.Count-1); i++)
 						{
-							WebweaverUserClass OldUser = (WebweaverUserClass)UserArrayList[i];
+							WebweaverUser OldUser = (WebweaverUser)UserArrayList[i];
 							
 							string WebweaverMemberRights = "";
 							for(int i2=0; i2<=(UserRightsForm.NewSetRights.Count-1); i2++)
@@ -599,7 +600,7 @@ namespace AdminClient
 								// applied to every user as given.
 								if(NewSetRightsString.EndsWith("nochange"))
 								{
-									ArrayList ExistingRights = OldUser.MemberRights;
+									List<string> ExistingRights = OldUser.MemberRights;
 									for(int i3=0; i3<=(ExistingRights.Count-1); i3++)
 									{
 										string WebweaverClassChangeParameter = NewSetRightsString.Substring(0, NewSetRightsString.LastIndexOf("_"));
@@ -637,7 +638,7 @@ namespace AdminClient
 							
 							for(int i=0; i<=(UserArrayList.Count-1); i++)
 							{
-								WebweaverUserClass User = (WebweaverUserClass)UserArrayList[i];
+								WebweaverUser User = (WebweaverUser)UserArrayList[i];
 								RequestData[3+i] = new string[][]{new string[]{"method","set_user"}, new string[]{"login", User.Login}, new string[]{"member_rights", NewUserRights[i].ToString()}};
 							}
 							
@@ -652,14 +653,14 @@ namespace AdminClient
 								
 								for(int i=0; i<=(UserArrayList.Count-1); i++)
 								{
-									WebweaverUserClass OldUser = (WebweaverUserClass)UserArrayList[i];
+									WebweaverUser OldUser = (WebweaverUser)UserArrayList[i];
 									GroupUserList.Remove(OldUser);
 									
 									// The comma string is split back into a list for MemberRights.
 									// An empty string gives a list holding one empty entry.
 									string[] WebweaverMemberRightsStringArray = NewUserRights[i].ToString().Split(',');
 									
-									ArrayList WebweaverMemberRights = new ArrayList();
+									List<string> WebweaverMemberRights = new List<string>();
 									for(int i3=0; i3<=(WebweaverMemberRightsStringArray.Length-1); i3++)
 									{
 										WebweaverMemberRights.Add(WebweaverMemberRightsStringArray[i3]);
@@ -723,21 +724,21 @@ namespace AdminClient
 		}
 		
 		/// <summary>
-		/// Sorts by the clicked column, then flips the static direction flag and records the
-		/// column. The comparer is built before the flip, so each click reverses the order used by
-		/// the click after it.
+		/// Sorts by the clicked column and records the column; a second click on the same column
+		/// reverses the order (the comparer reads CurrentSortedWay).
 		/// </summary>
 		public void ListViewColumnClicked(object Sender, ColumnClickEventArgs EvArgs)
 		{
+			ListViewItemComparer.CurrentSortedWay = ListViewItemComparer.LastSortedColumn == EvArgs.Column && !ListViewItemComparer.CurrentSortedWay;
 			ListView ListView = (ListView)Sender;
-			ListView.ListViewItemSorter = new ListViewItemComparerClass(EvArgs.Column);
+			ListView.ListViewItemSorter = new ListViewItemComparer(EvArgs.Column);
 			ListView.Sort();
 			
-			ListViewItemComparerClass.LastSortedColumn = EvArgs.Column;
-			if(ListViewItemComparerClass.LastSortedWay.Equals(1)){
-				ListViewItemComparerClass.LastSortedWay = 0;
+			ListViewItemComparer.LastSortedColumn = EvArgs.Column;
+			if(ListViewItemComparer.LastSortedWay.Equals(true)){
+				ListViewItemComparer.LastSortedWay = false;
 			}else{
-				ListViewItemComparerClass.LastSortedWay = 1;
+				ListViewItemComparer.LastSortedWay = true;
 			}
 		}
 		
@@ -810,7 +811,7 @@ namespace AdminClient
 							}
 							for(int i2=0; i2<=(GroupUserList.Count-1); i2++)
 							{
-								WebweaverUserClass RemoveUser = (WebweaverUserClass)GroupUserList[i2];
+								WebweaverUser RemoveUser = (WebweaverUser)GroupUserList[i2];
 								if(RemoveUser.Login.Equals(DeleteUsersArrayList[i].ToString()))
 								{
 									GroupUserList.Remove(RemoveUser);
@@ -903,7 +904,7 @@ namespace AdminClient
 				{
 					for(int i2=0; i2<=(MainForm.WebweaverUserList.Count-1); i2++)
 					{
-						WebweaverUserClass User = (WebweaverUserClass)MainForm.WebweaverUserList[i2];
+						WebweaverUser User = (WebweaverUser)MainForm.WebweaverUserList[i2];
 						// A line is taken when it contains any known login anywhere in it, and
 						// skipped when it contains a current member's login. Containment, not
 						// equality, decides both tests, so a line can match by a longer login that
@@ -914,7 +915,7 @@ namespace AdminClient
 							bool LoginFoundInLocalUserList = false;
 							for(int i3=0; i3<=(this.GroupUserList.Count-1); i3++)
 							{
-								WebweaverUserClass MemberUser = (WebweaverUserClass)this.GroupUserList[i3];
+								WebweaverUser MemberUser = (WebweaverUser)this.GroupUserList[i3];
 								if(LoginStringArray[i].Contains(MemberUser.Login))
 								{
 									LoginFoundInLocalUserList = true;
@@ -975,8 +976,7 @@ namespace AdminClient
 										NewUserKey = "user_" + i.ToString();
 										
 										Hashtable NewGroupMemberHashTable = (Hashtable)HandleWebWeaverWebServiceresponse.GetParameterValueFromHashTable(NewUserKey);
-										WebweaverUserClass NewUser = new WebweaverUserClass(NewGroupMemberHashTable);
-										NewUser.MemberRights = (ArrayList)NewGroupMemberHashTable["member_rights"];
+										WebweaverUser NewUser = new WebweaverUser(NewGroupMemberHashTable);
 										String[] Items = new string[3];
 										Items[0] = NewUser.FullName;
 										Items[1] = NewUser.Login;
@@ -1051,7 +1051,7 @@ namespace AdminClient
 			Cursor.Current = Cursors.WaitCursor;
 			
 			HandleWebWeaverWebServiceResponseClass HandleWebWeaverWebServiceresponse = null;
-			WebweaverResourcesClass Resource = new WebweaverResourcesClass(typeof(UserMembershipFormClass));
+			WebweaverResourcesClass Resource = new WebweaverResourcesClass(typeof(UserMembership));
 			
 			try
 			{
@@ -1076,7 +1076,7 @@ namespace AdminClient
 					// stops after the first match.
 					for(int i=0; i<=MainForm.WebweaverUserList.Count-1; i++)
 					{
-						WebweaverUserClass OldUser = (WebweaverUserClass)MainForm.WebweaverUserList[i];
+						WebweaverUser OldUser = (WebweaverUser)MainForm.WebweaverUserList[i];
 						if(OldUser.Login.Equals(Login))
 						{
 							MainForm.WebweaverUserList.Remove(OldUser);
@@ -1125,7 +1125,7 @@ namespace AdminClient
 		/// </summary>
 		void StoreMemberlistToolStripMenuItemClick(object sender, System.EventArgs e)
 		{
-			WebweaverResourcesClass Resource = new WebweaverResourcesClass(typeof(ShowGroupsForm));
+			WebweaverResourcesClass Resource = new WebweaverResourcesClass(typeof(ShowClassesOrGroups));
 			
 			SaveFileDialog XmppMemberlistSaveFileDialog = new SaveFileDialog();    
 			XmppMemberlistSaveFileDialog.InitialDirectory = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
@@ -1139,7 +1139,7 @@ namespace AdminClient
 					string Output = "";
 					for(int i=0; i<=(GroupUserList.Count-1); i++)
 					{
-						WebweaverUserClass MemberUser = (WebweaverUserClass)GroupUserList[i];
+						WebweaverUser MemberUser = (WebweaverUser)GroupUserList[i];
 
 						// Text format: one "Full name (login)" line per member, below a header
 						// naming the group.
@@ -1170,7 +1170,7 @@ namespace AdminClient
 					string Output = "Name;Login" + System.Environment.NewLine;
 					for(int i=0; i<=(GroupUserList.Count-1); i++)
 					{
-						WebweaverUserClass MemberUser = (WebweaverUserClass)GroupUserList[i];
+						WebweaverUser MemberUser = (WebweaverUser)GroupUserList[i];
 						Output = Output + MemberUser.FullName.Trim() + ";" + MemberUser.Login + System.Environment.NewLine;
 					}
 					

@@ -431,7 +431,7 @@ namespace AdminClient.Tests
 
 			ShowClassesOrGroups dialog = new ShowClassesOrGroups(Member("class5a@example.org"));
 
-			Assert.Equal(new[] { "lisa.meier@example.org", "max.schulz@example.org", "t.mueller@example.org" }, dialog.GroupUserList.Select(user => user.Login).OrderBy(login => login));
+			Assert.Equal(new[] { "lisa.meier@example.org", "max.schulz@example.org", "t.mueller@example.org" }, dialog.GroupUserList.Cast<WebweaverUser>().Select(user => user.Login).OrderBy(login => login));
 			Assert.EndsWith("t.mueller@example.org", Get<Label>(dialog, "ModeratorLabel").Text);
 		}
 
@@ -611,6 +611,191 @@ namespace AdminClient.Tests
 
 			Assert.Equal(123, Plugin.PluginClass.XStartPos);
 			Assert.False(Plugin.PluginClass.ResetAdminWindowAfterClosing);
+		}
+	}
+
+	/// <summary>
+	/// The member window of a group or class (ShowClassesOrGroups, from the main window's Members - Member list) on a
+	/// server of its own: chess club (Anna moderator, Lisa) and class 5a (Thomas moderator, Lisa, Max).
+	/// </summary>
+	public class GroupMemberWindowTests : IClassFixture<LoggedInServer>, IDisposable
+	{
+		private readonly LoggedInServer server;
+		private Action<Form> answer = form => form.Close();
+		private readonly DialogAnswerer answerer;
+
+		public GroupMemberWindowTests(LoggedInServer server)
+		{
+			this.server = server;
+			answerer = new DialogAnswerer(form => answer(form));
+			AdminClientTests.OpenAdministration();
+		}
+
+		public void Dispose()
+		{
+			answerer.Dispose();
+			Plugin.PluginClass.AdminForm.Dispose();
+			Plugin.PluginClass.AdminForm = null;
+		}
+
+		private static ShowClassesOrGroups Open(string groupOrClass, params string[] selected)
+		{
+			ShowClassesOrGroups window = new ShowClassesOrGroups(MainForm.WebweaverUserList.First(user => user.Login == groupOrClass));
+			ListView list = AdminClientTests.Get<ListView>(window, "MemberListView");
+			Assert.NotEqual(IntPtr.Zero, list.Handle);
+			foreach (ListViewItem item in list.Items)
+			{
+				item.Selected = selected.Contains(item.SubItems[1].Text);
+			}
+			return window;
+		}
+
+		private static List<string> Shown(ShowClassesOrGroups window)
+		{
+			return AdminClientTests.Get<ListView>(window, "MemberListView").Items.Cast<ListViewItem>().Select(item => item.SubItems[1].Text).ToList();
+		}
+
+		/// <summary>The member rights of login in groupOrClass at the server, null when it is no member.</summary>
+		private static List<string> MemberRights(string login, string groupOrClass)
+		{
+			Hashtable group = ((ArrayList)AdminClientTests.ServerUser(login)["member"] ?? new ArrayList()).Cast<Hashtable>().FirstOrDefault(g => (string)g["login"] == groupOrClass);
+			return group == null ? null : ((ArrayList)group["member_rights"]).Cast<string>().ToList();
+		}
+
+		[Fact]
+		public void TwoMembersChosenInTheAddDialogJoin()
+		{
+			ShowClassesOrGroups window = Open("chess@example.org");
+			answer = form =>
+			{
+				ComboBox roles = AdminClientTests.Get<ComboBox>(form, "RoleComboBox");
+				roles.SelectedItem = roles.Items.OfType<RoleEntry>().First(role => role.RoleId == 0);
+				ListBox members = AdminClientTests.Get<ListBox>(form, "MemberListBox");
+				foreach (InsertMemberListBoxItem item in members.Items.Cast<InsertMemberListBoxItem>().Where(item => item.Login == "s.schmidt@example.org" || item.Login == "t.mueller@example.org").ToList())
+				{
+					members.SelectedItems.Add(item);
+				}
+				AdminClientTests.Get<Button>(form, "OKButton").PerformClick();
+			};
+
+			AdminClientTests.Click(window, "AddMemberButtonClick");
+
+			Assert.NotNull(MemberRights("s.schmidt@example.org", "chess@example.org"));
+			Assert.NotNull(MemberRights("t.mueller@example.org", "chess@example.org"));
+			Assert.Contains("s.schmidt@example.org", Shown(window));
+			Assert.Contains("t.mueller@example.org", Shown(window));
+		}
+
+		[Fact]
+		public void OneMemberIsRemoved()
+		{
+			ShowClassesOrGroups window = Open("class5a@example.org", "max.schulz@example.org");
+			answer = form => form.DialogResult = DialogResult.Yes;
+
+			AdminClientTests.Click(window, "LeaveContextMenuToolStripMenuItemClick");
+
+			Assert.Null(MemberRights("max.schulz@example.org", "class5a@example.org"));
+			Assert.DoesNotContain("max.schulz@example.org", Shown(window));
+		}
+
+		[Fact]
+		public void SeveralMembersWithTheModeratorAreRemovedAndTheGroupLosesItsModerator()
+		{
+			ShowClassesOrGroups window = Open("chess@example.org", "admin@example.org", "lisa.meier@example.org");
+			answer = form => form.DialogResult = DialogResult.Yes;
+
+			AdminClientTests.Click(window, "LeaveUserFromGroupToolStripMenuItemClick");
+
+			Assert.Null(MemberRights("admin@example.org", "chess@example.org"));
+			Assert.Null(MemberRights("lisa.meier@example.org", "chess@example.org"));
+			Assert.False(AdminClientTests.ServerUser("chess@example.org")["moderator"] is Hashtable);
+			Assert.EndsWith(":", AdminClientTests.Get<Label>(window, "ModeratorLabel").Text);
+		}
+
+		[Fact]
+		public void MemberRightsAreSetForOneMemberAndForSeveralKeepingTheUnchanged()
+		{
+			ShowClassesOrGroups window = Open("class5a@example.org", "lisa.meier@example.org");
+			// one member: messenger off
+			answer = form =>
+			{
+				((MemberRights)form).AvaiableRightsList.First(function => function.FunctionName == "messenger").FunctionDeactivatedRadioButton.Checked = true;
+				AdminClientTests.Click(form, "OKButtonClick");
+			};
+			AdminClientTests.Click(window, "MemberRightsInGroupToolStripMenuItemClick");
+			Assert.DoesNotContain("messenger", MemberRights("lisa.meier@example.org", "class5a@example.org"));
+
+			// two members: members off, the rest left unchanged
+			List<string> thomasBefore = MemberRights("t.mueller@example.org", "class5a@example.org");
+			window = Open("class5a@example.org", "lisa.meier@example.org", "t.mueller@example.org");
+			answer = form =>
+			{
+				((MemberRights)form).AvaiableRightsList.First(function => function.FunctionName == "members").FunctionDeactivatedRadioButton.Checked = true;
+				AdminClientTests.Click(form, "OKButtonClick");
+			};
+			AdminClientTests.Click(window, "MemberRightsInGroupToolStripMenuItemClick");
+
+			Assert.Equal(thomasBefore.Where(right => !right.StartsWith("members")), MemberRights("t.mueller@example.org", "class5a@example.org"));
+			Assert.DoesNotContain("messenger", MemberRights("lisa.meier@example.org", "class5a@example.org"));
+			Assert.DoesNotContain("members", MemberRights("lisa.meier@example.org", "class5a@example.org"));
+		}
+
+		[Fact]
+		public void CtrlCCopiesTheSelectedLogins()
+		{
+			ShowClassesOrGroups window = Open("class5a@example.org", "lisa.meier@example.org", "t.mueller@example.org");
+			Clipboard.Clear();
+
+			window.GetType().GetMethod("MemberListViewKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(window, new object[] { null, new KeyEventArgs(Keys.C | Keys.Control) });
+
+			Assert.Equal(new[] { "lisa.meier@example.org", "t.mueller@example.org" }, Clipboard.GetText().Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries).OrderBy(login => login));
+		}
+
+		[Fact]
+		public void LoginsFromTheClipboardJoin()
+		{
+			ShowClassesOrGroups window = Open("class5a@example.org");
+			Assert.Equal("Insert logins from the clipboard", AdminClientTests.Get<ToolStripMenuItem>(window, "InsertLoginNamesFromClipboardToolStripMenuItem").Text);
+			Clipboard.SetText("p.weber@example.org" + Environment.NewLine + "s.schmidt@example.org" + Environment.NewLine);
+
+			AdminClientTests.Click(window, "InsertLoginNamesFromClipboardToolStripMenuItemClick");
+
+			Assert.NotNull(MemberRights("p.weber@example.org", "class5a@example.org"));
+			Assert.NotNull(MemberRights("s.schmidt@example.org", "class5a@example.org"));
+			Assert.Contains("p.weber@example.org", Shown(window));
+			Assert.Contains("s.schmidt@example.org", Shown(window));
+		}
+
+		[Fact]
+		public void MemberListIsStoredAsText()
+		{
+			ShowClassesOrGroups window = Open("class5a@example.org");
+			string file = Path.Combine(server.Folder, "class5a.txt");
+			answer = form =>
+			{
+				form.Controls.OfType<ComboBox>().First(box => box.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
+				form.Controls.OfType<Button>().First(button => button.Text == "Save").PerformClick();
+			};
+
+			AdminClientTests.Click(window, "StoreMemberlistToolStripMenuItemClick");
+
+			string[] lines = File.ReadAllLines(file);
+			Assert.Equal("Class 5a (class5a@example.org)", lines[1]);
+			Assert.Equal(window.GroupUserList.Cast<WebweaverUser>().Select(user => user.FullName + " (" + user.Login + ")"), lines.Skip(4));
+		}
+
+		[Fact]
+		public void SecondClickOnAColumnReversesTheOrder()
+		{
+			ShowClassesOrGroups window = Open("class5a@example.org");
+			ListView list = AdminClientTests.Get<ListView>(window, "MemberListView");
+
+			window.ListViewColumnClicked(list, new ColumnClickEventArgs(1));
+			List<string> first = Shown(window);
+			window.ListViewColumnClicked(list, new ColumnClickEventArgs(1));
+
+			Assert.Equal(first.OrderBy(login => login, StringComparer.CurrentCulture), first);
+			Assert.Equal(first.AsEnumerable().Reverse(), Shown(window));
 		}
 	}
 
