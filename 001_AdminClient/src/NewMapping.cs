@@ -53,8 +53,8 @@ namespace AdminClient
 				MessageBox.Show(MideTec.WebweaverResources.GetString("Admin.NoNewMappingEntered.Text"), 
 					MideTec.WebweaverResources.GetString("Admin.NoNewMappingEntered.Title"), MessageBoxButtons.OK, MessageBoxIcon.Information);
 
-				// The OK button has already set DialogResult to OK before Click. Resetting it to
-				// None keeps the dialog open for input.
+				// The OK button carries no DialogResult (under Mono a button's result closes the
+				// dialog before Click runs), so None leaves the dialog open for input.
 				this.DialogResult = DialogResult.None;
 				return;
 		}
@@ -101,6 +101,7 @@ namespace AdminClient
 
      				Cursor.Current = Cursors.Default;
 		            Plugin.PluginClass.GetAdminForm().MainStatusBar.Text = MideTec.WebweaverResources.GetString("Admin.Ready.Text");
+                    this.DialogResult = DialogResult.OK;
                     Close();
                 }
 				else
@@ -183,7 +184,6 @@ namespace AdminClient
 			// 
 			// OKButton
 			// 
-			this.OKButton.DialogResult = System.Windows.Forms.DialogResult.OK;
 			this.OKButton.Location = new System.Drawing.Point(39, 49);
 			this.OKButton.Name = "OKButton";
 			this.OKButton.Size = new System.Drawing.Size(96, 23);

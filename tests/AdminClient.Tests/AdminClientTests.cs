@@ -454,10 +454,27 @@ namespace AdminClient.Tests
 		{
 			OpenAdministration();
 			NewMapping dialog = new NewMapping(0, 2);
-			Get<TextBox>(dialog, "NewMappingTextBox").Text = "Bus route B";
+			// OK with no name: the message is answered and the dialog stays open; then with a name
+			int clicks = 0;
+			bool clicking = false;
+			answer = form =>
+			{
+				if (form != dialog)
+				{
+					form.Close();
+				}
+				else if (!clicking && clicks < 2)
+				{
+					clicking = true;
+					Get<TextBox>(dialog, "NewMappingTextBox").Text = clicks++ == 0 ? string.Empty : "Bus route B";
+					Get<Button>(dialog, "OKButton").PerformClick();
+					clicking = false;
+				}
+			};
 
-			Click(dialog, "OKButtonClick");
+			Assert.Equal(DialogResult.OK, dialog.ShowDialog());
 
+			Assert.Equal(2, clicks);
 			Assert.Contains(WebweaverUser.MappingList.Values, mapping => mapping.Name == "Bus route B" && mapping.Type == 0 && mapping.SubType == 2);
 		}
 

@@ -165,19 +165,34 @@ namespace Webweaver.Tests
 				((ListBox)Member(manager, "profileListBox")).SelectedIndex = 0;
 				Assert.All(buttons, name => Assert.True(((Button)Member(manager, name)).Enabled));
 
-				// "New ...": the user enters a login and saves; the list is read again without a choice
+				// "New ...": a login that is no e-mail address is refused with a message and the dialog
+				// stays open with the input; the user corrects it and saves; the list is read again without a choice
+				string kept = null;
+				int clicks = 0;
 				Timer answer = new Timer { Interval = 200 };
 				answer.Tick += delegate
 				{
+					foreach (Form form in Application.OpenForms.Cast<Form>().Where(form => form.Modal && !(form is NewProfileDialog)).ToList())
+					{
+						form.DialogResult = DialogResult.OK;
+						return;
+					}
 					foreach (NewProfileDialog dialog in Application.OpenForms.OfType<NewProfileDialog>().ToList())
 					{
-						((TextBox)Member(dialog, "LoginTextBox")).Text = "max.schulz@example.org";
-						typeof(NewProfileDialog).GetMethod("OKButtonClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dialog, new object[] { null, EventArgs.Empty });
+						TextBox login = (TextBox)Member(dialog, "LoginTextBox");
+						if (clicks++ == 1)
+						{
+							kept = login.Text;
+						}
+						login.Text = clicks == 1 ? "notanemail" : "max.schulz@example.org";
+						// clicked after the tick: Mono fires no tick while its handler still runs
+						dialog.BeginInvoke(new Action(((Button)Member(dialog, "OKButton")).PerformClick));
 					}
 				};
 				answer.Start();
 				typeof(ProfileManager).GetMethod("NewProfileButtonClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(manager, new object[] { null, EventArgs.Empty });
 				answer.Stop();
+				Assert.Equal("notanemail", kept);
 				Assert.Equal(2, ((ListBox)Member(manager, "profileListBox")).Items.Count);
 				Assert.All(buttons, name => Assert.False(((Button)Member(manager, name)).Enabled));
 			}

@@ -104,9 +104,9 @@ namespace Webweaver
 														  string.Empty );
 							DialogResult = DialogResult.OK;
 						} else {
-							// None cancels the close that OKButton's DialogResult.OK would
-							// trigger, so the dialog stays open for another try. The same applies
-							// at the other None assignments.
+							// OKButton carries no DialogResult (under Mono a button's result closes
+							// the dialog before this handler runs): None leaves the dialog open for
+							// another try. The same applies at the other None assignments.
 							DialogResult = DialogResult.None;
 						}
 					} else {
@@ -247,7 +247,6 @@ namespace Webweaver
 			// 
 			// OKButton
 			// 
-			this.OKButton.DialogResult = System.Windows.Forms.DialogResult.OK;
 			this.OKButton.Location = new System.Drawing.Point( 33, 88 );
 			this.OKButton.Name = "OKButton";
 			this.OKButton.Size = new System.Drawing.Size( 91, 26 );
