@@ -1,6 +1,6 @@
 // Tests of the program's own jobs (008_Webweaver): configuration, profiles, host lookup, login,
 // keep-alive and logout against the stand-in server, module loading, server replies, update check,
-// profile edit, profile lock seen by a second program and its start, options round trip, own server profile, refused login.
+// profile edit, profile lock seen by a second program and its start, options round trip, own server profile, refused login, password asked at the login.
 using System;
 using System.CodeDom.Compiler;
 using System.Collections;
@@ -325,6 +325,41 @@ namespace Webweaver.Tests
 				answer.Stop();
 				Assert.False(ConfigurationClass.SingleServerAuthentification.IsInSystem);
 				Assert.Equal(WebweaverResources.GetString("ServerAuthentification.ConnectionError.Title"), message);
+			}
+		}
+
+		[Fact]
+		public void AProfileWithoutPasswordAsksForItOnceAlsoWhenHttpsFallsBackToHttp()
+		{
+			using (StandInServer server = new StandInServer())
+			{
+				// saved without a password (asked at each login), https first: the stand-in speaks http only
+				ServerAuthentification.WriteProfile("admin@example.org", server.Address, "admin@example.org", string.Empty, string.Empty);
+				Configuration.GetUserProfile("admin@example.org");
+				int prompts = 0;
+				// the user types the password into the prompt and confirms the notice on https
+				Timer answer = new Timer { Interval = 200 };
+				answer.Tick += delegate
+				{
+					foreach (Form form in Application.OpenForms.Cast<Form>().Where(form => form.Modal).ToList())
+					{
+						EnterPaswordDialogForm prompt = form as EnterPaswordDialogForm;
+						if (prompt != null && prompt.PasswordTextBox.Text != "secret")
+						{
+							prompts++;
+							prompt.PasswordTextBox.Text = "secret";
+						}
+						form.DialogResult = DialogResult.OK;
+					}
+				};
+				answer.Start();
+
+				ConfigurationClass.SingleServerAuthentification.Login();
+
+				answer.Stop();
+				Assert.True(ConfigurationClass.SingleServerAuthentification.IsInSystem);
+				Assert.Equal(1, prompts);
+				Assert.True(ConfigurationClass.SingleServerAuthentification.Logout());
 			}
 		}
 

@@ -111,6 +111,8 @@ namespace PriveTix
                     EnterPaswordDialogForm EnterPasswordDialog = new EnterPaswordDialogForm();
                     if (EnterPasswordDialog.ShowDialog().Equals(DialogResult.OK))
                     {
+                        // kept until the logout: the new login over http after a failed https asks no second time
+                        ConfigurationClass.WebweaverConfiguration.password = EnterPasswordDialog.PasswordTextBox.Text;
                         wsObject[1][2] = new String[2];
                         wsObject[1][2][0] = "crypt";
                         wsObject[1][2][1] = Hash.Md5Hash(EnterPasswordDialog.PasswordTextBox.Text);
