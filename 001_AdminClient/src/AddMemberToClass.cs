@@ -39,7 +39,8 @@ namespace AdminClient {
 
         private void OKButtonClick(object sender, EventArgs e) {
             if (string.IsNullOrEmpty(NewMemberNameTextBox.Text)) {
-                // OKButton carries DialogResult.OK, so resetting to None keeps the dialog open.
+                // OKButton carries no DialogResult (under Mono a button's result closes the dialog
+                // before Click runs), so None keeps the dialog open.
                 // Empty input is ignored without a message.
                 DialogResult = DialogResult.None;
                 return;
@@ -91,6 +92,7 @@ namespace AdminClient {
                     // Column order of the new list item is full name, login, role.
                     String[] userRecord = new[] { webweaverUser.FullName, webweaverUser.Login, webweaverUser.Role };
                     NewListViewItem = new ListViewItem(userRecord);
+                    DialogResult = DialogResult.OK;
                 } else if (handledResult.GetParameterValueFromHashTable("result").ToString() == "RETRY") {
                     // RETRY runs this whole handler again with the same input, including its final
                     // Close.
@@ -153,7 +155,6 @@ namespace AdminClient {
             // 
             // OKButton
             // 
-            this.OKButton.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.OKButton.Location = new System.Drawing.Point(53, 77);
             this.OKButton.Name = "OKButton";
             this.OKButton.Size = new System.Drawing.Size(94, 23);

@@ -46,7 +46,6 @@ namespace AdminClient
             // 
             // OKButton
             // 
-            this.OKButton.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.OKButton.Location = new System.Drawing.Point(53, 77);
             this.OKButton.Name = "OKButton";
             this.OKButton.Size = new System.Drawing.Size(94, 23);

@@ -31,8 +31,9 @@ namespace AdminClient {
 
         void OKButtonClick(object sender, EventArgs e) {
             if (string.IsNullOrEmpty(NewMemberNameTextBox.Text)) {
-                // The OK button carries DialogResult.OK, so resetting it to None keeps the dialog
-                // open for correction. An empty box shows no message.
+                // The OK button carries no DialogResult (under Mono a button's result closes the
+                // dialog before Click runs), so None keeps the dialog open for correction. An
+                // empty box shows no message.
                 DialogResult = DialogResult.None;
             }
             else if (StringHandler.IsEmail(NewMemberNameTextBox.Text).Equals(false)) {
@@ -94,6 +95,7 @@ namespace AdminClient {
                         };
 
                         NewListViewItem = new ListViewItem(userDataAsStringArray);
+                        DialogResult = DialogResult.OK;
                     }
                     else if (administrationCallingResult.GetParameterValueFromHashTable("result").ToString() == "RETRY") {
                         // A RETRY answer sends the whole request again, rebuilt from the text box

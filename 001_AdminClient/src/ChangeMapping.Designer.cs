@@ -61,7 +61,6 @@ namespace AdminClient
             // 
             // OKButton
             // 
-            this.OKButton.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.OKButton.Location = new System.Drawing.Point(29, 80);
             this.OKButton.Name = "OKButton";
             this.OKButton.Size = new System.Drawing.Size(96, 23);

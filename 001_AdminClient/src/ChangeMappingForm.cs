@@ -33,8 +33,8 @@ namespace AdminClient
 
 		void OKButtonClick(object sender, EventArgs e)
 		{
-			// OKButton has DialogResult.OK, so resetting it to None keeps the dialog open after
-			// the warning.
+			// OKButton carries no DialogResult (under Mono a button's result closes the dialog
+			// before Click runs), so None keeps the dialog open after the warning.
 			if (this.NewMappingTextBox.Text == "" || this.NewMappingTextBox.Text == null)
 			{
 				MessageBox.Show(WebweaverResources.GetString("Admin.NoMappingEntered.Text"), WebweaverResources.GetString("Admin.NoMappingEntered.Title"), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
@@ -84,6 +84,7 @@ namespace AdminClient
 					}
 					Cursor.Current = Cursors.Default;
 					Plugin.PluginClass.GetAdminForm().SetMainStatusBarText(WebweaverResources.GetString("Admin.Ready.Text"));
+					DialogResult = DialogResult.OK;
 				}
 				else
 				{

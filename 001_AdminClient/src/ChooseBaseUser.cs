@@ -62,8 +62,8 @@ namespace AdminClient
 
         void OKButtonClick(object sender, EventArgs e)
         {
-            // The OK button carries DialogResult.OK, so resetting it to None keeps the modal open
-            // when nothing is selected.
+            // The OK button carries no DialogResult (under Mono a button's result closes the dialog
+            // before Click runs), so None keeps the modal open when nothing is selected.
             if (this.MemberListBox.SelectedIndex != -1)
             {
                 this.SelectedBaseUser = (BaseUserListItem)this.MemberListBox.SelectedItem;
@@ -121,7 +121,6 @@ namespace AdminClient
             // 
             // OKButton
             // 
-            this.OKButton.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.OKButton.Location = new System.Drawing.Point(39, 210);
             this.OKButton.Name = "OKButton";
             this.OKButton.Size = new System.Drawing.Size(97, 23);

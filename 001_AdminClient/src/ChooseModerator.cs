@@ -97,8 +97,8 @@ namespace AdminClient
 
         private void OKButtonClick(object sender, EventArgs e)
         {
-            // With nothing selected, DialogResult is reset to None, overriding the OK button's own
-            // DialogResult.OK so the modal dialog stays open.
+            // With nothing selected, DialogResult stays None (the OK button carries none: under
+            // Mono a button's result closes the dialog before Click runs), so the dialog stays open.
             if (this.MemberListBox.SelectedIndex != -1)
             {
                 // This cast holds because the selection handler adds only ModeratorListItem
@@ -211,7 +211,6 @@ namespace AdminClient
             // 
             // OKButton
             // 
-            this.OKButton.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.OKButton.Location = new System.Drawing.Point(35, 366);
             this.OKButton.Name = "OKButton";
             this.OKButton.Size = new System.Drawing.Size(97, 23);

@@ -345,7 +345,6 @@ namespace AdminClient
             // 
             // OKButton
             // 
-            this.OKButton.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.OKButton.Location = new System.Drawing.Point(102, 267);
             this.OKButton.Name = "OKButton";
             this.OKButton.Size = new System.Drawing.Size(96, 23);
@@ -541,8 +540,9 @@ namespace AdminClient
 
         #region Events
         /// <summary>
-        /// OKButton has DialogResult.OK. Setting DialogResult to None is what keeps the dialog open
-        /// after a validation failure.
+        /// OKButton carries no DialogResult (under Mono a button's result closes the dialog before
+        /// Click runs): a created user sets OK, and None keeps the dialog open after a validation
+        /// failure.
         /// </summary>
         void OKButtonClick(object sender, EventArgs e)
         {
@@ -1051,6 +1051,7 @@ namespace AdminClient
                         MainForm.AddWebweaverUser(newUser);
                         Cursor.Current = Cursors.Default;
                         PluginClass.GetAdminForm().SetMainStatusBarText(WebweaverResources.GetString("Admin.Ready.Text"));
+                        DialogResult = DialogResult.OK;
                         Close();
                         return;
                     }

@@ -102,7 +102,8 @@ namespace AdminClient {
         }
 
         /// <summary>
-        /// OKButton carries DialogResult.OK, so any branch setting None keeps the dialog open.
+        /// OKButton carries no DialogResult (under Mono a button's result closes the dialog before
+        /// Click runs): a branch that sets OK closes the dialog, one that sets None keeps it open.
         /// Values 1, 2, 3, 5 and 6 are set here; 4 never is.
         /// </summary>
         private void OKButtonClick(object sender, EventArgs e) {
@@ -234,7 +235,6 @@ namespace AdminClient {
             // 
             // OKButton
             // 
-            this.OKButton.DialogResult = System.Windows.Forms.DialogResult.OK;
             resources.ApplyResources(this.OKButton, "OKButton");
             this.OKButton.Name = "OKButton";
             // 

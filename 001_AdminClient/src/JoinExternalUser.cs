@@ -61,7 +61,6 @@ namespace AdminClient
             // 
             // OKButton
             // 
-            this.OKButton.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.OKButton.Location = new System.Drawing.Point(49, 73);
             this.OKButton.Name = "OKButton";
             this.OKButton.Size = new System.Drawing.Size(93, 23);
@@ -226,6 +225,7 @@ namespace AdminClient
                     joinedUser.IsExternalMember = true;
 
                     MainForm.AddWebweaverUser(joinedUser);
+                    DialogResult = DialogResult.OK;
 
                     Cursor.Current = Cursors.Default;
                 }
@@ -259,8 +259,8 @@ namespace AdminClient
 
             Cursor.Current = Cursors.Default;
 
-            // A successful join keeps the OK of the button, so the caller redraws the list with the
-            // user added through MainForm.AddWebweaverUser; a failed one closes with Abort.
+            // A successful join closes with OK, so the caller redraws the list with the user added
+            // through MainForm.AddWebweaverUser; a failed one closes with Abort.
             Close();
         }
 

@@ -237,7 +237,6 @@ namespace AdminClient
             this.PupilsFilePathTextBox.Size = new System.Drawing.Size(377, 20);
             this.PupilsFilePathTextBox.TabIndex = 0;
 
-            this.OKButton.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.OKButton.Location = new System.Drawing.Point(96, 326);
             this.OKButton.Name = "OKButton";
             this.OKButton.Size = new System.Drawing.Size(103, 23);
@@ -1591,8 +1590,8 @@ namespace AdminClient
                 {
                     MessageBox.Show(WebweaverResources.GetString("Admin.LusdSynchronizeSelectionForm.SameFileSelected.Text"),
                                     WebweaverResources.GetString("Admin.LusdSynchronizeSelectionForm.SameFileSelected.Title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
-                    // OKButton's DialogResult is OK, which would close a modal form. Resetting it
-                    // to None keeps the form open so the input can be corrected.
+                    // OKButton carries no DialogResult (under Mono a button's result closes the
+                    // form before Click runs): None keeps the form open so the input can be corrected.
                     DialogResult = DialogResult.None;
                     return;
                 }
@@ -1621,7 +1620,8 @@ namespace AdminClient
                 DialogResult = DialogResult.None;
                 return;
             }
-            
+            DialogResult = DialogResult.OK;
+
             if (normalMemberListsExists == true)
             {
                 Hide();

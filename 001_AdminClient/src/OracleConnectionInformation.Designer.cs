@@ -126,7 +126,6 @@ namespace AdminClient
 			// 
 			// OKButton
 			// 
-			this.OKButton.DialogResult = System.Windows.Forms.DialogResult.OK;
 			this.OKButton.Location = new System.Drawing.Point(41, 223);
 			this.OKButton.Name = "OKButton";
 			this.OKButton.Size = new System.Drawing.Size(90, 23);

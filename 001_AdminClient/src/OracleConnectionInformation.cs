@@ -40,9 +40,10 @@ namespace AdminClient
 		/// </summary>
 		void OKButtonClick(object sender, EventArgs e)
 		{
-			// Setting DialogResult to None stops the OK button's DialogResult from closing the
-			// dialog. All three fields are required, and whitespace alone passes this check. The
-			// message texts are those keyed under the SQL Server form.
+			// DialogResult None keeps the dialog open (the OK button carries none: under Mono a
+			// button's result closes the dialog before Click runs). All three fields are
+			// required, and whitespace alone passes this check. The message texts are those keyed
+			// under the SQL Server form.
 			if(string.IsNullOrEmpty(this.ServerAddressTextBox.Text))
 			{
 				this.DialogResult = DialogResult.None;
@@ -74,6 +75,7 @@ namespace AdminClient
 				return;
 			}
 			// Hiding happens only after all three checks pass.
+			this.DialogResult = DialogResult.OK;
 			this.Hide();
 			Application.DoEvents();
             // 

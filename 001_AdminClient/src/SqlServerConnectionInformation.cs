@@ -57,8 +57,8 @@ namespace AdminClient
         private void OKButtonClick(object sender, EventArgs e)
         {
             // Fields are checked in order, and the first empty one stops with the same message.
-            // Setting DialogResult to None keeps a modal dialog open, even though OKButton carries
-            // DialogResult.OK.
+            // Setting DialogResult to None keeps a modal dialog open; OKButton carries no
+            // DialogResult (under Mono a button's result closes the dialog before Click runs).
             if (string.IsNullOrEmpty(this.ServerAddressTextBox.Text))
             {
                 this.DialogResult = DialogResult.None;
@@ -85,6 +85,7 @@ namespace AdminClient
             }
             else
             {
+                this.DialogResult = DialogResult.OK;
                 // When unchecked, PluginClass keeps its old values and the entries live only in
                 // the text boxes.
                 if (this.SaveSettingsCheckBox.Checked)
@@ -243,7 +244,6 @@ namespace AdminClient
             // 
             // OKButton
             // 
-            this.OKButton.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.OKButton.Location = new System.Drawing.Point(41, 248);
             this.OKButton.Name = "OKButton";
             this.OKButton.Size = new System.Drawing.Size(90, 23);

@@ -190,8 +190,8 @@ namespace Filestorage  {
     }
     
     void OKButtonClick(object sender, EventArgs e) {
-    	// Both slash kinds are refused. Resetting DialogResult to None cancels the OK result the
-    	// button set, so the dialog stays open for correction.
+    	// Both slash kinds are refused. DialogResult None keeps the dialog open for correction (the
+    	// OK button carries none: under Mono a button's result closes the dialog before Click runs).
     	if (NewFolderNameTextBox.Text.Contains(@"\") || NewFolderNameTextBox.Text.Contains("/")) {
     		MessageBox.Show(	WebweaverResources.GetString("Filestorage.NewFolderForm.BadFoldername.Text"),
   											WebweaverResources.GetString("Filestorage.NewFolderForm.BadFoldername.Title"),
@@ -207,6 +207,7 @@ namespace Filestorage  {
 			// This is static, so the choice applies to later dialogs too, not just this instance.
 			NoFileDescriptionEntering = NoFileDescriptionsCheckBox.Checked;
     	// The form is only hidden, so the caller can still read the entered texts afterwards.
+    	DialogResult = DialogResult.OK;
     	this.Visible = false;
     }
     
@@ -253,7 +254,6 @@ namespace Filestorage  {
     	// 
     	// OKButton
     	// 
-    	this.OKButton.DialogResult = System.Windows.Forms.DialogResult.OK;
     	this.OKButton.Location = new System.Drawing.Point(59, 306);
     	this.OKButton.Name = "OKButton";
     	this.OKButton.Size = new System.Drawing.Size(82, 23);

@@ -146,8 +146,8 @@ namespace Panel
 
 		private void OKButtonClick(object sender, System.EventArgs e)
 		{
-			// Setting DialogResult to None cancels the close that the OK button's DialogResult
-			// would otherwise cause, so the user can correct the name.
+			// DialogResult None keeps the dialog open, so the user can correct the name (the OK
+			// button carries none: under Mono a button's result closes the dialog before Click runs).
 			if (NewFolderNameTextBox.Text.Contains("\\")||NewFolderNameTextBox.Text.Contains("/"))
 			{
 				System.Windows.Forms.MessageBox.Show(MideTec.WebweaverResources.GetString("Panel.NewFolderForm.BadFoldername.Text"),MideTec.WebweaverResources.GetString("Panel.NewFolderForm.BadFoldername.Title"),System.Windows.Forms.MessageBoxButtons.OK,System.Windows.Forms.MessageBoxIcon.Hand);
@@ -161,6 +161,7 @@ namespace Panel
 				// This is static, so it is shared by all instances. It is updated only when OK is
 				// accepted, so a cancelled dialog leaves the previous value in place.
 				noFileDescriptionEntering=NoFileDescriptionsCheckBox.Checked;
+				DialogResult=System.Windows.Forms.DialogResult.OK;
 				this.Visible=false;
 			}
 		}
@@ -207,7 +208,6 @@ namespace Panel
 			// 
 			// OKButton
 			// 
-			this.OKButton.DialogResult = System.Windows.Forms.DialogResult.OK;
 			this.OKButton.Location = new System.Drawing.Point(59, 306);
 			this.OKButton.Name = "OKButton";
 			this.OKButton.Size = new System.Drawing.Size(82, 23);

@@ -96,8 +96,8 @@ namespace Webweaver
         {
             PriveTix.WebServiceCaller WebService = new PriveTix.WebServiceCaller();
 
-            // None keeps the dialog open. Otherwise the button's own DialogResult of OK would
-            // close it.
+            // None keeps the dialog open. The OK button carries no DialogResult: under Mono a
+            // button's result closes the dialog before Click runs.
             if (string.IsNullOrEmpty(LoginTextBox.Text) || string.IsNullOrEmpty(PasswordTextBox.Text))
             {
                 DialogResult = DialogResult.None;
@@ -248,7 +248,6 @@ namespace Webweaver
             // 
             // OKButton
             // 
-            this.OKButton.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.OKButton.Enabled = false;
             this.OKButton.Location = new System.Drawing.Point(70, 167);
             this.OKButton.Name = "OKButton";
