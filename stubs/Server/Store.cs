@@ -246,11 +246,11 @@ namespace StandInServer
 		{
 			if (type == 16)
 			{
-				return new List<string> { "admin_admin", "files_admin", "client", "members", "messenger" };
+				return new List<string> { "admin_admin", "files_admin", "client_admin", "members", "messenger" };
 			}
 			if (type == 17 || type == 18 || type == 19 || type == 20)
 			{
-				return new List<string> { "files_admin", "client", "members", "messenger" };
+				return new List<string> { "files_admin", "client_admin", "members", "messenger" };
 			}
 			return new List<string> { "files_admin", "client_admin", "messenger_write", "members", "profile_write", "notes_write", "calendar_write", "address_write", "tasks_write" };
 		}
