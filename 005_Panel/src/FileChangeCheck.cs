@@ -220,18 +220,13 @@ namespace Panel
 						
 						if(!form.KeepOnlyNewestVersionCheckBox.Checked) new UploadThread(fileObject.FilePath, fileObject.ServerLogin, serverFolderId, fileObject.Description, -99, true);
 						else new UploadThread(fileObject.FilePath, fileObject.ServerLogin, serverFolderId, fileObject.Description, 0, true);
+					}
+					else new UploadThread(fileObject.FilePath, fileObject.ServerLogin, serverFolderId, fileObject.Description, Plugin.PluginClass.numberOfKeepedOldVersions, true);
 
-						fileObject.LastWriteTime = File.GetLastWriteTime(fileObject.FilePath);
-						
-						TimerCallback timerDelegate1 = new TimerCallback(DoThread);
-						fileObject.FileTimer = new System.Threading.Timer(timerDelegate1, fileObject ,1000, 4000);
-					}
-					else
-					{
-						new UploadThread(fileObject.FilePath, fileObject.ServerLogin, serverFolderId, fileObject.Description, Plugin.PluginClass.numberOfKeepedOldVersions, true);
-						fileObject.LastWriteTime = File.GetLastWriteTime(fileObject.FilePath);
-						fileObject.FileTimer = new System.Threading.Timer(new TimerCallback(DoThread), fileObject ,1000, 4000);
-					}
+					fileObject.LastWriteTime = File.GetLastWriteTime(fileObject.FilePath);
+					
+					TimerCallback timerDelegate1 = new TimerCallback(DoThread);
+					fileObject.FileTimer = new System.Threading.Timer(timerDelegate1, fileObject ,1000, 4000);
 					
 					// The listing is refreshed only when the user is viewing the file's folder.
 					if(Plugin.PluginClass.PanelForm.IdOfCurrentShowedFolder == serverFolderId) Plugin.PluginClass.PanelForm.ShowFiles(serverFolderId);
