@@ -212,22 +212,28 @@ namespace AdminClient.Tests
 			Assert.Contains(((ArrayList)ServerUser("s.schmidt@example.org")["member"]).Cast<Hashtable>(), group => (string)group["login"] == "robotics@example.org");
 		}
 
-		[Fact]
-		public void ClonedMemberGetsTheSettingsAndMembershipsOfTheTemplate()
+		/// <summary>Clones the template through the clone dialog: new member login and name, password made automatically.</summary>
+		private void Clone(string template, string login, string name)
 		{
 			OpenAdministration();
-			CloneUser dialog = new CloneUser(Member("t.mueller@example.org"));
+			CloneUser dialog = new CloneUser(Member(template));
 			dialog.AutomaticPasswordCheckBox.Checked = true;
 			answer = form =>
 			{
 				NewCloneUser newMember = (NewCloneUser)form;
-				newMember.LoginTextBox.Text = "clone.one";
-				newMember.NameTextBox.Text = "Clone One";
+				newMember.LoginTextBox.Text = login;
+				newMember.NameTextBox.Text = name;
 				newMember.DialogResult = DialogResult.OK;
 			};
 			Click(dialog, "NewMemberButtonClick");
 
 			Click(dialog, "OKButtonClick");
+		}
+
+		[Fact]
+		public void ClonedMemberGetsTheSettingsAndMembershipsOfTheTemplate()
+		{
+			Clone("t.mueller@example.org", "clone.one", "Clone One");
 
 			// only the new member dialog came up: the template has no moderator to link
 			Assert.Single(answered);
@@ -239,19 +245,7 @@ namespace AdminClient.Tests
 		[Fact]
 		public void ClonedClassKeepsTheModeratorOfTheTemplate()
 		{
-			OpenAdministration();
-			CloneUser dialog = new CloneUser(Member("class5a@example.org"));
-			dialog.AutomaticPasswordCheckBox.Checked = true;
-			answer = form =>
-			{
-				NewCloneUser newMember = (NewCloneUser)form;
-				newMember.LoginTextBox.Text = "class5b";
-				newMember.NameTextBox.Text = "Class 5b";
-				newMember.DialogResult = DialogResult.OK;
-			};
-			Click(dialog, "NewMemberButtonClick");
-
-			Click(dialog, "OKButtonClick");
+			Clone("class5a@example.org", "class5b", "Class 5b");
 
 			Assert.Equal("t.mueller@example.org", ((Hashtable)ServerUser("class5b@example.org")["moderator"])["login"]);
 			Assert.Contains(((ArrayList)ServerUser("t.mueller@example.org")["member"]).Cast<Hashtable>(), group => (string)group["login"] == "class5b@example.org");
