@@ -1,6 +1,6 @@
 // Tests of the program's own jobs (008_Webweaver): configuration, profiles, host lookup, login,
 // keep-alive and logout against the stand-in server, module loading, server replies, update check,
-// profile edit, profile lock seen by a second program and its start, options round trip, own server profile, refused login, password asked at the login.
+// profile edit, profile lock seen by a second program and its start, options round trip, own server profile, refused login, password asked at the login, temporary login.
 using System;
 using System.CodeDom.Compiler;
 using System.Collections;
@@ -457,6 +457,35 @@ namespace Webweaver.Tests
 			Assert.True(update.IsUpdateNeeded("4.0.1.3.1"));
 			WebweaverConfigurationClass.clientVersion = "4.0.1.3.2";
 			Assert.False(update.IsUpdateNeeded("4.0.1.3.1"));
+		}
+
+		[Fact]
+		public void TheTemporaryLoginAfterANewWindowLoginAsLogsInHere()
+		{
+			using (StandInServer server = new StandInServer())
+			{
+				WebweaverConfigurationClass.ForkLookupURL = "http://" + server.Address + "/service/soap.php";
+				ServerAuthentification.WriteProfile("admin@example.org", server.Address, "admin@example.org", "secret", string.Empty);
+				string profileFile = Path.Combine(folder, "profiles", "admin@example.org.xml");
+				File.WriteAllText(profileFile, File.ReadAllText(profileFile).Replace("<UseHTTPS>true", "<UseHTTPS>false"));
+				Directory.CreateDirectory(Path.Combine(folder, "Modules"));
+				WebweaverConfigurationClass.applicationPath = folder;
+				using (MainForm mainForm = new MainForm())
+				{
+					mainForm.DoLoginAs("admin@example.org");
+					// "Log in as ..." with the new-window tick started the other program and left the flag set
+					Configuration.startNewInstance = true;
+					using (TempLogin tempLogin = new TempLogin())
+					{
+						((TextBox)Member(tempLogin, "LoginTextBox")).Text = "t.mueller@example.org";
+						((TextBox)Member(tempLogin, "PasswordTextBox")).Text = "secret";
+						typeof(TempLogin).GetMethod("OKButtonClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tempLogin, new object[] { null, EventArgs.Empty });
+						Assert.Equal(DialogResult.OK, tempLogin.DialogResult);
+					}
+					Assert.Equal("Thomas Müller", Configuration.userNameInReality);
+					Assert.True(ConfigurationClass.SingleServerAuthentification.IsInSystem);
+				}
+			}
 		}
 
 		private static object Member(object form, string name)

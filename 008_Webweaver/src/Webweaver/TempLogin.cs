@@ -34,7 +34,9 @@ namespace Webweaver
             // texts.
             InitializeComponent();
             // The check box is created hidden and disabled. Its state goes straight into the
-            // shared configuration.
+            // shared configuration, reset on every opening as in LoginAs, so a new-window "Log in
+            // as" does not carry over.
+            PriveTix.ConfigurationClass.WebweaverConfiguration.startNewInstance = false;
             StartNewInstanceCheckBox.CheckedChanged += new System.EventHandler(this.StartNewInstanceCheckBox_CheckedChanged);
             StartNewInstanceCheckBox.Text = WebweaverResources.GetString("Desktop.LoginAsForm.StartNewInstanceCheckBox.Text");
             DismissButton.Text = WebweaverResources.GetString("DismissButton.Text");
