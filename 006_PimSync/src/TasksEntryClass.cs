@@ -219,13 +219,19 @@ namespace PimSync
 				{
 					SingleTasksEntry.ModifiedData = new PimSyncData();
 					SingleTasksEntry.ModifiedData.Date = Convert.ToDateTime(SingleTaskItem.Last_Modified.ToString()).ToLocalTime();
-					SingleTasksEntry.CreatedData = new PimSyncData();
-					SingleTasksEntry.CreatedData.Date = Convert.ToDateTime(SingleTaskItem.Created.ToString()).ToLocalTime();
 				}
 				catch (Exception)
 				{
 					SingleTasksEntry.ModifiedData = new PimSyncData();
 					SingleTasksEntry.ModifiedData.Date = new DateTime(1970, 1, 1, 0, 0, 0, 0);
+				}
+				try
+				{
+					SingleTasksEntry.CreatedData = new PimSyncData();
+					SingleTasksEntry.CreatedData.Date = Convert.ToDateTime(SingleTaskItem.Created.ToString()).ToLocalTime();
+				}
+				catch (Exception)
+				{
 					SingleTasksEntry.CreatedData = new PimSyncData();
 					SingleTasksEntry.CreatedData.Date = new DateTime(1970, 1, 1, 0, 0, 0, 0);
 				}

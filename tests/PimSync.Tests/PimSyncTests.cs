@@ -143,26 +143,32 @@ namespace PimSync.Tests
 				string text = File.ReadAllText(ics);
 				Assert.Contains("SUMMARY:Grade the tests", text);
 
-				// in the PIM the task is renamed and done, and a new one is added
+				// in the PIM the task is renamed and done, and two are added: without time stamps, with LAST-MODIFIED only
 				text = Regex.Replace(text, "LAST-MODIFIED:\\w+", "LAST-MODIFIED:" + DateTime.UtcNow.AddMinutes(1).ToString("yyyyMMdd'T'HHmmss'Z'"));
 				text = text.Replace("SUMMARY:Grade the tests", "SUMMARY:Grade the tests of 5a").Replace("STATUS:NEEDS-ACTION", "STATUS:COMPLETED");
-				File.WriteAllText(ics, text.Replace("END:VCALENDAR", "BEGIN:VTODO\r\nUID:tb-2\r\nSUMMARY:Order chalk\r\nEND:VTODO\r\nEND:VCALENDAR"));
+				File.WriteAllText(ics, text.Replace("END:VCALENDAR", "BEGIN:VTODO\r\nUID:tb-2\r\nSUMMARY:Order chalk\r\nEND:VTODO\r\nBEGIN:VTODO\r\nUID:tb-3\r\nSUMMARY:Buy paper\r\nLAST-MODIFIED:20251111T111111Z\r\nEND:VTODO\r\nEND:VCALENDAR"));
 				Sync(plugin);
 
-				PluginClass.mainForm.TasksEntriesHashtable.Clear();
-				Assert.True(PluginClass.mainForm.GetTasksHashtable(Login));
-				List<TasksEntry> tasks = PluginClass.mainForm.TasksEntriesHashtable.Values.Cast<TasksEntry>().ToList();
-				Assert.Equal(2, tasks.Count);
+				List<TasksEntry> ServerTasks()
+				{
+					PluginClass.mainForm.TasksEntriesHashtable.Clear();
+					Assert.True(PluginClass.mainForm.GetTasksHashtable(Login));
+					return PluginClass.mainForm.TasksEntriesHashtable.Values.Cast<TasksEntry>().OrderBy(t => t.EntryId).ToList();
+				}
+				List<TasksEntry> tasks = ServerTasks();
+				Assert.Equal(3, tasks.Count);
 				Assert.Contains(tasks, t => t.Title == "Grade the tests of 5a" && t.Completed == 1);
 				Assert.Contains(tasks, t => t.Title == "Order chalk");
 
-				// the task without time stamps in the file is unchanged: a later sync leaves it on the server
-				DateTime written = tasks.Single(t => t.Title == "Order chalk").ModifiedData.Date;
+				// the task with LAST-MODIFIED only is edited in the file and reaches the server; the task
+				// without time stamps is unchanged, and a further sync leaves both on the server
+				File.WriteAllText(ics, File.ReadAllText(ics).Replace("Buy paper", "Buy paper A4").Replace("20251111T111111Z", DateTime.UtcNow.AddMinutes(1).ToString("yyyyMMdd'T'HHmmss'Z'")));
+				Sync(plugin);
+				tasks = ServerTasks();
+				Assert.Contains(tasks, t => t.Title == "Buy paper A4");
 				Thread.Sleep(3000);
 				Sync(plugin);
-				PluginClass.mainForm.TasksEntriesHashtable.Clear();
-				Assert.True(PluginClass.mainForm.GetTasksHashtable(Login));
-				Assert.Equal(written, PluginClass.mainForm.TasksEntriesHashtable.Values.Cast<TasksEntry>().Single(t => t.Title == "Order chalk").ModifiedData.Date);
+				Assert.Equal(tasks.Select(t => t.Title + t.ModifiedData.Date), ServerTasks().Select(t => t.Title + t.ModifiedData.Date));
 			}
 		}
 
