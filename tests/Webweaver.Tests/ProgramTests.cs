@@ -1,6 +1,6 @@
 // Tests of the program's own jobs (008_Webweaver): configuration, profiles, host lookup, login,
 // keep-alive and logout against the stand-in server, module loading, server replies, update check,
-// profile edit, profile lock seen by a second program and its start, options round trip, own server profile, refused login, password asked at the login, temporary login.
+// profile edit, profile lock seen by a second program and its start, options round trip, own server profile, refused login, password asked at the login, temporary login, a start by Log in as in a new program window.
 using System;
 using System.CodeDom.Compiler;
 using System.Collections;
@@ -240,6 +240,40 @@ namespace Webweaver.Tests
 			profileLock.UnLockFile();
 			Assert.Equal("False", RunProgram(program, profileFile));
 			Assert.False(Program.IsProfileHeldByARunningProgram(string.Empty));
+		}
+
+		[Fact]
+		public void LogInAsInANewProgramWindowStartsAFurtherInstance()
+		{
+			using (StandInServer server = new StandInServer())
+			{
+				// the program's settings folder with webweaver.xml as an exit writes it and a profile over http
+				WebweaverConfigurationClass.ConfigFileStorePath = Path.Combine(folder, ".config", "RendaVio") + Path.DirectorySeparatorChar;
+				Directory.CreateDirectory(WebweaverConfigurationClass.ConfigFileStorePath + "profiles");
+				File.WriteAllText(WebweaverConfigurationClass.ConfigFileStorePath + "webweaver.xml", "<Webweaversettings><Language>English</Language><UserProfile /></Webweaversettings>");
+				ServerAuthentification.WriteProfile("t.mueller@example.org", server.Address, "t.mueller@example.org", "secret", string.Empty);
+				string profile = WebweaverConfigurationClass.ConfigFileStorePath + "profiles/t.mueller@example.org.xml";
+				File.WriteAllText(profile, File.ReadAllText(profile).Replace("true", "false"));
+				// the server's skin files, which only the first program deletes at its login
+				string skin = WebweaverConfigurationClass.ConfigFileStorePath + "custom_skin/" + server.Address + "/skin.png";
+				Directory.CreateDirectory(Path.GetDirectoryName(skin));
+				File.WriteAllText(skin, string.Empty);
+				// the command line of Log in as with the new program window
+				ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "WebWeaver.exe") + "\" /p:t.mueller@example.org /NewInstance");
+				start.UseShellExecute = false;
+				using (Process program = Process.Start(start))
+				{
+					for (int i = 0; i < 600 && !FileLock.IsLocked(profile); i++)
+					{
+						System.Threading.Thread.Sleep(100);
+					}
+					bool loggedIn = FileLock.IsLocked(profile);
+					program.Kill();
+
+					Assert.True(loggedIn);
+					Assert.True(File.Exists(skin));
+				}
+			}
 		}
 
 		[Fact]

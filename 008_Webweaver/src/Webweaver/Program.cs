@@ -22,6 +22,7 @@ namespace Webweaver
 		{
 			Application.EnableVisualStyles();
 			ConfigurationClass.WebweaverConfiguration.commandLineParameters = string.Join(" ", args);
+			bool newInstance = false;
 			foreach (string argument in args)
 			{
 				if (argument.ToLower().StartsWith("/p:"))
@@ -32,6 +33,10 @@ namespace Webweaver
 				else if (argument.ToLower().StartsWith("/configpath:"))
 				{
 					WebweaverConfigurationClass.configPathFromCommandLine = argument.Substring(12).Trim('"').TrimEnd(WebweaverResources.directorySeparator[0]) + WebweaverResources.directorySeparator;
+				}
+				else if (argument.ToLower() == "/newinstance")
+				{
+					newInstance = true;
 				}
 			}
 
@@ -50,6 +55,12 @@ namespace Webweaver
 				WebweaverConfigurationClass.NumberOfWebWeaverInstances++;
 				new AnotherWebWeaverDesktopApplicationIsStarted().ShowDialog();
 				loginWithProfileOfThisInstance = ConfigurationClass.WebweaverConfiguration.profile != profile;
+			}
+			else if (newInstance)
+			{
+				// Started by Log in as in a new program window: a further instance, its bar placed apart from the first
+				WebweaverConfigurationClass.NumberOfWebWeaverInstances++;
+				MainForm.SetWebWeaverDesktopLocationForNewInstance();
 			}
 
 			if (WebweaverConfigurationClass.showSplashscreen)
