@@ -45,13 +45,14 @@ namespace MideTec
 		}
 
 		/// <summary>
-		/// Holds the profile file of the given login open (readable by others) until UnLockFile.
+		/// Holds the profile file of the given login open (readable by others) until UnLockFile; one that
+		/// another running program holds (a temporary login with its login) stays that program's.
 		/// </summary>
 		public void LockProfileFile(string username)
 		{
 			UnLockFile();
 			string path = WebweaverConfigurationClass.ConfigFileStorePath + "profiles" + WebweaverResources.directorySeparator + username + ".xml";
-			if (File.Exists(path))
+			if (File.Exists(path) && !IsLocked(path))
 			{
 				lockedFile = new FileStream(path, FileMode.Open, FileAccess.ReadWrite, FileShare.Read);
 				lockedFile.Lock(LockedByte, 1);

@@ -1,6 +1,6 @@
 // Tests of the program's own jobs (008_Webweaver): configuration, profiles, host lookup, login,
 // keep-alive and logout against the stand-in server, module loading, server replies, update check,
-// profile edit, profile lock seen by a second program and its start, options round trip, own server profile, refused login, password asked at the login, temporary login, a start by Log in as in a new program window.
+// profile edit, profile lock seen by a second program and its start, options round trip, own server profile, refused login, password asked at the login, a start by Log in as in a new program window and a temporary login after it.
 using System;
 using System.CodeDom.Compiler;
 using System.Collections;
@@ -243,40 +243,6 @@ namespace Webweaver.Tests
 		}
 
 		[Fact]
-		public void LogInAsInANewProgramWindowStartsAFurtherInstance()
-		{
-			using (StandInServer server = new StandInServer())
-			{
-				// the program's settings folder with webweaver.xml as an exit writes it and a profile over http
-				WebweaverConfigurationClass.ConfigFileStorePath = Path.Combine(folder, ".config", "RendaVio") + Path.DirectorySeparatorChar;
-				Directory.CreateDirectory(WebweaverConfigurationClass.ConfigFileStorePath + "profiles");
-				File.WriteAllText(WebweaverConfigurationClass.ConfigFileStorePath + "webweaver.xml", "<Webweaversettings><Language>English</Language><UserProfile /></Webweaversettings>");
-				ServerAuthentification.WriteProfile("t.mueller@example.org", server.Address, "t.mueller@example.org", "secret", string.Empty);
-				string profile = WebweaverConfigurationClass.ConfigFileStorePath + "profiles/t.mueller@example.org.xml";
-				File.WriteAllText(profile, File.ReadAllText(profile).Replace("true", "false"));
-				// the server's skin files, which only the first program deletes at its login
-				string skin = WebweaverConfigurationClass.ConfigFileStorePath + "custom_skin/" + server.Address + "/skin.png";
-				Directory.CreateDirectory(Path.GetDirectoryName(skin));
-				File.WriteAllText(skin, string.Empty);
-				// the command line of Log in as with the new program window
-				ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "WebWeaver.exe") + "\" /p:t.mueller@example.org /NewInstance");
-				start.UseShellExecute = false;
-				using (Process program = Process.Start(start))
-				{
-					for (int i = 0; i < 600 && !FileLock.IsLocked(profile); i++)
-					{
-						System.Threading.Thread.Sleep(100);
-					}
-					bool loggedIn = FileLock.IsLocked(profile);
-					program.Kill();
-
-					Assert.True(loggedIn);
-					Assert.True(File.Exists(skin));
-				}
-			}
-		}
-
-		[Fact]
 		public void OptionsAreSavedAndReadAgain()
 		{
 			Directory.CreateDirectory(Path.Combine(folder, ".config", "RendaVio", "profiles"));
@@ -494,30 +460,65 @@ namespace Webweaver.Tests
 		}
 
 		[Fact]
-		public void TheTemporaryLoginAfterANewWindowLoginAsLogsInHere()
+		public void LogInAsInANewProgramWindowStartsAFurtherInstanceAndTheTemporaryLoginStaysHere()
 		{
 			using (StandInServer server = new StandInServer())
 			{
+				// the program's settings folder with webweaver.xml as an exit writes it and profiles over http
+				WebweaverConfigurationClass.ConfigFileStorePath = Path.Combine(folder, ".config", "RendaVio") + Path.DirectorySeparatorChar;
+				Directory.CreateDirectory(WebweaverConfigurationClass.ConfigFileStorePath + "profiles");
+				File.WriteAllText(WebweaverConfigurationClass.ConfigFileStorePath + "webweaver.xml", "<Webweaversettings><Language>English</Language><UserProfile /></Webweaversettings>");
+				foreach (string login in new string[] { "admin@example.org", "t.mueller@example.org" })
+				{
+					ServerAuthentification.WriteProfile(login, server.Address, login, "secret", string.Empty);
+					string file = WebweaverConfigurationClass.ConfigFileStorePath + "profiles/" + login + ".xml";
+					File.WriteAllText(file, File.ReadAllText(file).Replace("<UseHTTPS>true", "<UseHTTPS>false"));
+				}
+				string profile = WebweaverConfigurationClass.ConfigFileStorePath + "profiles/t.mueller@example.org.xml";
 				WebweaverConfigurationClass.ForkLookupURL = "http://" + server.Address + "/service/soap.php";
-				ServerAuthentification.WriteProfile("admin@example.org", server.Address, "admin@example.org", "secret", string.Empty);
-				string profileFile = Path.Combine(folder, "profiles", "admin@example.org.xml");
-				File.WriteAllText(profileFile, File.ReadAllText(profileFile).Replace("<UseHTTPS>true", "<UseHTTPS>false"));
 				Directory.CreateDirectory(Path.Combine(folder, "Modules"));
 				WebweaverConfigurationClass.applicationPath = folder;
 				using (MainForm mainForm = new MainForm())
 				{
 					mainForm.DoLoginAs("admin@example.org");
-					// "Log in as ..." with the new-window tick started the other program and left the flag set
+					// the server's skin files, which only the first program deletes at its login
+					string skin = WebweaverConfigurationClass.ConfigFileStorePath + "custom_skin/" + server.Address + "/skin.png";
+					Directory.CreateDirectory(Path.GetDirectoryName(skin));
+					File.WriteAllText(skin, string.Empty);
+					// "Log in as ..." with the new-window tick: its command line, and the flag it leaves set
 					Configuration.startNewInstance = true;
-					using (TempLogin tempLogin = new TempLogin())
+					ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "WebWeaver.exe") + "\" /p:t.mueller@example.org /NewInstance");
+					start.UseShellExecute = false;
+					using (Process program = Process.Start(start))
 					{
-						((TextBox)Member(tempLogin, "LoginTextBox")).Text = "t.mueller@example.org";
-						((TextBox)Member(tempLogin, "PasswordTextBox")).Text = "secret";
-						typeof(TempLogin).GetMethod("OKButtonClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tempLogin, new object[] { null, EventArgs.Empty });
-						Assert.Equal(DialogResult.OK, tempLogin.DialogResult);
+						for (int i = 0; i < 600 && !FileLock.IsLocked(profile); i++)
+						{
+							System.Threading.Thread.Sleep(100);
+						}
+						Timer answer = new Timer { Interval = 200 };
+						answer.Tick += delegate { Application.OpenForms.Cast<Form>().Where(form => form.Modal).ToList().ForEach(form => form.DialogResult = DialogResult.OK); };
+						answer.Start();
+						try
+						{
+							Assert.True(FileLock.IsLocked(profile));
+							Assert.True(File.Exists(skin));
+							// the temporary login here, with the login the other program holds
+							using (TempLogin tempLogin = new TempLogin())
+							{
+								((TextBox)Member(tempLogin, "LoginTextBox")).Text = "t.mueller@example.org";
+								((TextBox)Member(tempLogin, "PasswordTextBox")).Text = "secret";
+								typeof(TempLogin).GetMethod("OKButtonClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tempLogin, new object[] { null, EventArgs.Empty });
+								Assert.Equal(DialogResult.OK, tempLogin.DialogResult);
+							}
+							Assert.Equal("Thomas Müller", Configuration.userNameInReality);
+							Assert.True(ConfigurationClass.SingleServerAuthentification.IsInSystem);
+						}
+						finally
+						{
+							answer.Stop();
+							program.Kill();
+						}
 					}
-					Assert.Equal("Thomas Müller", Configuration.userNameInReality);
-					Assert.True(ConfigurationClass.SingleServerAuthentification.IsInSystem);
 				}
 			}
 		}
