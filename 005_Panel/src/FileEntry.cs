@@ -790,7 +790,7 @@ namespace Panel
                         {
                             myNewForm.SetForm(FilePath, Description);
                         }
-                        if (myNewForm.ShowDialog(PluginClass.PanelForm).Equals(DialogResult.OK))
+                        if (PluginClass.PanelForm.ShowOnWindowThread(myNewForm).Equals(DialogResult.OK))
                         {
                             Functions[3][4] = new string[2];
                             Functions[3][4][0] = "description";
@@ -1867,7 +1867,7 @@ namespace Panel
                     {
                         myNewForm.SetForm(FilePath, Description);
                     }
-                    if (myNewForm.ShowDialog(PluginClass.PanelForm).Equals(DialogResult.OK))
+                    if (PluginClass.PanelForm.ShowOnWindowThread(myNewForm).Equals(DialogResult.OK))
                     {
                         Description = myNewForm.DescriptionTextBox.Text;
                     }

@@ -65,9 +65,7 @@ namespace Panel
 
 		private delegate FileListView GetFileListViewCallBack();
 		private delegate ImageList GetFileIconListCallBack();
-		private delegate ToolStripProgressBar GetMainProgressBarCallBack();
 		private delegate void IncrementMainProgressBarCallBack();
-		private delegate ToolStripItemCollection MainStatusStripItemsCallBack();
 		private delegate void MainStatusStripRefreshCallBack();
 		private delegate void ShowFilesCallBack(string folderId);
 
@@ -1056,11 +1054,9 @@ namespace Panel
 			return fileIconList;
 		}
 
-		public ToolStripProgressBar GetMainProgressBar()
+		public StatusItem GetMainProgressBar()
 		{
-			if (InvokeRequired)
-				return (ToolStripProgressBar)Invoke(new GetMainProgressBarCallBack(GetMainProgressBar));
-			return mainProgressBar;
+			return new StatusItem(mainProgressBar);
 		}
 
 		public void IncrementMainProgressBar()
@@ -1071,11 +1067,38 @@ namespace Panel
 				mainProgressBar.Value++;
 		}
 
-		public ToolStripItemCollection MainStatusStripItems()
+		public StatusItem[] MainStatusStripItems()
 		{
-			if (mainStatusStrip.InvokeRequired)
-				return (ToolStripItemCollection)Invoke(new MainStatusStripItemsCallBack(MainStatusStripItems));
-			return mainStatusStrip.Items;
+			StatusItem[] items = new StatusItem[mainStatusStrip.Items.Count];
+			for (int i = 0; i < items.Length; i++)
+				items[i] = new StatusItem(mainStatusStrip.Items[i]);
+			return items;
+		}
+
+		/// <summary>Shows a transfer thread's dialog on the window's thread, owned by the window, and waits for the answer.</summary>
+		public DialogResult ShowOnWindowThread(Form dialog)
+		{
+			if (InvokeRequired)
+				return (DialogResult)Invoke(new Func<Form, DialogResult>(ShowOnWindowThread), dialog);
+			return dialog.ShowDialog(this);
+		}
+
+		/// <summary>The transfer threads set the wait cursor too; it changes on the window's thread.</summary>
+		public override Cursor Cursor
+		{
+			get { return base.Cursor; }
+			set
+			{
+				if (InvokeRequired)
+					Invoke(new Action<Cursor>(SetCursor), value);
+				else
+					SetCursor(value);
+			}
+		}
+
+		private void SetCursor(Cursor cursor)
+		{
+			base.Cursor = cursor;
 		}
 
 		public void MainStatusStripRefresh()
@@ -1084,6 +1107,52 @@ namespace Panel
 				Invoke(new MainStatusStripRefreshCallBack(MainStatusStripRefresh));
 			else
 				mainStatusStrip.Refresh();
+		}
+
+		/// <summary>
+		/// An item of the status strip as the transfer threads get it: each change is made on the window's thread,
+		/// where the strip measures, lays out and draws it.
+		/// </summary>
+		public class StatusItem
+		{
+			private readonly ToolStripItem item;
+
+			public StatusItem(ToolStripItem item)
+			{
+				this.item = item;
+			}
+
+			public string Text
+			{
+				get { return item.Text; }
+				set { Change(delegate { item.Text = value; }); }
+			}
+
+			public bool Visible
+			{
+				get { return item.Visible; }
+				set { Change(delegate { item.Visible = value; }); }
+			}
+
+			public int Value
+			{
+				get { return ((ToolStripProgressBar)item).Value; }
+				set { Change(delegate { ((ToolStripProgressBar)item).Value = value; }); }
+			}
+
+			public int Maximum
+			{
+				get { return ((ToolStripProgressBar)item).Maximum; }
+				set { Change(delegate { ((ToolStripProgressBar)item).Maximum = value; }); }
+			}
+
+			private void Change(MethodInvoker change)
+			{
+				if (item.Owner.InvokeRequired)
+					item.Owner.Invoke(change);
+				else
+					change();
+			}
 		}
 
 		#endregion

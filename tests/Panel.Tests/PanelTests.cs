@@ -82,8 +82,9 @@ namespace Panel.Tests
 			{
 				foreach (Form dialog in Application.OpenForms.Cast<Form>().ToList())
 				{
+					// answered on the dialog's own thread, where its modal loop waits for a message
 					if (dialog.Modal && dialog.Visible && answered.Count < answers.Length && answered.Add(dialog))
-						answers[answered.Count - 1](dialog);
+						dialog.BeginInvoke(answers[answered.Count - 1], dialog);
 				}
 			};
 			timer.Start();
@@ -117,12 +118,12 @@ namespace Panel.Tests
 		/// <summary>Opens the notifications from an information dialog (button name), then closes the information.</summary>
 		private static Action<Form> Through(string button)
 		{
-			return dialog => dialog.BeginInvoke((Action)delegate
+			return dialog =>
 			{
 				foreach (Button notifications in dialog.Controls.Find(button, true))
 					notifications.PerformClick();
 				Press(dialog, DialogResult.OK);
-			});
+			};
 		}
 
 		/// <summary>Adds login in a notification dialog and closes it.</summary>
@@ -374,6 +375,9 @@ namespace Panel.Tests
 			finally
 			{
 				Environment.SetEnvironmentVariable("PATH", path);
+				// a watcher left running would show its question in the next test's window
+				foreach (ThreadObject watcher in MainForm.FileCheckList)
+					watcher.FileTimer.Dispose();
 				MainForm.FileCheckList.Clear();
 				MainForm.OpenFileList.Clear();
 			}

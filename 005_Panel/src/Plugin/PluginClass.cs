@@ -10,6 +10,7 @@ using System.Xml;
 using Panel;
 using MideTec;
 using Label = System.Windows.Forms.Label;
+using MessageBox = System.Windows.Forms.MessageBox;
 
 namespace Plugin
 {
