@@ -184,7 +184,7 @@ namespace AdminClient
 
 		public bool IsEmail(string text)
 		{
-			string strReg = @"\w+([-+.]\w+)*@\w+([-.]\w+)*\.\w+([-.]\w+)*";
+			string strReg = @"^\w+([-+.]\w+)*@\w+([-.]\w+)*\.\w+([-.]\w+)*\z";
 			System.Text.RegularExpressions.Match BasicMatch = System.Text.RegularExpressions.Regex.Match(text, strReg);
 			return BasicMatch.Success ;
 		}
