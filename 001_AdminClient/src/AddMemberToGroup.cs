@@ -98,9 +98,11 @@ namespace AdminClient {
                         DialogResult = DialogResult.OK;
                     }
                     else if (administrationCallingResult.GetParameterValueFromHashTable("result").ToString() == "RETRY") {
-                        // A RETRY answer sends the whole request again, rebuilt from the text box
-                        // and the stored session id.
-                        OKButtonClick(sender, e);
+                        // A RETRY answer keeps the dialog open, so that pressing OK again sends the
+                        // whole request again, rebuilt from the text box and the stored session id.
+                        Cursor.Current = Cursors.Default;
+                        DialogResult = DialogResult.None;
+                        return;
                     } else {
                         Cursor.Current = Cursors.Default;
 
