@@ -128,10 +128,14 @@ namespace AdminClient
             AddLoginsFromClipboardToGroupOrClass();
          }
 
-         this.Hide();
-         // Processes pending window messages, so the hide takes effect on screen before control
-         // returns.
-         Application.DoEvents();
+         // A result of None keeps the dialog open.
+         if (this.DialogResult != DialogResult.None)
+         {
+            this.Hide();
+            // Processes pending window messages, so the hide takes effect on screen before control
+            // returns.
+            Application.DoEvents();
+         }
       }
 
       private void DismissButtonClick(object sender, EventArgs e)
@@ -264,6 +268,7 @@ namespace AdminClient
             else
             {
                MappingGroupBox.Enabled = false;
+               WithoutMappingRadioButton.Checked = true;
             }
          }
          else
@@ -573,8 +578,8 @@ namespace AdminClient
                   Cursor.Current = Cursors.Default;
                   MessageBox.Show(WebweaverErrorMessages.GetErrorMessage((String)webServiceResponse.GetParameterValueFromHashTable("error")),
                                   WebweaverResources.GetString("Admin.ConnectionFailure.Title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
-                  // Abort marks a failure the server reported. An exception caught below leaves
-                  // the result the button set.
+                  // Abort marks a failure the server reported. An exception caught below sets
+                  // it too.
                   this.DialogResult = DialogResult.Abort;
                }
             }
@@ -583,6 +588,7 @@ namespace AdminClient
          {
             Cursor.Current = Cursors.Default;
             MessageBox.Show(WebweaverResources.GetString("Admin.ConnectionFailure.Text"), WebweaverResources.GetString("Admin.ConnectionFailure.Title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+            this.DialogResult = DialogResult.Abort;
          }
 
          Cursor.Current = Cursors.Default;
@@ -696,6 +702,7 @@ namespace AdminClient
          {
             Cursor.Current = Cursors.Default;
             MessageBox.Show(WebweaverResources.GetString("Admin.ConnectionFailure.Text"), WebweaverResources.GetString("Admin.ConnectionFailure.Title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+            this.DialogResult = DialogResult.Abort;
          }
 
          PluginClass.GetAdminForm().SetMainStatusBarText(WebweaverResources.GetString("Admin.Ready.Text"));
@@ -737,7 +744,7 @@ namespace AdminClient
          }
 
          // The text is split on '\n' only, so CRLF text keeps a '\r' on each piece. For example,
-         // "x\r\ny" gives "x\r" and "y". The Trim when the request is built removes it.
+         // "x\r\ny" gives "x\r" and "y". The word split below drops it.
          String[] loginStringArray = clipboardDataString.Split('\n');
 
          // Splitting an empty string still yields one empty piece, so this check is what stops an
@@ -760,15 +767,15 @@ namespace AdminClient
          {
             foreach (WebweaverUser staticUser in MainForm.WebweaverUserList)
             {
-               // A line counts when it contains a known login anywhere in it, so text around a
-               // login does not prevent a match. Lines that match no user in
-               // MainForm.WebweaverUserList are dropped.
-               if (loginString.Contains(staticUser.Login))
+               // A line counts when one of its words equals a known login, so text around a
+               // login, as in "Name (login)", does not prevent a match. Lines that match no user
+               // in MainForm.WebweaverUserList are dropped.
+               if (Array.IndexOf(loginString.Split(new char[] { ' ', '\t', '\r', '(', ')', ';', ',' }), staticUser.Login) >= 0)
                {
                   bool isInActualMemberList = false;
                   foreach (WebweaverUser userInList in this.actualGroupOrClassMemberList)
                   {
-                     if (userInList.Login == loginString)
+                     if (userInList.Login == staticUser.Login)
                      {
                         isInActualMemberList = true;
                      }
@@ -776,8 +783,9 @@ namespace AdminClient
 
                   if (!isInActualMemberList)
                   {
-                     loginList.Add(loginString);
+                     loginList.Add(staticUser.Login);
                   }
+                  break;
 
                }
             }
