@@ -486,10 +486,13 @@ namespace AdminClient
 						// RETRY runs the whole creation again through the OK handler, including
 						// validation and a fresh request.
 						OKButtonClick(OKButton,  new EventArgs());
+						return;
 					}
 
 					if(CreateResultHandler.GetParameterValueFromHashTable("result").Equals("RESUME"))
 					{
+						OKButtonClick(OKButton,  new EventArgs());
+						return;
 					}
 
 					if(CreateResultHandler.GetParameterValueFromHashTable("result").Equals("ERROR"))
