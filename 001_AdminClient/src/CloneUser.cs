@@ -583,7 +583,7 @@ namespace AdminClient
             }
             // Users are created one after another. A row that fails validation sets DialogResult
             // to None.
-            foreach (ListViewItem listviewItem in NewMembersListView.Items)
+            foreach (ListViewItem listviewItem in NewMembersListView.Items.Cast<ListViewItem>().ToList())
             {
                 CreateNewUserAsClone(listviewItem);
             }
@@ -673,9 +673,9 @@ namespace AdminClient
                 DialogResult = DialogResult.None;
                 return;
             }
-            // The login must contain the current institution's "@domain" part. Pasted logins from
+            // The login must end with the current institution's "@domain" part. Pasted logins from
             // another domain stop here.
-            if (!newUser.Login.Contains(PluginClass.Institution.Substring(PluginClass.Institution.IndexOf('@'))))
+            if (!newUser.Login.EndsWith(PluginClass.Institution.Substring(PluginClass.Institution.IndexOf('@'))))
             {
                 PluginClass.GetAdminForm().SetMainStatusBarText(WebweaverResources.GetString("Admin.Ready.Text"));
                 MessageBox.Show(WebweaverResources.GetString("Admin.AddNewMemberForm.IncorrectLoginDataEntered.Text"), WebweaverResources.GetString("Admin.AddNewMemberForm.IncorrectUserNameEntered.Title"), MessageBoxButtons.OK, MessageBoxIcon.Stop);
@@ -698,8 +698,8 @@ namespace AdminClient
             newUser.MappingB = MappingBTextBox.Text;
             newUser.MappingBNumber = (int)newUser.GetMappingNumber(newUser.MappingB,newUser.RoleNumber,2);
 
-            // Pasted rows with fewer than three columns have an empty password and are rejected
-            // here.
+            // Pasted rows with fewer than three columns have an empty password (unless generated)
+            // and are rejected here.
             if (!string.IsNullOrEmpty(singleUserItem.SubItems[2].Text))
             {
                 newUser.Password = singleUserItem.SubItems[2].Text;
@@ -1048,6 +1048,7 @@ namespace AdminClient
                             AddNewBaseUserToNewLogin(newUser.Login, cloningUser.BaseUser.Login);
                         }
                         //login zu Liste hinzufügen
+                        NewMembersListView.Items.Remove(singleUserItem);
                         MainForm.AddWebweaverUser(newUser);
                         Cursor.Current = Cursors.Default;
                         PluginClass.GetAdminForm().SetMainStatusBarText(WebweaverResources.GetString("Admin.Ready.Text"));
@@ -1055,12 +1056,13 @@ namespace AdminClient
                         Close();
                         return;
                     }
-                    // On RETRY after set_user, the user created by add_user is deleted before the
-                    // OK handling runs again.
+                    // On RETRY after set_user, the user created by add_user is deleted before this
+                    // row is created again.
                     if (handleWebWeaverWebService.GetParameterValueFromHashTable("result").ToString() == "RETRY")
                     {
                         PluginClass.GetAdminForm().DeleteUser(newUser);
-                        OKButtonClick(OKButton, new EventArgs());
+                        CreateNewUserAsClone(singleUserItem);
+                        return;
                     }
                     else if(handleWebWeaverWebService.GetParameterValueFromHashTable("result").ToString() == "ERROR" || handleWebWeaverWebService.GetParameterValueFromHashTable("result").ToString() == "FATAL")
                     {
@@ -1076,7 +1078,8 @@ namespace AdminClient
                 }
                 else if (handleWebWeaverWebService.GetParameterValueFromHashTable("result").ToString() == "RETRY")
                 {
-                    OKButtonClick(OKButton, new EventArgs());
+                    CreateNewUserAsClone(singleUserItem);
+                    return;
                 }
                 else if (handleWebWeaverWebService.GetParameterValueFromHashTable("result").ToString() == "ERROR" || handleWebWeaverWebService.GetParameterValueFromHashTable("result").ToString() == "FATAL")
                 {
@@ -1098,7 +1101,7 @@ namespace AdminClient
         #endregion
         /// <summary>
         /// Passwords are generated for every row only when the box is switched on. Switching it off
-        /// keeps them, and rows pasted later get none.
+        /// keeps them, and rows pasted while it is off get none.
         /// </summary>
         private void AutomaticPasswordCheckBoxCheckedChanged(object sender, EventArgs e)
         {
@@ -1164,6 +1167,12 @@ namespace AdminClient
                             {
                                 userInfo[count] = segments[count].Trim();
                             }
+                        }
+                        // With automatic passwords on, each pasted row gets a generated
+                        // password, like rows entered with the dialog.
+                        if (AutomaticPasswordCheckBox.Checked)
+                        {
+                            userInfo[2] = MainForm.ownPasswordGenerator.GeneratePassword(8);
                         }
                         ListViewItem newUserItem = new ListViewItem(userInfo);
                         NewMembersListView.Items.Add(newUserItem);
@@ -1248,7 +1257,7 @@ namespace AdminClient
             {
                 return false;
             }
-            return true;
+            return false;
         }
 
         /// <summary>
