@@ -243,9 +243,23 @@ namespace AdminClient
 
                 // Each row is created with its own server calls. A row that fails does not stop
                 // the loop, and the remaining rows are still tried.
-                for (int i = 0; i <= NewMembersListView.Items.Count - 1; i++)
+                bool RowFailed = false;
+                // A created row leaves the list, so the rows are walked on a copy.
+                System.Windows.Forms.ListViewItem[] Rows = new System.Windows.Forms.ListViewItem[NewMembersListView.Items.Count];
+                NewMembersListView.Items.CopyTo(Rows, 0);
+                for (int i = 0; i <= Rows.Length - 1; i++)
                 {
-                    CreateNewUserAsClone(NewMembersListView.Items[i]);
+                    CreateNewUserAsClone(Rows[i]);
+
+                    if (DialogResult.Equals(System.Windows.Forms.DialogResult.None))
+                    {
+                        RowFailed = true;
+                    }
+                }
+
+                if (RowFailed.Equals(true))
+                {
+                    DialogResult = System.Windows.Forms.DialogResult.None;
                 }
 
                 // CreateNewUserAsClone sets None when a row fails validation or the server reports
@@ -388,7 +402,7 @@ namespace AdminClient
 			#endregion
 
             #region Check if member login is in same domain like institution administrator
-            else if (!CurrentNewMember.Login.Contains(Plugin.PluginClass.Institution.Substring(Plugin.PluginClass.Institution.IndexOf('@'))).Equals(true))
+            else if (!CurrentNewMember.Login.EndsWith(Plugin.PluginClass.Institution.Substring(Plugin.PluginClass.Institution.IndexOf('@'))).Equals(true))
             {
                 Plugin.PluginClass.AdminForm.MainStatusBar.Text = TextSource.GetString("Admin.Ready.Text");
                 Plugin.PluginClass.AdminForm.MainStatusStrip.Refresh();
@@ -789,11 +803,10 @@ namespace AdminClient
                                                                 if (!InstitutionAdminListLogins.Contains(UserInstitutionLogin))
                                                                 {
                                                                     InstitutionAdminListLogins.Add(UserInstitutionLogin);
-                                                                    // The rights sent are the administrator's own member
+                                                                    // The rights sent are the cloning user's own member
                                                                     // rights in that institution
-                                                                    // (InstitutionEntry.MemberRights), not the cloning
-                                                                    // user's rights there.
-                                                                    InstitutionAdminListRights.Add(InstitutionEntry.MemberRights);
+                                                                    // (MemberRightsList.MemberRights).
+                                                                    InstitutionAdminListRights.Add(MemberRightsList.MemberRights);
                                                                 }
                                                             }
                                                         }
@@ -814,7 +827,7 @@ namespace AdminClient
                                                                     if (!(UserInstitutionLogin.Substring(UserInstitutionLogin.IndexOf('@')).Equals(Plugin.PluginClass.Institution.Substring(Plugin.PluginClass.Institution.IndexOf('@')))))
                                                                     {
                                                                         InstitutionAdminListLogins.Add(UserInstitutionLogin);
-                                                                        InstitutionAdminListRights.Add(InstitutionEntry.MemberRights);
+                                                                        InstitutionAdminListRights.Add(MemberRightsList.MemberRights);
                                                                     }
                                                                 }
                                                             }
@@ -831,12 +844,12 @@ namespace AdminClient
                                                                 // It's just a new institution, e.g., a new group, add user.
                                                                 CheckedMemberOfListBoxListLogins.Add(CheckedEntry.Login);
                                                                 // Here the group rights come from the
-                                                                // administrator's institution entry as well.
+                                                                // cloning user's membership entry as well.
                                                                 // CheckedMemberOfListBoxListLogins and
                                                                 // CheckedMemberOfListBoxListRights must grow
                                                                 // together, because AddClonedUserToGroupOrClasses
                                                                 // pairs them by index.
-                                                                CheckedMemberOfListBoxListRights.Add(InstitutionEntry.MemberRights);
+                                                                CheckedMemberOfListBoxListRights.Add(MemberRightsList.MemberRights);
                                                             }
                                                         }
                                                     }
@@ -978,7 +991,9 @@ namespace AdminClient
                             #endregion
 
                             // The new account is added to the shared user list. Moderator checks
-                            // for later rows of the same batch then find it.
+                            // for later rows of the same batch then find it. The row leaves the
+                            // list, so that OK after a failed row does not create it again.
+                            NewMembersListView.Items.Remove(SingleUserItem);
                             MainForm.WebweaverUserList.Add(CurrentNewMember);
 
                             System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Arrow;
@@ -995,10 +1010,10 @@ namespace AdminClient
                             {
                                 Plugin.PluginClass.AdminForm.DeleteUser(CurrentNewMember);
 
-                                // RETRY deletes the new account and runs the whole OK handler
-                                // again. That handler walks every row of the list, not only the
-                                // current one.
-                                OKButtonClick(OKButton, new System.EventArgs());
+                                // RETRY deletes the new account and creates the current row
+                                // again. The other rows of the list are not touched.
+                                CreateNewUserAsClone(SingleUserItem);
+                                return;
                             }
 
                             if (StringFromServer.GetParameterValueFromHashTable("result").Equals("RESUME"))
@@ -1044,9 +1059,10 @@ namespace AdminClient
                         #region Handle webservice error.
                         if (StringFromServer.GetParameterValueFromHashTable("result").Equals("RETRY"))
                         {
-                            // On RETRY after add_user, nothing has been created yet, so the OK
-                            // handler is simply run again for all rows.
-                            OKButtonClick(OKButton, new System.EventArgs());
+                            // On RETRY after add_user, nothing has been created for this row
+                            // yet, so only this row is created again.
+                            CreateNewUserAsClone(SingleUserItem);
+                            return;
                         }
 
                         if (StringFromServer.GetParameterValueFromHashTable("result").Equals("RESUME"))
@@ -1218,11 +1234,10 @@ namespace AdminClient
                     if (StringFromServer.GetParameterValueFromHashTable("result").Equals("RETRY"))
                     {
                         // On RETRY the whole batch is sent again with the refreshed session id.
-                        // The result of that repeat is not passed back, and this call still
-                        // returns true.
+                        // The result of that repeat is passed back.
                         string SessionId = (string)StringFromServer.GetParameterValueFromHashTable("session_id");
                         Webweaver.MainForm.WebweaverConfiguration.SessionId = SessionId;
-                        AddClonedUserToGroupOrClasses(NewMemberLogin, GroupOrClassesList, GroupsOrClassesRightsList);
+                        return AddClonedUserToGroupOrClasses(NewMemberLogin, GroupOrClassesList, GroupsOrClassesRightsList);
                     }
 
                     if (StringFromServer.GetParameterValueFromHashTable("result").Equals("RESUME"))
@@ -1366,9 +1381,8 @@ namespace AdminClient
                     {
                         string SessionId = (string)StringFromServer.GetParameterValueFromHashTable("session_id");
                         Webweaver.MainForm.WebweaverConfiguration.SessionId = SessionId;
-                        // RETRY sends the whole batch again. Its result is not passed back, and
-                        // this call returns true.
-                        AddClonedUserToInstitutions(NewUserLogin, AddUserToInstitutionsList, AddUserToInstitutionsRightsList);
+                        // RETRY sends the whole batch again. Its result is passed back.
+                        return AddClonedUserToInstitutions(NewUserLogin, AddUserToInstitutionsList, AddUserToInstitutionsRightsList);
                     }
 
                     if (StringFromServer.GetParameterValueFromHashTable("result").Equals("RESUME"))
@@ -1493,12 +1507,19 @@ namespace AdminClient
                             for (int j = 0; j <= 2; j++)
                             {
                                 // Missing columns stay null. A line holding only a login gives a
-                                // row with empty name and password.
+                                // row with empty name, and empty password unless generated.
                                 if (!(LoginString.Length < j + 1))
                                 {
                                     // Columns beyond the third are ignored.
                                     Output[j] = LoginString[j].Trim();
                                 }
+                            }
+
+                            // With automatic passwords on, each pasted row gets a generated
+                            // password, like rows entered with the dialog.
+                            if (AutomaticPasswordCheckBox.Checked.Equals(true))
+                            {
+                                Output[2] = OwnPasswordGeneratorClass.GeneratePassword(8);
                             }
 
                             System.Windows.Forms.ListViewItem NewMemberItem = new System.Windows.Forms.ListViewItem(Output);
