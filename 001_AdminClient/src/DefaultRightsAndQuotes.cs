@@ -181,6 +181,7 @@ namespace AdminClient
 				}
 			}
 			
+			if (dberIndex2d != null)
 			{
 				// The editor gets the role id and its current rights list; on OK the shared
 				// entry's BaseRights is replaced by NewSetRights, so the change lives in the
@@ -229,6 +230,7 @@ namespace AdminClient
 				}
 			}
 			
+			if (dbe != null)
 			{
 				// Same editor as for base rights, opened with both role ids; on OK the matched
 				// entry's MemberRights is replaced.
