@@ -33,7 +33,7 @@ namespace AdminClient
     private readonly string login;
 
     /// <summary>
-    /// Keyed by RoleId and never cleared, so entries from earlier OK clicks are kept.
+    /// Keyed by RoleId and never cleared. A role's entry is removed once its rights match the stored defaults.
     /// </summary>
     private readonly Dictionary<int, List<string>> newSetRightsDictionary = new Dictionary<int, List<string>>();
     private readonly List<List<RightsFunction>> allRightsList = new List<List<RightsFunction>>();
@@ -349,7 +349,13 @@ namespace AdminClient
     private void SetTabPage(int tabIndex)
     {
       var role = (RoleEntry)MainTabControl.TabPages[tabIndex].Tag;
+      var oldControls = new Control[MainTabControl.TabPages[tabIndex].Controls.Count];
+      MainTabControl.TabPages[tabIndex].Controls.CopyTo(oldControls, 0);
       MainTabControl.TabPages[tabIndex].Controls.Clear();
+      foreach (var oldControl in oldControls)
+      {
+        oldControl.Dispose();
+      }
       if (!handledRoleTabList.Contains(role))
       {
         List<string> definedRightsList = null;
@@ -647,6 +653,10 @@ namespace AdminClient
         {
           // Only changed roles are sent to the server.
           newSetRightsDictionary[role.RoleId] = newMemberRightsHashTable;
+        }
+        else
+        {
+          newSetRightsDictionary.Remove(role.RoleId);
         }
 
       }
