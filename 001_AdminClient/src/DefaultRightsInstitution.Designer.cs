@@ -67,7 +67,7 @@ namespace AdminClient
             // 
             // FunctionWriteRadioButton
             // 
-            this.FunctionWriteRadioButton.Location = new System.Drawing.Point(239, 9);
+            this.FunctionWriteRadioButton.Location = new System.Drawing.Point(345, 9);
             this.FunctionWriteRadioButton.Name = "FunctionWriteRadioButton";
             this.FunctionWriteRadioButton.Size = new System.Drawing.Size(100, 21);
             this.FunctionWriteRadioButton.TabIndex = 2;
@@ -77,7 +77,7 @@ namespace AdminClient
             // 
             // FunctionActiveRadioButton
             // 
-            this.FunctionActiveRadioButton.Location = new System.Drawing.Point(345, 9);
+            this.FunctionActiveRadioButton.Location = new System.Drawing.Point(239, 9);
             this.FunctionActiveRadioButton.Name = "FunctionActiveRadioButton";
             this.FunctionActiveRadioButton.Size = new System.Drawing.Size(100, 21);
             this.FunctionActiveRadioButton.TabIndex = 1;
