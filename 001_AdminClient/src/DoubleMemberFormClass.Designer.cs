@@ -447,6 +447,7 @@ namespace AdminClient {
                         System.Resources.ResourceManager Resource = new System.Resources.ResourceManager(typeof(DoubleMemberFormClass));
                         System.Windows.Forms.MessageBox.Show(Resource.GetString("Admin.NewLoginAlreadyThere.Text"), Resource.GetString("Admin.NewLoginAlreadyThere.Title"), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Information);
                         Exist = true;
+                        break;
                      }
                   }
                   if (Exist.Equals(false)) {
