@@ -590,11 +590,13 @@ namespace AdminClient
                     {
                     }
                     // On RESUME the page's users are added and the method recurses with the offset
-                    // the service returned. The session id in this reply is not stored, and the
+                    // the service returned. The session id in this reply is stored first, and the
                     // recursion's return value is ignored.
                     if (webWeaverResultHashTable.GetParameterValueFromHashTable("result").Equals("RESUME"))
                     {
                         int Offset2 = 0;
+                        String sessionIdString = (String)(webWeaverResultHashTable.GetParameterValueFromHashTable("session_id"));
+                        Webweaver.MainForm.WebweaverConfiguration.SessionId = sessionIdString;
                         ArrayList resultList = (ArrayList)(webWeaverResultHashTable.GetParameterValueFromHashTable("users"));
 
                         for (Int32 i = 0; i <= resultList.Count - 1; i++)
