@@ -72,17 +72,19 @@ namespace AdminClient
                 {
                     // An existing file is overwritten. It gets a four-line header followed by one
                     // line per error.
-                    StreamWriter sw = new StreamWriter(theDialog.FileName);
-                    sw.WriteLine("--------------------------------------------------------------------------");
-                    sw.WriteLine("WebWeaver Desktop - Errorlog (Member-Import)");
-                    // Uses the current culture's short date and time formats.
-                    sw.WriteLine("Created: " + DateTime.Now.ToShortDateString() + " " + DateTime.Now.ToShortTimeString());
-                    sw.WriteLine("--------------------------------------------------------------------------");
-                    foreach (string errorLogLine in errorLog)
+                    using (StreamWriter sw = new StreamWriter(theDialog.FileName))
                     {
-                        sw.WriteLine(errorLogLine);
+                        sw.WriteLine("--------------------------------------------------------------------------");
+                        sw.WriteLine("WebWeaver Desktop - Errorlog (Member-Import)");
+                        // Uses the current culture's short date and time formats.
+                        sw.WriteLine("Created: " + DateTime.Now.ToShortDateString() + " " + DateTime.Now.ToShortTimeString());
+                        sw.WriteLine("--------------------------------------------------------------------------");
+                        foreach (string errorLogLine in errorLog)
+                        {
+                            sw.WriteLine(errorLogLine);
+                        }
+                        sw.Close();
                     }
-                    sw.Close();
                     // Hide only after a successful write. On any exception the user sees an error
                     // and can retry.
                     this.Hide();
@@ -130,7 +132,7 @@ namespace AdminClient
             this.ErrorLogTextBox.Multiline = true;
             this.ErrorLogTextBox.Name = "ErrorLogTextBox";
             this.ErrorLogTextBox.ReadOnly = true;
-            this.ErrorLogTextBox.ScrollBars = System.Windows.Forms.ScrollBars.Horizontal;
+            this.ErrorLogTextBox.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
             this.ErrorLogTextBox.Size = new System.Drawing.Size(383, 302);
             this.ErrorLogTextBox.TabIndex = 0;
             // 
