@@ -404,7 +404,7 @@ namespace AdminClient {
 			if (LoginComboBox.SelectedItem.ToString() == PasswordComboBox.SelectedItem.ToString() && LoginComboBox.SelectedIndex != 0)
 			{
 				MessageBox.Show(WebweaverResources.GetString("Admin.ImportSettingsForm.SameColumnForPasswordAndLoginSelected.Text"),
-								WebweaverResources.GetString("Admin.ImportSettingsForm.ColumnThreeSelectedForNameOrFirstName.Title"),
+								WebweaverResources.GetString("Admin.ImportSettingsForm.SameColumnForPasswordAndLoginSelected.Title"),
 								MessageBoxButtons.OK, 
 								MessageBoxIcon.Asterisk);	
 				PasswordComboBox.SelectedIndex = 0;
@@ -430,8 +430,9 @@ namespace AdminClient {
 		}
 		
 		void EditExternalMailTextButtonClick(object sender, EventArgs e) {
-			ChangeExternalMailText dialog = new ChangeExternalMailText();	
-			dialog.ShowDialog();
+			using (ChangeExternalMailText dialog = new ChangeExternalMailText()) {
+				dialog.ShowDialog();
+			}
 		}
 		
 		void ExternalMailComboBoxSelectedIndexChanged(object sender, EventArgs e) {
@@ -441,6 +442,13 @@ namespace AdminClient {
 				// With neither login nor password chosen, any mail column is accepted.
 				if (LoginComboBox.SelectedIndex == 0 && PasswordComboBox.SelectedIndex == 0) {
 					return;
+				}
+				if (LoginComboBox.SelectedIndex == 0 && PasswordComboBox.SelectedItem.ToString() == ExternalMailComboBox.SelectedItem.ToString()) {
+					MessageBox.Show(WebweaverResources.GetString("Admin.ImportSettingsForm.ColumnSelectedForPassword.Text"),
+									WebweaverResources.GetString("Admin.ImportSettingsForm.ColumnThreeSelectedForNameOrFirstName.Title"),
+									MessageBoxButtons.OK, 
+									MessageBoxIcon.Asterisk);
+					ExternalMailComboBox.SelectedIndex = 0;
 				}
 				if (LoginComboBox.SelectedIndex != 0 && PasswordComboBox.SelectedIndex == 0) {
 					if (LoginComboBox.SelectedItem.ToString() == ExternalMailComboBox.SelectedItem.ToString()) {
