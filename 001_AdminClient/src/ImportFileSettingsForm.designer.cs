@@ -228,7 +228,7 @@ namespace AdminClient
                 System.Windows.Forms.MessageBox.Show(ResourceManager.GetString
                     ("Admin.ImportSettingsForm.SameColumnForPasswordAndLoginSelected.Text"), 
                     ResourceManager.GetString(
-                    "Admin.ImportSettingsForm.ColumnThreeSelectedForNameOrFirstName.Title"), 
+                    "Admin.ImportSettingsForm.SameColumnForPasswordAndLoginSelected.Title"), 
                     System.Windows.Forms.MessageBoxButtons.OK, 
                     System.Windows.Forms.MessageBoxIcon.Asterisk);
                 
