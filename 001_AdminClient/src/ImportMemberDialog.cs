@@ -150,7 +150,7 @@ namespace AdminClient
         /// <summary>
         /// Role id cached by SetRoleComboBox and SetRoleComboBoxForDuplicates. The checks against
         /// 18, 19 and 99 in the handlers read this field, not the combo box. Picking another role
-        /// in RoleComboBox does not change it.
+        /// in RoleComboBox updates it through RoleComboBoxSelectedIndexChanged.
         /// </summary>
         private int selectedRole;
 
@@ -208,7 +208,7 @@ namespace AdminClient
         /// <summary>
         /// actualImportedUsers records users the server created. actualSupplementedUsers holds the
         /// users returned in the RETRY branch of SupplementWebweaverUsers, where they are matched
-        /// by position against supplementingUsers.
+        /// by position against the batch being sent.
         /// </summary>
         private List<WebweaverUser> actualImportedUsers;
         private List<WebweaverUser> actualSupplementedUsers;
@@ -434,6 +434,12 @@ namespace AdminClient
             // unknown.
             if (passwordIndex == -2)
             {
+                if (loginIndex == -1)
+                {
+                    MessageBox.Show(WebweaverResources.GetString("Admin.AddNewMemberForm.Password.Error.Text"), WebweaverResources.GetString("Admin.AddNewMemberForm.Password.Error.Title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    return ;
+                }
+
                 bool unknownLoginFound = false;
                 foreach (List<string> row in importedUserList.rows)
                 {
@@ -1081,7 +1087,8 @@ namespace AdminClient
 
                         if (group == String.Empty)
                         {
-                            val.Remove(val[jt]);
+                            val.RemoveAt(jt);
+                            jt--;
                         }
                     }
                 }
@@ -1204,10 +1211,10 @@ namespace AdminClient
         /// <summary>
         /// Deletes the given logins in one request; the rollback uses it. On RETRY, the calls the
         /// server finished are cut from the head of the list and the rest is sent again. Other
-        /// results and exceptions are ignored. Example: 10 logins and 7 OK calls: 7 - 3 = 4
+        /// results are ignored, and an exception shows the connection failure message and returns false. Example: 10 logins and 7 OK calls: 7 - 3 = 4
         /// deleted, 6 sent again.
         /// </summary>
-        public void RemoveImportedUsersAtFailure(List<WebweaverUser> userList)
+        public bool RemoveImportedUsersAtFailure(List<WebweaverUser> userList)
         {
             try
             {
@@ -1234,12 +1241,15 @@ namespace AdminClient
                     // Cutting from the head assumes the server works through the calls in request
                     // order.
                     userList.RemoveRange(0, callAmount);
-                    RemoveImportedUsersAtFailure(userList);
+                    return RemoveImportedUsersAtFailure(userList);
                 }
             }
             catch (Exception)
             {
+                System.Windows.Forms.MessageBox.Show(WebweaverResources.GetString("Admin.ConnectionFailure.Text"), WebweaverResources.GetString("Admin.ConnectionFailure.Title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return false;
             }
+            return true;
         }
 
         /// <summary>
@@ -1386,7 +1396,7 @@ namespace AdminClient
         /// Creates classes, type 19, from the part of each name before '@', all in one request.
         /// Every returned user_i hashtable is added to the local user list and to
         /// newCreatedGroupsOrClassesList for rollback. On RETRY or RESUME the created count is cut
-        /// from the head and the rest is sent again. ERROR and FATAL are logged.
+        /// from the head and the rest is sent again, unless none was created. ERROR and FATAL are logged.
         /// </summary>
         private void InsertNewClasses(List<string> newClassesList)
         {
@@ -1462,7 +1472,10 @@ namespace AdminClient
                         // Assumes the server creates entries in request order, so the first
                         // enteredUserEntries names are done.
                         newClassesList.RemoveRange(0, enteredUserEntries);
-                        this.InsertNewClasses(newClassesList);
+                        if (enteredUserEntries > 0)
+                        {
+                            this.InsertNewClasses(newClassesList);
+                        }
                     }
 
                     if (handler.GetParameterValueFromHashTable("result").ToString() == "ERROR" ||
@@ -1757,7 +1770,10 @@ namespace AdminClient
                         }
 
                         newGroupList.RemoveRange(0, enteredUserEntries);
-                        this.InsertNewGroups(newGroupList);
+                        if (enteredUserEntries > 0)
+                        {
+                            this.InsertNewGroups(newGroupList);
+                        }
                     }
 
                     if (handler.GetParameterValueFromHashTable("result").ToString() == "ERROR" ||
@@ -1900,7 +1916,7 @@ namespace AdminClient
                                     userExist = true;
                                 }
                             }
-                            else if (user.Login == member.SubItems[2].Text && user.Role != selectedRole)
+                            else if (user.Login == member.SubItems[2].Text.ToLower() && user.Role != selectedRole)
                             {
                                 MessageBox.Show(WebweaverResources.GetString("Admin.UpdateNotPossible.Text1").Replace("%1", user.FullName), WebweaverResources.GetString("Admin.UpdateNotPossible.Title"),
                                     MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -1955,7 +1971,7 @@ namespace AdminClient
                                 }
                                 userExist = true;
                             }
-                            else if (user.Login == member.SubItems[2].Text && user.Role != selectedRole)
+                            else if (user.Login == member.SubItems[2].Text.ToLower() && user.Role != selectedRole)
                             {
                                 MessageBox.Show(WebweaverResources.GetString("Admin.SupplementNotPossible.Text1").Replace("%1", user.FullName), WebweaverResources.GetString("Admin.SupplementNotPossible.Title"),
                                     MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -1993,8 +2009,11 @@ namespace AdminClient
                     userInfo.Password = member.SubItems[3].Text;
 
                     // Mapping numbers come from the chosen names, with subtype 1 for A and 2 for
-                    // B. B is set only while its combo box is enabled.
-                    userInfo.MappingANumber = newUserInfo.GetMappingNumber(this.MappingAComboBox.SelectedItem.ToString(), roleId, 1);
+                    // B. Each is set only while its combo box is enabled.
+                    if (this.MappingAComboBox.Enabled)
+                    {
+                        userInfo.MappingANumber = newUserInfo.GetMappingNumber(this.MappingAComboBox.SelectedItem.ToString(), roleId, 1);
+                    }
                     if (this.MappingBComboBox.Enabled)
                     {
                         userInfo.MappingBNumber = newUserInfo.GetMappingNumber(this.MappingBComboBox.SelectedItem.ToString(), roleId, 2);
@@ -2161,7 +2180,7 @@ namespace AdminClient
                 waitForImport.StatusLabel.Refresh();
                 List<WebweaverUser> importingUser = new List<WebweaverUser>();
                 int newUserLength = this.newImportingUsers.Count;
-                for (int i = 0; i <= newUserLength; i = i + MainForm.maxNumberOfLoginsForTransmission)
+                for (int i = 0; i < newUserLength; i = i + MainForm.maxNumberOfLoginsForTransmission)
                 {
                     if (i + MainForm.maxNumberOfLoginsForTransmission - 1 >= this.newImportingUsers.Count)
                     {
@@ -2244,8 +2263,7 @@ namespace AdminClient
                         usersToDelete.Add(newClassOrGroup);
                     }
 
-                    this.RemoveImportedUsersAtFailure(usersToDelete);     
-                    rollBack = true;
+                    rollBack = this.RemoveImportedUsersAtFailure(usersToDelete);     
                 }
                 // The error log is offered after the rollback question, and its result becomes the
                 // dialog result.
@@ -2284,7 +2302,8 @@ namespace AdminClient
                         {
                             // Writes a header, then one line per listed row with the login and
                             // password separated by a space, in list order.
-                            StreamWriter streamWriter = new StreamWriter(saveFileDialog.FileName);
+                            using (StreamWriter streamWriter = new StreamWriter(saveFileDialog.FileName))
+                            {
                             streamWriter.WriteLine("--------------------------------------------------------------------------");
                             streamWriter.WriteLine("WebWeaver Desktop 6.0 - " + WebweaverResources.GetString("Admin.SaveFileDialog.Titel"));
                             streamWriter.WriteLine(WebweaverResources.GetString("Admin.SaveFileDialog.Institition") + " " + Plugin.PluginClass.Institution);
@@ -2304,6 +2323,7 @@ namespace AdminClient
                             }
                             streamWriter.WriteLine("---END OF FILE-------------------------------------------------------------");
                             streamWriter.Close();
+                            }
                         }
                         catch (Exception)
                         {
@@ -2353,7 +2373,11 @@ namespace AdminClient
             ImportMemberDialog.NotAvaiableGroupsList = new List<string>();
             Plugin.PluginClass.GetAdminForm().GetMemberList(0, false);
 
-            DialogResult = DialogResult.OK;
+            // An import set to Abort above keeps that result.
+            if (DialogResult != DialogResult.Abort)
+            {
+                DialogResult = DialogResult.OK;
+            }
             this.Hide();
             Application.DoEvents();
         }
@@ -2506,13 +2530,14 @@ namespace AdminClient
         /// <summary>
         /// Loads the chosen role into dummyUser: quotas in bytes, base rights and member rights
         /// from the defaults. It then rebuilds the mapping boxes and sets the column widths. It
-        /// does not update selectedRole.
+        /// also updates selectedRole.
         /// </summary>
         private void RoleComboBoxSelectedIndexChanged(object sender, EventArgs e)
         {
             ImportRoleComboBoxItem RoleComboBoxItem = (ImportRoleComboBoxItem)this.RoleComboBox.SelectedItem;
             this.dummyUser.RoleNumber = RoleComboBoxItem.RoleId;
             this.dummyUser.Role = RoleComboBoxItem.RoleName;
+            this.selectedRole = RoleComboBoxItem.RoleId;
 
             foreach (DefaultQuotasEntry defaultQuotas in this.defaultQuotasList)
             {
@@ -3024,13 +3049,23 @@ namespace AdminClient
                     if (handler.GetParameterValueFromHashTable("result").ToString() == "RETRY" ||
                         handler.GetParameterValueFromHashTable("result").ToString() == "RESUME")
                     {
-                        // On RETRY or RESUME, as many logins as there were OK calls beyond the
-                        // three header calls are dropped from the head, and the rest is sent
-                        // again.
-                        int realCalledCallNumber = handler.GetNumberOfOKCalledFunctions() - 3;
-                        if (realCalledCallNumber > 0)
+                        // On RETRY or RESUME, the focus/join pairs the server finished are taken
+                        // from the head: finished logins are dropped, a partly finished login
+                        // keeps only its open groups, and the rest is sent again.
+                        int finishedPairs = (handler.GetNumberOfOKCalledFunctions() - 2) / 2;
+                        while (importedUsers.Count > 0 && finishedPairs > 0)
                         {
-                            importedUsers.RemoveRange(0, realCalledCallNumber);
+                            List<string> openGroups = this.groupsAndClassesForLogin[importedUsers[0]];
+                            if (openGroups.Count > finishedPairs)
+                            {
+                                openGroups.RemoveRange(0, finishedPairs);
+                                finishedPairs = 0;
+                            }
+                            else
+                            {
+                                finishedPairs = finishedPairs - openGroups.Count;
+                                importedUsers.RemoveAt(0);
+                            }
                         }
                         this.AddUserToGroupOrClass(importedUsers);
                         return true;
@@ -3115,7 +3150,7 @@ namespace AdminClient
                 {
                     if (handler.GetParameterValueFromHashTable("result").ToString() == "RETRY")
                     {
-                        int realCalledCallNumber = handler.GetNumberOfOKCalledFunctions() - 3;
+                        int realCalledCallNumber = (handler.GetNumberOfOKCalledFunctions() - 2) / 2;
                         deletingList.RemoveRange(0, realCalledCallNumber);
                         return this.DeleteUsersFromGroupOrClass(deletingList);
                     }
@@ -3155,7 +3190,7 @@ namespace AdminClient
         /// <summary>
         /// Joins external logins to the institution with one join call each. Created users are
         /// added to the local list and, if the box is ticked, given the dummy rights. On RETRY the
-        /// created count is removed from newExternUsers and that list is sent again. ERROR and
+        /// created count is removed from the batch and the rest is sent again. ERROR and
         /// FATAL are logged and return false.
         /// </summary>
         private bool ImportExternWebweaverUsers(List<WebweaverUser> externUsersList)
@@ -3228,8 +3263,8 @@ namespace AdminClient
                         {
                             this.SetRightsForNewUsers(mailList);
                         }
-                        this.newExternUsers.RemoveRange(0, enteredUserEntries);
-                        this.ImportExternWebweaverUsers(this.newExternUsers);
+                        externUsersList.RemoveRange(0, enteredUserEntries);
+                        this.ImportExternWebweaverUsers(externUsersList);
                     }
 
                     if (handler.GetParameterValueFromHashTable("result").ToString() == "ERROR" ||
@@ -3489,11 +3524,28 @@ namespace AdminClient
                             this.SetQuotasForNewUsers(addedUser);
                         }
 
+                        if (this.externalMailAddressUse)
+                        {
+                            List<WebweaverUser> sendingMailUser = new List<WebweaverUser>();
+                            foreach (WebweaverUser batchUser in webweaverUserList)
+                            {
+                                if (addedUser.Contains(batchUser.Login))
+                                {
+                                    sendingMailUser.Add(batchUser);
+                                }
+                            }
+                            if (sendingMailUser.Count > 0)
+                            {
+                                this.SendUserCreationMailToExternalMailAddresses(sendingMailUser);
+                            }
+                        }
+
                         int realCalledCallNumber = handler.GetNumberOfOKCalledFunctions() - 3;
                         numberOfHandledUsers = numberOfHandledUsers + realCalledCallNumber;
 
                         // On RESUME the cut uses the OK call count instead of the created count.
                         webweaverUserList.RemoveRange(0, realCalledCallNumber);
+                        Thread.Sleep(MainForm.waitTimeAfterTransmission);
                         this.ImportWebweaverUsers(webweaverUserList);
                     }
 
@@ -3547,6 +3599,22 @@ namespace AdminClient
                         if (this.SetQuotasForNewUsersCheckBox.Checked)
                         {
                             this.SetQuotasForNewUsers(addedUser);
+                        }
+
+                        if (this.externalMailAddressUse)
+                        {
+                            List<WebweaverUser> sendingMailUser = new List<WebweaverUser>();
+                            foreach (WebweaverUser batchUser in webweaverUserList)
+                            {
+                                if (addedUser.Contains(batchUser.Login))
+                                {
+                                    sendingMailUser.Add(batchUser);
+                                }
+                            }
+                            if (sendingMailUser.Count > 0)
+                            {
+                                this.SendUserCreationMailToExternalMailAddresses(sendingMailUser);
+                            }
                         }
 
                         int realCalledCallNumber = handler.GetNumberOfOKCalledFunctions() - 3;
@@ -3686,10 +3754,10 @@ namespace AdminClient
                 {
                     // On failure, the users after the OK calls are sent again, with the start
                     // clamped at 0. Example: 5 users and 5 OK calls: 5 - 3 = 2 sent, users 2 to 4
-                    // resent. When no user is left, the method returns false.
+                    // resent. When no call succeeded or no user is left, the method returns false.
                     ConfigurationClass.WebweaverConfiguration.sessionId = (string)handler.GetParameterValueFromHashTable("session_id");
                     int currentCall = handler.GetNumberOfOKCalledFunctions() - 3;
-                    if (currentCall < webweaverUserList.Count)
+                    if (currentCall > 0 && currentCall < webweaverUserList.Count)
                     {
                         int alreadySent = Math.Max(currentCall, 0);
                         List<WebweaverUser> restWeaverUserList = new List<WebweaverUser>();
@@ -3915,8 +3983,9 @@ namespace AdminClient
                         }
 
                         // On RETRY the returned users are matched by position with
-                        // supplementingUsers and their missing groups are joined. The finished
-                        // count is then removed before the rest is sent again.
+                        // the batch and their missing groups are joined. The finished
+                        // count is then removed before the rest is sent again, unless the
+                        // server returned none.
                         foreach (UserData userInfo in this.supplementingUsers)
                         {
                             MainForm.WebweaverUserList.Remove(userInfo.WebweaverUserEntry);
@@ -3926,10 +3995,10 @@ namespace AdminClient
                         for (int i = 0; i < enteredUserEntries; i++)
                         {
                             WebweaverUser changedUser = this.actualSupplementedUsers[i];
-                            WebweaverUser oldUserInfo = this.supplementingUsers[i].WebweaverUserEntry;
+                            WebweaverUser oldUserInfo = supplementItemList[i].WebweaverUserEntry;
                             this.memberOfList = WebweaverUser.GetUserMemberInformation(oldUserInfo.Login);
                             List<string> groupOrClassList = new List<string>();
-                            ListViewItem oldUserListViewInfo = this.supplementingUsers[i].ListViewItemEntry;
+                            ListViewItem oldUserListViewInfo = supplementItemList[i].ListViewItemEntry;
                             for (int j = 4; j < oldUserListViewInfo.SubItems.Count - 1; j++)
                             {
                                 if (oldUserListViewInfo.SubItems[j].Text != String.Empty && oldUserListViewInfo.SubItems[j].Text != "supplement")
@@ -3968,7 +4037,10 @@ namespace AdminClient
 
                         supplementItemList.RemoveRange(0, enteredUserEntries);
                         Thread.Sleep(MainForm.waitTimeAfterTransmission);
-                        this.SupplementWebweaverUsers(supplementItemList);
+                        if (enteredUserEntries > 0)
+                        {
+                            this.SupplementWebweaverUsers(supplementItemList);
+                        }
                     }
 
                     // ERROR and FATAL log the message and return false; other results fall through
@@ -3991,17 +4063,17 @@ namespace AdminClient
         }
 
         /// <summary>
-        /// Returns false at the first login text seen twice. The comparison is exact and
-        /// case-sensitive.
+        /// Returns false at the first login text seen twice. The comparison ignores case, as
+        /// OKButtonClick lowercases the logins.
         /// </summary>
         private bool TestForDoubleLoginNames(List<ListViewItem> listViewItems)
         {
             Dictionary<string, string> testDictionary = new Dictionary<string, string>();
             foreach (ListViewItem item in listViewItems)
             {
-                if (!testDictionary.ContainsKey(item.SubItems[2].Text))
+                if (!testDictionary.ContainsKey(item.SubItems[2].Text.ToLower()))
                 {
-                    testDictionary.Add(item.SubItems[2].Text, item.SubItems[2].Text);
+                    testDictionary.Add(item.SubItems[2].Text.ToLower(), item.SubItems[2].Text);
                 }
                 else
                 {
@@ -4276,10 +4348,13 @@ namespace AdminClient
 
 
                         // The finished entries are cut from the head, and the method runs again
-                        // after a pause.
+                        // after a pause, unless the server returned none.
                         updateItemList.RemoveRange(0, enteredUserEntries);
                         Thread.Sleep(MainForm.waitTimeAfterTransmission);
-                        this.UpdateWebweaverUsers(updateItemList);
+                        if (enteredUserEntries > 0)
+                        {
+                            this.UpdateWebweaverUsers(updateItemList);
+                        }
                     }
 
                     if (handler.GetParameterValueFromHashTable("result").ToString() == "ERROR" ||
