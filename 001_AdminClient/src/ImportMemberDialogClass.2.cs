@@ -257,12 +257,21 @@ namespace AdminClient
 			//generate new password
 			try
 			{
-				// If the generator throws, the fallback is always the fixed password "12345678".
+				// If the generator throws, the fallback is a random password built here.
 				return OwnPasswordGeneratorClass.GeneratePassword(Length);
 			}
 			catch(Exception)
 			{
-				return "12345678";
+				const string PasswordChars = "abcdefghijkmnopqrstuvwxyzABCDEFGHJKLMNPQRSTUVWXYZ23456789";
+				int PasswordLength = Length > 0 ? Length : 8;
+				byte[] RandomBytes = new byte[PasswordLength];
+				new System.Security.Cryptography.RNGCryptoServiceProvider().GetBytes(RandomBytes);
+				StringBuilder Password = new StringBuilder(PasswordLength);
+				for(int i=0;i<PasswordLength;i++)
+				{
+					Password.Append(PasswordChars[RandomBytes[i] % PasswordChars.Length]);
+				}
+				return Password.ToString();
 			}
 		}
 
@@ -1055,7 +1064,10 @@ namespace AdminClient
 						System.Threading.Thread.Sleep(MainForm.WaitTimeAfterTransmission);
 
 						//restart recursive function to update remaining members
-						UpdateWebweaverUsers(UpdateItemList);
+						if(RetriedNumberOfUsers>0)
+						{
+							UpdateWebweaverUsers(UpdateItemList);
+						}
 					}
 					#endregion
 
