@@ -165,9 +165,10 @@ namespace AdminClient
                         NewGroupList.RemoveRange(0, InsertedUserCount);
                         // The recursive call builds a fresh request with its own session and focus
                         // header from the shortened list. It keeps going as long as the result
-                        // stays RETRY or RESUME. NewGroupList is the caller's own ArrayList, so
+                        // stays RETRY or RESUME with new entries. NewGroupList is the caller's own ArrayList, so
                         // after this the caller sees only the names that were not processed.
-                        InsertNewGroups(NewGroupList);
+                        if (InsertedUserCount > 0)
+                            InsertNewGroups(NewGroupList);
                     }
 
                     // ERROR and FATAL are logged the same way and nothing is resent. The "GROUP -
@@ -334,9 +335,10 @@ namespace AdminClient
 
                         // lösche gruppen aus collection
                         NewClassesList.RemoveRange(0, InsertedUserCount);
-                        // Recursion continues while the server answers RETRY or RESUME. Each level
+                        // Recursion continues while the server answers RETRY or RESUME and creates entries. Each level
                         // sends a complete request with its own header.
-                        InsertNewClasses(NewClassesList);
+                        if (InsertedUserCount > 0)
+                            InsertNewClasses(NewClassesList);
                     }
 
                     if (ResponsObj.GetParameterValueFromHashTable("result").Equals("ERROR"))
@@ -486,9 +488,9 @@ namespace AdminClient
                     }
                     else
                     {
-                        // In this section only RETRY collects the created entries. The counter it
-                        // fills is used after the group section.
-                        if (ResponsObj.GetParameterValueFromHashTable("result").Equals("RETRY"))
+                        // In this section RETRY and RESUME collect the created entries. The counter they
+                        // fill is used after the group section.
+                        if (ResponsObj.GetParameterValueFromHashTable("result").Equals("RETRY") || ResponsObj.GetParameterValueFromHashTable("result").Equals("RESUME"))
                         {
                             // ansonsten versuch die aktion erneut auszuführen wenn recoverable.
                             Hashtable EntryHashTable = null;
@@ -545,8 +547,7 @@ namespace AdminClient
                 #endregion
             }
 
-            // The decision block that resends work sits inside this branch. It is reached only
-            // when there are groups left to insert.
+            // The group batch is sent only when there are groups left to insert.
             if (NotAvaiableGroupsArrayList.Count > 0)
             {
                 #region Groups insert
@@ -710,6 +711,9 @@ namespace AdminClient
                     MessageBox.Show(resources.GetString("Admin.ConnectionFailure.Text"), resources.GetString("Admin.ConnectionFailure.Title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
 
+                #endregion
+            }
+
                 // start again with what was different ...
                 // if resolve is successfull inserted Users equals zero
                 if (InsertedGroupCount > 0 && InsertedUserCount.Equals(0))
@@ -743,8 +747,6 @@ namespace AdminClient
                     NotAvaiableGroupsArrayList.RemoveRange(0, InsertedGroupCount);
                     InsertNewGroupsAndClasses();
                 }
-                #endregion
-            }
         }
     }
 
