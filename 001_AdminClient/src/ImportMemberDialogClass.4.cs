@@ -353,7 +353,7 @@ namespace AdminClient
 
 						Thread.Sleep(MainForm.WaitTimeAfterTransmission);
 							
-						SupplementWebweaverUsers(SupplementItemList);
+						return SupplementWebweaverUsers(SupplementItemList);
 					}
 					else
 					{
