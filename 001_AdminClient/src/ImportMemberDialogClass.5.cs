@@ -208,9 +208,8 @@ namespace AdminClient
 										NewUsersCount++;
 										tempWebweaverUserObject.Password=OldUserObject.Password;
 										ImportedUsers.Add(tempWebweaverUserObject);
-										ActualImportedUsers.Add(tempWebweaverUserObject);
 									}
-									
+									ActualImportedUsers.Add(tempWebweaverUserObject);
 									tempImportUsersList.Add(tempWebweaverUserObject.Login);
 									if (GroupsAndClassesForLoginHashtable.ContainsKey(tempWebweaverUserObject.Login))
 									{
@@ -285,9 +284,8 @@ namespace AdminClient
 										NewUsersCount++;
 										tempWebweaverUserObject.Password=OldUserObject.Password;
 										ImportedUsers.Add(tempWebweaverUserObject);
-										ActualImportedUsers.Add(tempWebweaverUserObject);
 									}
-		
+									ActualImportedUsers.Add(tempWebweaverUserObject);
 									tempImportUsersList.Add(tempWebweaverUserObject.Login);
 									if (GroupsAndClassesForLoginHashtable.ContainsKey(tempWebweaverUserObject.Login))
 									{
@@ -318,6 +316,7 @@ namespace AdminClient
 						// If the OK count is above the list length or negative, RemoveRange throws
 						// and the outer catch shows the connection failure message.
 						NewUsersList.RemoveRange(0,NumberOfOkCalledFunctions);
+						System.Threading.Thread.Sleep(MainForm.WaitTimeAfterTransmission);
 						ImportWebweaverUsers(NewUsersList);
 					}
 				
@@ -673,7 +672,7 @@ namespace AdminClient
 				{
 					if (Response.GetParameterValueFromHashTable("result").Equals("RETRY"))
 					{
-						int NumberOfOkCalledFunctions=Response.GetNumberOfOKCalledFunctions()-2-1;
+						int NumberOfOkCalledFunctions=Response.GetNumberOfOKCalledFunctions()-2;
 	
 						// These are the same list objects, not copies, so the removals below also
 						// change the caller's lists.
@@ -684,22 +683,21 @@ namespace AdminClient
 						int HandledNumber=0;
 						int HandledIndex=0;
 						int l=0;
-						// Walks through the users, adding each user's membership count plus one to
+						// Walks through the users, adding two calls per membership of each user to
 						// l, to find how many users the OK calls cover. If a user was only partly
 						// handled, HandleRestList turns false and that user's group list is cut
 						// short.
-						for(; l<=NumberOfOkCalledFunctions;)
+						for(; HandleRestList && HandledIndex<ImportedGroups.Count && l<=NumberOfOkCalledFunctions;)
 						{
 							ArrayList tempGroupImportList=(ArrayList)ImportedGroups[HandledIndex];
-							if(l+tempGroupImportList.Count>NumberOfOkCalledFunctions)
+							if(l+tempGroupImportList.Count*2>NumberOfOkCalledFunctions)
 							{
 								HandleRestList=false;		
 							}
 							else
 							{
-								l+=tempGroupImportList.Count;
+								l+=tempGroupImportList.Count*2;
 							}
-							l++;
 							HandledIndex++;
 						}
 
@@ -710,7 +708,7 @@ namespace AdminClient
 							ArrayList CutArrayList = (ArrayList)NewImportedGroups[0];
 							// Removes from the first remaining user's groups those already joined,
 							// so the retry starts at the first membership that did not go through.
-							CutArrayList.RemoveRange(0,NumberOfOkCalledFunctions-(l-1));
+							CutArrayList.RemoveRange(0,(NumberOfOkCalledFunctions-l)/2);
 							NewImportedGroups.RemoveAt(0);
 							NewImportedGroups.Insert(0,CutArrayList);
 							
@@ -860,14 +858,14 @@ namespace AdminClient
 				else
 				{
 					// Here RETRY and RESUME are treated the same. The OK count includes two calls
-					// for each membership, yet whole logins are removed by that count, so a count
-					// above the list length throws in RemoveRange.
+					// for each membership, so only logins whose joins all went through are
+					// removed before the retry.
 					if ((Response.GetParameterValueFromHashTable("result").Equals("RETRY"))||(Response.GetParameterValueFromHashTable("result").Equals("RESUME")))
 					{
-						int NumberOfOkCalledFunctions=Response.GetNumberOfOKCalledFunctions()-2-1;
+						int NumberOfOkCalledFunctions=Response.GetNumberOfOKCalledFunctions()-2;
 						if (NumberOfOkCalledFunctions>0)
 						{	
-							ImportedUsers.RemoveRange(0,NumberOfOkCalledFunctions);
+							ImportedUsers.RemoveRange(0,CountFullyJoinedUsers(ImportedUsers,NumberOfOkCalledFunctions));
 						}
 						// The return value of the recursive call is ignored; this call returns
 						// true whatever the retry gives.
@@ -891,6 +889,23 @@ namespace AdminClient
 				System.Windows.Forms.MessageBox.Show(ResourceManager.GetString("Admin.ConnectionFailure.Text"),ResourceManager.GetString("Admin.ConnectionFailure.Title"),MessageBoxButtons.OK,MessageBoxIcon.Error);
 				return false;
 			}
+		}
+
+		private int CountFullyJoinedUsers(ArrayList ImportedUsers, int NumberOfOkCalledFunctions)
+		{
+			int HandledCalls=0;
+			int HandledUsers=0;
+			while (HandledUsers<ImportedUsers.Count)
+			{
+				int Calls=((ArrayList)GroupsAndClassesForLoginHashtable[ImportedUsers[HandledUsers].ToString()]).Count*2;
+				if (HandledCalls+Calls>NumberOfOkCalledFunctions)
+				{
+					break;
+				}
+				HandledCalls+=Calls;
+				HandledUsers++;
+			}
+			return HandledUsers;
 		}
 	}
 }
