@@ -544,11 +544,11 @@ namespace AdminClient
                     if (webservice_response.GetParameterValueFromHashTable("result").Equals("RETRY")) 
                     {
                         // The number of entries to drop is taken from the count of calls the
-                        // server ran successfully, minus 3. The remaining entries are then sent
-                        // again.
-                        int number_of_deleted_users = webservice_response.GetNumberOfOKCalledFunctions() - 3;
+                        // server ran successfully, minus the 2 header calls, divided by the 2 calls
+                        // per entry. The remaining entries are then sent again.
+                        int number_of_deleted_users = Math.Max(0, (webservice_response.GetNumberOfOKCalledFunctions() - 2) / 2);
                         DeletingList.RemoveRange(0, number_of_deleted_users);
-                        DeleteUsersFromGroupOrClass(DeletingList);
+                        return DeleteUsersFromGroupOrClass(DeletingList);
                     }
 
                     // RESUME is not handled for deletions, so control falls through to the final
