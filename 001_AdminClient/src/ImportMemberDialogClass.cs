@@ -91,7 +91,7 @@ namespace AdminClient
 							{
 								// A login that exists under a different role cannot be updated.
 								// The admin is told for each such user, and processing continues.
-								if (TmpWebweaverUser.Login.Equals(((string)MemberListViewItem.SubItems[2].Text)) && !TmpWebweaverUser.Role.Equals(SelectedRoleString))
+								if (TmpWebweaverUser.Login.Equals(((string)MemberListViewItem.SubItems[2].Text).ToLower()) && !TmpWebweaverUser.Role.Equals(SelectedRoleString))
 								{
 									//show errormessage for different roles
 									ResourceManager AdmResource = new Webweaver.WebweaverResourcesClass(typeof(ImportMemberDialogClass));
@@ -106,6 +106,8 @@ namespace AdminClient
 					catch (Exception ee)
 					{
 						Exception UpdateException = (ee);
+						ResourceManager AdmResource = new Webweaver.WebweaverResourcesClass(typeof(ImportMemberDialogClass));
+						MessageBox.Show(UpdateException.Message, AdmResource.GetString("Admin.UpdateNotPossible.Title"), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
 						UpdateAfterError = true;
 					}
 				}
@@ -129,7 +131,7 @@ namespace AdminClient
 								}
 								else
 								{
-									if (TmpWebweaverUser.Login.Equals(((string)MemberListViewItem.SubItems[2].Text)) && !TmpWebweaverUser.Role.Equals(SelectedRoleString))
+									if (TmpWebweaverUser.Login.Equals(((string)MemberListViewItem.SubItems[2].Text).ToLower()) && !TmpWebweaverUser.Role.Equals(SelectedRoleString))
 									{
 										//show errormessage for different roles
 										ResourceManager AdmResource = new Webweaver.WebweaverResourcesClass(typeof(ImportMemberDialogClass));
@@ -144,6 +146,8 @@ namespace AdminClient
 						catch (Exception ex)
 						{
 							Exception SupplementException = (ex);
+							ResourceManager AdmResource = new Webweaver.WebweaverResourcesClass(typeof(ImportMemberDialogClass));
+							MessageBox.Show(SupplementException.Message, AdmResource.GetString("Admin.SupplementNotPossible.Title"), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
 							SupplementAfterError = true;
 						}
 					}
@@ -169,7 +173,10 @@ namespace AdminClient
 							TmpLocalUser.RoleNumber = SelectedRoleInt;
 							TmpLocalUser.Role = SelectedRoleString;
 							TmpLocalUser.Password = ((string)MemberListViewItem.SubItems[3].Text);
-							TmpLocalUser.MappingNumber = TmpUser.GetMappingNumber(MappingComboBox.SelectedItem.ToString(), SelectedRoleInt, 1);
+							if (MappingComboBox.Enabled.Equals(true))
+							{
+								TmpLocalUser.MappingNumber = TmpUser.GetMappingNumber(MappingComboBox.SelectedItem.ToString(), SelectedRoleInt, 1);
+							}
 							if (MappingBComboBox.Enabled.Equals(true))
 							{
 								// The second mapping is set only when its combo box is enabled,
@@ -191,9 +198,9 @@ namespace AdminClient
 									GroupsAndClasses.Add(((string)MemberListViewItem.SubItems[j].Text).ToLower());
 								}
 							}
-							// Hashtable.Add throws on a duplicate key, so two rows with the same
-							// lower-cased login stop the click handler here.
-							GroupsAndClassesForLoginHashtable.Add(TmpLocalUser.Login,GroupsAndClasses);
+							// A later row with the same lower-cased login replaces the groups and
+							// classes of an earlier one.
+							GroupsAndClassesForLoginHashtable[TmpLocalUser.Login] = GroupsAndClasses;
 							UpdateAfterError = false;
 							SupplementAfterError = false;
 						}
@@ -461,7 +468,7 @@ namespace AdminClient
 					}
 				}
 				// When every entry has failed, the result is set to Abort, but the code below
-				// still runs. The dialog result is finally overwritten with OK.
+				// still runs. The Abort result is kept at the end.
 				if (ErrorLogList.Count.Equals(MemberListView.Items.Count))
 				{
 					this.DialogResult = System.Windows.Forms.DialogResult.Abort;
@@ -482,9 +489,10 @@ namespace AdminClient
 					SaveFileDialogObj.FileName = "Webweaver Imported Logins " + DateTime.Now.ToShortDateString() + ".txt";
 					if (SaveFileDialogObj.ShowDialog().Equals(System.Windows.Forms.DialogResult.OK))
 					{
+						StreamWriter StreamWriterObj = null;
 						try
 						{
-							StreamWriter StreamWriterObj = new StreamWriter(SaveFileDialogObj.FileName);
+							StreamWriterObj = new StreamWriter(SaveFileDialogObj.FileName);
 							StreamWriterObj.WriteLine("--------------------------------------------------------------------------");
 							StreamWriterObj.WriteLine("WebWeaver Desktop 3.4 - List of imported logins");
 							StreamWriterObj.WriteLine("Institution: " + Plugin.PluginClass.Institution);
@@ -505,6 +513,13 @@ namespace AdminClient
 						{
 							Exception SaveException = (tt);
 							MessageBox.Show(AdmResource.GetString("Admin.SavePasswordsError.Text"), AdmResource.GetString("Admin.SavePasswordsError.Title"), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
+						}
+						finally
+						{
+							if (StreamWriterObj != null)
+							{
+								StreamWriterObj.Close();
+							}
 						}
 					}
 				}
@@ -551,7 +566,10 @@ namespace AdminClient
 			Plugin.PluginClass.AdminForm.GetMemberList(0);
 
 			//close the dialog
-			this.DialogResult = System.Windows.Forms.DialogResult.OK;
+			if (!this.DialogResult.Equals(System.Windows.Forms.DialogResult.Abort))
+			{
+				this.DialogResult = System.Windows.Forms.DialogResult.OK;
+			}
 			this.Hide();
 		}
 
@@ -785,6 +803,7 @@ namespace AdminClient
 				ChangeQuotasFormObj.WikiKiloByteLabel.Enabled = false;
 				ChangeQuotasFormObj.WikiQuotaLabel.Enabled = false;
 				ChangeQuotasFormObj.WikiQuotaTextBox.Enabled = false;
+				ChangeQuotasFormObj.WikiQuotaTextBox.Text = MaxWikiKiloBytes.ToString();
 			}
 
 			MaxQuotasEntryClass TmpMaxQuotasEntryClass = null;
