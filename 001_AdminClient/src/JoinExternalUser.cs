@@ -106,6 +106,9 @@ namespace AdminClient
         #endregion
         #region Manually Entered Code....
 
+        private const int MaxJoinRetries = 3;
+        private int joinRetryCount = 0;
+
         public JoinExternalUser()
         {
             InitializeComponent();
@@ -231,11 +234,22 @@ namespace AdminClient
                 }
                 else
                 {
-                    // RETRY resends the same request by running this handler again. The nested
-                    // call finishes with its own Abort and Close before this one does.
+                    // RETRY resends the same request by running this handler again, up to
+                    // MaxJoinRetries times. The nested call sets the result and closes, so this
+                    // one returns without overwriting it.
                     if (newUserWebServiceResult.GetParameterValueFromHashTable("result").ToString() == "RETRY")
                     {
-                        OKButtonClick(sender, e);
+                        if (joinRetryCount < MaxJoinRetries)
+                        {
+                            joinRetryCount++;
+                            OKButtonClick(sender, e);
+                            return;
+                        }
+                        else
+                        {
+                            Cursor.Current = Cursors.Default;
+                            MessageBox.Show(MideTec.WebweaverResources.GetString("Admin.ConnectionFailure.Text"), MideTec.WebweaverResources.GetString("Admin.ConnectionFailure.Title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        }
                     }
                     else if (newUserWebServiceResult.GetParameterValueFromHashTable("result").ToString() == "ERROR" || newUserWebServiceResult.GetParameterValueFromHashTable("result").ToString() == "FATAL")
                     {
