@@ -135,6 +135,8 @@ namespace AdminClient
 			
 			Cursor.Current = Cursors.WaitCursor;
 			
+			int Retries = 0;
+			RetryRequest:
 			try
 			{
 				string[][][] Request = new string[][][] {
@@ -203,9 +205,9 @@ namespace AdminClient
 				}
 				else
 				{
-					if (Result.Equals("RETRY"))
+					if (Result.Equals("RETRY") && Retries++ < 3)
 					{
-						OKButtonClick(sender, e);
+						goto RetryRequest;
 					}
 					
 					if (Result.Equals("ERROR") || Result.Equals("FATAL"))
