@@ -25,9 +25,12 @@ namespace AdminClient
             this.PupilFileFormatDictionary = new Dictionary<string, int>();
             this.TeacherFileFormatDictionary = new Dictionary<string, int>();
             // Defaults are added only when reading fails; after a failed read partway, keys
-            // already read stay and the default Adds throw on duplicates.
+            // already read are cleared before the defaults are added.
             if (!ReadSettings())
             {
+                this.AdditionalMemberFileFormat.Clear();
+                this.TeacherFileFormatDictionary.Clear();
+                this.PupilFileFormatDictionary.Clear();
                 this.AdditionalMemberFileFormat.Add("AdditionalMemberCompleteNameColumn", 1);
                 this.AdditionalMemberFileFormat.Add("AdditionalMemberClassNameColumn", 2);
 
@@ -49,12 +52,13 @@ namespace AdminClient
         /// </summary>
         public bool ReadSettings()
         {
+            XmlTextReader reader = null;
             try
             {
                 string configPath = WebweaverConfigurationClass.ConfigFileStorePath;
                 if (!File.Exists(configPath + "administration_sync_columns.xml"))
                     return false;
-                XmlTextReader reader = new XmlTextReader(configPath + "administration_sync_columns.xml");
+                reader = new XmlTextReader(configPath + "administration_sync_columns.xml");
                 // DTDs and external entities are disabled so the settings file cannot pull in
                 // outside content.
                 reader.DtdProcessing = DtdProcessing.Prohibit;
@@ -84,13 +88,15 @@ namespace AdminClient
                     if (reader.LocalName == "PupilClassTeacherColumn")
                         this.PupilFileFormatDictionary.Add("ClassTeacherColumn", Convert.ToInt32(reader.ReadString()));
                 }
-                // Reached only when reading succeeds; on an exception the reader is not closed
-                // here.
+                // Reached only when reading succeeds; on an exception the reader is closed in
+                // the catch.
                 reader.Close();
                 return true;
             }
             catch (Exception)
             {
+                if (reader != null)
+                    reader.Close();
                 return false;
             }        
         }
@@ -101,12 +107,13 @@ namespace AdminClient
         /// </summary>
         public bool SaveSettings()
         {
+            System.Xml.XmlTextWriter xmlWriter = null;
             try
             {
                 string configPath = WebweaverConfigurationClass.ConfigFileStorePath;
                 // Overwrites any existing settings file; the element names written must match
                 // those ReadSettings looks for.
-                System.Xml.XmlTextWriter xmlWriter = new System.Xml.XmlTextWriter(configPath + "administration_sync_columns.xml", Encoding.UTF8);
+                xmlWriter = new System.Xml.XmlTextWriter(configPath + "administration_sync_columns.xml", Encoding.UTF8);
                 xmlWriter.Formatting = System.Xml.Formatting.None;
                 xmlWriter.WriteStartElement("AdministrationSyncColumnSettings");
                 // Line breaks are written as text so the file stays readable with Formatting.None.
@@ -157,6 +164,11 @@ namespace AdminClient
             }
             catch (Exception)
             {
+                if (xmlWriter != null)
+                {
+                    try { xmlWriter.Close(); }
+                    catch (Exception) { }
+                }
                 return false;
             }  
         }
