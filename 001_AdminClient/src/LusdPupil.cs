@@ -103,11 +103,11 @@ namespace AdminClient
                 Dictionary<string, string> classTeacherDictionary = new Dictionary<string, string>();
 
                 List<List<string>> readCellEntries = null;
-                // The extension check is case-sensitive, so a file ending in ".XLS" is rejected
-                // with false and no message.
-                if (System.IO.Path.GetExtension(fileName) == ".xls") { readCellEntries = ImportExport.Excel2003ImportExport.ReadExcelFile(fileName); }
-                else if (System.IO.Path.GetExtension(fileName) == ".xlsx") { readCellEntries = ImportExport.Excel2007ImportExport.ReadExcel2007File(fileName); }
-                else if(System.IO.Path.GetExtension(fileName) == ".csv") { readCellEntries = ImportExport.CSVImport.ReadCSVFile(fileName,';'); }
+                // The extension check ignores case, so a file ending in ".XLS" is read like one
+                // ending in ".xls".
+                if (System.IO.Path.GetExtension(fileName).ToLowerInvariant() == ".xls") { readCellEntries = ImportExport.Excel2003ImportExport.ReadExcelFile(fileName); }
+                else if (System.IO.Path.GetExtension(fileName).ToLowerInvariant() == ".xlsx") { readCellEntries = ImportExport.Excel2007ImportExport.ReadExcel2007File(fileName); }
+                else if(System.IO.Path.GetExtension(fileName).ToLowerInvariant() == ".csv") { readCellEntries = ImportExport.CSVImport.ReadCSVFile(fileName,';'); }
                 else { return false; }
                 if (readCellEntries == null)
                 {
