@@ -108,6 +108,7 @@ namespace AdminClient
 				Dictionary<string, int> defaultSheetFields = new Dictionary<string, int>();
                 defaultSheetFields.Add("AdditionalMemberCompleteNameColumn", CompleteComboBox.SelectedIndex + 1);
                 defaultSheetFields.Add("AdditionalMemberClassNameColumn", AdditinalMemberClassComboBox.SelectedIndex + 1);
+                var previousSheetFields = columnSettings.AdditionalMemberFileFormat;
                 columnSettings.AdditionalMemberFileFormat = defaultSheetFields;
 				// When SaveSettings returns false, the dialog stays open and shows an error
 				// instead of returning OK.
@@ -118,6 +119,7 @@ namespace AdminClient
 				}
 				else 
 				{
+					columnSettings.AdditionalMemberFileFormat = previousSheetFields;
 					MessageBox.Show(MideTec.WebweaverResources.GetString("Admin.LusdSynchronizeTeacherFileFormatForm.ErrorOnSaving.Text"), MideTec.WebweaverResources.GetString("Admin.LusdSynchronizeTeacherFileFormatForm.ErrorOnSaving.Title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
 					DialogResult = DialogResult.None;
 				}
