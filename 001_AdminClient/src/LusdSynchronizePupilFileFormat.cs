@@ -192,8 +192,9 @@ namespace AdminClient
                     dic.Add("ClassNameColumn", ClassComboBox.SelectedIndex + 1);
                     dic.Add("ClassTeacherColumn", ClassTeacherComboBox.SelectedIndex + 1);
 
-                    // The in-memory mapping is replaced before saving, so it holds the new values
-                    // even if the save fails.
+                    // The in-memory mapping is replaced before saving and restored if the save
+                    // fails.
+                    var previous = columnSettings.PupilFileFormatDictionary;
                     columnSettings.PupilFileFormatDictionary = dic;
 
                     if (columnSettings.SaveSettings())
@@ -207,6 +208,7 @@ namespace AdminClient
                     {
                         // On a failed save the dialog stays open with None, so the user can retry
                         // or cancel.
+                        columnSettings.PupilFileFormatDictionary = previous;
                         MessageBox.Show(MideTec.WebweaverResources.GetString("Admin.LusdSynchronizeTeacherFileFormatForm.ErrorOnSaving.Text"), MideTec.WebweaverResources.GetString("Admin.LusdSynchronizeTeacherFileFormatForm.ErrorOnSaving.Title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                         DialogResult = DialogResult.None;
                     }
