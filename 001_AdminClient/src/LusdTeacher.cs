@@ -152,17 +152,17 @@ namespace AdminClient
                 LusdTeacherDictionary.Clear();
                 Dictionary<int, LusdTeacher> dictDoubleTeachers = new Dictionary<int, LusdTeacher>();
                 List<List<string>> teacherItems = null;
-                // The extension check is case-sensitive, so ".XLSX" or ".CSV" makes this return
-                // false without a message.
-                if (Path.GetExtension(fileName) == ".xls")
+                // The extension check ignores case; any other extension makes this return false
+                // without a message.
+                if (Path.GetExtension(fileName).ToLower() == ".xls")
                 {
                     teacherItems = Excel2003ImportExport.ReadExcelFile(fileName);
                 }
-                else if (Path.GetExtension(fileName) == ".xlsx")
+                else if (Path.GetExtension(fileName).ToLower() == ".xlsx")
                 {
                     teacherItems = Excel2007ImportExport.ReadExcel2007File(fileName);
                 }
-                else if (Path.GetExtension(fileName) == ".csv")
+                else if (Path.GetExtension(fileName).ToLower() == ".csv")
                 {
                     teacherItems = CSVImport.ReadCSVFile(fileName, ';');
                 }
@@ -191,8 +191,12 @@ namespace AdminClient
                         emptyLines++;
                         emptyLine = true;
                     }
-                    // After more than 20 empty rows the rest of the file is ignored, so data below
-                    // a long gap is never read.
+                    else
+                    {
+                        emptyLines = 0;
+                    }
+                    // After more than 20 consecutive empty rows the rest of the file is ignored, so
+                    // data below a long gap is never read.
                     if (emptyLines > 20)
                         break;
 
@@ -258,7 +262,7 @@ namespace AdminClient
                         // name "Berg" and first name "Anna" when normalised in the form
                         // last-first.
                         string combinedName = StringHandler.NormaliseString(newLusdTeacher.CombinedName.ToLower().Replace("dr. ", string.Empty).Replace(".", string.Empty), "-");
-                        if (combinedName != StringHandler.NormaliseString(newLusdTeacher.LastName, "-") + "-" + StringHandler.NormaliseString(newLusdTeacher.FirstName, "-"))
+                        if (combinedName != StringHandler.NormaliseString(newLusdTeacher.LastName.ToLower().Replace("dr. ", string.Empty).Replace(".", string.Empty), "-") + "-" + StringHandler.NormaliseString(newLusdTeacher.FirstName, "-"))
                         {
                             StringBuilder mismatch = new StringBuilder();
                             mismatch.Append("Díe Angaben in Spalte 'Name_Komplett': " + newLusdTeacher.CombinedName + " in Zeile " + row.ToString());
