@@ -64,24 +64,32 @@ namespace AdminClient
             List<List<string>> preview = new List<List<string>>();
             try
             {
-                OdbcCommand cmd = odbcConn.CreateCommand();
-                // Closing brackets in the name are doubled so the name stays inside its bracket
-                // quoting and cannot end the identifier early.
-                cmd.CommandText = "select * from [" + tableName.Replace("]", "]]") + "]";
-                OdbcDataReader odbcReader = cmd.ExecuteReader();
-                while (odbcReader.Read())
+                using (OdbcCommand cmd = odbcConn.CreateCommand())
                 {
-                    List<string> row = new List<string>();
-                    for (int Index = 0; Index < odbcReader.FieldCount; Index++)
+                    // Closing brackets in the name are doubled so the name stays inside its bracket
+                    // quoting and cannot end the identifier early.
+                    cmd.CommandText = "select * from [" + tableName.Replace("]", "]]") + "]";
+                    using (OdbcDataReader odbcReader = cmd.ExecuteReader())
                     {
-                        // Empty values are dropped rather than kept as blanks, so rows can differ
-                        // in length and a value's position no longer maps to its column.
-                        if (!string.IsNullOrEmpty(odbcReader[Index].ToString()))
+                        while (odbcReader.Read())
                         {
-                            row.Add(odbcReader[Index].ToString());
+                            List<string> row = new List<string>();
+                            for (int Index = 0; Index < odbcReader.FieldCount; Index++)
+                            {
+                                // Empty values are kept as blanks, so a value's position always
+                                // maps to its column.
+                                if (!string.IsNullOrEmpty(odbcReader[Index].ToString()))
+                                {
+                                    row.Add(odbcReader[Index].ToString());
+                                }
+                                else
+                                {
+                                    row.Add(string.Empty);
+                                }
+                            }
+                            preview.Add(row);
                         }
                     }
-                    preview.Add(row);
                 }
                 return preview;
             }
