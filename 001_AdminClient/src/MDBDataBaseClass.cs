@@ -69,21 +69,19 @@ namespace AdminClient
                 // The name is bracket-quoted, with each "]" doubled, so names with spaces or
                 // brackets still work.
                 ODBCCmd.CommandText = "select * from [" + TableName.Replace("]", "]]") + "]";
-                // The reader is never closed here, so the connection stays busy until it is
-                // collected or the connection is closed.
-                OdbcDataReader  ODBCReader = ODBCCmd.ExecuteReader();
+                // The command and reader are disposed once all rows are read, so the connection
+                // is free again afterwards.
+                using(ODBCCmd)
+                using(OdbcDataReader  ODBCReader = ODBCCmd.ExecuteReader())
 
                 while(ODBCReader.Read())
                 {
                     ArrayList TableDataArrayList = new ArrayList();
                     for(int i=0;i<=ODBCReader.FieldCount-1;i++)
                     {
-                        // Empty and null values are skipped. As a result, the values of a row do
-                        // not keep their column positions, and rows can differ in length.
-                        if(!ODBCReader[i].ToString().Equals(""))
-                        {
-                            TableDataArrayList.Add(ODBCReader[i].ToString());
-                        }
+                        // Empty and null values are kept as "", so the values of a row keep
+                        // their column positions, and all rows have the same length.
+                        TableDataArrayList.Add(ODBCReader[i].ToString());
                     }
 
                     DataArrayList.Add(TableDataArrayList);
