@@ -286,27 +286,34 @@ namespace AdminClient
                             // unless ImportErrorHandled is already set.
                             throw new Exception();
                         }
-                        SelectODBCTable selectODBCTable = new SelectODBCTable(dbCon);
-                        string tableToUse = string.Empty;
-                        if (selectODBCTable.ShowDialog() == DialogResult.OK)
+                        try
                         {
-                            tableToUse = selectODBCTable.TableComboBox.SelectedItem.ToString();
-                            selectODBCTable.Dispose();
-                        }
-                        else
-                        {
-                            selectODBCTable.Dispose();
+                            SelectODBCTable selectODBCTable = new SelectODBCTable(dbCon);
+                            string tableToUse = string.Empty;
+                            if (selectODBCTable.ShowDialog() == DialogResult.OK)
+                            {
+                                tableToUse = selectODBCTable.TableComboBox.SelectedItem.ToString();
+                                selectODBCTable.Dispose();
+                            }
+                            else
+                            {
+                                selectODBCTable.Dispose();
+                                dbCon.Close();
+                                return;
+                            }
+                            // Repaints the main form after the modal dialogs close, before the table
+                            // rows, which may take a while, are read.
+                            this.Refresh();
+                            List<List<string>> rowContentList = MdbOldb.GetAllTableRowsOfODBCConnection(tableToUse, dbCon);
+                            // The connection is closed as soon as the rows have been copied into
+                            // memory. The user table is then built only from rowContentList.
                             dbCon.Close();
-                            return;
+                            webWeaverUserListTable = new ImportExport.WebWeaverUserListTable(rowContentList);
                         }
-                        // Repaints the main form after the modal dialogs close, before the table
-                        // rows, which may take a while, are read.
-                        this.Refresh();
-                        List<List<string>> rowContentList = MdbOldb.GetAllTableRowsOfODBCConnection(tableToUse, dbCon);
-                        // The connection is closed as soon as the rows have been copied into
-                        // memory. The user table is then built only from rowContentList.
-                        dbCon.Close();
-                        webWeaverUserListTable = new ImportExport.WebWeaverUserListTable(rowContentList);
+                        finally
+                        {
+                            dbCon.Close();
+                        }
                     }
                     else
                     {
@@ -336,23 +343,30 @@ namespace AdminClient
                     // block first.
                     sqlServerConnectionInformation.Dispose();
                     this.Refresh();
-                    SelectODBCTable selectODBCTable = new SelectODBCTable(dbCon);
-                    string tableToUse = string.Empty;
-                    if (selectODBCTable.ShowDialog() == DialogResult.OK)
+                    try
                     {
-                        tableToUse = selectODBCTable.TableComboBox.SelectedItem.ToString();
-                        selectODBCTable.Dispose();
-                    }
-                    else
-                    {
-                        selectODBCTable.Dispose();
+                        SelectODBCTable selectODBCTable = new SelectODBCTable(dbCon);
+                        string tableToUse = string.Empty;
+                        if (selectODBCTable.ShowDialog() == DialogResult.OK)
+                        {
+                            tableToUse = selectODBCTable.TableComboBox.SelectedItem.ToString();
+                            selectODBCTable.Dispose();
+                        }
+                        else
+                        {
+                            selectODBCTable.Dispose();
+                            dbCon.Close();
+                            return;
+                        }
+                        this.Refresh();
+                        List<List<string>> rowContentList = OleDBMSSQL.GetAllTableRowsOfODBCConnection(tableToUse, dbCon);
                         dbCon.Close();
-                        return;
+                        webWeaverUserListTable = new ImportExport.WebWeaverUserListTable(rowContentList);
                     }
-                    this.Refresh();
-                    List<List<string>> rowContentList = OleDBMSSQL.GetAllTableRowsOfODBCConnection(tableToUse, dbCon);
-                    dbCon.Close();
-                    webWeaverUserListTable = new ImportExport.WebWeaverUserListTable(rowContentList);
+                    finally
+                    {
+                        dbCon.Close();
+                    }
                 }
                 else if (importMethodSelected == "ORACLE")
                 {
@@ -373,25 +387,32 @@ namespace AdminClient
                     }
                     oracleConnectionInformation.Dispose();
                     this.Refresh();
-                    SelectODBCTable selectODBCTable = new SelectODBCTable(dbCon);
-                    string tableToUse = string.Empty;
-                    if (selectODBCTable.ShowDialog() == DialogResult.OK)
+                    try
                     {
-                        tableToUse = selectODBCTable.TableComboBox.SelectedItem.ToString();
-                        selectODBCTable.Dispose();
-                    }
-                    else
-                    {
-                        selectODBCTable.Dispose();
+                        SelectODBCTable selectODBCTable = new SelectODBCTable(dbCon);
+                        string tableToUse = string.Empty;
+                        if (selectODBCTable.ShowDialog() == DialogResult.OK)
+                        {
+                            tableToUse = selectODBCTable.TableComboBox.SelectedItem.ToString();
+                            selectODBCTable.Dispose();
+                        }
+                        else
+                        {
+                            selectODBCTable.Dispose();
+                            dbCon.Close();
+                            return;
+                        }
+                        this.Refresh();
+                        // The Oracle connection is read with the same row reader as the SQL Server
+                        // one.
+                        List<List<string>> rowContentList = OleDBMSSQL.GetAllTableRowsOfODBCConnection(tableToUse, dbCon);
                         dbCon.Close();
-                        return;
+                        webWeaverUserListTable = new ImportExport.WebWeaverUserListTable(rowContentList);
                     }
-                    this.Refresh();
-                    // The Oracle connection is read with the same row reader as the SQL Server
-                    // one.
-                    List<List<string>> rowContentList = OleDBMSSQL.GetAllTableRowsOfODBCConnection(tableToUse, dbCon);
-                    dbCon.Close();
-                    webWeaverUserListTable = new ImportExport.WebWeaverUserListTable(rowContentList);
+                    finally
+                    {
+                        dbCon.Close();
+                    }
                 }
                 if (webWeaverUserListTable != null)
                 {
@@ -791,9 +812,8 @@ namespace AdminClient
 						uid = StringHandler.NormaliseString(uid.ToLower(), ".");
 						String login = ((String)user["login"]).ToLower();
 						// Takes the local part of the login before "@" and splits it at "." and
-						// "-" into name parts. A login without "@" makes Substring throw. The
-						// outer catch then skips that user silently.
-						String[] nameItems = login.Substring(0, login.IndexOf('@')).Split(new Char[2] {'.', '-'});
+						// "-" into name parts. A login without "@" is split as a whole.
+						String[] nameItems = (login.IndexOf('@') < 0 ? login : login.Substring(0, login.IndexOf('@'))).Split(new Char[2] {'.', '-'});
 						for (int i = 0; i < nameItems.Length; i++)
 						{
 							// A part matches if the uid contains it, or contains it without its
@@ -810,8 +830,8 @@ namespace AdminClient
 								if (i + 1 < nameItems.Length)
                                 {
 									String combinedNameItem = nameItems[i] + nameItems[i+1];
-									if (uid.Contains(combinedNameItem) == false &&
-									    uid.Contains(combinedNameItem.Substring(0, combinedNameItem.Length - 1)) == false)
+									if (uid.Contains(combinedNameItem) ||
+									    uid.Contains(combinedNameItem.Substring(0, combinedNameItem.Length - 1)))
 									{
 										continue;
 									}
