@@ -61,10 +61,9 @@ namespace AdminClient
 						// and "mueller". A UidIndex that contains "anna" and "muelle" still counts
 						// as synced.
 						var uidIndex = MideTec.StringHandler.NormaliseString(user.UidIndex,".");
-						// Login must contain '@' here. Otherwise IndexOf returns -1 and Substring
-						// throws.
+						// A login without '@' is taken whole as the local part.
 						var mail = user.Login.ToLower();
-						var mailLocal = mail.Substring(0,mail.IndexOf('@'));
+						var mailLocal = mail.IndexOf('@') < 0 ? mail : mail.Substring(0,mail.IndexOf('@'));
 						var parts = mailLocal.Split(new char[] {'.','-'});
 						foreach (var part in parts) {
 							// a part also matches without its last char
@@ -852,6 +851,7 @@ namespace AdminClient
 					{
 						RenewMemberListView();
 					}
+					cloneUser.Dispose();
 					
 					break;
 				}
