@@ -195,10 +195,14 @@ namespace AdminClient
                         //
                         string structureFileName = InstitutionComboBox.SelectedItem.ToString();
                         // The institution name becomes the common prefix of every file name.
-                        // Backslash, double quote, single quote, angle brackets and the pipe are
-                        // each replaced with an underscore. For example, "  North\West <A>"
-                        // becomes "North_West _A_".
+                        // Backslash, slash, colon, asterisk, question mark, double quote, single
+                        // quote, angle brackets and the pipe are each replaced with an underscore.
+                        // For example, "  North\West <A>" becomes "North_West _A_".
                         structureFileName = structureFileName.Replace("\\", "_");
+                        structureFileName = structureFileName.Replace("/", "_");
+                        structureFileName = structureFileName.Replace(":", "_");
+                        structureFileName = structureFileName.Replace("*", "_");
+                        structureFileName = structureFileName.Replace("?", "_");
                         structureFileName = structureFileName.Replace("\"", "_");
                         structureFileName = structureFileName.Replace("'", "_");
                         structureFileName = structureFileName.Replace("<", "_");
@@ -659,6 +663,7 @@ namespace AdminClient
                     }
                 }
             }
+            exportOptions.Dispose();
         }
 
 
