@@ -372,6 +372,7 @@ namespace AdminClient{
 				// Only a true result ends with the cursor reset and the ready text, yet the method
 				// still returns false on every path.
 				if(responseParameters.GetParameterBoolFromHashTable("result") == true){
+					ConfigurationClass.WebweaverConfiguration.sessionId = (string)responseParameters.GetParameterValueFromHashTable("session_id");
 					
 					for (int i = 0; i < deleteListWebweaverUser.Count; i++) {
 						WebweaverUserList.Remove(deleteListWebweaverUser[i]);
@@ -392,6 +393,7 @@ namespace AdminClient{
 				}
 				else{
 					if(responseParameters.GetParameterValueFromHashTable("result").ToString() == "RETRY"){
+						ConfigurationClass.WebweaverConfiguration.sessionId = (string)responseParameters.GetParameterValueFromHashTable("session_id");
 						// The server counts the three header slots among the OK calls, so
 						// subtracting 3 gives how many delete_user calls succeeded. With 5 OK
 						// calls, the first 2 members are already gone.
@@ -407,8 +409,9 @@ namespace AdminClient{
 						deleteListWebweaverUser.RemoveRange(0, okItemsCount);
 						
 						Thread.Sleep(waitTimeAfterTransmission);
-						// The retry builds only internal members, so external members are erased
-						// only by the call that finally returns true.
+						// The external members are passed along again, so they are erased by the
+						// call that finally returns true.
+						deleteListWebweaverUser.AddRange(deleteListExternalUser);
 						return DeleteUsers(deleteListWebweaverUser);
 					}
 					else if(responseParameters.GetParameterValueFromHashTable("result").ToString() == "ERROR"
