@@ -54,6 +54,9 @@ namespace AdminClient {
 					// The server issues a new session id with every answer, so it is stored on
 					// success and on failure alike.
 					ConfigurationClass.WebweaverConfiguration.sessionId=(string)responseValue.GetParameterValueFromHashTable("session_id");
+					Cursor.Current = Cursors.Default;
+					SetMainStatusBarText(WebweaverResources.GetString("Admin.Ready.Text"));
+					return true;
 				} else {
 					ConfigurationClass.WebweaverConfiguration.sessionId=(string)responseValue.GetParameterValueFromHashTable("session_id");
 					// RETRY resends the whole unchanged list with the new session id.
@@ -61,10 +64,11 @@ namespace AdminClient {
 						return InsertSeveralUsersIntoGroupsOrClasses(login, insertGroupsOrClassesList);
 					}
 					if (responseValue.GetParameterValueFromHashTable("result").ToString() == "RESUME") {
-						// RESUME drops from the front of the list as many entries as the reported
-						// count of successful functions minus 3; a count of 5 removes 2. This
-						// shortens the caller's list in place.
-						for (int loop=0;loop<(responseValue.GetNumberOfOKCalledFunctions()-3);loop++) {
+						// RESUME drops from the front of the list one entry per group whose focus and
+						// join both succeeded: the reported count of successful functions minus the 2
+						// header calls, halved; a count of 5 removes 1. This shortens the caller's
+						// list in place.
+						for (int loop=0;loop<(responseValue.GetNumberOfOKCalledFunctions()-2)/2;loop++) {
 							insertGroupsOrClassesList.RemoveAt(0);
 						}
 						return InsertSeveralUsersIntoGroupsOrClasses(login, insertGroupsOrClassesList);
@@ -81,8 +85,7 @@ namespace AdminClient {
 				Cursor.Current = Cursors.Default;
 				MessageBox.Show(WebweaverResources.GetString("Admin.ConnectionFailure.Text"),WebweaverResources.GetString("Admin.ConnectionFailure.Title"),MessageBoxButtons.OK,MessageBoxIcon.Error);
 			}
-			// Reached after success and after a shown failure, so the status bar always returns to
-			// ready.
+			// Reached after a failure, so the status bar returns to ready as on success.
 			Cursor.Current = Cursors.Default;
 			SetMainStatusBarText(WebweaverResources.GetString("Admin.Ready.Text"));
 			return false;
@@ -118,13 +121,15 @@ namespace AdminClient {
              }
 
                 ImportMemberDialog importMemberDialog=null;
+                OleDbConnection msSqlOleDbConnection=null;
+                SelectODBCTable selectODBCTable=null;
                 OpenFileDialog openMdbFileDialog = new OpenFileDialog();
                 openMdbFileDialog.Filter = "Access DB (*.mdb)|*.mdb";
                 if (openMdbFileDialog.ShowDialog() == DialogResult.OK) {
                     try  {
-                        OleDbConnection msSqlOleDbConnection=OleDBMSSQL.OpenMSSQLDataBase("dbserver.example", "<user>","<password>", "<database>");
+                        msSqlOleDbConnection=OleDBMSSQL.OpenMSSQLDataBase("dbserver.example", "<user>","<password>", "<database>");
                         
-                        SelectODBCTable selectODBCTable = new SelectODBCTable(msSqlOleDbConnection);
+                        selectODBCTable = new SelectODBCTable(msSqlOleDbConnection);
 						
                         string tableName=string.Empty;
                         // On cancel the dialog is disposed and the connection closed before
@@ -169,6 +174,8 @@ namespace AdminClient {
                         openMdbFileDialog.Dispose();
                         if (importMemberDialog!=null) importMemberDialog.Dispose();
                     } catch (Exception)	 {
+                        if (selectODBCTable!=null) selectODBCTable.Dispose();
+                        if (msSqlOleDbConnection!=null) msSqlOleDbConnection.Close();
 						// The generic failure message appears only while ImportErrorHandled is
 						// false.
 						if (!ImportErrorHandled) {
