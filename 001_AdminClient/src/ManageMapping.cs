@@ -63,9 +63,10 @@ namespace AdminClient
 				}
 					
 			}
-			// Throws ArgumentOutOfRangeException when no role can have mappings, because the combo
-			// box is then empty.
-			RoleComboBox.SelectedIndex = 0;
+			// No role is selected when no role can have mappings, because the combo box is then
+			// empty.
+			if(RoleComboBox.Items.Count > 0)
+				RoleComboBox.SelectedIndex = 0;
 			RoleComboBox.DropDownStyle = ComboBoxStyle.DropDownList;
 			// Stay disabled until an item is selected, because the change and erase handlers read
 			// SelectedItem without a null check.
@@ -95,15 +96,23 @@ namespace AdminClient
 			// 1 means the A tab and 2 the B tab, matching MappingEntry.SubType.
 			int selectedMappingType = 1;
 			ChangeMapping cm = null;
+			int selectedRoleId = 0;
+			foreach(RoleEntry re in RoleEntry.RoleEntryList)
+			{
+				if(RoleComboBox.SelectedItem.ToString() == re.RoleName)
+				{
+					selectedRoleId = re.RoleId;
+				}
+			}
 			//geth maping list
 			WebweaverUser.GetMappingList();
 			if(MappingTabControl.SelectedTab.Equals(MappingATabPage))
 			{
-				// Matches by name alone. With several equal names the last one wins, and with no
-				// match the id stays 0.
+				// Matches by name within the selected role and tab kind. With no match the id
+				// stays 0.
 				foreach(MappingEntry me in WebweaverUser.MappingList.Values)
 				{
-					if(MappingAListBox.SelectedItem.ToString() == me.Name)
+					if(MappingAListBox.SelectedItem.ToString() == me.Name && me.SubType == 1 && me.Type == selectedRoleId)
 					{
 						selectedMappingId = me.Id;
 					}
@@ -116,7 +125,7 @@ namespace AdminClient
 			{
 				foreach(MappingEntry me in WebweaverUser.MappingList.Values)
 				{
-					if(MappingBListBox.SelectedItem.ToString() == me.Name)
+					if(MappingBListBox.SelectedItem.ToString() == me.Name && me.SubType == 2 && me.Type == selectedRoleId)
 					{
 						selectedMappingId = me.Id;
 					}
