@@ -56,9 +56,9 @@ namespace AdminClient
                 RoleEntryClass RoleEntry = (RoleEntryClass)WebweaverUserClass.RoleArrayList[i];
                 if(RoleEntry.CanHaveMappings.Equals(true)) RoleComboBox.Items.Add(RoleEntry.RoleName);
             }
-            // Setting index 0 throws if no role can have mappings. When the combo box has entries,
+            // Index 0 is set only when a role can have mappings. When the combo box has entries,
             // it raises RoleComboBoxSelectedIndexChanged and fills both lists for the first role.
-            RoleComboBox.SelectedIndex=0;
+            if(RoleComboBox.Items.Count>0) RoleComboBox.SelectedIndex=0;
             RoleComboBox.DropDownStyle= ComboBoxStyle.DropDownList;
             
             // Change and erase stay off until a list entry is selected, because their handlers
@@ -173,15 +173,21 @@ namespace AdminClient
                 
                 string MappingToBeDeleted=null;
                 int Id=0;
-                // The id is found by name and SubType. If two entries of the same SubType share a
-                // name, the last one wins. Id stays 0 if none matches.
+                int MappingRoleId = 0;
+                for(int i=0;i<=WebweaverUserClass.RoleArrayList.Count-1;i++)
+                {
+                    RoleEntryClass RoleEntry = (RoleEntryClass)WebweaverUserClass.RoleArrayList[i];
+                    if(RoleComboBox.SelectedItem.ToString().Equals(RoleEntry.RoleName)) MappingRoleId = RoleEntry.RoleId;
+                }
+                // The id is found by name, SubType and role. If two such entries share a name,
+                // the last one wins. Id stays 0 if none matches.
                 if(MappingTabControl.SelectedTab.Equals(MappingATabPage))
                 {
                     MappingToBeDeleted = MappingListBox.SelectedItem.ToString();
                     for(int i=0;i<=WebweaverUserClass.MappingArrayList.Count-1;i++)
                     {
                         MappingEntryClass MappingEntry = (MappingEntryClass) WebweaverUserClass.MappingArrayList[i];
-                        if(MappingListBox.SelectedItem.ToString().Equals(MappingEntry.Name)&&MappingEntry.SubType.Equals(1)) Id = MappingEntry.Id;
+                        if(MappingListBox.SelectedItem.ToString().Equals(MappingEntry.Name)&&MappingEntry.SubType.Equals(1)&&MappingEntry.Type.Equals(MappingRoleId)) Id = MappingEntry.Id;
                     }
                 }
                 else
@@ -190,7 +196,7 @@ namespace AdminClient
                     for(int i=0;i<=WebweaverUserClass.MappingArrayList.Count-1;i++)
                     {
                         MappingEntryClass MappingEntry = (MappingEntryClass) WebweaverUserClass.MappingArrayList[i];
-                        if(MappingBListBox.SelectedItem.ToString().Equals(MappingEntry.Name)&&MappingEntry.SubType.Equals(2)) Id = MappingEntry.Id;
+                        if(MappingBListBox.SelectedItem.ToString().Equals(MappingEntry.Name)&&MappingEntry.SubType.Equals(2)&&MappingEntry.Type.Equals(MappingRoleId)) Id = MappingEntry.Id;
                     }
                 }
                 
@@ -251,13 +257,12 @@ namespace AdminClient
                         // checked below as the strings RETRY, ERROR or FATAL.
                         if((bool)Response.GetParameterValueFromHashTable("result").Equals(true))
                         {
-                            // The local copy is pruned by name only, without SubType. Removing
-                            // entries while indexing forward skips the entry right after each
-                            // removed one.
-                            for(int i=0;i<=WebweaverUserClass.MappingArrayList.Count-1;i++)
+                            // The local copy is pruned by id. Indexing backward keeps removal
+                            // from skipping entries.
+                            for(int i=WebweaverUserClass.MappingArrayList.Count-1;i>=0;i--)
                             {
                                 MappingEntryClass MappingEntry = (MappingEntryClass) WebweaverUserClass.MappingArrayList[i];
-                                if(MappingEntry.Name.Equals(MappingToBeDeleted)) WebweaverUserClass.MappingArrayList.Remove(MappingEntry);
+                                if(MappingEntry.Id==Id) WebweaverUserClass.MappingArrayList.RemoveAt(i);
                             }
                             
                             MappingListBox.Items.Clear();
@@ -351,16 +356,22 @@ namespace AdminClient
                 // SubType defaults to 1 and is overwritten on both branches.
                 int SubType = 1;
                 ChangeMappingForm AMForm=null;
+                int MappingRoleId = 0;
+                for(int i=0;i<=WebweaverUserClass.RoleArrayList.Count-1;i++)
+                {
+                    RoleEntryClass RoleEntry = (RoleEntryClass)WebweaverUserClass.RoleArrayList[i];
+                    if(RoleComboBox.SelectedItem.ToString().Equals(RoleEntry.RoleName)) MappingRoleId = RoleEntry.RoleId;
+                }
 
                 if(MappingTabControl.SelectedTab.Equals(MappingATabPage))
                 {
                     SubType=1;
-                    // This lookup matches by name alone, not by SubType or role. If a name appears
-                    // in several entries, the last match in MappingArrayList gives the id.
+                    // This lookup matches by name, SubType and role. If a name appears in several
+                    // such entries, the last match in MappingArrayList gives the id.
                     for(int i=0;i<=WebweaverUserClass.MappingArrayList.Count-1;i++)
                     {
                         MappingEntryClass MappingEntry = (MappingEntryClass) WebweaverUserClass.MappingArrayList[i];
-                        if(MappingListBox.SelectedItem.ToString().Equals(MappingEntry.Name))  Id = MappingEntry.Id;
+                        if(MappingListBox.SelectedItem.ToString().Equals(MappingEntry.Name)&&MappingEntry.SubType.Equals(1)&&MappingEntry.Type.Equals(MappingRoleId))  Id = MappingEntry.Id;
                     }
                     
                     AMForm = new ChangeMappingForm(MappingListBox.SelectedItem.ToString(),Id,SubType);
@@ -370,7 +381,7 @@ namespace AdminClient
                     for(int i=0;i<=WebweaverUserClass.MappingArrayList.Count-1;i++)
                     {
                         MappingEntryClass MappingEntry = (MappingEntryClass) WebweaverUserClass.MappingArrayList[i];
-                        if(MappingBListBox.SelectedItem.ToString().Equals(MappingEntry.Name))  Id = MappingEntry.Id;
+                        if(MappingBListBox.SelectedItem.ToString().Equals(MappingEntry.Name)&&MappingEntry.SubType.Equals(2)&&MappingEntry.Type.Equals(MappingRoleId))  Id = MappingEntry.Id;
                     }
                     SubType=2;
                     AMForm = new ChangeMappingForm(MappingBListBox.SelectedItem.ToString(),Id,SubType);
