@@ -78,13 +78,15 @@ namespace AdminClient {
         {
             var result = new List<List<string>>();
             
+            OleDbCommand myCommand = null;
+            OleDbDataReader myReader = null;
             try
             {
-                OleDbCommand myCommand = oleDBConn.CreateCommand();
+                myCommand = oleDBConn.CreateCommand();
                 // Backticks are removed from the name so it cannot close the quoted identifier
                 // early.
                 myCommand.CommandText = "select * from `" + tableName.Replace("`", string.Empty) + "`";
-                OleDbDataReader myReader = myCommand.ExecuteReader();
+                myReader = myCommand.ExecuteReader();
                 var fieldCount = myReader.FieldCount;
                 while (myReader.Read())
                 {
@@ -110,7 +112,7 @@ namespace AdminClient {
                         var singleLine = new List<string>();
                         for (int n = 0; n < myReader.FieldCount; n++)
                         {
-                            if (!String.IsNullOrEmpty(myReader[n].ToString()))
+                            if (n < 2 || !String.IsNullOrEmpty(myReader[n].ToString()))
                                 singleLine.Add(myReader[n].ToString());
 
                             // This is true only for the last column, and only that value is
@@ -153,6 +155,11 @@ namespace AdminClient {
             {
                 // Any read failure discards rows already collected and returns an empty list.
                 return new List<List<string>>();
+            }
+            finally
+            {
+                if (myReader != null) myReader.Close();
+                if (myCommand != null) myCommand.Dispose();
             }
         }
         #endregion
