@@ -67,16 +67,17 @@ namespace AdminClient
         public static ArrayList GetAllTableRowsOfODBCConnection(string TableName, OleDbConnection OleDBConn)
         {
             ArrayList TableRows = new ArrayList();
+            OleDbCommand TableCM = null;
+            OleDbDataReader TableDR = null;
             try
             {
                 // Backticks are stripped and the name is quoted, so a name with spaces still
                 // works; a null name becomes an empty quoted name.
                 string Query="select * from " + "`" + (TableName ?? "").Replace("`", "") + "`";
 
-                var TableCM = OleDBConn.CreateCommand();
+                TableCM = OleDBConn.CreateCommand();
                 TableCM.CommandText = Query;
                 
-                OleDbDataReader TableDR;
                 TableDR = TableCM.ExecuteReader();
 
                 int tNumCols= TableDR.FieldCount;  // get number of columns
@@ -122,9 +123,8 @@ namespace AdminClient
                                 {
                                 ArrayList rowTemp = (ArrayList)TableRows[j];
 					            // Row[0] and Row[1] must exist. If either of the first two values
-					            // is empty, it is skipped, the indexing throws, and the whole read
-					            // returns an empty list.
-					            if (tNumCols.Equals(3) && 
+					            // is empty, it is skipped, and the row is not merged.
+					            if (tNumCols.Equals(3) && Row.Count > 1 && rowTemp.Count > 1 &&
                                         rowTemp[0].ToString().Equals(Row[0].ToString()) && rowTemp[1].ToString().Equals(Row[1].ToString())) {
                                         // The matched row is removed and the same list is put back
                                         // at index j, so it keeps its place.
@@ -133,7 +133,7 @@ namespace AdminClient
                                         TableRows.Insert(j, rowTemp);
                                         Duplicity = true;
                                     }
-                                    if (tNumCols.Equals(4) && 
+                                    if (tNumCols.Equals(4) && Row.Count > 1 && rowTemp.Count > 1 &&
                                         rowTemp[0].ToString().Equals(Row[0].ToString()) && rowTemp[1].ToString().Equals(Row[1].ToString())) {
                                         TableRows.RemoveAt(j);
                                         rowTemp.Add(TableDR[i].ToString());
@@ -158,6 +158,11 @@ namespace AdminClient
             catch (Exception Ex)
             {
                 return new ArrayList();
+            }
+            finally
+            {
+                if (TableDR != null) TableDR.Close();
+                if (TableCM != null) TableCM.Dispose();
             }
         } 
 
