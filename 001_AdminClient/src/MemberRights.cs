@@ -53,9 +53,8 @@ namespace AdminClient
 		public GroupBox FunctionGroupBox;
 
 		/// <summary>
-		/// Static, so the flag is shared by every instance of this dialog. It is cleared only in
-		/// DismissButtonClick and after an accepted OK, and until then it carries over to the next
-		/// dialog.
+		/// Static, so the flag is shared by every instance of this dialog. It is cleared when a
+		/// dialog is created, in DismissButtonClick and after an accepted OK.
 		/// </summary>
 		public static bool IsInstituiton
 		{
@@ -115,6 +114,7 @@ namespace AdminClient
 		{
 			AvaiableRightsList = new List<RightsFunction>();
 			NewSetRights = new List<string>();
+			IsInstituiton = false;
 			AutoScaleMode = AutoScaleMode.Dpi;
 
 			//
@@ -518,8 +518,8 @@ namespace AdminClient
 				WriteLabel.Text = string.Empty;
 				AdminLabel.Text = string.Empty;
 				DismissButton.Visible = false;
-				OKButton.Location = new Point(110, Size.Height - 70);
 				Size = new Size(300, 150);
+				OKButton.Location = new Point(110, Size.Height - 70);
 
 			}
 		}
@@ -671,8 +671,8 @@ namespace AdminClient
 				WriteLabel.Text = string.Empty;
 				AdminLabel.Text = string.Empty;
 				DismissButton.Visible = false;
-				OKButton.Location = new Point(110, Size.Height - 70);
 				Size = new Size(300, 150);
+				OKButton.Location = new Point(110, Size.Height - 70);
 			}
 		}
 		#endregion
