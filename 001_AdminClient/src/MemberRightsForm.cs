@@ -12,7 +12,7 @@ namespace AdminClient
 	{
         /// <summary>
         /// Static, so it lives across dialog instances; it is set only by SetBaseRights and cleared
-        /// only on a successful OK or on cancel.
+        /// when a dialog is created, on a successful OK or on cancel.
         /// </summary>
         public static bool IsInstituiton = false;
 
@@ -26,7 +26,7 @@ namespace AdminClient
         public ArrayList AvaiableRightsList = new ArrayList ();                             //alle verfügbaren RightsFunctions
         /// <summary>
         /// Filled only in OKButtonClick with entries of the form "name", "name_write", "name_admin"
-        /// or "name_nochange"; it is never cleared here.
+        /// or "name_nochange"; each OK click clears it before collecting.
         /// </summary>
         public ArrayList NewSetRights = new ArrayList ();												//alle gesetzten Rechte
 
@@ -53,6 +53,7 @@ namespace AdminClient
 		public MemberRightsForm(int Mode)
 		{
             this.AutoScaleMode = AutoScaleMode.Dpi;
+			IsInstituiton = false;
 			InitializeComponent();
 			
 			WebweaverResourcesClass ResManager = new WebweaverResourcesClass(typeof (MemberRightsForm));
@@ -422,6 +423,12 @@ namespace AdminClient
             ActivateLabel.Location = new System.Drawing.Point(ActivateLabel.Location.X + 110, ActivateLabel.Location.Y);
             WriteLabel.Location = new System.Drawing.Point(WriteLabel.Location.X + 110, WriteLabel.Location.Y);
             AdminLabel.Location = new System.Drawing.Point(AdminLabel.Location.X + 110, AdminLabel.Location.Y);
+
+            //Unterschied zwischen den OS
+            if (Webweaver.MainForm.WebweaverConfiguration.OSVersion.Equals("MacOS"))
+            {
+                DismissButton.Location = new System.Drawing.Point(530, Size.Height - 70);
+            }
 		}
 
 		/// <summary>
@@ -666,8 +673,8 @@ namespace AdminClient
 				WriteLabel.Text = "";
 				AdminLabel.Text = "";
 				DismissButton.Visible = false;
-				OKButton.Location = new System.Drawing.Point (110,Size.Height-70);
 				this.Size = new System.Drawing.Size (300,150);
+				OKButton.Location = new System.Drawing.Point (110,Size.Height-70);
 			}
 
 		}
@@ -900,8 +907,8 @@ namespace AdminClient
                 AdminLabel.Text = "";
                 DismissButton.Visible = false;
 
-                OKButton.Location = new System.Drawing.Point(110, Size.Height - 70);
                 this.Size = new System.Drawing.Size(300, 150);
+                OKButton.Location = new System.Drawing.Point(110, Size.Height - 70);
             }
 
         }
@@ -1132,11 +1139,13 @@ namespace AdminClient
             // DialogResult.OK and NewSetRights stays empty.
             if (AvaiableRightsList.Count.Equals(0)) //falls die Dialoge öffnen ohne auf einen Zugriff warten zu müssen
             {
+                IsInstituiton = false;
                 this.DialogResult = DialogResult.OK;
                 this.Hide();
             }
             else
             {
+                NewSetRights.Clear();
                 for (int i = 0; i <= AvaiableRightsList.Count - 1; i++)
                 {
                     RightsFunctionClass TmpRight = (RightsFunctionClass)AvaiableRightsList[i];
@@ -1191,8 +1200,7 @@ namespace AdminClient
                 {
                     MessageBox.Show(ResManager.GetString("Admin.MemberRightsForm.NotAllRightsCanBeDeactivated.Text"), ResManager.GetString("Admin.MemberRightsForm.NotAllRightsCanBeDeactivated.Title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                     // Setting None keeps the modal dialog open after the OK click; returning here
-                    // leaves NewSetRights partly filled, and a second click appends to it again,
-                    // so entries can repeat.
+                    // leaves NewSetRights filled, and a second click collects it anew.
                     DialogResult = DialogResult.None;
                     return;
                 }
