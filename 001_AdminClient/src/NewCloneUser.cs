@@ -207,9 +207,8 @@ namespace AdminClient
 			
 			this.LoginTextBox.Text = loginText;
 			this.NameTextBox.Text = nameText;
-			// The password is prefilled in lower case. Login and name are kept as given, and a
-			// null passwordText throws here.
-			this.PasswordTextBox.Text = passwordText.ToLower();
+			// The password is prefilled as given, like login and name.
+			this.PasswordTextBox.Text = passwordText;
 
 			if(automaticPassword == true)
 			{
