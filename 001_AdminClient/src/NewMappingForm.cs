@@ -178,6 +178,9 @@ namespace AdminClient
             catch (System.Exception)
             {
                 Cursor.Current = Cursors.Arrow;
+                Plugin.PluginClass.AdminForm.MainStatusBar.Text = rm.GetString("Admin.Ready.Text");
+                Plugin.PluginClass.AdminForm.MainStatusStrip.Refresh();
+                this.DialogResult = DialogResult.Cancel;
                 MessageBox.Show(rm.GetString("Admin.ConnectionFailure.Text"), rm.GetString("Admin.ConnectionFailure.Title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
 
