@@ -20,8 +20,6 @@ namespace AdminClient
         /// </summary>
         public static OleDbConnection OpenMSSQLDataBase(string serverName, string dataBase, string userName, string password)
         {
-            String connectionString = "Provider=SQLOLEDB; Data Source= " + serverName + "; Initial Catalog=" + dataBase + " ; User ID=" + userName + "; Password=" + password;
-
             try
             {
                 // Mono has no OLE DB: its OleDbConnection throws and its finalizer then ends the
@@ -30,6 +28,13 @@ namespace AdminClient
                 {
                     return null;
                 }
+                OleDbConnectionStringBuilder connectionStringBuilder = new OleDbConnectionStringBuilder();
+                connectionStringBuilder.Provider = "SQLOLEDB";
+                connectionStringBuilder["Data Source"] = serverName;
+                connectionStringBuilder["Initial Catalog"] = dataBase;
+                connectionStringBuilder["User ID"] = userName;
+                connectionStringBuilder["Password"] = password;
+                String connectionString = connectionStringBuilder.ConnectionString;
                 OleDbConnection oleDBConnection = new OleDbConnection(connectionString);
                 oleDBConnection.Open();
                 return oleDBConnection;
@@ -75,14 +80,16 @@ namespace AdminClient
         public static List<List<string>> GetAllTableRowsOfODBCConnection(String tableName, OleDbConnection oleDBConn)
         {
             List<List<string>> tableContentsList = new List<List<string>>();
+            OleDbCommand oleDBCommand = null;
+            OleDbDataReader oleDBReader = null;
 
             try
             {
-                OleDbCommand oleDBCommand = oleDBConn.CreateCommand();
+                oleDBCommand = oleDBConn.CreateCommand();
                 // Closing brackets are doubled so the name stays one bracketed identifier, e.g.
                 // a]b becomes [a]]b].
                 oleDBCommand.CommandText = "select * from [" + tableName.Replace("]", "]]") + "]";
-                OleDbDataReader oleDBReader = oleDBCommand.ExecuteReader();
+                oleDBReader = oleDBCommand.ExecuteReader();
 
                 // The table's column count decides how its rows are turned into lists.
                 int numberOfTableFields = oleDBReader.FieldCount;
@@ -117,7 +124,7 @@ namespace AdminClient
                         List<String> neueTableLine = new List<string>();
                         for (int i = 0; i < oleDBReader.FieldCount; i++)
                         {
-                            if (!String.IsNullOrEmpty(oleDBReader[i].ToString()))
+                            if (i < 2 || !String.IsNullOrEmpty(oleDBReader[i].ToString()))
                             {
                                 neueTableLine.Add(oleDBReader[i].ToString());
                             }
@@ -165,6 +172,17 @@ namespace AdminClient
             {
                 // Any failure returns an empty list, which looks the same as an empty table.
                 return new List<List<string>>();
+            }
+            finally
+            {
+                if (oleDBReader != null)
+                {
+                    oleDBReader.Close();
+                }
+                if (oleDBCommand != null)
+                {
+                    oleDBCommand.Dispose();
+                }
             }
         }
     }
