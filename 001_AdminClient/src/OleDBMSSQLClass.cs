@@ -16,7 +16,7 @@ public class OleDBMSSQLClass
 
 	/// <summary>
 	/// Returns an open connection, or null if opening it fails for any reason, so callers have to
-	/// check for null. The values are concatenated without quoting, so a ';' inside them splits the
+	/// check for null. The builder quotes the values, so a ';' inside them cannot split the
 	/// connection string.
 	/// </summary>
 	public static OleDbConnection OpenMSSQLDataBase(System.String ServerName, 
@@ -26,14 +26,13 @@ public class OleDBMSSQLClass
 	{
 		try
 		{
-			System.String ConnectionString = @"Provider=SQLOLEDB; Data Source= " +
-				ServerName + 
-				"; Initial Catalog=" +
-				DataBase + 
-				" ; User ID=" +
-				UserName + 
-				"; Password=" + 
-				Password;
+			OleDbConnectionStringBuilder Builder = new OleDbConnectionStringBuilder();
+			Builder.Provider = "SQLOLEDB";
+			Builder["Data Source"] = ServerName;
+			Builder["Initial Catalog"] = DataBase;
+			Builder["User ID"] = UserName;
+			Builder["Password"] = Password;
+			System.String ConnectionString = Builder.ConnectionString;
 
 			OleDbConnection t = new OleDbConnection(ConnectionString);
 			t.Open();
@@ -96,6 +95,7 @@ public class OleDBMSSQLClass
 		public static ArrayList GetAllTableRowsOfODBCConnection(System.String TableName, OleDbConnection OleDBConn)
 	{
 		ArrayList TableRows = new ArrayList();
+		OleDbDataReader oleDBDataReader = null;
 
 		try
 		{
@@ -105,7 +105,7 @@ public class OleDBMSSQLClass
 			}
 			OleDbCommand oleDBCmd= OleDBConn.CreateCommand();
 			oleDBCmd.CommandText = "select * from " + TableName;
-			OleDbDataReader oleDBDataReader = oleDBCmd.ExecuteReader();
+			oleDBDataReader = oleDBCmd.ExecuteReader();
 			System.Int32 FCount = oleDBDataReader.FieldCount;
 
 			while (oleDBDataReader.Read() == true)
@@ -151,7 +151,7 @@ public class OleDBMSSQLClass
 							
 								if (FCount.Equals(3) == true)
 								{
-									if ((t1[0].ToString().Equals(TableRow[0].ToString()) == true &&
+									if (TableRow.Count > 1 && t1.Count > 1 && (t1[0].ToString().Equals(TableRow[0].ToString()) == true &&
 										t1[1].ToString().Equals(TableRow[1].ToString()) == true))
 									{
 										TableRows.RemoveAt(newt);
@@ -163,7 +163,7 @@ public class OleDBMSSQLClass
 							
 								if (FCount.Equals(4) == true)
 								{
-									if ((t1[0].ToString().Equals(TableRow[0].ToString()) == true &&
+									if (TableRow.Count > 1 && t1.Count > 1 && (t1[0].ToString().Equals(TableRow[0].ToString()) == true &&
 										t1[1].ToString().Equals(TableRow[1].ToString()) == true))
 									{
 										TableRows.RemoveAt(newt);
@@ -190,6 +190,13 @@ public class OleDBMSSQLClass
 		catch (System.Exception)
 		{
 			return new ArrayList();
+		}
+		finally
+		{
+			if (oleDBDataReader != null)
+			{
+				oleDBDataReader.Close();
+			}
 		}
 	}
 }
