@@ -28,6 +28,7 @@ namespace AdminClient
                 string connString = "Provider=MSDAORA; Data Source=localhost; User Id=test; Password=test";
                 OleDbConnection oleConn = new OleDbConnection(connString);
                 oleConn.Open();
+                oleConn.Close();
                 //provider is available if provider does not throw "An exception of specified in the specific language cannot be caught from another language. Version 7.3.3..." exception
                 return true;
             }
@@ -166,11 +167,10 @@ namespace AdminClient
                                 for (int j = 0; j < tableDataListMySQLDB.Count; j++)
                                 {
                                     // If holdJustOneRow or a stored row holds fewer than two
-                                    // values, the indexing below throws, and the catch returns an
-                                    // empty result for the whole table.
+                                    // values, the two rows are not compared.
                                     System.Collections.Generic.List<string> subList = tableDataListMySQLDB[j];
                                     //3 fields: first and second value should match
-                                    if(fieldcount == 3 && subList[0] == holdJustOneRow[0] && subList[1] == holdJustOneRow[1])
+                                    if(fieldcount == 3 && subList.Count > 1 && holdJustOneRow.Count > 1 && subList[0] == holdJustOneRow[0] && subList[1] == holdJustOneRow[1])
                                     {
                                         // Removing and re-inserting at the same index keeps the
                                         // row's position in the result.
@@ -180,7 +180,7 @@ namespace AdminClient
                                         addedAllreadyToRow = true;
                                     }
                                     //4 fields: first and second value should match
-                                   if(fieldcount == 4 && subList[0] == holdJustOneRow[0] && subList[1] == holdJustOneRow[1])
+                                   if(fieldcount == 4 && subList.Count > 1 && holdJustOneRow.Count > 1 && subList[0] == holdJustOneRow[0] && subList[1] == holdJustOneRow[1])
                                     {
                                         tableDataListMySQLDB.RemoveAt(j);
                                         subList.Add(oleDBReader[i].ToString());
@@ -197,6 +197,7 @@ namespace AdminClient
                         }
                     }
                 }
+                oleDBReader.Close();
                 return tableDataListMySQLDB;
             }
             catch (Exception)
