@@ -26,6 +26,7 @@ public class OleDBOracleClass
 			System.String ConnectionString = @"Provider=MSDAORA; Data Source=localhost; User Id=test; Password=test";
 			OleDbConnection t = new OleDbConnection(ConnectionString);
 			t.Open();
+			t.Close();
 			return true;
 		}
 		catch (System.Exception e)
@@ -114,6 +115,7 @@ public class OleDBOracleClass
 		public static ArrayList GetAllTableRowsOfODBCConnection(System.String TableName, OleDbConnection OleDBConn)
 	{
 		ArrayList TableRows = new ArrayList();
+		OleDbDataReader oleDBDataReader = null;
 
 		try
 		{
@@ -123,7 +125,7 @@ public class OleDBOracleClass
 			}
 			OleDbCommand oleDBCmd= OleDBConn.CreateCommand();
 			oleDBCmd.CommandText = "select * from " + TableName;
-			OleDbDataReader oleDBDataReader = oleDBCmd.ExecuteReader();
+			oleDBDataReader = oleDBCmd.ExecuteReader();
 			System.Int32 FCount = oleDBDataReader.FieldCount;
 
 			while (oleDBDataReader.Read() == true)
@@ -168,7 +170,7 @@ public class OleDBOracleClass
 							
 								if (FCount.Equals(3) == true)
 								{
-									if ((t1[0].ToString().Equals(TableRow[0].ToString()) == true &&
+									if (TableRow.Count > 1 && t1.Count > 1 && (t1[0].ToString().Equals(TableRow[0].ToString()) == true &&
 										t1[1].ToString().Equals(TableRow[1].ToString()) == true))
 									{
 										TableRows.RemoveAt(newt);
@@ -180,7 +182,7 @@ public class OleDBOracleClass
 							
 								if (FCount.Equals(4) == true)
 								{
-									if ((t1[0].ToString().Equals(TableRow[0].ToString()) == true &&
+									if (TableRow.Count > 1 && t1.Count > 1 && (t1[0].ToString().Equals(TableRow[0].ToString()) == true &&
 										t1[1].ToString().Equals(TableRow[1].ToString()) == true))
 									{
 										TableRows.RemoveAt(newt);
@@ -208,6 +210,13 @@ public class OleDBOracleClass
 		catch (System.Exception)
 		{
 			return new ArrayList();
+		}
+		finally
+		{
+			if (oleDBDataReader != null)
+			{
+				oleDBDataReader.Close();
+			}
 		}
 	}
 }
