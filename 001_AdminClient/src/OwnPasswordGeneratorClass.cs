@@ -11,7 +11,7 @@ namespace AdminClient
 	{
 		private static string AllowedUpperCharString = "ABCDEFGHJKLMNPQRSTUVWXYZ";
 		private static string AllowedLowerCharString = "abcdefghijkmnopqrstuvwxyz";
-		private static string AllowedNumberCharString = "01234567890";
+		private static string AllowedNumberCharString = "0123456789";
 		public OwnPasswordGenerator()
 		{
 		}
