@@ -850,6 +850,8 @@ namespace Plugin
     /// </summary>
     public static void ReadSettings()
     {
+      XmlTextReader r = null;
+
       try
       {
         // Skips the first 7 characters of the CodeBase directory (the URI scheme prefix) and
@@ -875,7 +877,7 @@ namespace Plugin
         // the same name overwrites an earlier one. Any parse, conversion or decryption failure
         // jumps to the catch, so values read before the failure are kept and the rest stay at
         // their previous values.
-        XmlTextReader r = new XmlTextReader(XmlFileStorePath + "administration_module.xml");
+        r = new XmlTextReader(XmlFileStorePath + "administration_module.xml");
         r.XmlResolver = null;
 
         while (r.Read())
@@ -974,6 +976,13 @@ namespace Plugin
           YStartPos = 25;
         }
       }
+      finally
+      {
+        if (r != null)
+        {
+          r.Close();
+        }
+      }
     }
 
     /// <summary>
@@ -984,13 +993,14 @@ namespace Plugin
       // Requires InitPlugin to have created the checkboxes. With null checkboxes this line throws
       // before the try block, and nothing is saved.
       Activated = moduleActivatedCheckBox.Checked;
+      XmlTextWriter w = null;
 
       try
       {
         // Writes to the same XmlFileStorePath that ReadSettings set, so ReadSettings must run
         // first for the path to be right. The writer truncates the existing file; any failure is
         // swallowed silently and can leave a partial file.
-        XmlTextWriter w = new XmlTextWriter(XmlFileStorePath + "administration_module.xml", System.Text.Encoding.UTF8);
+        w = new XmlTextWriter(XmlFileStorePath + "administration_module.xml", System.Text.Encoding.UTF8);
 
         // Formatting is off, and explicit newlines between elements keep the file readable line by
         // line. The element names here must match the names ReadSettings looks for.
@@ -1085,6 +1095,13 @@ namespace Plugin
 
       catch (System.Exception)
       {
+      }
+      finally
+      {
+        if (w != null)
+        {
+          w.Close();
+        }
       }
     }
 
