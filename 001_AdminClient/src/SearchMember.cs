@@ -284,7 +284,7 @@ namespace AdminClient
 						}
 						if( RoleComboBox.SelectedItem.ToString() == ImportedRoleName &&
 						    User.FullName.ToLower().IndexOf(Name) != -1 &&
-						    User.IsExternalMember )
+						    User.IsExternalMember && User.Role != ImportedRoleName )
 						{
 							FoundUsersArrayList.Add( User );
 						}
@@ -327,7 +327,7 @@ namespace AdminClient
 						}
 						if( RoleComboBox.SelectedItem.ToString() == ImportedRoleName &&
 						    User.Login.ToLower().IndexOf(Login) != -1 &&
-						    User.IsExternalMember )
+						    User.IsExternalMember && User.Role != ImportedRoleName )
 						{
 							FoundUsersArrayList.Add( User );
 						}
