@@ -152,11 +152,11 @@ namespace AdminClient
 								}
 							}
 
-							// Choosing that role also matches members flagged IsExternalMember, so
-							// a member whose Role is that name and who is flagged is added twice.
+							// Choosing that role also matches members flagged IsExternalMember; a
+							// member already added because its Role is that name is not added again.
 							if(RoleComboBox.SelectedItem.ToString().Equals(RoleExternalMember))
 							{
-								if((!TestEntry.FullName.ToLower().IndexOf(NameSearchString).Equals(-1))&&TestEntry.IsExternalMember.Equals(true))
+								if((!TestEntry.FullName.ToLower().IndexOf(NameSearchString).Equals(-1))&&TestEntry.IsExternalMember.Equals(true)&&!TestEntry.Role.Equals(RoleComboBox.SelectedItem.ToString()))
 								{
 									FoundUsersArrayList.Add(TestEntry);
 								}
@@ -206,7 +206,7 @@ namespace AdminClient
 
 							if(RoleComboBox.SelectedItem.ToString().Equals(RoleExternalMember))
 							{
-								if((!TestEntry.Login.ToLower().IndexOf(LoginSearchString).Equals(-1))&&TestEntry.IsExternalMember.Equals(true))
+								if((!TestEntry.Login.ToLower().IndexOf(LoginSearchString).Equals(-1))&&TestEntry.IsExternalMember.Equals(true)&&!TestEntry.Role.Equals(RoleComboBox.SelectedItem.ToString()))
 								{
 									FoundUsersArrayList.Add(TestEntry);
 								}
