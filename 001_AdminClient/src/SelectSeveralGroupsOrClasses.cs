@@ -187,8 +187,8 @@ namespace AdminClient
                 // Über alle ausgewählten Objekte iterieren.
 			    if (bShowAll)
 			    {
-					// Matching is by substring. With users "Bio" and "Bio 2", both role 18, the
-					// item for "Bio 2" contains both names, so both logins are added.
+					// The name with its role suffix must equal the item text, so with users "Bio"
+					// and "Bio 2", both role 18, the item for "Bio 2" adds only that login.
 					foreach (WebweaverUser u in MainForm.WebweaverUserList)
 					{
                         // 
@@ -197,7 +197,7 @@ namespace AdminClient
 					    {
 							// The role number must agree with the role text in the item, so a
 							// group and a class with the same name are not mixed up.
-							if (strCheckedObjCol[i].ToString().Contains(MideTec.WebweaverResources.GetString("Admin.RoleId19.Text")) && u.RoleNumber == 19)
+							if (strCheckedObjCol[i].ToString() == u.FullName + " (" + MideTec.WebweaverResources.GetString("Admin.RoleId19.Text") + ")" && u.RoleNumber == 19)
 							{
 								if (tmpStringList.Contains(u.Login))
 								{
@@ -206,7 +206,7 @@ namespace AdminClient
                             SelectedGroupsAndClasses.Add(u.Login);
 								tmpStringList.Add(u.Login);
 							}
-							if (strCheckedObjCol[i].ToString().Contains(MideTec.WebweaverResources.GetString("Admin.RoleId18.Text")) && u.RoleNumber == 18)
+							if (strCheckedObjCol[i].ToString() == u.FullName + " (" + MideTec.WebweaverResources.GetString("Admin.RoleId18.Text") + ")" && u.RoleNumber == 18)
 							{
 								if (tmpStringList.Contains(u.Login))
 								{
