@@ -86,22 +86,22 @@ namespace AdminClient
                 for (int WebweaverUserIndex = 0; WebweaverUserIndex <=  MainForm.WebweaverUserList.Count-1; WebweaverUserIndex++)
                 {
                     WebweaverUserClass TempUser = (WebweaverUserClass)MainForm.WebweaverUserList[WebweaverUserIndex];
-                    // An entry matches any user whose full name occurs anywhere in its display
+                    // An entry matches any user whose full name plus a role label equals its display
                     // text, so the role checks below narrow the match to users of the kind named
                     // by the entry's label.
-                    if (CheckedLists[LastCheckedItemIndex].ToString().Contains(TempUser.FullName))
+                    if (CheckedLists[LastCheckedItemIndex].ToString().Equals(TempUser.FullName + " (" + LocalizationStrings.GetString("Admin.RoleId19.Text") + ")") || CheckedLists[LastCheckedItemIndex].ToString().Equals(TempUser.FullName + " (" + LocalizationStrings.GetString("Admin.RoleId18.Text") + ")"))
                     {
                         if (CheckedLists[LastCheckedItemIndex].ToString().Contains(LocalizationStrings.GetString("Admin.RoleId19.Text")) && TempUser.RoleNumber.Equals(19))
                         {
-                            // A login seen before ends the scan of the remaining users for this
-                            // checked entry, so each login is added at most once.
-                            if (AlreadyInserted.Contains(TempUser.Login)) break;
+                            // A login seen before is skipped and the scan of the remaining users
+                            // for this checked entry goes on, so each login is added at most once.
+                            if (AlreadyInserted.Contains(TempUser.Login)) continue;
                             SelectedGroupsAndClasses.Add(TempUser.Login);
                             AlreadyInserted.Add(TempUser.Login);
                         }
                         if (CheckedLists[LastCheckedItemIndex].ToString().Contains(LocalizationStrings.GetString("Admin.RoleId18.Text")) && TempUser.RoleNumber.Equals(18))
                         {
-                            if (AlreadyInserted.Contains(TempUser.Login)) break;
+                            if (AlreadyInserted.Contains(TempUser.Login)) continue;
                             SelectedGroupsAndClasses.Add(TempUser.Login);
                             AlreadyInserted.Add(TempUser.Login);
                         }
