@@ -489,11 +489,11 @@ namespace AdminClient
 								for(int Counter = 0; Counter <= ClassUserList.Count-1; Counter++)
 								{
 									WebweaverUserClass MyUser =(WebweaverUserClass)ClassUserList[Counter];
-									// Matches by prefix, so a login that begins with LoginName
-									// also counts as a match.
-									if(MyUser.Login.StartsWith(LoginName))
+									// Only an exact login match is removed.
+									if(MyUser.Login.Equals(LoginName))
 									{
 										ClassUserList.RemoveAt(Counter);
+										Counter--;
 									}
 									
 								}
@@ -1271,26 +1271,24 @@ namespace AdminClient
 					for(int Counter2 = 0; Counter2 <= MainForm.WebweaverUserList.Count-1; Counter2 ++)
 					{
 						WebweaverUserClass MyUser = (WebweaverUserClass)MainForm.WebweaverUserList[Counter2];
-						// Matching is by substring. A line counts when it contains any known
-						// login. A line that contains several known logins is added once for each
-						// of them.
-						if(Names[Counter].Contains(MyUser.Login))
+						// A line counts when one of its words equals a known login, so a line
+						// "Name (login)" counts as well. Each login is added only once.
+						if(Array.IndexOf(Names[Counter].Split(new char[]{' ', '\t', '\r', '(', ')', ';', ','}), MyUser.Login) >= 0)
 						{
 							bool UserIsAlreadyMemberOfGroup = false;
 							for(int Counter3 = 0; Counter3 <= ClassUserList.Count-1; Counter3++)
 							{
 								WebweaverUserClass MyMember = (WebweaverUserClass)ClassUserList[Counter3];
-								// The membership check is also by substring. A line that contains
-								// the login of any current member is skipped.
-								if(Names[Counter].Contains(MyMember.Login))
+								// A login that is already a member of the class is skipped.
+								if(MyMember.Login.Equals(MyUser.Login))
 								{
 									UserIsAlreadyMemberOfGroup = true;
 								}
 							}
-							if(UserIsAlreadyMemberOfGroup.Equals(false))
+							if(UserIsAlreadyMemberOfGroup.Equals(false) && !UserList.Contains(MyUser.Login))
 							{
 							
-								UserList.Add(Names[Counter].Trim());
+								UserList.Add(MyUser.Login);
 							}
 							
 						}
@@ -1390,10 +1388,10 @@ namespace AdminClient
 										SubItemsArray[2] = MyClass.Role;
 
 										ListViewItem MyItem = new ListViewItem(SubItemsArray);	
-										// New members go into the ListView and ClassUserList but
-										// not into AllItemsArrayList. They are lost when the
-										// ListView is rebuilt from that list.
+										// New members go into the ListView, AllItemsArrayList and
+										// ClassUserList.
 										MemberListView.Items.Add(MyItem);
+										AllItemsArrayList.Add(MyItem);
 										ClassUserList.Add(MyClass);
 
 									}
@@ -1404,7 +1402,7 @@ namespace AdminClient
 								}
 							}
 							string Message = Resources.GetString("Admin.NewMembersFromClipboardInserted.Text");
-							// The count reported is the number of lines sent, not the number of
+							// The count reported is the number of logins sent, not the number of
 							// users returned.
 							Message = Message.Replace("%1",UserList.Count.ToString());
 							
@@ -1673,11 +1671,12 @@ namespace AdminClient
 					try
 					{
 						// An empty TrimEnd array trims whitespace, which removes the final
-						// newline. Write errors for the CSV are ignored and no message is shown.
+						// newline. A write error shows a message.
 						File.WriteAllText(SdF.FileName, OutFileString.TrimEnd(new char[]{}), System.Text.Encoding.UTF8);
 					}
 					catch(Exception)
 					{
+						MessageBox.Show( WebweaverResources.GetString("Admin.ShowGroupsForm.CannotWriteMemberListFile.Text"), WebweaverResources.GetString("Admin.ShowGroupsForm.CannotWriteMemberListFile.Title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
 					}
 
 				}
