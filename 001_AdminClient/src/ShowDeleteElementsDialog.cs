@@ -89,7 +89,7 @@ namespace AdminClient
                     listViewItem[2] = listViewItem[2] + ", " + keyValuePair.Value;
                 }
                 if (lusdPersonDelete.OldClassesHashtable.Count > 0)
-                    listViewItem[2] = listViewItem[2].Remove(0, 1);
+                    listViewItem[2] = listViewItem[2].Remove(0, 1).Trim();
                 // A teacher with no old classes gets the localized no-class text, not an empty
                 // cell.
                 if (lusdPersonDelete.OldClassesHashtable.Count == 0)
