@@ -462,7 +462,7 @@ namespace AdminClient
 				// "5a@x" gives "5a"; logins without '@' are grouped under "---".
 				if(pupilDelta.OldClassLogin.Contains("@"))
 				{
-					className = pupilDelta.OldClassLogin.Substring(0, pupilDelta.OldClassLogin.IndexOf('@'));
+					className = pupilDelta.OldClassLogin.Substring(0, pupilDelta.OldClassLogin.IndexOf('@')).ToLower();
 				}
 				
 				if(!pupilClassNamesList.Contains(className))
@@ -493,8 +493,8 @@ namespace AdminClient
 						pupilOldClassName = pupilDelta.OldClassLogin.Substring(0, pupilDelta.OldClassLogin.IndexOf('@')).ToLower();
 					}
 					
-					// Names are compared case-insensitively here, while the distinct list above is
-					// case-sensitive.
+					// Names are compared case-insensitively here, and the distinct list above holds
+					// lowercase names.
 					if(pupilOldClassName == className.ToLower())
 					{
 						// Fülle Zeilenwerte
@@ -711,9 +711,9 @@ namespace AdminClient
 				// Groups here come from the pupil's class name, the new-class column, not from the
 				// old class login the constructor uses, so the row order can differ from the
 				// initial one.
-				if(!pupilClassNamesList.Contains(pupilDelta.PupilEntry.LusdClass.ClassName))
+				if(!pupilClassNamesList.Contains(pupilDelta.PupilEntry.LusdClass.ClassName.ToLower()))
 				{
-					pupilClassNamesList.Add(pupilDelta.PupilEntry.LusdClass.ClassName);
+					pupilClassNamesList.Add(pupilDelta.PupilEntry.LusdClass.ClassName.ToLower());
 				}
 			}
 			
