@@ -144,7 +144,8 @@ namespace AdminClient
                 try
                 {
                     // An existing file of that name is overwritten.
-                    StreamWriter fileWriter = new StreamWriter(dlg.FileName);
+                    using (StreamWriter fileWriter = new StreamWriter(dlg.FileName))
+                    {
                     fileWriter.WriteLine("--------------------------------------------------------------------------");
                     fileWriter.WriteLine("WebWeaver Desktop - Handled Logins");
                     // Date and time use the current culture's short formats.
@@ -152,6 +153,7 @@ namespace AdminClient
                     fileWriter.WriteLine("--------------------------------------------------------------------------");
                     for (int x = 0; x < newLoginList.Count; x++) fileWriter.WriteLine(newLoginList[x]);
                     fileWriter.Close();
+                    }
                     // The dialog closes only after a successful write. On an error it stays open,
                     // so the user can pick another file.
                     Hide();
