@@ -79,7 +79,7 @@ namespace AdminClient
             // Nothing is written if the user cancels the file dialog.
             if (SaveLogFile.ShowDialog().Equals(System.Windows.Forms.DialogResult.OK))
             {
-                StreamWriter sr;
+                StreamWriter sr = null;
                 try
                 {
                     sr = new StreamWriter(SaveLogFile.FileName);
@@ -109,6 +109,13 @@ namespace AdminClient
                     System.Resources.ResourceManager resmgr = new System.Resources.ResourceManager(typeof(ImportErrorLogClass));
 
                     MessageBox.Show(resmgr.GetString("Admin.SaveError.Text"), resmgr.GetString("Admin.SaveError.Title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                }
+                finally
+                {
+                    if (sr != null)
+                    {
+                        sr.Close();
+                    }
                 }
             }
         }
