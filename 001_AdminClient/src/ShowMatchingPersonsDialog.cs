@@ -172,8 +172,8 @@ namespace AdminClient
 
             if (!SkipPupil.Checked)
             {
-                // For pupils, only checked rows earlier in the list prevent an unchecked pupil
-                // from being queued as new.
+                // For pupils, an unchecked pupil is queued as new only once, and any checked row
+                // that links it takes it back.
                 Dictionary<LusdPupil, WebweaverUser> tempReverseHashtable = new Dictionary<LusdPupil, WebweaverUser>();
                 for (int i = 0; i < PupilListView.Items.Count; i++)
                 {
@@ -189,6 +189,10 @@ namespace AdminClient
                             {
                                 removeFromDeletePupilList.Add(tempMatching.Key);
                             }
+                            if (newPupilList.Contains((LusdPupil)tempMatching.Value))
+                            {
+                                newPupilList.Remove((LusdPupil)tempMatching.Value);
+                            }
                         }
                         catch
                         {
@@ -201,7 +205,7 @@ namespace AdminClient
                     else
                     {
                         LusdPupil tempPupil = (LusdPupil)tempMatching.Value;
-                        if (!tempReverseHashtable.ContainsKey(tempPupil))
+                        if (!tempReverseHashtable.ContainsKey(tempPupil) && !newPupilList.Contains(tempPupil))
                         {
                             newPupilList.Add(tempPupil);
                         }
