@@ -93,6 +93,7 @@ namespace AdminClient {
                 firefoxCall.StartInfo.Arguments = @functionName;
                 firefoxCall.StartInfo.UseShellExecute = true;
                 firefoxCall.Start();
+                firefoxCall.Dispose();
             } else {
                 // Other systems call "firefox"; a failure to start it is ignored.
                 Process firefoxCall = new Process();
@@ -103,6 +104,9 @@ namespace AdminClient {
                     firefoxCall.Start();
                 }
                 catch (Exception) {
+                }
+                finally {
+                    firefoxCall.Dispose();
                 }
             }
 
