@@ -208,6 +208,7 @@ namespace AdminClient
 						// suffix. Otherwise the whole comparison stops after the message.
 						if ( !fl.Contains(Plugin.PluginClass.Institution.Substring(Plugin.PluginClass.Institution.IndexOf("@"))))
 						{
+							WaitView.Dispose();
 							MessageBox.Show("Falsche Institution übergeben!!");
 							return;
 						}
@@ -445,6 +446,7 @@ namespace AdminClient
 					ForDeletionMarkedUsersListBox.Items.Add(InDataBaseDeletedUsers[count4].ToString());
 					count4 = count4 + 1;
 				}
+				WaitView.Dispose();
 			}
 		}
 		
@@ -693,9 +695,9 @@ namespace AdminClient
     					string key = null;
                         int count5 = 0;
     					
-    					try
+    					for (count5 = 0; count5 <= HandleWebWeaverWebServiceResponse.GetNumberOfReturnedParameters() - 1; count5++)
     					{
-    						for (count5 = 0; count5 <= HandleWebWeaverWebServiceResponse.GetNumberOfReturnedParameters() - 1; count5++)
+    						try
     						{
     							if (HandleWebWeaverWebServiceResponse.GetParameterValueFromHashTable("user_" + count5.ToString()).GetType().ToString().Equals("System.Collections.Hashtable"))
     							{
@@ -705,9 +707,9 @@ namespace AdminClient
     								MainForm.WebweaverUserList.Add(TmpWebweaver);
     							}
     						}
-    					}
-    					catch (Exception)
-    					{
+    						catch (Exception)
+    						{
+    						}
     					}
     					
     					
@@ -716,9 +718,10 @@ namespace AdminClient
     					// remainder is submitted again.
     					int EndCount = HandleWebWeaverWebServiceResponse.GetNumberOfOKCalledFunctions()-3;
     					
-    					NewUsers.RemoveRange(0,EndCount);
+    					ArrayList RemainingUsers = new ArrayList(NewUsers);
+    					RemainingUsers.RemoveRange(0,EndCount);
     					
-    					ImportWebweaverUsers(NewUsers,RoleID);
+    					ImportWebweaverUsers(RemainingUsers,RoleID);
    					
     				}
                     if (HandleWebWeaverWebServiceResponse.GetParameterValueFromHashTable("result").Equals("ERROR"))
@@ -776,7 +779,6 @@ namespace AdminClient
 				{
 					ArrayList CheckValue = (ArrayList)ImportedTable.Rows[checkcount];
 					string ImportedLogin = LoginColumn.Equals(-1) ? CheckValue[FirstNameColumn].ToString() + "." + CheckValue[LastNameColumn].ToString() : CheckValue[LoginColumn].ToString();
-					if (PasswordColumn > 0)	LastPassword = CheckValue[PasswordColumn].ToString();
 					
 					if (!ImportedLogin.Contains("@")) ImportedLogin =	ImportedLogin + Plugin.PluginClass.Institution.Substring(Plugin.PluginClass.Institution.IndexOf("@"));
 					
@@ -785,6 +787,7 @@ namespace AdminClient
 						// The full name is taken from the row whose derived login equals the new
 						// login. With duplicate rows, the last match wins.
 						NewWebUser.FullName = CheckValue[FirstNameColumn].ToString() + " " + CheckValue[LastNameColumn].ToString();
+						if (PasswordColumn > 0)	LastPassword = CheckValue[PasswordColumn].ToString();
 					}
 					checkcount = checkcount + 1;
 				}
@@ -949,7 +952,7 @@ namespace AdminClient
 				
 				if (saveFileDialog1.ShowDialog().Equals(DialogResult.OK))
 				{					
-					System.IO.StreamWriter sw;
+					System.IO.StreamWriter sw = null;
 					try 
 					{
 						sw = new System.IO.StreamWriter( saveFileDialog1.FileName);
@@ -972,6 +975,11 @@ namespace AdminClient
 					catch (Exception TestException) 
 					{
 						System.Windows.Forms.MessageBox.Show(ResourceManager.GetString("Admin.SavePasswordsError.Text"), ResourceManager.GetString("Admin.SavePasswordsError.Title"), System.Windows.Forms.MessageBoxButtons.OK,System.Windows.Forms.MessageBoxIcon.Error  );
+						if (sw != null)
+						{
+							try { sw.Close(); }
+							catch (Exception) { }
+						}
 					}						
 				}
 			}
@@ -1138,11 +1146,12 @@ namespace AdminClient
                 }
                 if (HandleWebWeaverWebServiceResponse.GetParameterValueFromHashTable("result").Equals("RETRY"))
 				{
-					// On RETRY, EndCount is the number of calls reported as succeeded minus 3. The
+					// On RETRY, EndCount is the number of completed memberships: the calls reported
+					// as succeeded minus the two set-up calls, halved. The
 					// loop walks the group lists to find the user the batch stopped in. Fully
 					// handled users are dropped, and for a partly handled user the handled groups
 					// are cut from the front of its list before the rest is sent again.
-					int EndCount = HandleWebWeaverWebServiceResponse.GetNumberOfOKCalledFunctions()-3;
+					int EndCount = (HandleWebWeaverWebServiceResponse.GetNumberOfOKCalledFunctions()-2)/2;
 					
 					// These are the same list objects as the arguments, not copies. The
 					// RemoveRange calls below change the caller's lists.
@@ -1153,7 +1162,7 @@ namespace AdminClient
 					bool testtest = true;
 					int count3 = 0;
 					int testcount = 0;
-					while (!(testcount > EndCount))
+					while (!(testtest.Equals(false) || count3 > ImportedGroups.Count-1))
 					{
 						ArrayList tmpgr = (ArrayList)ImportedGroups[count3];
 
@@ -1164,18 +1173,17 @@ namespace AdminClient
 						else
 						{
 							testcount = testcount + tmpgr.Count;
+							count3 = count3 + 1;
 						}
 						
-						testcount = testcount + 1;
-                        count3 = count3 + 1;
 					}
 					if (testtest.Equals(false))
 					{
-						FurtherUsers.RemoveRange(0,count3-1);
-						FurtherClasses.RemoveRange(0,count3-1);
+						FurtherUsers.RemoveRange(0,count3);
+						FurtherClasses.RemoveRange(0,count3);
 					
 						ArrayList ListList = (ArrayList)FurtherClasses[0];
-						ListList.RemoveRange(0,EndCount-(testcount-1));
+						ListList.RemoveRange(0,EndCount-testcount);
 						FurtherClasses.RemoveAt(0);
 						FurtherClasses.Insert(0, ListList);
 					}
@@ -1485,11 +1493,13 @@ namespace AdminClient
     				{
     					string ErrorString = (string)HandleWebWeaverWebServiceResponse.GetParameterValueFromHashTable("error");
     					string ErrorAppl = "GROUP - " + WebweaverErrorMessagesClass.GetErrorMessage(ErrorString) ;
+    					MessageBox.Show(ErrorAppl);
     				}
                     if (HandleWebWeaverWebServiceResponse.GetParameterValueFromHashTable("result").Equals("FATAL"))
     				{
     					string ErrorString = (string)HandleWebWeaverWebServiceResponse.GetParameterValueFromHashTable("error");
     					string ErrorAppl = "GROUP - " + WebweaverErrorMessagesClass.GetErrorMessage(ErrorString) ;
+    					MessageBox.Show(ErrorAppl);
     				}
                 }
                 
@@ -1501,25 +1511,25 @@ namespace AdminClient
             }
         	
         	// After a partial RETRY, the created entries are removed from the front of
-        	// ImportMemberDialogClass's pending lists, and the method calls itself again. A side
+        	// NewClassesList and NewGroupsList, and the method calls itself again. A side
         	// that had nothing created is reset to an empty list.
         	if (GroupCount > 0 && ClassCount.Equals(0))
         	{
-        		ImportMemberDialogClass.NotAvaiableGroupsArrayList.RemoveRange(0,GroupCount);
-        		ImportMemberDialogClass.NotAvaiableClassesArrayList = new ArrayList();
+        		NewGroupsList.RemoveRange(0,GroupCount);
+        		NewClassesList = new ArrayList();
         		
         		InsertNewGroupsAndClasses();
         	}
         	if (GroupCount.Equals(0) && ClassCount > 0)
         	{
-        		ImportMemberDialogClass.NotAvaiableClassesArrayList.RemoveRange(0,ClassCount);
-        		ImportMemberDialogClass.NotAvaiableGroupsArrayList = new ArrayList();
+        		NewClassesList.RemoveRange(0,ClassCount);
+        		NewGroupsList = new ArrayList();
         		InsertNewGroupsAndClasses();
         	}
         	if (GroupCount > 0 && ClassCount > 0)
         	{
-        		ImportMemberDialogClass.NotAvaiableClassesArrayList.RemoveRange(0,ClassCount);
-        		ImportMemberDialogClass.NotAvaiableGroupsArrayList.RemoveRange(0,GroupCount);
+        		NewClassesList.RemoveRange(0,ClassCount);
+        		NewGroupsList.RemoveRange(0,GroupCount);
         		InsertNewGroupsAndClasses();
         	}
         	}
