@@ -522,6 +522,9 @@ namespace AdminClient
             }
             catch (Exception)
             {
+                // Connection lost
+                MessageBox.Show(WebweaverResources.GetString("Admin.ConnectionFailure.Text"),
+                  WebweaverResources.GetString("Admin.ConnectionFailure.Title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 
@@ -699,22 +702,22 @@ namespace AdminClient
 
                 if ((numberGroupsFailed > 0) && (numberClassesFailed == 0))
                 {
-                    ImportMemberDialog.NotAvaiableGroupsList.RemoveRange(0, numberGroupsFailed); //remove wrong written groups
-                    ImportMemberDialog.NotAvaiableClassesList = new List<string>();
+                    NewGroupsList.RemoveRange(0, numberGroupsFailed); //remove wrong written groups
+                    NewClassesList = new List<string>();
                     InsertNewGroupsAndClasses();
                 }
 
                 if ((numberGroupsFailed == 0) && (numberClassesFailed > 0))
                 {
-                    ImportMemberDialog.NotAvaiableClassesList.RemoveRange(0, numberClassesFailed); //remove wrong written classs
-                    ImportMemberDialog.NotAvaiableGroupsList = new List<string>();
+                    NewClassesList.RemoveRange(0, numberClassesFailed); //remove wrong written classs
+                    NewGroupsList = new List<string>();
                     InsertNewGroupsAndClasses();
                 }
 
                 if ((numberGroupsFailed > 0) && (numberClassesFailed > 0))
                 {
-                    ImportMemberDialog.NotAvaiableClassesList.RemoveRange(0, numberClassesFailed); //remove wrong written classs
-                    ImportMemberDialog.NotAvaiableGroupsList.RemoveRange(0, numberGroupsFailed); //remove wrong written groups
+                    NewClassesList.RemoveRange(0, numberClassesFailed); //remove wrong written classs
+                    NewGroupsList.RemoveRange(0, numberGroupsFailed); //remove wrong written groups
                     InsertNewGroupsAndClasses();
                 }
             }
@@ -743,11 +746,6 @@ namespace AdminClient
                 {
                     string tt2 = (loginColumn == -1) ? test2[firstNameColumn] + "." + test2[lastNameColumn] : test2[loginColumn];
 
-                    if (passwordColumn > 0)
-                    {
-                        impPassword = test2[passwordColumn];
-                    }
-
                     if (!tt2.Contains("@"))
                     {
                         tt2 += PluginClass.Institution.Substring(PluginClass.Institution.IndexOf("@"));
@@ -756,6 +754,10 @@ namespace AdminClient
                     if (tt2 == test.Login)
                     {
                         test.FullName = test2[firstNameColumn] + " " + test2[lastNameColumn];
+                        if (passwordColumn > 0)
+                        {
+                            impPassword = test2[passwordColumn];
+                        }
                     }
                 }
 
@@ -889,9 +891,10 @@ namespace AdminClient
 
                     if (test.ShowDialog() == DialogResult.OK)
                     {
+                        StreamWriter save = null;
                         try
                         {
-                            StreamWriter save = new StreamWriter(test.FileName);
+                            save = new StreamWriter(test.FileName);
                             save.WriteLine("--------------------------------------------------------------------------");
                             save.WriteLine("WebWeaver Desktop 6.0 - " + WebweaverResources.GetString("Admin.SaveFileDialog.Titel"));
                             save.WriteLine(WebweaverResources.GetString("Admin.SaveFileDialog.Institition") + " " + PluginClass.Institution);
@@ -917,6 +920,11 @@ namespace AdminClient
                         {
                             MessageBox.Show(WebweaverResources.GetString("Admin.SavePasswordsError.Text"),
                               WebweaverResources.GetString("Admin.SavePasswordsError.Title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                            if (save != null)
+                            {
+                                try { save.Close(); }
+                                catch (Exception) { }
+                            }
                         }
                     }
                 }
@@ -1023,7 +1031,8 @@ namespace AdminClient
 
                 if (hashTable.GetParameterValueFromHashTable("result").ToString() == "RETRY")
                 {
-                    int notAdd = hashTable.GetNumberOfOKCalledFunctions() - 3;
+                    // Two header entries precede the relations, and each relation uses two entries.
+                    int notAdd = (hashTable.GetNumberOfOKCalledFunctions() - 2) / 2;
                     // These are the same list objects as the arguments, not copies, so the
                     // removals below also shrink the caller's lists.
                     List<WebweaverUser> remainingUsers = importedUsers;
@@ -1032,10 +1041,10 @@ namespace AdminClient
                     int index1 = 0;
                     int index2 = 0;
 
-                    // Walks the users in order. Each user adds its group count plus one to index2,
-                    // until index2 passes notAdd. If notAdd falls inside one user's group list,
-                    // grenze becomes false and that user is kept with only its unsent groups.
-                    while (index2 <= notAdd)
+                    // Walks the users in order. Each user adds its group count to index2 while
+                    // that stays within notAdd. The first user that does not fit sets grenze to
+                    // false and is kept with only its unsent groups.
+                    while (grenze && (index1 < importedGroups.Count))
                     {
                         List<string> tmp = importedGroups[index1];
 
@@ -1046,20 +1055,18 @@ namespace AdminClient
                         else
                         {
                             index2 += tmp.Count;
+                            index1++;
                         }
-
-                        index2++;
-                        index1++;
                     }
 
                     if (!grenze)
                     {
-                        remainingUsers.RemoveRange(0, (index1 - 1));
-                        remainingGroups.RemoveRange(0, (index1 - 1));
+                        remainingUsers.RemoveRange(0, index1);
+                        remainingGroups.RemoveRange(0, index1);
 
                         //remove the part of a group, that was called
                         List<string> lastPos = remainingGroups[0];
-                        lastPos.RemoveRange(0, notAdd - (index2 - 1));
+                        lastPos.RemoveRange(0, notAdd - index2);
                         remainingGroups.RemoveAt(0);
                         remainingGroups.Insert(0, lastPos);
                     }
@@ -1144,11 +1151,12 @@ namespace AdminClient
                         // The request starts with three fixed entries (session, options, focus),
                         // so the OK count minus 3 is the number of users already created. For
                         // example, 7 OK calls drops the first 4 users and resends the rest.
-                        // RemoveRange changes the caller's list, which is impUsers in
-                        // OKButtonClick.
+                        // The rest is resent from a copy, so the caller's list, which is impUsers
+                        // in OKButtonClick, keeps every user.
                         int notAdd = hashTable.GetNumberOfOKCalledFunctions() - 3;
-                        newUsers.RemoveRange(0, notAdd);
-                        ImportWebweaverUsers(newUsers, roleID);
+                        List<WebweaverUser> remainingUsers = new List<WebweaverUser>(newUsers);
+                        remainingUsers.RemoveRange(0, notAdd);
+                        ImportWebweaverUsers(remainingUsers, roleID);
                     }
                     else if ((hashTable.GetParameterValueFromHashTable("result").ToString() == "ERROR") ||
                              (hashTable.GetParameterValueFromHashTable("result").ToString() == "FATAL"))
