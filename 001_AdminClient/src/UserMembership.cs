@@ -221,8 +221,9 @@ public partial class UserMembership : Form {
 			}
 		}
 		catch(Exception) {
-			// An exception only shows a message and leaves DialogResult as the button set it.
+			// An exception shows a message and sets Abort, so the caller sees the failure.
 			Cursor.Current = Cursors.Default;
+			this.DialogResult = DialogResult.Abort;
 						
 			MessageBox.Show(WebweaverResources.GetString("Admin.ConnectionFailure.Text"), WebweaverResources.GetString("Admin.ConnectionFailure.Title"), MessageBoxButtons.OK, MessageBoxIcon.Stop);
 		}
@@ -266,6 +267,7 @@ public partial class UserMembership : Form {
 		}
 		catch(Exception) {
 			Cursor.Current = Cursors.Default;
+			this.DialogResult = DialogResult.Abort;
 						
 			MessageBox.Show(WebweaverResources.GetString("Admin.ConnectionFailure.Text"), WebweaverResources.GetString("Admin.ConnectionFailure.Title"), MessageBoxButtons.OK, MessageBoxIcon.Stop);
 		}
@@ -322,6 +324,7 @@ public partial class UserMembership : Form {
 		}
 		catch(Exception) {
 			Cursor.Current = Cursors.Default;		
+			this.DialogResult = DialogResult.Abort;
 			MessageBox.Show(WebweaverResources.GetString("Admin.ConnectionFailure.Text"), WebweaverResources.GetString("Admin.ConnectionFailure.Title"), MessageBoxButtons.OK, MessageBoxIcon.Stop);
 		}
 		
