@@ -265,11 +265,10 @@ namespace AdminClient {
 					if (singleUser.ContainsKey("external_quota")) {
 						this.ExternalQuota = Convert.ToInt64(singleUser["external_quota"]);
 					}
-					// This branch reads the key "corselets_quota", while the mapped branch above
-					// reads "courselets_quota". The two branches therefore pick up courselets
-					// quota under different keys.
-					if (singleUser.ContainsKey("corselets_quota")) {
-						this.CourseletsQuota = Convert.ToInt64(singleUser["corselets_quota"]);
+					// This branch reads the key "courselets_quota", the same key the mapped branch
+					// above reads.
+					if (singleUser.ContainsKey("courselets_quota")) {
+						this.CourseletsQuota = Convert.ToInt64(singleUser["courselets_quota"]);
 					}
 					if (singleUser.ContainsKey("learning_log_quota")) {
 						this.LearningLogQuota = Convert.ToInt64(singleUser["learning_log_quota"]);
@@ -1127,8 +1126,8 @@ namespace AdminClient {
 		}
 
 		/// <summary>
-		/// Returns true whenever no exception occurs, even if the server result is false. Only the
-		/// session id update depends on success.
+		/// Returns true only when the server result is true. The session id is updated on
+		/// success.
 		/// </summary>
 		public static bool SetNewDefaultMemberRightsForRole(int role, int inRole, List<string> memberRights) {
 			Cursor.Current = Cursors.WaitCursor;
@@ -1148,9 +1147,9 @@ namespace AdminClient {
 				HandleWebWeaverWebServiceResponse hwwsr = new HandleWebWeaverWebServiceResponse(wsc.RequestFunctionFromWebServiceResultObject(returnValues));
 				if (hwwsr.GetParameterBoolFromHashTable("result")) {
 					WebweaverConfiguration.sessionId = (string)hwwsr.GetParameterValueFromHashTable("session_id");
+					Cursor.Current = Cursors.Default;
+					return true;
 				}
-				Cursor.Current = Cursors.Default;
-				return true;
 			}
 			catch (Exception exception) {
 			}
