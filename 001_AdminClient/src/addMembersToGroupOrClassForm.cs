@@ -158,8 +158,11 @@ namespace AdminClient
 			}
 
 			// Hide rather than Close, so the caller can still read NewMembersList after ShowDialog
-			// returns.
-			this.Hide();
+			// returns. A result of None keeps the dialog open.
+			if (!this.DialogResult.Equals(DialogResult.None))
+			{
+				this.Hide();
+			}
 		}
 
 		private void DismissButtonClick(object sender, System.EventArgs e)
@@ -297,6 +300,7 @@ namespace AdminClient
 				else
 				{
 					this.MappingGroupBox.Enabled = false;
+					WithoutMappingRadioButton.Checked = true;
 				}
 			}
 			else
@@ -477,7 +481,7 @@ namespace AdminClient
 						}
 					}
 
-					// Only B chosen: this branch compares MappingNumber, not Mapping2Number.
+					// Only B chosen: a user must match B on Mapping2Number.
 					if (MappingComboBox.SelectedIndex.Equals(0) && MappingBComboBox.SelectedIndex > 0)
 					{
 						MappingEntryClass MappingItemB = (MappingEntryClass)MappingBComboBox.SelectedItem;
@@ -488,7 +492,7 @@ namespace AdminClient
 
 							if (WebweaverUserClassItem.RoleNumber.Equals(RoleItem.RoleId))
 							{
-								if (WebweaverUserClassItem.MappingNumber.Equals(MappingItemB.Id))
+								if (WebweaverUserClassItem.Mapping2Number.Equals(MappingItemB.Id))
 								{
 									InsertMemberListBoxItemClass InsertMemberListBoxItem = new InsertMemberListBoxItemClass(WebweaverUserClassItem.Login, WebweaverUserClassItem.FullName);
 			
@@ -498,7 +502,7 @@ namespace AdminClient
 						}
 					}
 
-					// Only A chosen: this branch compares MappingNumber, not Mapping1Number.
+					// Only A chosen: a user must match A on Mapping1Number.
 					if (MappingBComboBox.SelectedIndex.Equals(0) && MappingComboBox.SelectedIndex > 0)
 					{
 						MappingEntryClass MappingItemA = (MappingEntryClass)MappingComboBox.SelectedItem;
@@ -509,7 +513,7 @@ namespace AdminClient
 
 							if (WebweaverUserClassItem.RoleNumber.Equals(RoleItem.RoleId))
 							{
-								if (WebweaverUserClassItem.MappingNumber.Equals(MappingItemA.Id))
+								if (WebweaverUserClassItem.Mapping1Number.Equals(MappingItemA.Id))
 								{
 									InsertMemberListBoxItemClass InsertMemberListBoxItem = new InsertMemberListBoxItemClass(WebweaverUserClassItem.Login, WebweaverUserClassItem.FullName);
 			
@@ -638,7 +642,7 @@ namespace AdminClient
 						WebServiceCallerClass ServiceCaller = new WebServiceCallerClass();
 
 						// A thrown exception ends in the generic connection message below.
-						// DialogResult stays OK, so the dialog still closes.
+						// DialogResult becomes Abort, and the dialog still closes.
 						ReturnedObjects = new HandleWebWeaverWebServiceResponseClass(ServiceCaller.RequestFunctionFromWebServiceResultObject(Request));
 
 						if (ReturnedObjects.GetParameterValueFromHashTable("result").Equals(true))
@@ -714,6 +718,7 @@ namespace AdminClient
 						Cursor.Current = Cursors.Arrow;
 						
 						MessageBox.Show(WebweaverResources.GetString("Admin.ConnectionFailure.Text"), WebweaverResources.GetString("Admin.ConnectionFailure.Title"), MessageBoxButtons.OK, MessageBoxIcon.Stop);
+						this.DialogResult = DialogResult.Abort;
 					}
 
 					Cursor.Current = Cursors.Arrow;
@@ -889,6 +894,7 @@ namespace AdminClient
 					Cursor.Current = Cursors.Arrow;
 						
 					MessageBox.Show(WebweaverResources.GetString("Admin.ConnectionFailure.Text"), WebweaverResources.GetString("Admin.ConnectionFailure.Title"), MessageBoxButtons.OK, MessageBoxIcon.Stop);
+					this.DialogResult = DialogResult.Abort;
 				}
 
 				PluginClass.AdminForm.MainStatusBar.Text = WebweaverResources.GetString("Admin.Ready.Text");
@@ -900,11 +906,11 @@ namespace AdminClient
 		
 
 		/// <summary>
-		/// True if an address-like substring appears anywhere in text. The pattern has no ^ or $.
+		/// True if the whole text is an address.
 		/// </summary>
 		public bool IsEmail(string text)
 		{
-			string EmailExpr = @"\w+([-+.]\w+)*@\w+([-.]\w+)*\.\w+([-.]\w+)*";
+			string EmailExpr = @"^\w+([-+.]\w+)*@\w+([-.]\w+)*\.\w+([-.]\w+)*\z";
 
 			return System.Text.RegularExpressions.Regex.Match(text, EmailExpr).Success;
 		}
@@ -1185,6 +1191,8 @@ namespace AdminClient
 						{
 							LoginsToAddArrayList.Add(Logins[i]);
 						}
+
+						break;
 					}
 				}
 			}
