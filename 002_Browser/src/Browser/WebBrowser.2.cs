@@ -81,7 +81,7 @@ namespace browser
 		{
 			try
 			{
-				this.ActiveControl = this;
+				this.ActiveControl = null;
 			}
 			catch(Exception) {}
 
@@ -246,7 +246,8 @@ namespace browser
            	public void WebControlClosing(object Sender, System.ComponentModel.CancelEventArgs EvArgs)
            	{
 
-		  EvArgs.Cancel = true;
+		  FormClosingEventArgs ClosingArgs = EvArgs as FormClosingEventArgs;
+		  EvArgs.Cancel = (ClosingArgs == null) || (ClosingArgs.CloseReason == CloseReason.UserClosing);
 
            		this.Hide();
            		PluginClass.PluginState = false;
@@ -377,7 +378,7 @@ namespace browser
 
 			Rectangle screen = Screen.GetWorkingArea(this);
 
-			if(PluginClass.YStartPos > (screen.Height - 25)) 
+			if(PluginClass.YStartPos > (screen.Height - 25) || PluginClass.XStartPos > (SystemInformation.VirtualScreen.Right - 25)) 
 			{
 					this.Location = new Point(0, 0);
 
