@@ -96,9 +96,10 @@ namespace Browser
             //it's not visible on the screen (if resolution was changed).
             //
             Rectangle workingRectangle = Screen.GetWorkingArea(this);
-            // Only the saved Y is checked. With a working area 1040 high the limit is 1015, so a
+            // The saved Y and the saved X are checked. With a working area 1040 high the limit is 1015, so a
             // saved Y of 1020 (for example after a resolution change) reopens the window at 0,0.
-            if (Plugin.PluginClass.YStartPos > (workingRectangle.Height - 25))
+            if (Plugin.PluginClass.YStartPos > (workingRectangle.Height - 25) ||
+                Plugin.PluginClass.XStartPos > (SystemInformation.VirtualScreen.Right - 25))
             {
                 this.Location = new Point(0, 0);
             }
@@ -159,7 +160,7 @@ namespace Browser
         {
             try
             {
-                this.ActiveControl = this;
+                this.ActiveControl = null;
             }
             catch (Exception)
             {
@@ -301,11 +302,12 @@ namespace Browser
         public void WebControlClosing(Object sender, 
             CancelEventArgs e)
         {
-            // Closing is always cancelled, so the form is only hidden and the same instance is
-            // shown again later. PluginState false records that the window is no longer shown, and
-            // DoEvents lets pending window messages, including the hide, run before the handler
-            // returns.
-            e.Cancel = true;
+            // A close by the user is cancelled, so the form is only hidden and the same instance is
+            // shown again later; an application exit or a system shutdown is not cancelled.
+            // PluginState false records that the window is no longer shown, and DoEvents lets
+            // pending window messages, including the hide, run before the handler returns.
+            FormClosingEventArgs closingArgs = e as FormClosingEventArgs;
+            e.Cancel = (closingArgs == null) || (closingArgs.CloseReason == CloseReason.UserClosing);
             this.Hide();
             Plugin.PluginClass.PluginState = false;
             GC.Collect();
