@@ -173,7 +173,8 @@ namespace Plugin
                     osVersion = "Windows";
                 }
 
-                XmlReader reader = new XmlTextReader(MideTec.WebweaverConfigurationClass.ConfigFileStorePath + "profilesBrowser_module.xml");
+                using (XmlReader reader = new XmlTextReader(MideTec.WebweaverConfigurationClass.ConfigFileStorePath + "profilesBrowser_module.xml"))
+                {
                 while (reader.Read())
                 {
                     if (reader.NodeType == XmlNodeType.Element)
@@ -215,6 +216,7 @@ namespace Plugin
                     }
                 }
                 reader.Close();
+                }
             }
             catch (Exception)
             {
