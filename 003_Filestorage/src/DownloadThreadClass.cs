@@ -34,12 +34,15 @@ namespace Filestorage
 			TempList.FileIdList = IdList;
 			TempList.LocalPath = Path;
 			TempList.MemberRightsInFilestorage = MainForm.MemberRightsInSelectedFolderLogin;
-			DownloadThreadClass.UnhandledDownloads.Enqueue(TempList);
-
-			if(DownloadThreadClass.DownloadThread != null)
+			lock(DownloadThreadClass.UnhandledDownloads)
 			{
-				Plugin.PluginClass.FileStorageForm.MainProgressBar.Visible = true;
-				return;
+				DownloadThreadClass.UnhandledDownloads.Enqueue(TempList);
+
+				if(DownloadThreadClass.DownloadThread != null)
+				{
+					Plugin.PluginClass.FileStorageForm.MainProgressBar.Visible = true;
+					return;
+				}
 			}
 
 			try
@@ -64,12 +67,15 @@ namespace Filestorage
 			TempList.LocalPathListForDragFiles = LocalFilePathListForDrag;
 			TempList.DragFile = true;
 			TempList.MemberRightsInFilestorage = MainForm.MemberRightsInSelectedFolderLogin;
-			DownloadThreadClass.UnhandledDownloads.Enqueue(TempList);
-
-			if(DownloadThreadClass.DownloadThread != null)
+			lock(DownloadThreadClass.UnhandledDownloads)
 			{
-				Plugin.PluginClass.FileStorageForm.MainProgressBar.Visible = true;
-				return;
+				DownloadThreadClass.UnhandledDownloads.Enqueue(TempList);
+
+				if(DownloadThreadClass.DownloadThread != null)
+				{
+					Plugin.PluginClass.FileStorageForm.MainProgressBar.Visible = true;
+					return;
+				}
 			}
 
 			try
@@ -93,12 +99,15 @@ namespace Filestorage
 			TempList.FileIdList.Add(FileId);
 			TempList.PartSize = PartSize;
 			TempList.MemberRightsInFilestorage = MainForm.MemberRightsInSelectedFolderLogin;
-			DownloadThreadClass.UnhandledDownloads.Enqueue(TempList);
-
-			if(DownloadThreadClass.DownloadThread != null)
+			lock(DownloadThreadClass.UnhandledDownloads)
 			{
-				Plugin.PluginClass.FileStorageForm.MainProgressBar.Visible = true;
-				return;
+				DownloadThreadClass.UnhandledDownloads.Enqueue(TempList);
+
+				if(DownloadThreadClass.DownloadThread != null)
+				{
+					Plugin.PluginClass.FileStorageForm.MainProgressBar.Visible = true;
+					return;
+				}
 			}
 
 			try
@@ -122,12 +131,15 @@ namespace Filestorage
 			TempList.PartSize = PartSize;
 			TempList.OpenFile = OpenFile;
 			TempList.MemberRightsInFilestorage = MainForm.MemberRightsInSelectedFolderLogin;
-			DownloadThreadClass.UnhandledDownloads.Enqueue(TempList);
-
-			if(DownloadThreadClass.DownloadThread != null)
+			lock(DownloadThreadClass.UnhandledDownloads)
 			{
-				Plugin.PluginClass.FileStorageForm.MainProgressBar.Visible = true;
-				return;
+				DownloadThreadClass.UnhandledDownloads.Enqueue(TempList);
+
+				if(DownloadThreadClass.DownloadThread != null)
+				{
+					Plugin.PluginClass.FileStorageForm.MainProgressBar.Visible = true;
+					return;
+				}
 			}
 
 			try
@@ -159,7 +171,11 @@ namespace Filestorage
 
 					try
 					{
-						DownloadInformationClass SingleDownload = DownloadThreadClass.UnhandledDownloads.Dequeue();
+						DownloadInformationClass SingleDownload;
+						lock(DownloadThreadClass.UnhandledDownloads)
+						{
+							SingleDownload = DownloadThreadClass.UnhandledDownloads.Dequeue();
+						}
 
 						if(SingleDownload.OpenFile.Equals(false) && SingleDownload.DragFile.Equals(false))
 						{
@@ -181,9 +197,12 @@ namespace Filestorage
 							// Loop on Files
 							for(int FileCounter = 0; FileCounter <= SingleDownload.FileIdList.Count-1; FileCounter++)
 							{
-								Plugin.PluginClass.FileStorageForm.MainProgressBar.Value = 0;
-								Plugin.PluginClass.FileStorageForm.MainProgressBar.Maximum = 1;
-								this.DownloadAndSaveFilesPartial(SingleDownload.Login, SingleDownload.FileIdList, Path.GetDirectoryName(SingleDownload.LocalPathListForDragFiles[FileCounter].ToString()));
+								Plugin.PluginClass.FileStorageForm.Invoke((MethodInvoker)delegate
+								{
+									Plugin.PluginClass.FileStorageForm.MainProgressBar.Value = 0;
+									Plugin.PluginClass.FileStorageForm.MainProgressBar.Maximum = 1;
+								});
+								this.DownloadAndSaveFilesPartial(SingleDownload.Login, new ArrayList(new object[] { SingleDownload.FileIdList[FileCounter] }), Path.GetDirectoryName(SingleDownload.LocalPathListForDragFiles[FileCounter].ToString()));
 							}
 
 							FileDrag = false;
@@ -204,7 +223,18 @@ namespace Filestorage
 					Plugin.PluginClass.FileStorageForm.MainProgressBar.Visible = false;
 				}
 
-				DownloadThreadClass.DownloadThread = null;
+				lock(DownloadThreadClass.UnhandledDownloads)
+				{
+					if(DownloadThreadClass.UnhandledDownloads.Count > 0)
+					{
+						DownloadThreadClass.DownloadThread = new Thread(new ThreadStart(this.HandleDownloads));
+						DownloadThreadClass.DownloadThread.Start();
+					}
+					else
+					{
+						DownloadThreadClass.DownloadThread = null;
+					}
+				}
 			}
 			catch(Exception)
 			{
@@ -585,9 +615,11 @@ namespace Filestorage
 						System.IO.Directory.CreateDirectory(FinalPath);
 
 						// Write the downloaded file content to a local file
-						FileStream LocalDownloadFile = new FileStream(Path, FileMode.Create);
-						LocalDownloadFile.Write(FileData, 0, FileData.Length);
-						LocalDownloadFile.Close();
+						using(FileStream LocalDownloadFile = new FileStream(Path, FileMode.Create))
+						{
+							LocalDownloadFile.Write(FileData, 0, FileData.Length);
+							LocalDownloadFile.Close();
+						}
 
 						Plugin.PluginClass.FileStorageForm.MainProgressBar.Value = Plugin.PluginClass.FileStorageForm.MainProgressBar.Maximum;
 
@@ -875,6 +907,14 @@ namespace Filestorage
 							OpenProcess.StartInfo.Arguments = @"""" + LocalFilePath + @"""";
 							OpenProcess.Start();
 							return;
+						}
+						else
+						{
+							// Open the file
+							Process OpenProcess = new Process();
+							OpenProcess.StartInfo.ErrorDialog = true;
+							OpenProcess.StartInfo.FileName = LocalFilePath;
+							OpenProcess.Start();
 						}
 					}
 				}
