@@ -216,7 +216,7 @@ namespace Filestorage
 			int i;
 			for (i = 0; i <= NewDescription.Length - 1; i++)
 			{
-				if (!NewDescription[i].Equals(10))
+				if (!NewDescription[i].Equals('\n') && !NewDescription[i].Equals('\r'))
 				{
 					AdaptedDescription = AdaptedDescription + NewDescription[i].ToString();
 				}
