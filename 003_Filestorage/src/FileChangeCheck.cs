@@ -36,6 +36,8 @@ namespace Filestorage
 
         private static List<string> deleteFileList = new List<string>();
 
+        private static readonly object deleteFileListLock = new object();
+
         /// <summary>
         /// Standard constructor
         /// </summary>
@@ -243,6 +245,7 @@ namespace Filestorage
                                             if (file.LocalFilePath == threadObject.FilePath)
                                             {
                                                 MainForm.SynchronizeFileList.Remove(file);
+                                                break;
                                             }
                                         }
 
@@ -253,8 +256,11 @@ namespace Filestorage
 
                                 // The status text is set before the upload starts so the user sees
                                 // that it is running.
-                                Plugin.PluginClass.GetFileStorageForm().MainStatusStripItems()[0].Text = WebweaverResources.GetString("Filestorage.FileIsUploading.Text");
-                                Plugin.PluginClass.GetFileStorageForm().MainStatusStripRefresh();
+                                Plugin.PluginClass.GetFileStorageForm().Invoke((MethodInvoker)delegate
+                                {
+                                    Plugin.PluginClass.GetFileStorageForm().MainStatusStripItems()[0].Text = WebweaverResources.GetString("Filestorage.FileIsUploading.Text");
+                                    Plugin.PluginClass.GetFileStorageForm().MainStatusStripRefresh();
+                                });
 
                                 // Keeping only the newest version passes 0 as the number of old
                                 // versions to keep; otherwise the configured number is used.
@@ -269,7 +275,10 @@ namespace Filestorage
 
                                 // The uploaded path is recorded in DeleteFileList rather than
                                 // deleted here.
-                                DeleteFileList.Add(threadObject.FilePath);
+                                lock (deleteFileListLock)
+                                {
+                                    DeleteFileList.Add(threadObject.FilePath);
+                                }
                             }
                             // Counting up while calling RemoveAt skips the entry after each
                             // removed one, so an adjacent duplicate path can stay in the list.
@@ -288,11 +297,14 @@ namespace Filestorage
                                     if (file.LocalFilePath == threadObject.FilePath)
                                     {
                                         MainForm.SynchronizeFileList.Remove(file);
+                                        break;
                                     }
                                 }
 
                             }
 
+                            MainForm.FileCheckList.Remove(threadObject);
+                            threadObject.FileTimer.Dispose();
                             threadObject = null;
                         }
                     }
@@ -330,7 +342,16 @@ namespace Filestorage
                 {
                     // The hash is only computed when the write time changed, which keeps routine
                     // ticks cheap.
-                    if (threadObject.MD5Hash != Hash.Md5HashFromFile(threadObject.FilePath))
+                    bool hashChanged;
+                    try
+                    {
+                        hashChanged = threadObject.MD5Hash != Hash.Md5HashFromFile(threadObject.FilePath);
+                    }
+                    catch (Exception)
+                    {
+                        return;
+                    }
+                    if (hashChanged)
                     {
                         threadObject.FileTimer.Dispose();
 
@@ -492,7 +513,7 @@ namespace Filestorage
     public struct SHFILEINFO
     {
         public IntPtr hIcon;
-        public IntPtr iIcon;
+        public int iIcon;
         public uint dwAttributes;
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 260)]
         public string szDisplayName;
