@@ -112,8 +112,11 @@ namespace Filestorage
 									}
 									else
 									{
-										PluginClass.FileStorageForm.MainStatusStrip.Items[0].Text = ResMan.GetString("Filestorage.FileIsUploading.Text");
-										PluginClass.FileStorageForm.MainStatusStrip.Refresh();
+										PluginClass.FileStorageForm.MainStatusStrip.Invoke((MethodInvoker)delegate
+										{
+											PluginClass.FileStorageForm.MainStatusStrip.Items[0].Text = ResMan.GetString("Filestorage.FileIsUploading.Text");
+											PluginClass.FileStorageForm.MainStatusStrip.Refresh();
+										});
 										
 										if(FormObj.KeepOnlyNewestVersionCheckBox.Checked.Equals(false))
 										{
@@ -125,6 +128,10 @@ namespace Filestorage
 										}
 									}
 								}
+								else
+								{
+									new UploadThreadClass(ThreadObj.FilePath, ThreadObj.ServerLogin, FolderId, ThreadObj.Description);
+								}
 								
 								DeleteFileList.Add(ThreadObj.FilePath);
 							}
@@ -132,20 +139,27 @@ namespace Filestorage
 						
 						//OpenFileList is a list which saves the temporary opened files. 
 						//If a file is deleted and so it should deleted in this list, too
-						for(int i=0;i<=MainForm.OpenFileList.Count-1;i++)
+						lock(MainForm.OpenFileList)
 						{
-							if(MainForm.OpenFileList[i].ToString().Equals(ThreadObj.FilePath)) {MainForm.OpenFileList.RemoveAt(i);}
+							for(int i=0;i<=MainForm.OpenFileList.Count-1;i++)
+							{
+								if(MainForm.OpenFileList[i].ToString().Equals(ThreadObj.FilePath)) {MainForm.OpenFileList.RemoveAt(i);}
+							}
 						}
 						
 						if(PluginClass.SynchronizeOwnTempPath.Equals(true))
 						{
-							for(int i=0;i<=MainForm.SynchronizeFileList.Count-1;i++)
+							lock(MainForm.SynchronizeFileList)
 							{
-								SynchronizeFileEntryClass SFE = (SynchronizeFileEntryClass)MainForm.SynchronizeFileList[i];
-								if(SFE.LocalFilePath.Equals(ThreadObj.FilePath)) {MainForm.SynchronizeFileList.RemoveAt(i);}
+								for(int i=0;i<=MainForm.SynchronizeFileList.Count-1;i++)
+								{
+									SynchronizeFileEntryClass SFE = (SynchronizeFileEntryClass)MainForm.SynchronizeFileList[i];
+									if(SFE.LocalFilePath.Equals(ThreadObj.FilePath)) {MainForm.SynchronizeFileList.RemoveAt(i);}
+								}
 							}
 						}
 						
+						ThreadObj.FileTimer.Dispose();
 						ThreadObj = null;
 					}
 				}
@@ -192,6 +206,10 @@ namespace Filestorage
 								new UploadThreadClass(ThreadObj.FilePath, ThreadObj.ServerLogin, FolderId, ThreadObj.Description, 0);
 							}
 						}
+					}
+					else
+					{
+						new UploadThreadClass(ThreadObj.FilePath, ThreadObj.ServerLogin, FolderId, ThreadObj.Description);
 					}
 					
 					if(PluginClass.FileStorageForm.IdOfCurrentShowedFolder.Equals(FolderId))
