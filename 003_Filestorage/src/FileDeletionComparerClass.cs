@@ -19,9 +19,11 @@ namespace Filestorage
 			FileEntryClass FileInformation2 = (FileEntryClass)y;
 
 			if (FileInformation1.ModifiedUser.Date > FileInformation2.ModifiedUser.Date)
-				return 0;
-			else
 				return 1;
+			else if (FileInformation1.ModifiedUser.Date < FileInformation2.ModifiedUser.Date)
+				return -1;
+			else
+				return 0;
 		}
 	}
 }
