@@ -90,6 +90,9 @@ namespace Filestorage
         private const uint SHGFI_LARGEICON = 0x000000000;    // get large icon
         private const uint SHGFI_SMALLICON = 0x000000001;
 
+        [DllImport("user32.dll")]
+        private static extern bool DestroyIcon(IntPtr hIcon);
+
         #endregion
 
         public FileEntryClass()
@@ -266,7 +269,8 @@ namespace Filestorage
                         SHGetFileInfo(FilePath, 0, ref shinfo, (uint)Marshal.SizeOf(shinfo), SHGFI_ICON | SHGFI_SMALLICON);
 
                         //Create the icon from the handle
-                        Icon FileIcon = Icon.FromHandle(shinfo.hIcon);
+                        Icon FileIcon = (Icon)Icon.FromHandle(shinfo.hIcon).Clone();
+                        DestroyIcon(shinfo.hIcon);
 
                         //Delete temp file            
                         File.Delete(FilePath);
@@ -729,9 +733,10 @@ namespace Filestorage
                     {
                         //Save file
                         Directory.CreateDirectory(NewTempPath);
-                        FileStream SaveFileStream = new FileStream(LocalPath, FileMode.Create);
-                        SaveFileStream.Write(FileContent, 0, FileContent.Length);
-                        SaveFileStream.Close();
+                        using (FileStream SaveFileStream = new FileStream(LocalPath, FileMode.Create))
+                        {
+                            SaveFileStream.Write(FileContent, 0, FileContent.Length);
+                        }
 
                         //Set progress bar full
                         Plugin.PluginClass.FileStorageForm.MainProgressBar.Value = Plugin.PluginClass.FileStorageForm.MainProgressBar.Maximum;
@@ -762,7 +767,7 @@ namespace Filestorage
                         string NewSessionId = (string)WebServiceResponseError.GetParameterValueFromHashTable("session_id");
                         Webweaver.MainForm.WebweaverConfiguration.SessionId = NewSessionId;
 
-                        return DownloadFile(FileId, Login);
+                        return DownloadFile(FileId, Login, Offset, PartSize);
                     }
                     //Error - session id changed
                     if (WebServiceResponseError.GetParameterValueFromHashTable("result").Equals("RESUME"))
@@ -1229,7 +1234,7 @@ namespace Filestorage
             for (int FileCounter = 0; FileCounter <= Plugin.PluginClass.FileStorageForm.FileInformation.AllFiles.Count - 1; FileCounter++)
             {
                 FileEntryClass SingleFile = ((FileEntryClass)Plugin.PluginClass.FileStorageForm.FileInformation.AllFiles[FileCounter]);
-                if (SingleFile.Id.Equals(FileIdList[0].ToString()) && SingleFile.Login.Equals(Login) && SingleFile.Readable.Equals(0))
+                if (FileIdList.Contains(SingleFile.Id) && SingleFile.Login.Equals(Login) && SingleFile.Readable.Equals(0))
                 {
                     //Get the group rights the user has
                     string MemberRights = "";
@@ -1285,7 +1290,7 @@ namespace Filestorage
 						for (int FileCounter = 0; FileCounter <= Plugin.PluginClass.FileStorageForm.FileInformation.AllFiles.Count - 1; FileCounter++)
 						{
 							FileEntryClass SingleFile = ((FileEntryClass)Plugin.PluginClass.FileStorageForm.FileInformation.AllFiles[FileCounter]);
-							if (!SingleFile.Id.Equals(FileIdList[FileIdCounter].ToString()) || !SingleFile.Login.Equals(Login) || SingleFile.FileSize <= Plugin.PluginClass.MaxFileSize)
+							if (SingleFile.Id.Equals(FileIdList[FileIdCounter].ToString()) && SingleFile.Login.Equals(Login) && SingleFile.FileSize <= Plugin.PluginClass.MaxFileSize)
 							{
 								AllCheckedElements.Add(FileIdList[FileIdCounter].ToString());
 							}
@@ -1308,7 +1313,7 @@ namespace Filestorage
 							//Warn user that rights are missing
 							MessageBox.Show(MessageText, ResourcesLoader.GetString("Filestorage.FileEntryClass.FileDownloadLimitExceeded.Title"), MessageBoxButtons.OK, MessageBoxIcon.Information);
 						}
-						else
+						else if (SingleFile.Id.Equals(FileIdList[FileIdCounter].ToString()) && SingleFile.Login.Equals(Login))
 						{
 							AllCheckedElements.Add(FileIdList[FileIdCounter].ToString());
 						}
@@ -1661,6 +1666,7 @@ namespace Filestorage
 
                             //Add updated information
                             Plugin.PluginClass.FileStorageForm.FileInformation.QuotaList.Add(SingleQuota);
+                            break;
                         }
                     }
 
@@ -1707,7 +1713,7 @@ namespace Filestorage
                         }
 
                         //Remove processed files from array
-                        FileIdArrayList.RemoveRange(NumberOfProcessedFunctions - 1, FileIdArrayList.Count - NumberOfProcessedFunctions);
+                        FileIdArrayList.RemoveRange(0, NumberOfProcessedFunctions);
 
                         return DeleteFiles(FileIdArrayList, Login);
                     }
@@ -1825,6 +1831,7 @@ namespace Filestorage
                 {
                     //Change the file description locally
                     string NewSessionId = (string)WebServiceResponseError.GetParameterValueFromHashTable("session_id");
+                    Webweaver.MainForm.WebweaverConfiguration.SessionId = NewSessionId;
 
                     //Change description of file
                     FileEntryClass ChangedFile = null;
@@ -2015,6 +2022,7 @@ namespace Filestorage
                 {
                     //Change the file name locally
                     string NewSessionId = (string)WebServiceResponseError.GetParameterValueFromHashTable("session_id");
+                    Webweaver.MainForm.WebweaverConfiguration.SessionId = NewSessionId;
 
                     //Change name of file
                     FileEntryClass ChangedFile = null;
@@ -2583,6 +2591,9 @@ namespace Filestorage
                 {
                     Plugin.PluginClass.FileStorageForm.Cursor = Cursors.Default;
 
+                    //Close stream
+                    stream.Close();
+
                     //Error - session id was incorrect
                     if (WebServiceResponseError.GetParameterValueFromHashTable("result").Equals("RETRY"))
                     {
@@ -2644,6 +2655,9 @@ namespace Filestorage
             }
             catch (Exception e)
             {
+                //Close stream
+                stream.Close();
+
                 if (!e.ToString().Contains("System.Threading.ThreadAbortException"))
                 {
                     try
@@ -2761,7 +2775,7 @@ namespace Filestorage
                         int NumberOfProcessedFunctions = WebServiceResponseError.GetNumberOfOKCalledFunctions() - 3;
 
                         //Remove processed files from array
-                        SessionFileIdArrayList.RemoveRange(NumberOfProcessedFunctions - 1, SessionFileIdArrayList.Count - NumberOfProcessedFunctions);
+                        SessionFileIdArrayList.RemoveRange(0, NumberOfProcessedFunctions);
 
                         return FileEntryClass.DeleteSessionFiles(SessionFileIdArrayList);
                     }
@@ -3413,6 +3427,7 @@ namespace Filestorage
                 {
                     //Change the notification logins locally
                     string NewSessionId = (string)WebServiceResponseError.GetParameterValueFromHashTable("session_id");
+                    Webweaver.MainForm.WebweaverConfiguration.SessionId = NewSessionId;
 
                     Hashtable SingleFile = (Hashtable)WebServiceResponseError.GetParameterValueFromHashTable("file");
 
@@ -3604,6 +3619,7 @@ namespace Filestorage
                 {
                     //Change the notification logins locally
                     string NewSessionId = (string)WebServiceResponseError.GetParameterValueFromHashTable("session_id");
+                    Webweaver.MainForm.WebweaverConfiguration.SessionId = NewSessionId;
 
                     //Get file and change notification logins
                     FileEntryClass ChangedFile = null;
@@ -3787,6 +3803,7 @@ namespace Filestorage
                 {
                     //Change the owner notification locally
                     string NewSessionId = (string)WebServiceResponseError.GetParameterValueFromHashTable("session_id");
+                    Webweaver.MainForm.WebweaverConfiguration.SessionId = NewSessionId;
 
                     //Get file and change notification logins
                     FileEntryClass ChangedFile = null;
@@ -4005,6 +4022,7 @@ namespace Filestorage
                 if (WebServiceResponseError.GetParameterValueFromHashTable("result").Equals(true))
                 {
                     string NewSessionId = (string)WebServiceResponseError.GetParameterValueFromHashTable("session_id");
+                    Webweaver.MainForm.WebweaverConfiguration.SessionId = NewSessionId;
 
                     //Remove file from file structure
                     Plugin.PluginClass.FileStorageForm.FileInformation.RemoveFromFileStructure(FileToMove.Id, CurrentLogin);
@@ -4211,6 +4229,7 @@ namespace Filestorage
                 if (WebServiceResponseError.GetParameterValueFromHashTable("result").Equals(true))
                 {
                     string NewSessionId = (string)WebServiceResponseError.GetParameterValueFromHashTable("session_id");
+                    Webweaver.MainForm.WebweaverConfiguration.SessionId = NewSessionId;
 
                     DateTime CalculateDateTime = new DateTime(1970, 1, 1, 0, 0, 0, 0);
 
