@@ -114,6 +114,9 @@ namespace Filestorage
 					this.ChagendUserLabel.Text = this.ChagendUserLabel.Text + ": " + currentEntry.ModifiedUser.Name;
                     this.ChangeTimeLabel.Text = this.ChangeTimeLabel.Text + ": " + currentEntry.ModifiedUser.Date.ToLocalTime().ToString ("g");
 
+					this.FileReadableCheckBox.Checked = false;
+					this.FileWriteableCheckBox.Checked = false;
+					this.DescriptionTextBox.ReadOnly = false;
 					if (currentEntry.Readable)
 					{
 						this.FileReadableCheckBox.Checked = true;
@@ -280,6 +283,9 @@ namespace Filestorage
 			this.ChagendUserLabel.Text = this.ChagendUserLabel.Text + ": " + currentEntry2.ModifiedUser.Name;
             this.ChangeTimeLabel.Text = this.ChangeTimeLabel.Text + ": " + currentEntry2.ModifiedUser.Date.ToLocalTime().ToString ("g");
 
+			this.FileReadableCheckBox.Checked = false;
+			this.FileWriteableCheckBox.Checked = false;
+			this.DescriptionTextBox.ReadOnly = false;
 			if (currentEntry2.Readable)
 			{
 				this.FileReadableCheckBox.Checked = true;
@@ -291,9 +297,9 @@ namespace Filestorage
 
 			string filetype = Path.GetExtension(this.currentFileId);
             this.FileTypeLabel.Text = this.FileTypeLabel.Text + ": ";
-            if (!string.IsNullOrEmpty(Filestorage.MainForm.WindowsFileDescriptionDictionary[filetype]))
+            if (Filestorage.MainForm.WindowsFileDescriptionDictionary.ContainsKey(filetype) && !string.IsNullOrEmpty(Filestorage.MainForm.WindowsFileDescriptionDictionary[filetype]))
                 FileTypeLabel.Text += Filestorage.MainForm.WindowsFileDescriptionDictionary[filetype];
-            else if(!string.IsNullOrEmpty(Filestorage.MainForm.WindowsFileDescriptionDictionary[filetype.ToLower()]))
+            else if(Filestorage.MainForm.WindowsFileDescriptionDictionary.ContainsKey(filetype.ToLower()) && !string.IsNullOrEmpty(Filestorage.MainForm.WindowsFileDescriptionDictionary[filetype.ToLower()]))
                 FileTypeLabel.Text += Filestorage.MainForm.WindowsFileDescriptionDictionary[filetype.ToLower()];
             List<string> usedExtensionsList = PluginClass.GetFileStorageForm().UsedExtensionsList;
             foreach (string extension in usedExtensionsList)
@@ -322,6 +328,7 @@ namespace Filestorage
 						if (currentInstitution.MemberRights.Contains("files_admin"))
 						{
 							this.NotificationButton.Enabled = true;
+							this.rightInCurrentFilestorage = "files_admin";
 						}
 						else if (currentInstitution.MemberRights.Contains("files_write"))
 						{
@@ -391,6 +398,7 @@ namespace Filestorage
 	        PluginClass.GetFileStorageForm().MainStatusStripRefresh();
             if (FileEntry.ChangeFileDescription(PluginClass.GetFileStorageForm().SelectedRootFolderLogin, currentFileId, this.DescriptionTextBox.Text))
 			{
+				this.currentDescription = this.DescriptionTextBox.Text;
 				if (currentFileItem != null)
 				{
                     // An empty description falls back to the item's own text as tooltip.
@@ -457,6 +465,7 @@ namespace Filestorage
 				form.SetForm (this.currentFileId);
 			}
 			form.ShowDialog();
+			form.Dispose();
 		}
 
 	}
