@@ -154,12 +154,12 @@ namespace Filestorage {
 						FileWriteableCheckBox.Checked = true;
 					}
 					// set the extension
-					string FileExtension = FileId.Substring(FileId.LastIndexOf('.'));
+					string FileExtension = FileId.LastIndexOf('.') < 0 ? "" : FileId.Substring(FileId.LastIndexOf('.'));
 					try {
 						FileTypeLabel.Text = FileTypeLabel.Text + ": " + MainForm.WindowsFileDescriptionHashTable[FileExtension].ToString();
 					} catch(Exception) {
 						// try it again with extension in lower case
-						FileTypeLabel.Text = FileTypeLabel.Text + ": " + MainForm.WindowsFileDescriptionHashTable[FileExtension.ToLower()].ToString();
+						FileTypeLabel.Text = FileTypeLabel.Text + ": " + Convert.ToString(MainForm.WindowsFileDescriptionHashTable[FileExtension.ToLower()]);
 					}
 					// set the icon
 					for(int n2=0;n2<=PluginClass.FileStorageForm.UsedExtensionsArrayList.Count-1;n2++) {
@@ -307,12 +307,12 @@ namespace Filestorage {
 				FileWriteableCheckBox.Checked = true;
 			}
 			// set the extension
-			string FileExtension = CurrentFileId.Substring(CurrentFileId.LastIndexOf('.'));
+			string FileExtension = CurrentFileId.LastIndexOf('.') < 0 ? "" : CurrentFileId.Substring(CurrentFileId.LastIndexOf('.'));
 			try {
 				FileTypeLabel.Text = FileTypeLabel.Text + ": " + MainForm.WindowsFileDescriptionHashTable[FileExtension].ToString();
 			} catch(Exception) {
 				// try it again with extension in lower case
-				FileTypeLabel.Text = FileTypeLabel.Text + ": " + MainForm.WindowsFileDescriptionHashTable[FileExtension.ToLower()].ToString();
+				FileTypeLabel.Text = FileTypeLabel.Text + ": " + Convert.ToString(MainForm.WindowsFileDescriptionHashTable[FileExtension.ToLower()]);
 			}
 			// set the icon
 			for(int n=0;n<=PluginClass.FileStorageForm.UsedExtensionsArrayList.Count-1;n++) {
@@ -383,6 +383,9 @@ namespace Filestorage {
 			PluginClass.FileStorageForm.MainStatusStrip.Items[0].Text = UsedResources.GetString("Filestorage.FileDescriptionIsChanging.Text");
 			PluginClass.FileStorageForm.MainStatusStrip.Refresh();
 			bool Changed = FileEntryClass.ChangeFileDescription(PluginClass.FileStorageForm.SelectedFolderLogin, CurrentFileId, DescriptionTextBox.Text);
+			if(Changed.Equals(true)) {
+				CurrentDescription = NewDescription;
+			}
 			if((Changed.Equals(true)) && CurrentFileItem != null) {
 				if(DescriptionForTooltipText.Equals("")) {
 					CurrentFileItem.ToolTipText = CurrentFileItem.Text;
@@ -425,6 +428,7 @@ namespace Filestorage {
 				Window.SetForm(CurrentFileId);
 			}
 			Window.ShowDialog();
+			Window.Dispose();
 		}
 		
 		protected override void Dispose(bool disposing) {
