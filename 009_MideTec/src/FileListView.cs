@@ -15,7 +15,9 @@ namespace MideTec
 		/// </summary>
 		public virtual void RaiseNewFildesUploadedEvent()
 		{
-			NewFilesUploaded(this, new EventArgs());
+			EventHandler handler = NewFilesUploaded;
+			if (handler != null)
+				handler(this, new EventArgs());
 		}
 	}
 }
