@@ -171,6 +171,7 @@ namespace Filestorage {
 				FileInformation FileInformation = new FileInformation();
 				FileInformation.SetForm(SelectedFileEntry);
 				FileInformation.ShowDialog();
+				FileInformation.Dispose();
 				foreach(FileEntry TempFileEntry in WebweaverFileInformation.AllFileEntries.Values) {
 					if(TempFileEntry.Login.Equals(PluginClass.GetFileStorageForm().SelectedRootFolderLogin) && TempFileEntry.Id.Equals(SelectedFileEntry.Id)) {
 						this.ResultListView.SelectedItems[0].SubItems[3].Text = TempFileEntry.Description;
@@ -193,7 +194,7 @@ namespace Filestorage {
 			this.ResultGroupBox.Size = new Size(this.ResultGroupBox.Size.Width+XChange,this.ResultGroupBox.Size.Height+YChange);
 			this.DescriptionColumnHeacer.Width = this.DescriptionColumnHeacer.Width+XChange;
 			this.NumberOfResultsLabel.Location = new Point(this.NumberOfResultsLabel.Location.X,this.NumberOfResultsLabel.Location.Y+YChange);
-			this.OKButton.Location = new Point(this.OKButton.Location.X+XChange/2,this.OKButton.Location.Y+YChange);
+			this.OKButton.Location = new Point(this.OKButton.Location.X+(this.Size.Width/2-this.ActualXSize/2),this.OKButton.Location.Y+YChange);
 			this.ActualXSize = this.Size.Width;
 			this.ActualYSize = this.Size.Height;
 		}
