@@ -353,6 +353,7 @@ namespace Filestorage
                              SingleQuotaEntry.UsedQuota = SingleQuotaEntry.UsedQuota - 4096;
                              SingleQuotaEntry.FreeQuota = SingleQuotaEntry.FreeQuota + 4096;
                              PluginClass.FileStorageForm.FileInformation.QuotaList.Add(SingleQuotaEntry);
+                             break;
                          }
                      }
                      PluginClass.FileStorageForm.Cursor = Cursors.Default;
@@ -739,6 +740,7 @@ namespace Filestorage
 
              //Get all subfolders and all subfiles.
              FolderClass QueriedFolder = PluginClass.FileStorageForm.FileInformation.GetAllEntriesInFolder(FolderId, Login);
+             bool SubFoldersDownloaded = true;
 
              // With CopySubFolders false, only the files directly in this folder are downloaded.
              if (CopySubFolders.Equals(true))
@@ -779,7 +781,10 @@ namespace Filestorage
                      Directory.CreateDirectory(NewLocalPath);
 
                      //Call this function recursive to download all subfolders
-                     DownloadFolder(Login, SubFolders[i].ToString(), NewLocalPath, CopySubFolders);
+                     if (DownloadFolder(Login, SubFolders[i].ToString(), NewLocalPath, CopySubFolders).Equals(false))
+                     {
+                         SubFoldersDownloaded = false;
+                     }
                  }
              }
 
@@ -793,17 +798,21 @@ namespace Filestorage
              // Ids are filtered to one per file name before downloading, so each name is written
              // once into LocalPath.
              SubFiles = RemoveDoubleFileIds(SubFiles);
+             if (SubFiles == null)
+             {
+                 return false;
+             }
              
 
              if (SubFiles.Count > 0)
              {
-                 // Only the result of this folder's own file download is returned. The results of
-                 // the recursive subfolder downloads above are not used.
-                 return FileEntryClass.DownloadAndSaveFilesPartial(Login, SubFiles, LocalPath);
+                 // The result combines this folder's own file download with the results of the
+                 // recursive subfolder downloads above.
+                 return FileEntryClass.DownloadAndSaveFilesPartial(Login, SubFiles, LocalPath) && SubFoldersDownloaded;
              }
              else
              {
-                 return true;
+                 return SubFoldersDownloaded;
              }
          }
 
