@@ -277,7 +277,7 @@ namespace Filestorage
 					// NewLineSub
 					for (int n=0; n <= OldDescription.Length - 1; n++)
 					{
-						if (!OldDescription[n].Equals(10))
+						if (!OldDescription[n].Equals('\n') && !OldDescription[n].Equals('\r'))
 						{
 							NewDescription = NewDescription + OldDescription[n].ToString();
 						}
@@ -361,6 +361,8 @@ namespace Filestorage
 					}
 				}
 			}
+			
+			Dialog.Dispose();
 		}
 		
 		/// <summary>
