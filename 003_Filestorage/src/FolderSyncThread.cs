@@ -269,7 +269,7 @@ namespace Filestorage
 
 									List<string> tempRemoteDeletedContainer = new List<string> ();
 									for (int j = 0; j < remoteFileDeletedContainer.Count; j++) {
-										if (remoteFileDeletedContainer [j].StartsWith (remoteOldFolderPath)) {
+										if (!(remoteFileDeletedContainer [j].StartsWith (remoteOldFolderPath))) {
 											tempRemoteDeletedContainer.Add (remoteFileDeletedContainer [j]);
 										}
 									}
