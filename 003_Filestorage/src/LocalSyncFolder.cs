@@ -19,6 +19,8 @@ namespace Filestorage
 
         public string LocalSyncFolderRootPath { get; set; }
         private bool automaticRename { get; set; }
+        private readonly List<string> automaticRenamePaths = new List<string>();
+        private readonly object syncLock = new object();
         public static System.IO.FileSystemWatcher LocalFileSystemWatcher { get; set; }
         private string remoteFilestorageLogin { get; set; }
         private Dictionary<string, string> renamedFilesHashtable { get; set; } // newPath, oldPath
@@ -38,8 +40,8 @@ namespace Filestorage
         }
 
         /// <summary>
-        /// Every instance built with a path starts its own rename watcher, and that includes the
-        /// many instances GetAllLocalDirectories creates, one per subfolder.
+        /// Every instance built with a path starts its own rename watcher. GetAllLocalDirectories
+        /// does not use this constructor for the instances it creates.
         /// </summary>
         public LocalSyncFolder(string syncPath, string Login)
         {
@@ -56,7 +58,9 @@ namespace Filestorage
 
             foreach (string folderPath in folders)
             {
-                result.Add(new LocalSyncFolder(folderPath, PriveTix.ConfigurationClass.WebweaverConfiguration.username));
+                LocalSyncFolder folder = new LocalSyncFolder();
+                folder.Init(folderPath, PriveTix.ConfigurationClass.WebweaverConfiguration.username);
+                result.Add(folder);
             }
 
             return result;
@@ -157,14 +161,17 @@ namespace Filestorage
                 string[] directories = pathWithoutRoot.Split(System.IO.Path.DirectorySeparatorChar);
                 for (int i = 1; i < directories.Length; i++)
                 {
+                    actualFolder = null;
                     foreach (FolderData f in dic.Values)
                     {
                         // If several child folders share a name, the last one matched wins. If
-                        // none matches, actualFolder keeps its previous value, or stays null on
-                        // the first level.
+                        // none matches, there is no remote file for this path.
                         if (f.FolderInformation.FolderName == directories[i])
                             actualFolder = f;
                     }
+
+                    if (actualFolder == null)
+                        return null;
 
                     dic = actualFolder.FolderDataEntries;
                 }
@@ -407,9 +414,9 @@ namespace Filestorage
                 return syncDataBase.InsertSyncEntry(path + WebweaverResources.directorySeparator + currentFolderId, remoteFileId, remoteFilestorageLogin);
             }
 
-            // When the download reports failure, this still returns true and no sync entry is
+            // When the download reports failure, this returns false and no sync entry is
             // written.
-            return true;
+            return false;
         }
 
         public bool CreateNewFolderLocal(string remoteFolderId)
@@ -484,6 +491,8 @@ namespace Filestorage
                 // The flag is raised before the move so that the watcher's Renamed event for this
                 // move is skipped. It is cleared on every exit path, including the catch below.
                 this.automaticRename = true;
+                lock (this.syncLock)
+                    this.automaticRenamePaths.Add(mewFilePath);
                 System.IO.File.Move(oldFilePath, mewFilePath);
 
                 SyncFolderDataBase syncDataBase = FolderSyncThread.SyncDataBaseDictionary[PriveTix.ConfigurationClass.WebweaverConfiguration.username];
@@ -517,6 +526,8 @@ namespace Filestorage
                 // The disk move happens before any database change. If a lookup or update below
                 // throws, the folder is already renamed on disk, but the mappings are left partly
                 // updated.
+                lock (this.syncLock)
+                    this.automaticRenamePaths.Add(newFolderPath);
                 System.IO.Directory.Move(oldFolderPath, newFolderPath);
 
                 SyncFolderDataBase syncDataBase = FolderSyncThread.SyncDataBaseDictionary[PriveTix.ConfigurationClass.WebweaverConfiguration.username];
@@ -630,6 +641,8 @@ namespace Filestorage
         /// </summary>
         public Hashtable GetChangesSinceLastCheck()
         {
+            lock (this.syncLock)
+            {
                 Hashtable result = new Hashtable();
                 LocalSyncFolderContent folderContent = this.GetLocalFilesAndFoldersForPath(this.LocalSyncFolderRootPath);
 
@@ -764,6 +777,7 @@ namespace Filestorage
                 renamedFilesHashtable.Clear();
 
                 return result;
+            }
             
         }
 
@@ -847,12 +861,7 @@ namespace Filestorage
                         }
                         else
                         {
-                            //It has to be removed from hastable
-
-                            this.renamedFilesHashtable.Remove(folderContent.FileList[i].ToString());
-
-                            NewFilesList.Add(folderContent.FileList[i]);
-
+                            //It stays in the hashtable and is reported as renamed
                         }
                     }
                 }
@@ -946,6 +955,9 @@ namespace Filestorage
             // time.
             LocalSyncFile localChangedFile = new LocalSyncFile(e.FullPath, DateTime.Now);
 
+            lock (this.syncLock)
+            {
+
             //If file or folder is in any list, remove it
             if (IsPathInList(localChangedFile.Path, this.ChangedFilesList))
                 this.ChangedFilesList = LocalSyncFolder.RemovePathFromList(localChangedFile.Path, this.ChangedFilesList);
@@ -960,11 +972,15 @@ namespace Filestorage
                 this.RenamedFilesList = LocalSyncFolder.RemovePathFromList(localChangedFile.Path, this.RenamedFilesList);
 
             this.ChangedFilesList.Add(localChangedFile);
+            }
         }
 
         private void LocalFileSystemWatcherCreated(object sender, System.IO.FileSystemEventArgs e)
         {
             LocalSyncFile localNewFile = new LocalSyncFile(e.FullPath, DateTime.Now);
+
+            lock (this.syncLock)
+            {
 
             //If file or folder is in any list, remove it
             if (IsPathInList(localNewFile.Path, this.RemovedFilesList))
@@ -977,11 +993,15 @@ namespace Filestorage
                 this.RenamedFilesList = LocalSyncFolder.RemovePathFromList(localNewFile.Path, this.RenamedFilesList);
 
             this.NewFilesList.Add(localNewFile);
+            }
         }
 
         private void LocalFileSystemWatcherDeleted(object sender, System.IO.FileSystemEventArgs e)
         {
             LocalSyncFile localRemovedFile = new LocalSyncFile(e.FullPath, DateTime.Now);
+
+            lock (this.syncLock)
+            {
 
             //If file or folder is in any list, remove it
             if (IsPathInList(localRemovedFile.Path, this.RemovedFilesList))
@@ -994,17 +1014,23 @@ namespace Filestorage
                 this.RenamedFilesList = LocalSyncFolder.RemovePathFromList(localRemovedFile.Path, this.RenamedFilesList);
 
             this.RemovedFilesList.Add(localRemovedFile);
+            }
         }
 
         private void LocalFileSystemWatcherRenamed(object sender, System.IO.RenamedEventArgs e)
         {
-            // Renames made by RenameFileLocal and RenameFolderLocal set automaticRename first, so
-            // their own watcher events are not reported back as user renames.
+            // Renames made by RenameFileLocal and RenameFolderLocal set automaticRename and record
+            // the new path first, so their own watcher events are not reported back as user renames.
             if (this.automaticRename)
                 return;
 
             string oldPath = e.OldFullPath;
             string newPath = e.FullPath;
+
+            lock (this.syncLock)
+            {
+            if (this.automaticRenamePaths.Remove(newPath))
+                return;
 
             //If file is really in filesystem
             if (System.IO.File.Exists(newPath))
@@ -1054,6 +1080,7 @@ namespace Filestorage
                     this.renamedFoldersHashtable.Remove(oldPath);
                     this.renamedFoldersHashtable[newPath] = oldPath2;
                 }
+            }
             }
         }
 
