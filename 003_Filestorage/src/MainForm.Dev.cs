@@ -37,13 +37,18 @@ namespace Filestorage
                 catch (Exception)
                 {
                     // Failing to set up the dialog aborts before anything is created remotely.
+                    newFolderDataForm.Dispose();
                     return null;
                 }
 
                 if (newFolderDataForm.ShowDialog() == DialogResult.Cancel)
+                {
+                    newFolderDataForm.Dispose();
                     return null;
+                }
 
                 descriptionText = newFolderDataForm.GetDescriptionTextBoxText();
+                newFolderDataForm.Dispose();
             }
 
             var newFolder = FolderEntry.CreateFolder(folderId, folderLogin, Path.GetFileName(folderPath), descriptionText);
@@ -67,6 +72,8 @@ namespace Filestorage
                     if (currentDirQuotaEntry != null && currentDirQuotaEntry.UsedQuota + fileInfo.Length > currentDirQuotaEntry.MaxQuota)
                     {
                         MessageBox.Show(WebweaverResources.GetString("Filestorage.NotEnoughSpaceAvaiableForUpload.Text"), WebweaverResources.GetString("Filestorage.NotEnoughSpaceAvaiableForUpload.Title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        mainProgressBar.Visible = false;
+                        NewFolder.NoFileDescriptionEntering = false;
                         return newFolder;
                     }
 
@@ -82,11 +89,13 @@ namespace Filestorage
                     }
                 }
 
+                bool noFileDescriptionEntering = NewFolder.NoFileDescriptionEntering;
                 for (int index = 0; index < directoryNames.Length; index++)
                 {                    
                     // Each subfolder is created under the new folder and inherits its description.
                     // The recursive result is ignored.
                     FolderDragedIntoFileListView(directoryNames[index], newFolder.Description, newFolder.Id, folderLogin);
+                    NewFolder.NoFileDescriptionEntering = noFileDescriptionEntering;
                 }
                 
                 mainProgressBar.Visible = false;
