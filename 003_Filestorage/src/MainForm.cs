@@ -195,7 +195,7 @@ namespace Filestorage
       public MainForm()
       {
          // These fields are set before InitializeComponent so that they hold values even if the UI
-         // setup further down throws and the exception is swallowed by the outer catch.
+         // setup further down throws and the exception is caught by the outer catch.
          dragedFolder = string.Empty;
          IdOfCurrentShowedFolder = string.Empty;
          SelectedRootFolderLogin = string.Empty;
@@ -341,16 +341,18 @@ namespace Filestorage
                BackgroundImage = null;
                MainSplitContainer.BackgroundImage = null;
             }
-            // The focus handler is attached only after the controls and settings are in place, so
-            // it never sees a half-built form.
+         }
+         catch (Exception ex)
+         {
+            MessageBox.Show(ex.Message);
+         }
+         finally
+         {
+            // The focus handler and both extension lists are set here, so they are in place even
+            // if an earlier setup step throws.
             GotFocus += FileStorageFormGotFocus;
-            // Both extension lists are filled last. If an earlier step throws, the outer catch
-            // skips them and the lists stay empty or unset.
             SetRiskyFileExtensions();
             SetAlwaysAllowedFileExtensions();
-         }
-         catch (Exception)
-         {
          }
       }
 
