@@ -299,7 +299,7 @@ namespace Filestorage
 				string _DescriptionText2 = "";
 				for (int j = 0; j <= _DescriptionText.Length - 1; j++) {
 					char c = _DescriptionText[j];
-					if (!c.Equals('\n')) {
+					if (!c.Equals('\n') && !c.Equals('\r')) {
 						_DescriptionText2 = _DescriptionText2 + _DescriptionText[j];
 					}
 				}
