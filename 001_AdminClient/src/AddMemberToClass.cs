@@ -94,9 +94,11 @@ namespace AdminClient {
                     NewListViewItem = new ListViewItem(userRecord);
                     DialogResult = DialogResult.OK;
                 } else if (handledResult.GetParameterValueFromHashTable("result").ToString() == "RETRY") {
-                    // RETRY runs this whole handler again with the same input, including its final
-                    // Close.
-                    OKButtonClick(sender, e);
+                    // A RETRY answer keeps the dialog open, so that pressing OK again sends the
+                    // whole request again with the same input.
+                    Cursor.Current = Cursors.Default;
+                    DialogResult = DialogResult.None;
+                    return;
                 } else {
                     Cursor.Current = Cursors.Default;
                     MessageBox.Show(WebweaverErrorMessages.GetErrorMessage((string)handledResult.GetParameterValueFromHashTable("error")), WebweaverResources.GetString("Admin.ConnectionFailure.Title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -110,7 +112,7 @@ namespace AdminClient {
             }
 
             Cursor.Current = Cursors.Default;
-            // Reached on every path after the input checks, success or failure.
+            // Reached on every path after the input checks, success or failure, but not after RETRY.
             Close();
         }
 

@@ -152,8 +152,10 @@ namespace AdminClient
 						{
 							if(resultHashTable.GetParameterValueFromHashTable("result").Equals("RETRY"))
 							{
-								// das ganze nochmal
-								OKButtonClick(sender, e);
+								// dialog offen lassen, OK schickt das ganze nochmal
+								System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Arrow;
+								this.DialogResult = System.Windows.Forms.DialogResult.None;
+								return;
 							}
 							else
 							{									
@@ -184,7 +186,7 @@ namespace AdminClient
 
 		public bool IsEmail(string text)
 		{
-			string strReg = @"\w+([-+.]\w+)*@\w+([-.]\w+)*\.\w+([-.]\w+)*";
+			string strReg = @"^\w+([-+.]\w+)*@\w+([-.]\w+)*\.\w+([-.]\w+)*\z";
 			System.Text.RegularExpressions.Match BasicMatch = System.Text.RegularExpressions.Regex.Match(text, strReg);
 			return BasicMatch.Success ;
 		}
