@@ -152,6 +152,7 @@ namespace AdminClient {
                                 MessageBoxButtons.OK, MessageBoxIcon.Information);
 
                                 loginAlreadyThere = true;
+                                break;
                             }
                         }
 
