@@ -476,8 +476,8 @@ namespace AdminClient
                 loadUsersRequestXml[3] = MideTec.DataTypes.GetUsers(null, offset.ToString(), null, bMember);
                 WebServiceCaller loadClassesUsersCaller = new WebServiceCaller();
                 HandleWebWeaverWebServiceResponse loadAllClassesUserListResponse = new HandleWebWeaverWebServiceResponse((System.Collections.Hashtable)loadClassesUsersCaller.RequestFunctionFromWebServiceResultObject(loadUsersRequestXml));
-                // A true result marks the last page. Only in this case is the session id
-                // refreshed, because the following call depends on the id the service returns.
+                // A true result marks the last page. The session id is refreshed here and on
+                // RESUME, because the following call depends on the id the service returns.
                 if (loadAllClassesUserListResponse.GetParameterBoolFromHashTable("result") == true)
                 {
 
@@ -491,6 +491,7 @@ namespace AdminClient
                 else if (loadAllClassesUserListResponse.GetParameterValueFromHashTable("result").ToString() == "RESUME")
                 {
                     int newOffset = 0;
+                    PriveTix.ConfigurationClass.WebweaverConfiguration.sessionId = (string)loadAllClassesUserListResponse.GetParameterValueFromHashTable("session_id");
                     foreach (System.Collections.Hashtable loadClassesUsersResult in (System.Collections.ArrayList)loadAllClassesUserListResponse.GetParameterValueFromHashTable("users"))
                     {
                         groupOrClassUserList.Add((string)loadClassesUsersResult["login"]);
