@@ -132,6 +132,7 @@ namespace AdminClient
 					cForm.Add("FirstNameColumn",	FirstNameComboBox.SelectedIndex + 1);
 					cForm.Add("NameColumn",			NameComboBox.SelectedIndex + 1);
 					cForm.Add("CompleteColumn",		CompleteComboBox.SelectedIndex + 1);
+					Dictionary<string, int> previous = columnSettings.TeacherFileFormatDictionary;
 					columnSettings.TeacherFileFormatDictionary   = cForm;
 
 					if(columnSettings.SaveSettings())
@@ -141,6 +142,7 @@ namespace AdminClient
 					}
 					else
 					{
+						columnSettings.TeacherFileFormatDictionary = previous;
 						MessageBox.Show(	MideTec.WebweaverResources.GetString("Admin.LusdSynchronizeTeacherFileFormatForm.ErrorOnSaving.Text"), 
 											MideTec.WebweaverResources.GetString("Admin.LusdSynchronizeTeacherFileFormatForm.ErrorOnSaving.Title"), 
 											MessageBoxButtons.OK, 
