@@ -335,11 +335,11 @@ namespace AdminClient
 								for(int i=0; i<=(GroupUserList.Count-1); i++)
 								{
 									WebweaverUser RemoveUser = (WebweaverUser)GroupUserList[i];
-									// Matching is by prefix, so a stored login that begins with
-									// LoginName counts as a match.
-									if(RemoveUser.Login.StartsWith(LoginName))
+									// Only an exact login match is removed.
+									if(RemoveUser.Login.Equals(LoginName))
 									{
 										GroupUserList.RemoveAt(i);
+										i--;
 									}
 								}
 								
@@ -877,7 +877,7 @@ namespace AdminClient
 		
 		/// <summary>
 		/// Adds members from clipboard text, one login per line. Lines are split on '\n' only, so a
-		/// "\r" left by Windows line ends stays on the line until the Trim below.
+		/// "\r" left by Windows line ends stays on the line until the word split below.
 		/// </summary>
 		void InsertLoginNamesFromClipboardToolStripMenuItemClick(object sender, System.EventArgs e)
 		{
@@ -905,28 +905,24 @@ namespace AdminClient
 					for(int i2=0; i2<=(MainForm.WebweaverUserList.Count-1); i2++)
 					{
 						WebweaverUser User = (WebweaverUser)MainForm.WebweaverUserList[i2];
-						// A line is taken when it contains any known login anywhere in it, and
-						// skipped when it contains a current member's login. Containment, not
-						// equality, decides both tests, so a line can match by a longer login that
-						// includes a shorter one.
-						if(LoginStringArray[i].Contains(User.Login))
+						// A line is taken when one of its words equals a known login, so a line
+						// "Name (login)" counts as well, and skipped when that login is a current
+						// member. Each login is added only once.
+						if(Array.IndexOf(LoginStringArray[i].Split(new char[]{' ', '\t', '\r', '(', ')', ';', ','}), User.Login) >= 0)
 						{
 							//schon in der RaumUserList?
 							bool LoginFoundInLocalUserList = false;
 							for(int i3=0; i3<=(this.GroupUserList.Count-1); i3++)
 							{
 								WebweaverUser MemberUser = (WebweaverUser)this.GroupUserList[i3];
-								if(LoginStringArray[i].Contains(MemberUser.Login))
+								if(MemberUser.Login.Equals(User.Login))
 								{
 									LoginFoundInLocalUserList = true;
 								}
 							}
-							if(LoginFoundInLocalUserList.Equals(false))
+							if(LoginFoundInLocalUserList.Equals(false) && !NewMemberArrayList.Contains(User.Login))
 							{
-								// The trimmed line, not the matched login, is sent to the server.
-								// A line that matches several known logins is added once per
-								// match.
-								NewMemberArrayList.Add(LoginStringArray[i].Trim());
+								NewMemberArrayList.Add(User.Login);
 							}
 						}
 					}
@@ -982,10 +978,11 @@ namespace AdminClient
 										Items[1] = NewUser.Login;
 										Items[2] = NewUser.Role;
 										ListViewItem NewItem = new ListViewItem(Items);
-										// New rows go straight into the list view and not into
-										// AllItemsArrayList. They are not kept when the view is
+										// New rows go into the list view and into
+										// AllItemsArrayList, so they are kept when the view is
 										// rebuilt from that list.
 										MemberListView.Items.Add(NewItem);
+										AllItemsArrayList.Add(NewItem);
 										
 										GroupUserList.Add(NewUser);
 									}
@@ -1176,12 +1173,12 @@ namespace AdminClient
 					
 					try
 					{
-						// Written as UTF-8 with a byte order mark. Write errors in this branch are
-						// ignored without a message.
+						// Written as UTF-8 with a byte order mark. A write error shows a message.
 						File.WriteAllText(XmppMemberlistSaveFileDialog.FileName, Output.TrimEnd(new char[] { }), System.Text.Encoding.UTF8);
 					}
 					catch(Exception Ex)
 					{
+						MessageBox.Show(Resource.GetString("Admin.ShowGroupsForm.CannotWriteMemberListFile.Text"), Resource.GetString("Admin.ShowGroupsForm.CannotWriteMemberListFile.Title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
 					}
 				}
 				Cursor.Current = Cursors.Default;
