@@ -271,7 +271,8 @@ namespace AdminClient
 			}
 			
 			// The form is hidden, not closed, so the caller still holds the instance and its
-			// DialogResult. On a service error, DialogResult is set to Abort before this point.
+			// DialogResult. On a service error or an exception, DialogResult is set to Abort
+			// before this point.
 			this.Hide();
 		}
 		
@@ -384,9 +385,8 @@ namespace AdminClient
 						Cursor.Current = Cursors.Arrow;
 						string ErrorToken = (string)mydata.GetParameterValueFromHashTable("error");
 						MessageBox.Show(WebweaverErrorMessagesClass.GetErrorMessage(ErrorToken), myresources.GetString("Admin.ConnectionFailure.Title"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
-						// A service-reported error marks the dialog as Abort. A transport
-						// exception, caught below, only shows a message and leaves DialogResult
-						// unchanged.
+						// A service-reported error marks the dialog as Abort, and so does a
+						// transport exception caught below.
 						this.DialogResult = DialogResult.Abort;
 					}
 				}
@@ -395,6 +395,7 @@ namespace AdminClient
 			{
 				// Zeige normalen Cursor
 				Cursor.Current = Cursors.Arrow;
+				this.DialogResult = DialogResult.Abort;
 				MessageBox.Show(myresources.GetString("Admin.ConnectionFailure.Text"), myresources.GetString("Admin.ConnectionFailure.Title"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
 			}
 			
@@ -505,6 +506,7 @@ namespace AdminClient
 			{
 				// Zeige normalen Cursor
 				Cursor.Current = Cursors.Arrow;
+				this.DialogResult = DialogResult.Abort;
 				MessageBox.Show(myresources.GetString("Admin.ConnectionFailure.Text"), myresources.GetString("Admin.ConnectionFailure.Title"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
 			}
 			
@@ -644,6 +646,7 @@ namespace AdminClient
 			{
 				// Zeige normalen Cursor
 				Cursor.Current = Cursors.Arrow;
+				this.DialogResult = DialogResult.Abort;
 				MessageBox.Show(myresources.GetString("Admin.ConnectionFailure.Text"), myresources.GetString("Admin.ConnectionFailure.Title"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
 			}
 			
