@@ -51,11 +51,11 @@ namespace MideTec
 		}
 
 		/// <summary>
-		/// true when the text holds an e-mail address (pattern of the old import dialog).
+		/// true when the whole text is an e-mail address (pattern of the old import dialog).
 		/// </summary>
 		public static bool IsEmail(string text)
 		{
-			return Regex.Match(text, @"\w+([-+.]\w+)*@\w+([-.]\w+)*\.\w+([-.]\w+)*").Success;
+			return Regex.Match(text, @"^\w+([-+.]\w+)*@\w+([-.]\w+)*\.\w+([-.]\w+)*\z").Success;
 		}
 
 		/// <summary>
