@@ -43,7 +43,10 @@ namespace Filestorage
 			// affect this request.
 			downloadInformation.MemberRightsInFilestorage = MainForm.MemberRightsInSelectedFolderLogin;
 			
-			DownloadThread.UnhandledDownloads.Enqueue(downloadInformation);
+			lock(DownloadThread.unhandledDownloads)
+			{
+				DownloadThread.UnhandledDownloads.Enqueue(downloadInformation);
+			}
 			
 			// Each constructor only enqueues a request. A worker thread is started only if none is
 			// running, otherwise the running one will pick this request up.
@@ -72,7 +75,10 @@ namespace Filestorage
 			downloadInformation.DragFile = true;
 			downloadInformation.MemberRightsInFilestorage = MainForm.MemberRightsInSelectedFolderLogin;
 			
-			DownloadThread.UnhandledDownloads.Enqueue(downloadInformation);
+			lock(DownloadThread.unhandledDownloads)
+			{
+				DownloadThread.UnhandledDownloads.Enqueue(downloadInformation);
+			}
 			
 			if(DownloadThread.downloadThread != null)
 			{
@@ -102,7 +108,10 @@ namespace Filestorage
 			downloadInformation.PartSize = partSize;
 			downloadInformation.MemberRightsInFilestorage = MainForm.MemberRightsInSelectedFolderLogin;
 			
-			DownloadThread.UnhandledDownloads.Enqueue(downloadInformation);
+			lock(DownloadThread.unhandledDownloads)
+			{
+				DownloadThread.UnhandledDownloads.Enqueue(downloadInformation);
+			}
 			
 			if(DownloadThread.downloadThread != null)
 			{
@@ -129,7 +138,10 @@ namespace Filestorage
 			downloadInformation.OpenFile = openFile;
 			downloadInformation.MemberRightsInFilestorage = MainForm.MemberRightsInSelectedFolderLogin;
 			
-			DownloadThread.UnhandledDownloads.Enqueue(downloadInformation);
+			lock(DownloadThread.unhandledDownloads)
+			{
+				DownloadThread.UnhandledDownloads.Enqueue(downloadInformation);
+			}
 			
 			if(DownloadThread.downloadThread != null)
 			{
@@ -157,7 +169,11 @@ namespace Filestorage
 				DownloadThread.IsDownloading = true;
 				
 				try {
-					DownloadInformation singleDownload = DownloadThread.unhandledDownloads.Dequeue();
+					DownloadInformation singleDownload;
+					lock(DownloadThread.unhandledDownloads)
+					{
+						singleDownload = DownloadThread.unhandledDownloads.Dequeue();
+					}
 					
 					if(!singleDownload.OpenFile && !singleDownload.DragFile)
 					{
@@ -178,10 +194,10 @@ namespace Filestorage
 							fileDrag = true;
 							for (int i = 0; i < singleDownload.FileIdList.Count; i++) {
 								
-								Plugin.PluginClass.GetFileStorageForm().GetMainProgressBar().Value = 0;
-								Plugin.PluginClass.GetFileStorageForm().GetMainProgressBar().Maximum = 1;
+								Plugin.PluginClass.SetFileStorageFormMainProgressBarValue(0);
+								Plugin.PluginClass.GetFileStorageForm().SetMaximumMainProgressBar(1);
 								
-								this.DownloadAndSaveFilesPartial(singleDownload.Login, singleDownload.FileIdList, Path.GetDirectoryName(singleDownload.LocalPathListForDragFiles[i]));
+								this.DownloadAndSaveFilesPartial(singleDownload.Login, new List<string> { singleDownload.FileIdList[i] }, Path.GetDirectoryName(singleDownload.LocalPathListForDragFiles[i]));
 							}
 							
 							fileDrag = false;
@@ -194,9 +210,20 @@ namespace Filestorage
 				}
 			}
 			
-			// Clearing the thread reference lets the next constructor start a fresh worker.
+			// Clearing the thread reference lets the next constructor start a fresh worker; a
+			// request queued after the loop ended gets a fresh worker here.
 			DownloadThread.IsDownloading = false;
-			DownloadThread.downloadThread = null;
+			lock(DownloadThread.unhandledDownloads)
+			{
+				if(DownloadThread.unhandledDownloads.Count > 0)
+				{
+					DownloadThread.downloadThread = new Thread(HandleDownloads);
+					DownloadThread.downloadThread.Start();
+				}else
+				{
+					DownloadThread.downloadThread = null;
+				}
+			}
 		}
 		
 		private void DownloadAndSaveFilesPartial(string login, List<string> fileIdList, string localPath)
@@ -434,9 +461,10 @@ namespace Filestorage
 					
 					try {
 						Directory.CreateDirectory(localDirectory);
-						FileStream objFilestream = new FileStream(completePath, FileMode.Create);
-						objFilestream.Write(fileSizeAndData, 0, fileSizeAndData.Length);
-						objFilestream.Close();
+						using(FileStream objFilestream = new FileStream(completePath, FileMode.Create))
+						{
+							objFilestream.Write(fileSizeAndData, 0, fileSizeAndData.Length);
+						}
 
 						Plugin.PluginClass.GetFileStorageForm().GetMainProgressBar().Value = Plugin.PluginClass.GetFileStorageForm().GetMainProgressBar().Maximum;
 						
