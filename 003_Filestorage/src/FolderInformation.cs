@@ -559,6 +559,7 @@ namespace Filestorage
 					}
 				}
 			}
+			folderNotification.Dispose();
 		}
 	}
 }

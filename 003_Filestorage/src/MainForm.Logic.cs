@@ -1004,6 +1004,7 @@ namespace Filestorage
                 FileInformation fileInformation = new FileInformation();
                 fileInformation.SetForm(fileEntries[0].Id);
                 fileInformation.ShowDialog();
+                fileInformation.Dispose();
             }
         }
 
