@@ -43,7 +43,10 @@ namespace Panel
 			// affect this request.
 			downloadInformation.MemberRightsInFilestorage = MainForm.MemberRightsInSelectedFolderLogin;
 			
-			DownloadThread.UnhandledDownloads.Enqueue(downloadInformation);
+			lock(DownloadThread.unhandledDownloads)
+			{
+				DownloadThread.UnhandledDownloads.Enqueue(downloadInformation);
+			}
 			
 			// Each constructor only enqueues a request. A worker thread is started only if none is
 			// running, otherwise the running one will pick this request up.
@@ -72,7 +75,10 @@ namespace Panel
 			downloadInformation.DragFile = true;
 			downloadInformation.MemberRightsInFilestorage = MainForm.MemberRightsInSelectedFolderLogin;
 			
-			DownloadThread.UnhandledDownloads.Enqueue(downloadInformation);
+			lock(DownloadThread.unhandledDownloads)
+			{
+				DownloadThread.UnhandledDownloads.Enqueue(downloadInformation);
+			}
 			
 			if(DownloadThread.SingleDownloadThread != null)
 			{
@@ -102,7 +108,10 @@ namespace Panel
 			downloadInformation.PartSize = partSize;
 			downloadInformation.MemberRightsInFilestorage = MainForm.MemberRightsInSelectedFolderLogin;
 			
-			DownloadThread.UnhandledDownloads.Enqueue(downloadInformation);
+			lock(DownloadThread.unhandledDownloads)
+			{
+				DownloadThread.UnhandledDownloads.Enqueue(downloadInformation);
+			}
 			
 			if(DownloadThread.SingleDownloadThread != null)
 			{
@@ -129,7 +138,10 @@ namespace Panel
 			downloadInformation.OpenFile = openFile;
 			downloadInformation.MemberRightsInFilestorage = MainForm.MemberRightsInSelectedFolderLogin;
 			
-			DownloadThread.UnhandledDownloads.Enqueue(downloadInformation);
+			lock(DownloadThread.unhandledDownloads)
+			{
+				DownloadThread.UnhandledDownloads.Enqueue(downloadInformation);
+			}
 			
 			if(DownloadThread.SingleDownloadThread != null)
 			{
@@ -157,7 +169,11 @@ namespace Panel
 				DownloadThread.IsDownloading = true;
 				
 				try {
-					DownloadInformation singleDownload = DownloadThread.unhandledDownloads.Dequeue();
+					DownloadInformation singleDownload;
+					lock(DownloadThread.unhandledDownloads)
+					{
+						singleDownload = DownloadThread.unhandledDownloads.Dequeue();
+					}
 					
 					if(!singleDownload.OpenFile && !singleDownload.DragFile)
 					{
@@ -181,7 +197,7 @@ namespace Panel
 								Plugin.PluginClass.PanelForm.GetMainProgressBar().Value = 0;
 								Plugin.PluginClass.PanelForm.GetMainProgressBar().Maximum = 1;
 								
-								this.DownloadAndSaveFilesPartial(singleDownload.Login, singleDownload.FileIdList, Path.GetDirectoryName(singleDownload.LocalPathListForDragFiles[i]));
+								this.DownloadAndSaveFilesPartial(singleDownload.Login, new List<string> { singleDownload.FileIdList[i] }, Path.GetDirectoryName(singleDownload.LocalPathListForDragFiles[i]));
 							}
 							
 							fileDrag = false;
@@ -194,9 +210,20 @@ namespace Panel
 				}
 			}
 			
-			// Clearing the thread reference lets the next constructor start a fresh worker.
+			// Clearing the thread reference lets the next constructor start a fresh worker; a
+			// request queued after the loop ended gets a fresh worker here.
 			DownloadThread.IsDownloading = false;
-			DownloadThread.SingleDownloadThread = null;
+			lock(DownloadThread.unhandledDownloads)
+			{
+				if(DownloadThread.unhandledDownloads.Count > 0)
+				{
+					DownloadThread.SingleDownloadThread = new Thread(HandleDownloads);
+					DownloadThread.SingleDownloadThread.Start();
+				}else
+				{
+					DownloadThread.SingleDownloadThread = null;
+				}
+			}
 		}
 		
 		private void DownloadAndSaveFilesPartial(string login, List<string> fileIdList, string localPath)
@@ -488,9 +515,10 @@ namespace Panel
 					
 					try {
 						Directory.CreateDirectory(localDirectory);
-						FileStream objFilestream = new FileStream(completePath, FileMode.Create);
-						objFilestream.Write(fileSizeAndData, 0, fileSizeAndData.Length);
-						objFilestream.Close();
+						using(FileStream objFilestream = new FileStream(completePath, FileMode.Create))
+						{
+							objFilestream.Write(fileSizeAndData, 0, fileSizeAndData.Length);
+						}
 
 						Plugin.PluginClass.PanelForm.GetMainProgressBar().Value = Plugin.PluginClass.PanelForm.GetMainProgressBar().Maximum;
 						
