@@ -168,6 +168,8 @@ namespace Panel
 							if(entry.LocalFilePath == fileObject.FilePath) MainForm.SynchronizeFileList.RemoveAt(i);
 						}
 					}
+					MainForm.FileCheckList.Remove(fileObject);
+					fileObject.FileTimer.Dispose();
 					fileObject = null;
 			    	return;
 				}
