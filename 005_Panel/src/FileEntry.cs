@@ -1346,7 +1346,7 @@ namespace Panel
                             PluginClass.PanelForm.FileInformation.RemoveFromFileStructure(FileIdArrayList[i].ToString(), Login);
                         }
 
-                        FileIdArrayList.RemoveRange(SuccessfulFiles - 1, FileIdArrayList.Count - SuccessfulFiles);
+                        FileIdArrayList.RemoveRange(0, SuccessfulFiles);
 
                         return FileEntry.DeleteFiles(FileIdArrayList, Login);
                     }
@@ -2150,7 +2150,7 @@ namespace Panel
                         string Session_ID = (string)ResponseHandler.GetParameterValueFromHashTable("session_id");
                         Webweaver.MainForm.WebweaverConfiguration.SessionId = Session_ID;
                         int SuccessfulFiles = ResponseHandler.GetNumberOfOKCalledFunctions() - 3;
-                        SessionFileIdArrayList.RemoveRange(SuccessfulFiles - 1, SessionFileIdArrayList.Count - SuccessfulFiles);
+                        SessionFileIdArrayList.RemoveRange(0, SuccessfulFiles);
 
                         return FileEntry.DeleteSessionFiles(SessionFileIdArrayList);
                     }
