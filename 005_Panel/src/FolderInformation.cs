@@ -255,7 +255,7 @@ namespace Panel
 
 					for(int i=0; i<=FolderDescription.Length-1; i=i+1) {
 					
-						if(FolderDescription[i].Equals(10)) {
+						if(FolderDescription[i].Equals('\n') || FolderDescription[i].Equals('\r')) {
 						}
 						else {
 							CorrectFolderDescription += FolderDescription[i].ToString();
