@@ -64,7 +64,7 @@ namespace AdminClient.Tests
 		}
 	}
 
-	public class AdminClientTests : IClassFixture<LoggedInServer>, IDisposable
+	public partial class AdminClientTests : IClassFixture<LoggedInServer>, IDisposable
 	{
 		private const string School = "school@example.org";
 
@@ -629,7 +629,7 @@ namespace AdminClient.Tests
 	/// The member window of a group or class (ShowClassesOrGroups, from the main window's Members - Member list) on a
 	/// server of its own: chess club (Anna moderator, Lisa) and class 5a (Thomas moderator, Lisa, Max).
 	/// </summary>
-	public class GroupMemberWindowTests : IClassFixture<LoggedInServer>, IDisposable
+	public partial class GroupMemberWindowTests : IClassFixture<LoggedInServer>, IDisposable
 	{
 		private readonly LoggedInServer server;
 		private Action<Form> answer = form => form.Close();
@@ -842,7 +842,7 @@ namespace AdminClient.Tests
 	}
 
 	/// <summary>Job 16 on a server of its own: the school files add, move and drop pupils.</summary>
-	public class SchoolFileSyncTests : IClassFixture<LoggedInServer>
+	public partial class SchoolFileSyncTests : IClassFixture<LoggedInServer>
 	{
 		private readonly LoggedInServer server;
 
