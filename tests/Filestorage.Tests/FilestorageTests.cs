@@ -39,7 +39,7 @@ namespace Filestorage.Tests
 		}
 	}
 
-	public class FilestorageTests : IClassFixture<ServerFixture>, IDisposable
+	public partial class FilestorageTests : IClassFixture<ServerFixture>, IDisposable
 	{
 		private readonly ServerFixture fixture;
 		private readonly PluginClass plugin = new PluginClass();
