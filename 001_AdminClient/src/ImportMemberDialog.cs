@@ -3526,18 +3526,7 @@ namespace AdminClient
 
                         if (this.externalMailAddressUse)
                         {
-                            List<WebweaverUser> sendingMailUser = new List<WebweaverUser>();
-                            foreach (WebweaverUser batchUser in webweaverUserList)
-                            {
-                                if (addedUser.Contains(batchUser.Login))
-                                {
-                                    sendingMailUser.Add(batchUser);
-                                }
-                            }
-                            if (sendingMailUser.Count > 0)
-                            {
-                                this.SendUserCreationMailToExternalMailAddresses(sendingMailUser);
-                            }
+                            this.SendUserCreationMailToAddedUsers(webweaverUserList, addedUser);
                         }
 
                         int realCalledCallNumber = handler.GetNumberOfOKCalledFunctions() - 3;
@@ -3603,18 +3592,7 @@ namespace AdminClient
 
                         if (this.externalMailAddressUse)
                         {
-                            List<WebweaverUser> sendingMailUser = new List<WebweaverUser>();
-                            foreach (WebweaverUser batchUser in webweaverUserList)
-                            {
-                                if (addedUser.Contains(batchUser.Login))
-                                {
-                                    sendingMailUser.Add(batchUser);
-                                }
-                            }
-                            if (sendingMailUser.Count > 0)
-                            {
-                                this.SendUserCreationMailToExternalMailAddresses(sendingMailUser);
-                            }
+                            this.SendUserCreationMailToAddedUsers(webweaverUserList, addedUser);
                         }
 
                         int realCalledCallNumber = handler.GetNumberOfOKCalledFunctions() - 3;
@@ -3663,6 +3641,19 @@ namespace AdminClient
         {
             double number;
             return double.TryParse(Convert.ToString(expression), NumberStyles.Any, NumberFormatInfo.InvariantInfo, out number);
+        }
+
+        /// <summary>
+        /// Sends the creation mail to the members of the batch whose logins the server returned,
+        /// matched by login; nothing is sent when it returned none.
+        /// </summary>
+        private void SendUserCreationMailToAddedUsers(List<WebweaverUser> webweaverUserList, List<string> addedUser)
+        {
+            List<WebweaverUser> sendingMailUser = webweaverUserList.FindAll(batchUser => addedUser.Contains(batchUser.Login));
+            if (sendingMailUser.Count > 0)
+            {
+                this.SendUserCreationMailToExternalMailAddresses(sendingMailUser);
+            }
         }
 
         /// <summary>
