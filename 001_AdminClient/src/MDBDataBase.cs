@@ -78,14 +78,7 @@ namespace AdminClient
                             {
                                 // Empty values are kept as blanks, so a value's position always
                                 // maps to its column.
-                                if (!string.IsNullOrEmpty(odbcReader[Index].ToString()))
-                                {
-                                    row.Add(odbcReader[Index].ToString());
-                                }
-                                else
-                                {
-                                    row.Add(string.Empty);
-                                }
+                                row.Add(odbcReader[Index].ToString());
                             }
                             preview.Add(row);
                         }

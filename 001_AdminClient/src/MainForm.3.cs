@@ -298,7 +298,6 @@ namespace AdminClient
                             else
                             {
                                 selectODBCTable.Dispose();
-                                dbCon.Close();
                                 return;
                             }
                             // Repaints the main form after the modal dialogs close, before the table
@@ -355,7 +354,6 @@ namespace AdminClient
                         else
                         {
                             selectODBCTable.Dispose();
-                            dbCon.Close();
                             return;
                         }
                         this.Refresh();
@@ -399,7 +397,6 @@ namespace AdminClient
                         else
                         {
                             selectODBCTable.Dispose();
-                            dbCon.Close();
                             return;
                         }
                         this.Refresh();
