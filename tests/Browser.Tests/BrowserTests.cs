@@ -18,7 +18,7 @@ using Xunit;
 
 namespace Browser.Tests
 {
-	public class BrowserTests : IDisposable
+	public partial class BrowserTests : IDisposable
 	{
 		private readonly string folder = Path.Combine(Path.GetTempPath(), "browsertest-" + Guid.NewGuid().ToString("N"));
 		private readonly string urlFile;
