@@ -406,8 +406,9 @@ namespace Plugin
             //set name of plugin in the user selected language
             nameOfPlugin = WebweaverResources.GetString("FileStorage.PluginName.Text");
 
-            // Any exception ends InitPlugin at that point. Option controls not yet created stay
-            // null, and ShowPluginSettings and SaveSettings then fail on them.
+            // An exception while building the option controls ends InitPlugin at that point.
+            // Option controls not yet created stay null, and ShowPluginSettings and SaveSettings
+            // then fail on them.
             try
             {
             	// This is the same icon selection as in the constructor; both must change
@@ -453,7 +454,11 @@ namespace Plugin
                         }
                     }
             	}
-            	
+            }
+            catch (Exception) { }
+
+            try
+            {
                 //Options Dialog Window
                 ModuleActivatedCheckBox = new CheckBox();
                 ModuleActivatedCheckBox.FlatStyle = FlatStyle.System;
@@ -513,14 +518,13 @@ namespace Plugin
                 NumberOfKeepedOldVersionsComboBox.Items.Add(WebweaverResources.GetString("Filestorage.NumberOfKeptOldVersionsComboBox.KeepNoVersions.Text"));
                 // The item index equals the number of versions kept. Index 0 keeps none, 1 to 10
                 // keep that many, and index 11 keeps all, which is stored as -1. A stored value
-                // outside -1..11 makes SelectedIndex throw, and the outer catch then leaves the
-                // rest of InitPlugin undone.
+                // outside -1..11 also selects keep all.
                 for (int i=1; i<=10; i++)
                 {
                     NumberOfKeepedOldVersionsComboBox.Items.Add(i.ToString());
                 }
                 NumberOfKeepedOldVersionsComboBox.Items.Add(WebweaverResources.GetString("Filestorage.NumberOfKeptOldVersionsComboBox.KeepAllVersions.Text"));
-                if (WebweaverConfigurationClass.NumberOfKeepedOldVersions != -1)
+                if (WebweaverConfigurationClass.NumberOfKeepedOldVersions >= 0 && WebweaverConfigurationClass.NumberOfKeepedOldVersions < NumberOfKeepedOldVersionsComboBox.Items.Count)
                 {
                     NumberOfKeepedOldVersionsComboBox.SelectedIndex = WebweaverConfigurationClass.NumberOfKeepedOldVersions;
                 }
@@ -1004,10 +1008,13 @@ namespace Plugin
 				OwnTempPath = PluginClass.TempPath;
 				SynchronizeOwnFilestorageTempPath = SynchronizeFilesCheckBox.Checked;
 			}
+			else
+				OwnTempPath = OwnTempPathTextBox.Text;
 			
+			XmlTextWriter xmlStream = null;
 			try
 			{
-				XmlTextWriter xmlStream = new XmlTextWriter(WebweaverConfigurationClass.ConfigFileStorePath+"filestorage_module.xml",Encoding.UTF8);
+				xmlStream = new XmlTextWriter(WebweaverConfigurationClass.ConfigFileStorePath+"filestorage_module.xml",Encoding.UTF8);
 	
 				xmlStream.Formatting = Formatting.None;
 				xmlStream.WriteStartElement("WebweaverModuleSettings");
@@ -1056,9 +1063,8 @@ namespace Plugin
 				xmlStream.WriteEndElement();
 				xmlStream.WriteString(Environment.NewLine);
 				
-				// The own folder is written from the text box, and SaveSettings leaves OwnTempPath
-				// unchanged in this case. The new folder reaches OwnTempPath only when
-				// ReadSettings loads this file, as StartPlugin does.
+				// The own folder is written from the text box, which SaveSettings has also copied
+				// to OwnTempPath above.
 				if (!UseStandardTempPath)
 				{
 					xmlStream.WriteStartElement("OwnTempPath");
@@ -1140,6 +1146,11 @@ namespace Plugin
             catch (Exception)
             {
             }
+            finally
+            {
+                if (xmlStream != null)
+                    xmlStream.Close();
+            }
 		}
 		
 		/// <summary>Read the filestoragePlugin specific settings from
@@ -1147,11 +1158,12 @@ namespace Plugin
 		public static void ReadSettings()
 		{
 			//try reading the settings
+			XmlTextReader xmlStream = null;
 			try
 			{
 				// A missing or unreadable file lands in the catch. The window defaults are set
 				// there only on MacOS; on other systems the current values stand.
-				XmlTextReader xmlStream = new XmlTextReader(WebweaverConfigurationClass.ConfigFileStorePath+"filestorage_module.xml");
+				xmlStream = new XmlTextReader(WebweaverConfigurationClass.ConfigFileStorePath+"filestorage_module.xml");
 				// A null resolver keeps the reader from fetching any external DTD or entity the
 				// file refers to.
 				xmlStream.XmlResolver = null;
@@ -1279,6 +1291,11 @@ namespace Plugin
                     YSize = 600;
                     AlwaysEnterFileDescriptionBeforeUpload = false;
                 }
+			}
+			finally
+			{
+				if (xmlStream != null)
+					xmlStream.Close();
 			}
 		}
 
