@@ -76,6 +76,19 @@ namespace Filestorage
                 foreach (NotificationUser loginName in rootNotification.NotificationList)
                 {
                     NotifcationLoginsListBox.Items.Add(loginName);
+
+                    if (loginName.Login == WebweaverConfiguration.username)
+                    {
+                        NotificationForMeAtUploadCheckBox.Checked = true;
+                    }
+                }
+
+                // The reply keeps the own notification apart from the listed logins; the flag
+                // keeps the handler from asking the server again.
+                if (rootNotification.UploadNotificationForMe && !NotificationForMeAtUploadCheckBox.Checked)
+                {
+                    checkBoxCheckDone = true;
+                    NotificationForMeAtUploadCheckBox.Checked = true;
                 }
             }
 
