@@ -23,6 +23,15 @@ namespace Filestorage
         /// queue grows as needed.
         /// </summary>
         static Queue<UploadInformation> unhandledUploads = new Queue<UploadInformation>(10);
+        private static readonly object uploadLock = new object();
+
+        private static bool HasPendingUploads()
+        {
+            lock (uploadLock)
+            {
+                return UnhandledUploads.Count > 0;
+            }
+        }
         delegate void HandleLocalSavingAfterErrorDelegate(string LocalFilePath);
 
         private void HandleLocalSavingAfterError(string LocalFilePath)
@@ -56,7 +65,15 @@ namespace Filestorage
             // Only one worker runs at a time. A new upload is just queued when the thread already
             // exists; the running loop picks it up because it rechecks the queue count before each
             // file.
-            if (SingleUploadThread == null)
+            // The progress bar is shown outside the lock: from a worker thread (FileChangeCheck) it
+            // waits for the UI thread, which may itself be waiting for the lock here.
+            Thread worker = null;
+            lock (uploadLock)
+            {
+                if (SingleUploadThread == null)
+                    worker = SingleUploadThread = new Thread(new ThreadStart(HandleUpload));
+            }
+            if (worker != null)
             {
                 try
                 {
@@ -66,14 +83,13 @@ namespace Filestorage
                     }
                 }
                 catch (Exception) { }
-                SingleUploadThread = new Thread(new ThreadStart(HandleUpload));
-                SingleUploadThread.Start();
+                worker.Start();
             }
         }
 
         private void HandleUpload()
         {
-            while (UnhandledUploads.Count > 0)
+            while (HasPendingUploads())
             {
                 // Downloads have priority: the loop polls every 250 ms and only dequeues the next
                 // upload once no download is running, so an upload can wait indefinitely behind a
@@ -84,7 +100,11 @@ namespace Filestorage
                 }
                 IsUploading = true;
 
-                UploadInformation uploadInfo = UnhandledUploads.Dequeue();
+                UploadInformation uploadInfo;
+                lock (uploadLock)
+                {
+                    uploadInfo = UnhandledUploads.Dequeue();
+                }
 
                 // The attempt counter is static on FileEntry, so it is reset before every file to
                 // keep one failed file from using up the attempts of the next one.
@@ -136,9 +156,12 @@ namespace Filestorage
             // otherwise the download progress display would be cleared.
             if (DownloadThread.UnhandledDownloads.Count == 0 && WebweaverConfigurationClass.osVersion != "MacOS")
             {
-                PluginClass.GetFileStorageForm().MainProgressBarVisible(false);
-                PluginClass.SetFileStorageFormMainProgressBarValue(0);
-                PluginClass.GetFileStorageForm().MainStatusStripItems()[0].Text = WebweaverResources.GetString("Filestorage.Ready.Text");
+                PluginClass.GetFileStorageForm().Invoke(new MethodInvoker(delegate
+                {
+                    PluginClass.GetFileStorageForm().MainProgressBarVisible(false);
+                    PluginClass.SetFileStorageFormMainProgressBarValue(0);
+                    PluginClass.GetFileStorageForm().MainStatusStripItems()[0].Text = WebweaverResources.GetString("Filestorage.Ready.Text");
+                }));
             }
             // Resetting this flag ends the upload session, so the description prompt appears again
             // for the next batch.
@@ -146,7 +169,16 @@ namespace Filestorage
             IsUploading = false;
             // Cleared last so that the next constructor call starts a fresh worker once this loop
             // has emptied the queue.
-            SingleUploadThread = null;
+            lock (uploadLock)
+            {
+                if (UnhandledUploads.Count > 0)
+                {
+                    SingleUploadThread = new Thread(new ThreadStart(HandleUpload));
+                    SingleUploadThread.Start();
+                }
+                else
+                    SingleUploadThread = null;
+            }
         }
 
         private static void InitUploadInformation(string fileName, string login, string folderId, string description, bool isAutomaticUpload, int numberOfVersionsForDeletionAfterUpload)
@@ -160,7 +192,10 @@ namespace Filestorage
                 uploadInfo.Description = description;
             uploadInfo.IsAutomaticUpload = isAutomaticUpload;
             uploadInfo.DeleteOlderVersions = numberOfVersionsForDeletionAfterUpload;
-            UnhandledUploads.Enqueue(uploadInfo);
+            lock (uploadLock)
+            {
+                UnhandledUploads.Enqueue(uploadInfo);
+            }
         }
     }
 }
