@@ -18,10 +18,19 @@ namespace Filestorage
         public static bool IsUploading = false;
         public static System.Threading.Thread UploadThread = null;
         /// <summary>
-        /// Shared across threads without a lock; the constructors enqueue while HandleUpload
+        /// Shared across threads under UploadLock; the constructors enqueue while HandleUpload
         /// dequeues.
         /// </summary>
         public static Queue<UploadInformationClass> UnhandledUploads = new Queue<UploadInformationClass>(10);
+        private static readonly object UploadLock = new object();
+
+        private static int QueuedUploadCount()
+        {
+            lock (UploadLock)
+            {
+                return UnhandledUploads.Count;
+            }
+        }
 
         /// <summary>
         /// Each constructor only queues its entry; a thread starts only when none is running,
@@ -33,16 +42,19 @@ namespace Filestorage
             class2.FileName = FileName;
             class2.Login = Login;
             class2.FolderId = FolderId;
-            UnhandledUploads.Enqueue(class2);
-            if (UploadThread == null)
+            lock (UploadLock)
             {
-                // The progress bar is never shown on MacOS.
-                if (!Webweaver.MainForm.WebweaverConfiguration.OSVersion.Equals("MacOS"))
+                UnhandledUploads.Enqueue(class2);
+                if (UploadThread == null)
                 {
-                    PluginClass.FileStorageForm.MainProgressBar.Visible = true;
+                    // The progress bar is never shown on MacOS.
+                    if (!Webweaver.MainForm.WebweaverConfiguration.OSVersion.Equals("MacOS"))
+                    {
+                        PluginClass.FileStorageForm.MainProgressBar.Visible = true;
+                    }
+                    UploadThread = new System.Threading.Thread(new System.Threading.ThreadStart(this.HandleUpload));
+                    UploadThread.Start();
                 }
-                UploadThread = new System.Threading.Thread(new System.Threading.ThreadStart(this.HandleUpload));
-                UploadThread.Start();
             }
         }
 
@@ -53,15 +65,18 @@ namespace Filestorage
             class2.Login = Login;
             class2.FolderId = FolderId;
             class2.Description = Description;
-            UnhandledUploads.Enqueue(class2);
-            if (UploadThread == null)
+            lock (UploadLock)
             {
-                if (!Webweaver.MainForm.WebweaverConfiguration.OSVersion.Equals("MacOS"))
+                UnhandledUploads.Enqueue(class2);
+                if (UploadThread == null)
                 {
-                    PluginClass.FileStorageForm.MainProgressBar.Visible = true;
+                    if (!Webweaver.MainForm.WebweaverConfiguration.OSVersion.Equals("MacOS"))
+                    {
+                        PluginClass.FileStorageForm.MainProgressBar.Visible = true;
+                    }
+                    UploadThread = new System.Threading.Thread(new System.Threading.ThreadStart(this.HandleUpload));
+                    UploadThread.Start();
                 }
-                UploadThread = new System.Threading.Thread(new System.Threading.ThreadStart(this.HandleUpload));
-                UploadThread.Start();
             }
         }
 
@@ -77,15 +92,18 @@ namespace Filestorage
             class2.FolderId = FolderId;
             class2.Description = Description;
             class2.DeleteOlderVersions = NumberOfVersionsForDeletionAfterUpload;
-            UnhandledUploads.Enqueue(class2);
-            if (UploadThread == null)
+            lock (UploadLock)
             {
-                if (!Webweaver.MainForm.WebweaverConfiguration.OSVersion.Equals("MacOS"))
+                UnhandledUploads.Enqueue(class2);
+                if (UploadThread == null)
                 {
-                    PluginClass.FileStorageForm.MainProgressBar.Visible = true;
+                    if (!Webweaver.MainForm.WebweaverConfiguration.OSVersion.Equals("MacOS"))
+                    {
+                        PluginClass.FileStorageForm.MainProgressBar.Visible = true;
+                    }
+                    UploadThread = new System.Threading.Thread(new System.Threading.ThreadStart(this.HandleUpload));
+                    UploadThread.Start();
                 }
-                UploadThread = new System.Threading.Thread(new System.Threading.ThreadStart(this.HandleUpload));
-                UploadThread.Start();
             }
         }
 
@@ -95,7 +113,7 @@ namespace Filestorage
         /// </summary>
         private void HandleUpload()
         {
-            while (UnhandledUploads.Count > 0)
+            while (QueuedUploadCount() > 0)
             {
                 // Uploads wait for any running download, polling every 10 ms.
                 while (DownloadThreadClass.IsDownloading)
@@ -103,7 +121,11 @@ namespace Filestorage
                     System.Threading.Thread.Sleep(10);
                 }
                 IsUploading = true;
-                UploadInformationClass class2 = UnhandledUploads.Dequeue();
+                UploadInformationClass class2;
+                lock (UploadLock)
+                {
+                    class2 = UnhandledUploads.Dequeue();
+                }
                 // A null result means the upload failed; the list is still refreshed below.
                 FileEntryClass class3 = FileEntryClass.UploadFileSessionFiles(class2.FileName, class2.FolderId, class2.Login, PluginClass.UploadPartSize);
                 if (class3 != null)
@@ -151,8 +173,20 @@ namespace Filestorage
             // description session.
             EnterDescriptionForm.EnterNoFurtherDescriptionsthisUploadSession = false;
             IsUploading = false;
-            // Cleared last so a new constructor call starts a fresh thread.
-            UploadThread = null;
+            // Cleared last so a new constructor call starts a fresh thread; entries queued
+            // meanwhile get a new thread here.
+            lock (UploadLock)
+            {
+                if (UnhandledUploads.Count > 0)
+                {
+                    UploadThread = new System.Threading.Thread(new System.Threading.ThreadStart(this.HandleUpload));
+                    UploadThread.Start();
+                }
+                else
+                {
+                    UploadThread = null;
+                }
+            }
         }
     }
 }
