@@ -108,8 +108,8 @@ namespace Filestorage
         /// and the first pair of every block names the method. The result value drives what
         /// follows. A true result parses the entries and the quota. RETRY sends the same page again
         /// under the new session id. RESUME stores this page and asks for the next one. ERROR or
-        /// FATAL shows a message and returns false. An exception shows a connection message, and
-        /// the method still reaches the final return true.
+        /// FATAL shows a message and returns false. An exception shows a connection message and
+        /// returns false.
         /// </summary>
         public bool GetFileStructure(string Login, int Offset, int Limit)
         {
@@ -221,9 +221,8 @@ namespace Filestorage
                 {
                     string SessionId = (string)ResponseObj.GetParameterValueFromHashTable("session_id");
                     MainForm.WebweaverConfiguration.SessionId = SessionId;
-                    // The value returned by the repeated call is not passed on. This branch falls
-                    // through to the final return true.
-                    this.GetFileStructure(Login, Offset, Limit);
+                    // The value returned by the repeated call is passed on.
+                    return this.GetFileStructure(Login, Offset, Limit);
                 }
                 else if (ResponseObj.GetParameterValueFromHashTable("result").Equals("RESUME"))
                 {
@@ -267,6 +266,7 @@ namespace Filestorage
             {
                 WebweaverResourcesClass WebweaverResources = new WebweaverResourcesClass(typeof(FolderEntryClass));
                 System.Windows.Forms.MessageBox.Show(WebweaverResources.GetString("Admin.ConnectionFailure.Text"), WebweaverResources.GetString("Admin.ConnectionFailure.Title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return false;
             }
 
             return true;
@@ -570,7 +570,10 @@ namespace Filestorage
             try
             {
                 TobeSearchedFolderId = FolderId.Substring(FolderId.LastIndexOf("/"));
-                TobeSearchedFolderId.Substring(1, TobeSearchedFolderId.IndexOf(",") - 1);
+                if (TobeSearchedFolderId.Contains(","))
+                {
+                    TobeSearchedFolderId.Substring(1, TobeSearchedFolderId.IndexOf(",") - 1);
+                }
             }
             catch (Exception)
             {
@@ -600,11 +603,9 @@ namespace Filestorage
                     {
                         FolderEntryClass CurrentFolderEntry = (FolderEntryClass)this.AllFolders[i];
                         string[] Elements = CurrentFolderEntry.Id.Split(new char[] { '/' });
-                        // A folder is a direct child when its second-to-last id segment equals the
-                        // searched name. For example, "/a/b/c" is a child of "/a/b" because its
-                        // segments are "", "a", "b", "c". Only the parent's name is compared, not
-                        // its full path.
-                        if (Elements[Elements.Length - 2].Equals(TobeSearchedFolderId.Substring(1)) && CurrentFolderEntry.Login.Equals(Login))
+                        // A folder is a direct child when its id up to the last slash equals the
+                        // searched folder's full id. For example, "/a/b/c" is a child of "/a/b".
+                        if (CurrentFolderEntry.Id.Substring(0, CurrentFolderEntry.Id.LastIndexOf("/")).Equals(FolderId) && CurrentFolderEntry.Login.Equals(Login))
                         {
                             FolderClass SubFolder = new FolderClass();
                             SubFolder.FolderName = CurrentFolderEntry.FolderName;
@@ -664,9 +665,8 @@ namespace Filestorage
                     string[] Elements2 = CurrentLocation.FolderInformation.Id.Split(new char[] { '/' });
                     if (!TobeSearchedFolderId.Equals("/"))
                     {
-                        // Contains is a substring test between the file's parent segment and the
-                        // folder's last segment, not an exact equality test.
-                        if (Elements[Elements.Length - 2].Contains(Elements2[Elements2.Length - 1]) && CurrentFileEntry.Login.Equals(Login))
+                        // The file's parent segment must equal the folder's last segment exactly.
+                        if (Elements[Elements.Length - 2].Equals(Elements2[Elements2.Length - 1]) && CurrentFileEntry.Login.Equals(Login))
                         {
                             CurrentLocation.FileEntries.Add(CurrentFileEntry);
                         }
@@ -746,8 +746,7 @@ namespace Filestorage
         /// Replaces a folder's information while keeping its place among its siblings. The walk
         /// remembers the node one level above the current one. After the walk, the entry with the
         /// same id is taken out of that node's children and put back at the same index with the new
-        /// FolderEntryClass. For a top-level folder no step is ever taken, so the login's root is
-        /// used as the parent.
+        /// FolderEntryClass. If no step is taken, the login's root is used as the parent.
         /// </summary>
         public bool ChangeFolderInFileStructure(FolderEntryClass ChangeFolder, string Login)
         {
@@ -762,7 +761,7 @@ namespace Filestorage
                 if (CurrentLocation.Login.Equals(Login))
                 {
                     // durchlaufe alle Elemente der Id des Folders
-                    for (int j = 0; j <= FolderGranularity.Length - 2; j++)
+                    for (int j = 0; j <= FolderGranularity.Length - 1; j++)
                     {
                         // durchlaufe alle Folders die in der Liste sind
                         for (int k = 0; k <= CurrentLocation.FolderEntries.Count - 1; k++)
@@ -1253,6 +1252,7 @@ namespace Filestorage
                 if (ResponseObj.GetParameterValueFromHashTable("result").Equals(true))
                 {
                     string SessionId = (string)ResponseObj.GetParameterValueFromHashTable("session_id");
+                    MainForm.WebweaverConfiguration.SessionId = SessionId;
 
                     Hashtable Settings = null;
                     // If the settings key is missing or has the wrong type, Settings stays null.
@@ -1425,6 +1425,7 @@ namespace Filestorage
                 if (ResponseObj.GetParameterValueFromHashTable("result").Equals(true))
                 {
                     string SessionId = (string)ResponseObj.GetParameterValueFromHashTable("session_id");
+                    MainForm.WebweaverConfiguration.SessionId = SessionId;
 
                     // Remove entry from array...
                     RootNotificationClass CurrentNotification = null;
@@ -1569,6 +1570,7 @@ namespace Filestorage
                 if (ResponseObj.GetParameterValueFromHashTable("result").Equals(true))
                 {
                     string SessionId = (string)ResponseObj.GetParameterValueFromHashTable("session_id");
+                    MainForm.WebweaverConfiguration.SessionId = SessionId;
 
                     // Remove entry from array...
                     RootNotificationClass CurrentNotification = null;
@@ -1604,6 +1606,8 @@ namespace Filestorage
                     // untouched entry then means the service did not confirm the user.
                     if (CurrentNotificationUser.Login.Equals(""))
                     {
+                        // change default cursor
+                        PluginClass.FileStorageForm.Cursor = System.Windows.Forms.Cursors.Default;
                         return false;
                     }
                     CurrentNotification.NotificationList.Add(CurrentNotificationUser);
@@ -1740,6 +1744,7 @@ namespace Filestorage
                 if (ResponseObj.GetParameterValueFromHashTable("result").Equals(true))
                 {
                     string SessionId = (string)ResponseObj.GetParameterValueFromHashTable("session_id");
+                    MainForm.WebweaverConfiguration.SessionId = SessionId;
 
                     // Remove entry from array...
                     RootNotificationClass CurrentNotification = null;
@@ -1822,7 +1827,7 @@ namespace Filestorage
         /// Returns the ids of every folder below the given one, in pre-order: each child's id is
         /// followed by all of its descendants. For example, "/a" with "/a/b" and "/a/b/c" gives
         /// ["/a/b", "/a/b/c"]. The given folder is not included. Children are found by their
-        /// parent's name alone, the same rule GetAllEntriesInFolder uses. An exception is swallowed
+        /// parent's full id, the same rule GetAllEntriesInFolder uses. An exception is swallowed
         /// and the ids found so far are returned.
         /// </summary>
         public ArrayList GetAllFolderIdsAndSubFolderIdsFromFolder(string FolderId, string CurrentLogin)
@@ -1835,7 +1840,10 @@ namespace Filestorage
             try
             {
                 TobeSearchedFolderId = FolderId.Substring(FolderId.LastIndexOf("/"));
-                TobeSearchedFolderId.Substring(1, TobeSearchedFolderId.IndexOf(",") - 1);
+                if (TobeSearchedFolderId.Contains(","))
+                {
+                    TobeSearchedFolderId.Substring(1, TobeSearchedFolderId.IndexOf(",") - 1);
+                }
             }
             catch (Exception)
             {
@@ -1851,7 +1859,7 @@ namespace Filestorage
                     {
                         FolderEntryClass CurrentFolderEntry = (FolderEntryClass)this.AllFolders[i];
                         string[] Elements = CurrentFolderEntry.Id.Split(new char[] { '/' });
-                        if (Elements[Elements.Length - 2].Equals(TobeSearchedFolderId.Substring(1)) && CurrentFolderEntry.Login.Equals(CurrentLogin))
+                        if (CurrentFolderEntry.Id.Substring(0, CurrentFolderEntry.Id.LastIndexOf("/")).Equals(FolderId) && CurrentFolderEntry.Login.Equals(CurrentLogin))
                         {
                             SubFolders.Add(CurrentFolderEntry.Id);
                         }
