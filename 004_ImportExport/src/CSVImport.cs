@@ -15,7 +15,7 @@ namespace ImportExport
                 returnValue = new List<List<string>>();
                 foreach (string line in File.ReadAllLines(filePath))
                 {
-                    string[] words = line.Split(separatorChar);
+                    string[] words = SplitLine(line, separatorChar);
                     
                     List<string> records = new List<string>();
                     foreach (string s in words)
@@ -40,6 +40,32 @@ namespace ImportExport
             }
 
             return returnValue;
+        }
+
+        private static string[] SplitLine(string line, char separatorChar)
+        {
+            List<string> parts = new List<string>();
+            bool inQuotes = false;
+            int start = 0;
+            for (int i = 0; i < line.Length; i++)
+            {
+                // Only a quote at the start of a field opens a quoted field; a quote inside an
+                // unquoted field is text, and a doubled quote inside a quoted field does not end it.
+                if (line[i] == '"' && (inQuotes || i == start))
+                {
+                    if (inQuotes && i + 1 < line.Length && line[i + 1] == '"')
+                        i++;
+                    else
+                        inQuotes = !inQuotes;
+                }
+                else if (line[i] == separatorChar && !inQuotes)
+                {
+                    parts.Add(line.Substring(start, i - start));
+                    start = i + 1;
+                }
+            }
+            parts.Add(line.Substring(start));
+            return parts.ToArray();
         }
     }
 }
