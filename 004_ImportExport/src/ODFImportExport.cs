@@ -42,6 +42,10 @@ namespace ImportExport
                                 Paragraph p = ((Paragraph)c.Content[0]);
                                 row.Add(p.TextContent[0].Text);
                             }
+                            else
+                            {
+                                row.Add(string.Empty);
+                            }
                         }
                     }
                     document.Dispose();
@@ -60,16 +64,16 @@ namespace ImportExport
         public static bool WriteUserListToODFFile(string fileName, List<List<string>> allExportingUserRows)
         {
             SpreadsheetDocument document = new SpreadsheetDocument();
-            document.New();
-            document.SaveTo(fileName);
-            document.Load(fileName);
-
-            TableCollection tables = document.TableCollection;
-            tables.Clear();
-
             Table table;
             try
             {
+                document.New();
+                document.SaveTo(fileName);
+                document.Load(fileName);
+
+                TableCollection tables = document.TableCollection;
+                tables.Clear();
+
                 table = TableBuilder.CreateSpreadsheetTable(document, "Tabelle", "Style");
                 RowCollection rows = new RowCollection();
 
