@@ -32,7 +32,10 @@ namespace Panel
             SingleDownload.LocalPath = Path;
 
             SingleDownload.MemberRightsInFilestorage = MainForm.MemberRightsInSelectedFolderLogin;
-            UnhandledDownloads.Enqueue(SingleDownload);
+            lock (UnhandledDownloads)
+            {
+                UnhandledDownloads.Enqueue(SingleDownload);
+            }
 
             if (DownloadThread != null)
             {
@@ -64,7 +67,10 @@ namespace Panel
             SingleDownload.DragFile = true;
 
             SingleDownload.MemberRightsInFilestorage = MainForm.MemberRightsInSelectedFolderLogin;
-            UnhandledDownloads.Enqueue(SingleDownload);
+            lock (UnhandledDownloads)
+            {
+                UnhandledDownloads.Enqueue(SingleDownload);
+            }
 
             if (DownloadThread != null)
             {
@@ -96,7 +102,10 @@ namespace Panel
             SingleDownload.FileIdList.Add(FileId);
             SingleDownload.PartSize = PartSize;
             SingleDownload.MemberRightsInFilestorage = MainForm.MemberRightsInSelectedFolderLogin;
-            UnhandledDownloads.Enqueue(SingleDownload);
+            lock (UnhandledDownloads)
+            {
+                UnhandledDownloads.Enqueue(SingleDownload);
+            }
             if (DownloadThread == null)
             {
                 try
@@ -129,7 +138,10 @@ namespace Panel
             SingleDownload.PartSize = PartSize;
             SingleDownload.OpenFile = OpenFile;
             SingleDownload.MemberRightsInFilestorage = MainForm.MemberRightsInSelectedFolderLogin;
-            UnhandledDownloads.Enqueue(SingleDownload);
+            lock (UnhandledDownloads)
+            {
+                UnhandledDownloads.Enqueue(SingleDownload);
+            }
             if (DownloadThread == null)
             {
                 try
@@ -320,9 +332,11 @@ namespace Panel
                     try
                     {
                         Directory.CreateDirectory(TempFilePath);
-                        FileStream WriteLocalFile = new FileStream(LocalFilePath, FileMode.Create);
-                        WriteLocalFile.Write(FileContent, 0, FileContent.Length);
-                        WriteLocalFile.Close();
+                        using (FileStream WriteLocalFile = new FileStream(LocalFilePath, FileMode.Create))
+                        {
+                            WriteLocalFile.Write(FileContent, 0, FileContent.Length);
+                            WriteLocalFile.Close();
+                        }
                         PluginClass.PanelForm.MainProgressBar.Value = PluginClass.PanelForm.MainProgressBar.Maximum;
                         if (UnhandledDownloads.Count.Equals(0))
                         {
@@ -398,6 +412,11 @@ namespace Panel
             catch (Exception e)
             {
                 PluginClass.PanelForm.Cursor = Cursors.Default;
+                WebweaverResourcesClass resource = new WebweaverResourcesClass(typeof(WebweaverFileInformationClass));
+                MessageBox.Show(e.Message,
+                  resource.GetString("Messenger.ConnectionFailure.Title"),
+                  MessageBoxButtons.OK,
+                  MessageBoxIcon.Error);
                 return "";
             }
         }
@@ -410,7 +429,7 @@ namespace Panel
         /// </summary>
         private void HandleDownloads()
         {
-            while (UnhandledDownloads.Count > 0)
+            while (HasPendingDownloads())
             {
                 while (UploadThreadClass.IsUploading)
                 {
@@ -419,7 +438,11 @@ namespace Panel
                 IsDownloading = true;
                 try
                 {
-                    DownloadInformationClass SingleDownload = UnhandledDownloads.Dequeue();
+                    DownloadInformationClass SingleDownload;
+                    lock (UnhandledDownloads)
+                    {
+                        SingleDownload = UnhandledDownloads.Dequeue();
+                    }
                     if (SingleDownload.OpenFile.Equals(false) && SingleDownload.DragFile.Equals(false))
                     {
                         DownloadAndSaveFilesPartial(SingleDownload.Login, SingleDownload.FileIdList, SingleDownload.LocalPath);
@@ -442,20 +465,36 @@ namespace Panel
                             {
                                 PluginClass.PanelForm.MainProgressBar.Value = 0;
                                 PluginClass.PanelForm.MainProgressBar.Maximum = 1;
-                                DownloadAndSaveFilesPartial(SingleDownload.Login, SingleDownload.FileIdList, Path.GetDirectoryName(SingleDownload.LocalPathListForDragFiles[i].ToString()));
+                                DownloadAndSaveFilesPartial(SingleDownload.Login, new ArrayList(new object[] { SingleDownload.FileIdList[i] }), Path.GetDirectoryName(SingleDownload.LocalPathListForDragFiles[i].ToString()));
                             }
                             FileDrag = false;
                             DownloadingForDrag = false;
                         }
                     }
                 }
-                catch (Exception)
+                catch (Exception e)
                 {
+                    MessageBox.Show(e.Message, "", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     Thread.Sleep(10);
                 }
             }
-            IsDownloading = false;
-            DownloadThread = null;
+        }
+
+        /// <summary>
+        /// Checks for queued downloads and clears the thread reference when none are left
+        /// </summary>
+        private static bool HasPendingDownloads()
+        {
+            lock (UnhandledDownloads)
+            {
+                if (UnhandledDownloads.Count > 0)
+                {
+                    return true;
+                }
+                IsDownloading = false;
+                DownloadThread = null;
+                return false;
+            }
         }
 
         /// <summary>
@@ -723,7 +762,8 @@ namespace Panel
                     {
                         System.Diagnostics.Process OpenDocument = new System.Diagnostics.Process();
                         OpenDocument.StartInfo.ErrorDialog = true;
-                        OpenDocument.StartInfo.FileName = "open \"" + FilePath + "\"";
+                        OpenDocument.StartInfo.FileName = "open";
+                        OpenDocument.StartInfo.Arguments = "\"" + FilePath + "\"";
                         OpenDocument.Start();
                         if (OpenDocument.HasExited)
                         {
