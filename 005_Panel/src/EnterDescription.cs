@@ -140,6 +140,7 @@ namespace Panel
 			DescriptionGroupBox.Text = WebweaverResources.GetString("Filestorage.EnterDescriptionForm.DescriptionGroupBox.Text");
 			DismissButton.Text = WebweaverResources.GetString("Filestorage.EnterDescriptionForm.DismissButton.Text");
 			CancelUploadButton.Text = WebweaverResources.GetString("Filestorage.EnterDescriptionForm.CancelUploadButton.Text");
+			NoFurtherDescriptionThisUploadSessionCheckBox.Visible = false;
 			DismissButton.Visible = false;
 			
 			if(WebweaverConfigurationClass.osVersion == "MacOS" || WebweaverConfigurationClass.osVersion == "UNIX")
