@@ -28,7 +28,7 @@ namespace Panel
 		{
 			this.InitializeComponent();
 
-			if (MainForm.WebweaverConfiguration.OSVersion.Equals("MacOS") && MainForm.WebweaverConfiguration.OSVersion.Equals("UNIX"))
+			if (MainForm.WebweaverConfiguration.OSVersion.Equals("MacOS") || MainForm.WebweaverConfiguration.OSVersion.Equals("UNIX"))
 			{
 				this.Size=new Size(this.Size.Width,this.Size.Height+50);
 			}
