@@ -189,6 +189,7 @@ namespace Panel
 						if(fileObject.MD5Hash == Hash.Md5HashFromFile(fileObject.FilePath))
 						{
 							fileObject.LastWriteTime = File.GetLastWriteTime(fileObject.FilePath);
+							fileObject.FileTimer.Dispose();
 							TimerCallback timerDelegate = new TimerCallback(DoThread);
 							fileObject.FileTimer = new System.Threading.Timer(timerDelegate, fileObject ,1000, 4000);
 							return;
