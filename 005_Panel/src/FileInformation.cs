@@ -131,10 +131,8 @@ namespace Panel
 					this.ChangeTimeLabel.Text = ChangeTimeLabel.Text + ": " + currentEntry.ModifiedUser.Date.ToLocalTime().ToString("g");
 					
 					// Only the value 1 ticks a box; any other value leaves it unticked.
-					if (currentEntry.Readable == 1)
-						this.FileReadableCheckBox.Checked = true;
-					if (currentEntry.Writeable == 1)
-						this.FileWriteableCheckBox.Checked = true;
+					this.FileReadableCheckBox.Checked = currentEntry.Readable == 1;
+					this.FileWriteableCheckBox.Checked = currentEntry.Writeable == 1;
 					// The extension keeps its leading dot and its case, such as ".PDF".
 					string extension = Path.GetExtension(fileId);
 					try
@@ -150,6 +148,7 @@ namespace Panel
 					}
 					// UsedExtensionsList and the icon list share indexes, so both must stay in the
 					// same order. If nothing matches exactly, the icon stays empty.
+					this.FileIconPictureBox.Image = null;
 					for (int i2 = 0; i2 < Plugin.PluginClass.PanelForm.UsedExtensionsList.Count; i2++)
 					{
 						if (Plugin.PluginClass.PanelForm.UsedExtensionsList[i2] == extension)
@@ -190,12 +189,13 @@ namespace Panel
 		}
 
 		/// <summary>
-		/// Fills the dialog from an entry already in hand. currentFileItem is not set here, and the
+		/// Fills the dialog from an entry already in hand. currentFileItem is cleared here, and the
 		/// path is shown without removing StandardPanelPath.
 		/// </summary>
 		public void SetForm(FileEntry currentEntry)
 		{
 			this.currentFileId = currentEntry.Id;
+			this.currentFileItem = null;
 			this.FileNameLabel.Text = WebweaverResources.GetString("Filestorage.FileInformationForm.FileNameLabel.Text");
 			this.FileSizeLabel.Text = WebweaverResources.GetString("Filestorage.FileInformationForm.FileSizeLabel.Text");
 			this.FileTypeLabel.Text = WebweaverResources.GetString("Filestorage.FileInformationForm.FileTypeLabel.Text");
@@ -253,9 +253,9 @@ namespace Panel
 						this.FileReadableCheckBox.Checked = true;
 					if (currentEntry.Writeable == 1)
 						this.FileWriteableCheckBox.Checked = true;
-					// Takes everything from the last dot, so the Id must contain a '.', or
-					// Substring throws.
-					string extension = currentFileId.Substring(currentFileId.LastIndexOf('.'));
+					// The extension keeps its leading dot and its case, and is empty if there is
+					// none.
+					string extension = Path.GetExtension(currentFileId);
 					try
 					{
 						this.FileTypeLabel.Text = this.FileTypeLabel.Text + ": " + MainForm.WindowsFileDescriptionHashTable[extension];
@@ -329,12 +329,13 @@ namespace Panel
 			Plugin.PluginClass.GetPanelForm().MainStatusStripRefresh();
 			if (FileEntry.ChangeFileDescription(Plugin.PluginClass.PanelForm.SelectedFolderLogin, this.currentFileId, this.DescriptionTextBox.Text))
 			{
+				this.currentDescription = this.DescriptionTextBox.Text;
 				// With no description, the tooltip falls back to the item's own text.
-				if (string.IsNullOrEmpty(newDescription))
+				if (this.currentFileItem != null && string.IsNullOrEmpty(newDescription))
 				{
 					this.currentFileItem.ToolTipText = this.currentFileItem.Text;
 				}
-				else
+				else if (this.currentFileItem != null)
 				{
 					this.currentFileItem.ToolTipText = newDescription;
 				}
