@@ -187,7 +187,7 @@ namespace Panel
 					
 					// init type field and fileIcon 
 					// read extension and check type where used
-					string extension = FileId.Substring(FileId.LastIndexOf('.'));
+					string extension = FileId.LastIndexOf('.') < 0 ? "" : FileId.Substring(FileId.LastIndexOf('.'));
 					
 					try
 					{
@@ -198,7 +198,7 @@ namespace Panel
 					catch(Exception)
 					{
 						FileTypeLabel.Text = FileTypeLabel.Text + ": "
-							+ MainForm.WindowsFileDescriptionHashTable[(object)extension.ToLower()].ToString();
+							+ Convert.ToString(MainForm.WindowsFileDescriptionHashTable[(object)extension.ToLower()]);
 					}
 					
 					for(int UsedExtensionCount = 0; UsedExtensionCount <= PluginClass.PanelForm.UsedExtensionsArrayList.Count - 1; UsedExtensionCount++)
@@ -371,7 +371,7 @@ namespace Panel
 					
 			// init type field and fileIcon 
 			// read extension and check type where used
-			string extension = CurrentFileId.Substring(CurrentFileId.LastIndexOf('.'));
+			string extension = CurrentFileId.LastIndexOf('.') < 0 ? "" : CurrentFileId.Substring(CurrentFileId.LastIndexOf('.'));
 					
 			try
 			{
@@ -382,7 +382,7 @@ namespace Panel
 			catch(Exception)
 			{
 				FileTypeLabel.Text = FileTypeLabel.Text + ": "
-					+ MainForm.WindowsFileDescriptionHashTable[(object)extension.ToLower()].ToString();
+					+ Convert.ToString(MainForm.WindowsFileDescriptionHashTable[(object)extension.ToLower()]);
 			}
 					
 			for(int UsedExtensionCount = 0; UsedExtensionCount <= PluginClass.PanelForm.UsedExtensionsArrayList.Count - 1; UsedExtensionCount++)
@@ -488,7 +488,10 @@ namespace Panel
 				if(FileEntryClass.ChangeFileDescription(PluginClass.PanelForm.SelectedFolderLogin, CurrentFileId, DescriptionTextBox.Text).Equals(true))
 				{
 					// successful
-					if(testinfo.Equals(""))
+					if(CurrentFileItem == null)
+					{
+					}
+					else if(testinfo.Equals(""))
 						CurrentFileItem.ToolTipText = CurrentFileItem.Text;
 					else
 						CurrentFileItem.ToolTipText = testinfo;
