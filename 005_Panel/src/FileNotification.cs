@@ -62,8 +62,10 @@ namespace Panel {
 					         currentFileEntry.DownloadNotificationsList)
 						NotifcationLoginsListBox.Items.Add(currentNotificationUser);
 
+					NotificationForMeAtDownloadCheckBox.CheckedChanged -= NotificationForMeAtUploadCheckBoxCheckedChanged;
 					NotificationForMeAtDownloadCheckBox.Checked =
 						currentFileEntry.OwnerDownloadNotification == 1 ? true : false;
+					NotificationForMeAtDownloadCheckBox.CheckedChanged += NotificationForMeAtUploadCheckBoxCheckedChanged;
 				}
 
 			// Selecting the first item raises SelectedIndexChanged, which enables the Delete
