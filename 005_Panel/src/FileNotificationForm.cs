@@ -55,6 +55,7 @@ namespace Panel
 
                     if (thisFile.OwnerDownloadNotification.Equals(1))
                     {
+                        CheckBoxCheckDone = !NotificationForMeAtDownloadCheckBox.Checked;
                         NotificationForMeAtDownloadCheckBox.Checked = true;
                     }
                     else
@@ -184,7 +185,7 @@ namespace Panel
                 {
                     if (FileEntryClass.ChangeFileNotification(FileId, Plugin.PluginClass.PanelForm.SelectedFolderLogin, false).Equals(true))
                     {
-                        for (int d = 0; d <= NotifcationLoginsListBox.Items.Count - 1; d++)
+                        for (int d = NotifcationLoginsListBox.Items.Count - 1; d >= 0; d--)
                         {
                             NotificationUserClass loginIn = (NotificationUserClass)NotifcationLoginsListBox.Items[d];
                             if (loginIn.Login.Equals(MainForm.WebweaverConfiguration.Username))
