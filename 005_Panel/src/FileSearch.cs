@@ -104,7 +104,9 @@ namespace Panel
 				}
 			
 			// Sorting happens once, after all rows are added, instead of on every insert.
+			ResultListView.Sorting = SortOrder.Ascending;
 			ResultListView.Sort();
+			ResultListView.Sorting = SortOrder.None;
 			
 			// The template is reset first, because the previous search has already replaced %1.
 			NumberOfResultsLabel.Text = "%1 Ergebnisse gefunden";
@@ -215,6 +217,7 @@ namespace Panel
 				FileInformation fileInformationForm = new FileInformation();
 				fileInformationForm.SetForm(selectedFile);
 				fileInformationForm.ShowDialog();
+				fileInformationForm.Dispose();
 				
 				// The details dialog may have changed the description, so the entry is looked up
 				// again in allFiles and both the description column and the Tag are refreshed from
