@@ -218,6 +218,7 @@ namespace Panel
 				FileInformationForm FileInformationDialog = new FileInformationForm();
 				FileInformationDialog.SetForm(FileEntry);
 				FileInformationDialog.ShowDialog();
+				FileInformationDialog.Dispose();
 				
 				for (int Counter = 0 ;  Counter <= Plugin.PluginClass.PanelForm.FileInformation.AllFiles.Count-1 ; Counter++)
 				{
