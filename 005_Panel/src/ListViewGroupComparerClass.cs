@@ -23,6 +23,8 @@ namespace Panel
 			
 			if (listviewgroup1date.CompareTo(listviewgroup2date) > 0)
 				return -1;
+			else if (listviewgroup1date.CompareTo(listviewgroup2date) == 0)
+				return 0;
 			else
 				return 1;
 		}
