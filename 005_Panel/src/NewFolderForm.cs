@@ -323,7 +323,7 @@ namespace Panel
 				//удаляет символы новой строки
 				for(int i=0;i<=Text1.Length-1;i++)
 				{
-					if(Text1[i].Equals('\n'))
+					if(Text1[i].Equals('\n') || Text1[i].Equals('\r'))
 						continue;
 					Text2+=Text1[i].ToString();
 				}
