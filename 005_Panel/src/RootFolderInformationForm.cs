@@ -238,9 +238,11 @@ namespace Panel
 				var rootNotificationClass = (RootNotificationClass) PluginClass.PanelForm.FileInformation.AllNotifications[num];
 				if (rootNotificationClass.Login.Equals(PluginClass.PanelForm.SelectedFolderLogin))
 				{
-					var rootFolderNotificationForm = new RootFolderNotificationForm();
-					rootFolderNotificationForm.SetForm(rootNotificationClass.Login);
-					rootFolderNotificationForm.ShowDialog();
+					using (var rootFolderNotificationForm = new RootFolderNotificationForm())
+					{
+						rootFolderNotificationForm.SetForm(rootNotificationClass.Login);
+						rootFolderNotificationForm.ShowDialog();
+					}
 					return;
 				}
 				num = checked (num + 1);
@@ -248,9 +250,11 @@ namespace Panel
 			if (
 				WebweaverFileInformationClass.GetRootNotificationSettings(PluginClass.PanelForm.SelectedFolderLogin) != null)
 			{
-				RootFolderNotificationForm rootFolderNotificationForm2 = new RootFolderNotificationForm();
-				rootFolderNotificationForm2.SetForm(PluginClass.PanelForm.SelectedFolderLogin);
-				rootFolderNotificationForm2.ShowDialog();
+				using (RootFolderNotificationForm rootFolderNotificationForm2 = new RootFolderNotificationForm())
+				{
+					rootFolderNotificationForm2.SetForm(PluginClass.PanelForm.SelectedFolderLogin);
+					rootFolderNotificationForm2.ShowDialog();
+				}
 			}
 		}
 
