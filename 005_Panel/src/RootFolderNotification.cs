@@ -63,6 +63,7 @@ namespace Panel
 					}
 					if (rn.uploadNotificationForMe == 1)
 					{
+						checkBoxCheckDone = !NotificationForMeAtUploadCheckBox.Checked;
 						NotificationForMeAtUploadCheckBox.Checked = true;
 					}
 					else
