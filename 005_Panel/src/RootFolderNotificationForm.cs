@@ -42,6 +42,7 @@ namespace Panel
                     }
                     if (ActualNotifcation.UploadNotificationForMe.Equals(1))
                     {
+                        CheckBoxCheckDone = !NotificationForMeAtUploadCheckBox.Checked;
                         NotificationForMeAtUploadCheckBox.Checked = true;
                     }
                     else
@@ -162,12 +163,12 @@ namespace Panel
                 {
                     if (WebweaverFileInformationClass.ChangeNotification(Plugin.PluginClass.PanelForm.SelectedFolderLogin, false).Equals(true))
                     {
-                        for (int i = 0; i <= NotifcationLoginsListBox.Items.Count - 1; i++)
+                        for (int i = NotifcationLoginsListBox.Items.Count - 1; i >= 0; i--)
                         {
                             NotificationUserClass NotificationUser = (NotificationUserClass)NotifcationLoginsListBox.Items[i];
                             if (NotificationUser.Login.Equals(Webweaver.MainForm.WebweaverConfiguration.Username))
                             {
-                                NotifcationLoginsListBox.Items.Remove(NotificationUser);
+                                NotifcationLoginsListBox.Items.RemoveAt(i);
                             }
                         }
                         ChangesDone = true;
