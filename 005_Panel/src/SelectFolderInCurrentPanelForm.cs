@@ -61,10 +61,9 @@ namespace Panel
             FolderTreeView.SelectedImageIndex = 1;
             FolderTreeView.ImageIndex = 0;
             FolderTreeView.ExpandAll();
-            // Selecting the first node throws ArgumentOutOfRangeException when no root folder
-            // matched currentLogin, because Nodes is then empty. CreateFolderTreeView does not
-            // catch this, since the access happens after it returns.
-            FolderTreeView.SelectedNode = FolderTreeView.Nodes[0];
+            // The first node is selected only when a root folder matched currentLogin, because
+            // Nodes is otherwise empty.
+            if (FolderTreeView.Nodes.Count > 0) FolderTreeView.SelectedNode = FolderTreeView.Nodes[0];
         }
 
         #endregion
@@ -138,7 +137,7 @@ namespace Panel
             FolderTreeView.SelectedImageIndex = 1;
             FolderTreeView.ImageIndex = 0;
             FolderTreeView.ExpandAll();
-            FolderTreeView.SelectedNode = FolderTreeView.Nodes[0];
+            if (FolderTreeView.Nodes.Count > 0) FolderTreeView.SelectedNode = FolderTreeView.Nodes[0];
         }
 
         #endregion
@@ -157,7 +156,7 @@ namespace Panel
             // The node's Name is returned as the folder id, not its displayed text.
             // SelectedFolderId stays string.Empty unless OK is clicked, so an empty value means
             // the dialog was cancelled.
-            SelectedFolderId = selectedNode.Name;
+            if (selectedNode != null) SelectedFolderId = selectedNode.Name;
             // Hide rather than Close keeps the form alive, so the caller can still read
             // SelectedFolderId after the dialog ends.
             this.Hide();
