@@ -60,14 +60,14 @@ namespace Panel
         /// </summary>
         private void HandleThread()
         { 
-            GetFileStructure(actualLogin);
-            CreateLocalFileSystemStructure(actualLogin);
+            if (GetFileStructure(actualLogin))
+                CreateLocalFileSystemStructure(actualLogin);
             fileStructureThreadUseEnded = true;
         }
 
         /// <summary>
-        /// Returns true on success and also when an exception was caught and shown; false comes
-        /// only from an unsuccessful "result" reply.
+        /// Returns true on success; false comes from an unsuccessful "result" reply or from an
+        /// exception that was caught and shown.
         /// </summary>
         public bool GetFileStructure(string currentLogin)
         {
@@ -139,11 +139,10 @@ namespace Panel
                 {
                     ConfigurationClass.WebweaverConfiguration.sessionId = (string)response.GetParameterValueFromHashTable("session_id");
                     string result = response.GetParameterValueFromHashTable("result").ToString();
-                    // RETRY sends the same page request again; its return value is not used and
-                    // this call goes on to the checks below.
+                    // RETRY sends the same page request again and returns its result.
                     if (result == "RETRY")
                     {
-                        GetFileStructure(currentLogin, offset, Limit);
+                        return GetFileStructure(currentLogin, offset, Limit);
                     }
                     if (result == "RESUME")
                     {
@@ -173,7 +172,7 @@ namespace Panel
                                 WebweaverResources.GetString("Admin.ConnectionFailure.Title"), MessageBoxButtons.OK,
                                 MessageBoxIcon.Error);
             }
-            return true;
+            return false;
         }
 
         /// <summary>
@@ -634,10 +633,9 @@ namespace Panel
                       // decides which files belong here.
                       if (!isBase)
                       {
-                          // The match is a substring test of the file's parent segment against
-                          // this folder's last segment, not an equality test, and no length check
-                          // is made on the file id.
-                          if (arr[arr.Length - 2].Contains(arr1[arr1.Length - 1]) && file.Login == login)
+                          // The match is an equality test of the file's parent segment against
+                          // this folder's last segment, and no length check is made on the file id.
+                          if (arr[arr.Length - 2] == arr1[arr1.Length - 1] && file.Login == login)
                               folderData.FileEntries.Add(file);
                       }
                       else if (arr.Length == 3 && file.Login == login && lastPathname=="/")
@@ -1220,6 +1218,7 @@ namespace Panel
                         {
                             PluginClass.PanelForm.FileInformation.allNotifications.Remove(tmpRootNotification);
                             notificationRoot = tmpRootNotification;
+                            i--;
                         }
                     }
 
@@ -1338,7 +1337,7 @@ namespace Panel
             for (int i = 0; i < folderInFolder.FileEntries.Count; i++)
                 size += folderInFolder.FileEntries[i].FileSize;
             for (int i = 0; i < folderInFolder.FolderEntries.Count; i++)
-                size += (GetAllFileSizesInFolder(folderInFolder.FolderEntries[i].FolderInformation.Id, login) + 4096);
+                size += GetAllFileSizesInFolder(folderInFolder.FolderEntries[i].FolderInformation.Id, login);
             // An empty folder still reports 4096, matching the headroom checked before a panel
             // folder is created.
             return size + 4096;
