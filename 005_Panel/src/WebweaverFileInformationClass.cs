@@ -229,8 +229,9 @@ namespace Panel
 					QuotaObject.UsedQuota = Convert.ToInt64(QuotaInformation["usage"].ToString());
 					QuotaObject.FreeQuota = Convert.ToInt64(QuotaInformation["free"].ToString());
 					QuotaObject.MaxQuota = Convert.ToInt64(QuotaInformation["limit"].ToString());
-					// The quota is added on every successful load and nothing removes an older
-					// entry, so loading the same login twice leaves two quota records for it.
+					// The quota replaces any older record for the login, so loading the same
+					// login twice leaves one quota record for it.
+					RemoveQuotas(Login);
 					QuotaList.Add(QuotaObject);
 				}
 				else if(HandleWebWeaverWebServiceResponseObject.GetParameterValueFromHashTable("result").Equals("RETRY"))
@@ -238,9 +239,8 @@ namespace Panel
 					string SessionId = (string)HandleWebWeaverWebServiceResponseObject.GetParameterValueFromHashTable("session_id");
 					Webweaver.MainForm.WebweaverConfiguration.SessionId = SessionId;
 					// On RETRY the same request is sent again with the new session id. There is no
-					// limit on the number of retries, and the result of the retry is discarded, so
-					// this branch returns true whatever the retry did.
-					GetFileStructure(Login,Offset,Limit);
+					// limit on the number of retries, and the result of the retry is returned.
+					return GetFileStructure(Login,Offset,Limit);
 				}
 				else if(HandleWebWeaverWebServiceResponseObject.GetParameterValueFromHashTable("result").Equals("RESUME"))
 				{
@@ -282,8 +282,9 @@ namespace Panel
 			{
 				WebweaverResourcesClass LocalizedResources = new WebweaverResourcesClass(typeof(FolderEntryClass));
 				// Exceptions, such as a bad cast or a missing quota key, show a generic connection
-				// message but still fall through to return true.
+				// message and return false.
 				MessageBox.Show(LocalizedResources.GetString("Admin.ConnectionFailure.Text"), LocalizedResources.GetString("Admin.ConnectionFailure.Title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+				return false;
 			}
 			return true;
 		}
@@ -579,10 +580,10 @@ namespace Panel
 								// created.
 								if(QuotaObject.UsedQuota+(long)(4096)<QuotaObject.MaxQuota)
 								{
-									// If the same login has several quota entries, this can run
-									// more than once, which creates the folder again on each
-									// matching entry.
+									// The loop stops once the folder is created, so several quota
+									// entries for the same login create it only once.
 									ReferenceFolder = FolderEntryClass.CreatePanelRootFolder("",Login,Plugin.PluginClass.StandardPanelPath);
+									break;
 								}
 							}
 						}
@@ -604,8 +605,8 @@ namespace Panel
 					AllFolders.Remove(ReferenceFolder);
 				}
 				// Hashtable.Add throws when the login is already present, so building a second
-				// time without RemoveFileStructure first fails here. The exception is swallowed
-				// and the method still returns true.
+				// time without RemoveFileStructure first fails here. The exception is caught
+				// and the method returns false.
 				RootFolderIdHashtable.Add(Login,ReferenceFolder.Id);
 				// A panel folder that was just created has no contents yet, so the root node is
 				// stored with its empty default FolderInformation and no children.
@@ -659,7 +660,7 @@ namespace Panel
 				}
 				RootNodes.Add(RootNode);
 			}
-			catch(Exception ex){}
+			catch(Exception ex){return false;}
 			return true;
 		}
 		
@@ -774,10 +775,9 @@ namespace Panel
 					// branch runs.
 					if(FindAllRoots.Equals(false))
 					{
-						// This uses Contains rather than an equality test, so a file whose parent
-						// segment only includes this folder's last segment as part of a longer
-						// value is also attached here.
-						if(CurrentFileEntryIds[CurrentFileEntryIds.Length-2].Contains(RootFolderEntryIds[RootFolderEntryIds.Length-1]) && CurrentFileEntry.Login.Equals(Login))
+						// This uses an equality test, so only a file whose parent segment is
+						// exactly this folder's last segment is attached here.
+						if(CurrentFileEntryIds[CurrentFileEntryIds.Length-2].Equals(RootFolderEntryIds[RootFolderEntryIds.Length-1]) && CurrentFileEntry.Login.Equals(Login))
 						{
 							RootFolder.FileEntries.Add(CurrentFileEntry);
 						}
@@ -1158,8 +1158,8 @@ namespace Panel
 					QuotaObject.UsedQuota = Convert.ToInt64(QuotaInformation["usage"].ToString());
 					QuotaObject.FreeQuota = Convert.ToInt64(QuotaInformation["free"].ToString());
 					QuotaObject.MaxQuota = Convert.ToInt64(QuotaInformation["limit"].ToString());
-					// As in GetFileStructure, this adds another quota record without removing any
-					// older one for the login.
+					// As in GetFileStructure, this replaces any older quota record for the login.
+					RemoveQuotas(Login);
 					QuotaList.Add(QuotaObject);
 				}
 				else if(HandleWebWeaverWebServiceResponseObject.GetParameterValueFromHashTable("result").Equals("RETRY"))
@@ -1281,6 +1281,7 @@ namespace Panel
 				if(HandleWebWeaverWebServiceResponseObject.GetParameterValueFromHashTable("result").Equals(true))
 				{
 					string SessionId = (string)HandleWebWeaverWebServiceResponseObject.GetParameterValueFromHashTable("session_id");
+					Webweaver.MainForm.WebweaverConfiguration.SessionId = SessionId;
 					// When "settings" is missing, RootNodesHashtable stays null, the next try
 					// fails at once, and an empty notification object for the login is returned.
 					Hashtable RootNodesHashtable = null;
@@ -1426,13 +1427,14 @@ namespace Panel
 
 				if(HandleWebWeaverWebServiceResponseObject.GetParameterValueFromHashTable("result").Equals(true))
 				{
-					// The session id from a successful reply is read but not stored, unlike on the
-					// failure branches.
+					// The session id from a successful reply is stored, as on the failure
+					// branches.
 					string SessionId = (string)HandleWebWeaverWebServiceResponseObject.GetParameterValueFromHashTable("session_id");
+					Webweaver.MainForm.WebweaverConfiguration.SessionId = SessionId;
 					RootNotificationClass IntermediateNotification = null;
 					// Every cached notification for CurrentLogin is removed and only the last
-					// match is kept. Removing while counting forward can skip the neighbour of a
-					// removed element.
+					// match is kept. The counter steps back after each removal so no neighbour
+					// is skipped.
 					for(int RootNotificationCounter=0;!(RootNotificationCounter>Plugin.PluginClass.PanelForm.FileInformation.AllNotifications.Count-1);RootNotificationCounter=RootNotificationCounter+1)
 					{
 						RootNotificationClass NotifcationClass = (RootNotificationClass) Plugin.PluginClass.PanelForm.FileInformation.AllNotifications[RootNotificationCounter];
@@ -1440,6 +1442,7 @@ namespace Panel
 						{
 							Plugin.PluginClass.PanelForm.FileInformation.AllNotifications.Remove(NotifcationClass);
 							IntermediateNotification = NotifcationClass;
+							RootNotificationCounter=RootNotificationCounter-1;
 						}
 					}
 					// If no cached notification exists for the login, IntermediateNotification is
@@ -1557,6 +1560,7 @@ namespace Panel
 				if(HandleWebWeaverWebServiceResponseObject.GetParameterValueFromHashTable("result").Equals(true))
 				{
 					string SessionId = (string)HandleWebWeaverWebServiceResponseObject.GetParameterValueFromHashTable("session_id");
+					Webweaver.MainForm.WebweaverConfiguration.SessionId = SessionId;
 					RootNotificationClass IntermediateNotification = null;
 					for(int RootNotificationCounter=0;!(RootNotificationCounter>Plugin.PluginClass.PanelForm.FileInformation.AllNotifications.Count-1);RootNotificationCounter=RootNotificationCounter+1)
 					{
@@ -1565,6 +1569,7 @@ namespace Panel
 						{
 							Plugin.PluginClass.PanelForm.FileInformation.AllNotifications.Remove(NotifcationClass);
 							IntermediateNotification = NotifcationClass;
+							RootNotificationCounter=RootNotificationCounter-1;
 						}
 					}
 					// This success path needs the reply to include "settings". Without it a cast
@@ -1693,6 +1698,7 @@ namespace Panel
 				if(HandleWebWeaverWebServiceResponseObject.GetParameterValueFromHashTable("result").Equals(true))
 				{
 					string SessionId = (string)HandleWebWeaverWebServiceResponseObject.GetParameterValueFromHashTable("session_id");
+					Webweaver.MainForm.WebweaverConfiguration.SessionId = SessionId;
 					RootNotificationClass IntermediateNotification = null;
 					for(int RootNotificationCounter=0;!(RootNotificationCounter>Plugin.PluginClass.PanelForm.FileInformation.AllNotifications.Count-1);RootNotificationCounter=RootNotificationCounter+1)
 					{
@@ -1701,6 +1707,7 @@ namespace Panel
 						{
 							Plugin.PluginClass.PanelForm.FileInformation.AllNotifications.Remove(NotifcationClass);
 							IntermediateNotification = NotifcationClass;
+							RootNotificationCounter=RootNotificationCounter-1;
 						}
 					}
 					// The cached flag is set from the value that was requested, not from the
@@ -1834,6 +1841,20 @@ namespace Panel
 
 
 		/// <summary>
+		/// Removes the quota records stored for the login
+		/// </summary>
+		private void RemoveQuotas(string Login)
+		{
+			for(int QuotaCounter=QuotaList.Count-1;!(QuotaCounter<0);QuotaCounter=QuotaCounter-1)
+			{
+				if(((QuotaEntryClass)QuotaList[QuotaCounter]).Login.Equals(Login))
+				{
+					QuotaList.RemoveAt(QuotaCounter);
+				}
+			}
+		}
+
+		/// <summary>
 		/// This returns the panel root id registered for the login, or "" when none is stored, for
 		/// example before the tree is built or after RemoveFileStructure.
 		/// </summary>
@@ -1869,9 +1890,9 @@ namespace Panel
 			for(int FolderCounter=0;!(FolderCounter>Folder.FolderEntries.Count-1);FolderCounter=FolderCounter+1)
 			{
 				FolderClass CurrentFolder = (FolderClass)Folder.FolderEntries[FolderCounter];
-				// The recursive result already includes that subfolder's own 4096, and 4096 more
-				// is added here, so every subfolder is counted twice.
-				Size = Size + GetAllFileSizesInFolder(CurrentFolder.FolderInformation.Id,Login)+4096;
+				// The recursive result already includes that subfolder's own 4096, so nothing
+				// more is added here.
+				Size = Size + GetAllFileSizesInFolder(CurrentFolder.FolderInformation.Id,Login);
 			}
 			return Size+4096;
 		}
