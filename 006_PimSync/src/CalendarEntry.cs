@@ -241,9 +241,9 @@ namespace PimSync
 					freq = "FREQ=DAILY";
 				} else if(rPattern.RecurrenceType==OlRecurrenceType.olRecursWeekly) {
 					freq = "FREQ=WEEKLY";
-				} else if(rPattern.RecurrenceType==OlRecurrenceType.olRecursMonthly) {
+				} else if(rPattern.RecurrenceType==OlRecurrenceType.olRecursMonthly || rPattern.RecurrenceType==OlRecurrenceType.olRecursMonthNth) {
 					freq = "FREQ=MONTHLY";
-				} else if(rPattern.RecurrenceType==OlRecurrenceType.olRecursYearly) {
+				} else if(rPattern.RecurrenceType==OlRecurrenceType.olRecursYearly || rPattern.RecurrenceType==OlRecurrenceType.olRecursYearNth) {
 					freq = "FREQ=YEARLY";
 				} else {
 					freq = String.Empty;
@@ -269,12 +269,25 @@ namespace PimSync
 
 					rrule = "FREQ=DAILY"+";BYDAY=" + days;
 				}
+				else if (dayMask > 0 && rPattern.RecurrenceType == OlRecurrenceType.olRecursWeekly)
+				{
+					string[] dayNames = { "SU", "MO", "TU", "WE", "TH", "FR", "SA" };
+					for (int i = 0; i < 7; i++)
+					{
+						if ((dayMask & (1 << i)) != 0)
+						{
+							days += (days.Length > 0 ? "," : "") + dayNames[i];
+						}
+					}
+					rrule += ";BYDAY=" + days;
+				}
 
 				// A pattern end date in year 4500 gets no UNTIL part.
 				if(rPattern.PatternEndDate.Year != 4500) {
 					// UNTIL is converted to UTC and ends with Z. For example, a local end date
 					// becomes yyyyMMddTHHmmssZ in universal time.
-					rrule +="; UNTIL=" +rPattern.PatternEndDate.ToUniversalTime().ToString("yyyyMMdd") +"T" + rPattern.PatternEndDate.ToUniversalTime().ToString("HHmmss") + "Z";
+					DateTime untilDate = rPattern.PatternEndDate.Date.AddDays(1).AddSeconds(-1).ToUniversalTime();
+					rrule +="; UNTIL=" +untilDate.ToString("yyyyMMdd") +"T" + untilDate.ToString("HHmmss") + "Z";
 				}
 
 				singleCalEntry.RRule = rrule;

@@ -147,7 +147,7 @@ namespace Microsoft.Office.Interop.Outlook
 
 	public enum OlNoteColor { olBlue = 0, olGreen = 1, olPink = 2, olYellow = 3, olWhite = 4 }
 
-	public enum OlRecurrenceType { olRecursDaily = 0, olRecursWeekly = 1, olRecursMonthly = 2, olRecursYearly = 5 }
+	public enum OlRecurrenceType { olRecursDaily = 0, olRecursWeekly = 1, olRecursMonthly = 2, olRecursMonthNth = 3, olRecursYearly = 5, olRecursYearNth = 6 }
 
 	[Flags]
 	public enum OlDaysOfWeek { olMonday = 2, olTuesday = 4, olWednesday = 8, olThursday = 16, olFriday = 32, olSaturday = 64 }
