@@ -42,7 +42,7 @@ namespace PimSync
 				DateTime ReferenceDateTime = new DateTime(1970, 1, 1, 0, 0, 0, 0);
 				double StartDay = Convert.ToDouble(SingleCalendarEntry["start_date"]);
 				Entry.StartDate = ReferenceDateTime.AddSeconds(StartDay).ToLocalTime();
-			}catch(Exception ex){ex.ToString();};
+			}catch(Exception ex){ex.ToString(); return null;};
 			try{
 				DateTime ReferenceDateTime = new DateTime(1970, 1, 1, 0, 0, 0, 0);
 				double EndDay = Convert.ToDouble(SingleCalendarEntry["end_date"]);
@@ -50,7 +50,7 @@ namespace PimSync
 				if(Entry.EndDate < DateTime.Now){
 					return null;
 				}
-			}catch(Exception ex){};
+			}catch(Exception ex){ex.ToString(); return null;};
 			try{
 				Hashtable Created = (Hashtable)SingleCalendarEntry["created"];
 				Hashtable CreatedUser = (Hashtable)Created["user"];
