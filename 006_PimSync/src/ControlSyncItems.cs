@@ -699,7 +699,6 @@ namespace PimSync
 
         #endregion
         
-        PluginClass.mainForm.CalendarEntriesList = syncList;
         PluginClass.mainForm.NotesEntriesList = syncList; 
       }
 
