@@ -423,7 +423,6 @@ namespace PimSync
 					SyncObjectArrayList.Add(AutomaticSyncList);
 				}
 				
-				Plugin.PluginClass.MainForm.CalendarEntriesArrayList = SyncObjectArrayList;
 				Plugin.PluginClass.MainForm.NotesEntriesArrayList = SyncObjectArrayList;
 			}
 			
