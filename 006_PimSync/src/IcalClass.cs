@@ -69,7 +69,7 @@ namespace PimSync
 		/// <summary>
 		/// Keys are calendar entry ids. For non-recurring events only future ones are kept, and a
 		/// later duplicate id overwrites an earlier one. Recurring events are kept whatever their
-		/// end date, and a duplicate id among them makes Hashtable.Add throw.
+		/// end date, and a later duplicate id among them overwrites an earlier one.
 		/// </summary>
 		public Hashtable GetAllIcalEventEntriesHashtable()
 		{
@@ -86,7 +86,7 @@ namespace PimSync
 							}
 						}
 					} else {
-						retHashtable.Add(calEntry.EntryId , calEntry);
+						retHashtable[calEntry.EntryId] = calEntry;
 					}
 				}
 			}
@@ -96,6 +96,7 @@ namespace PimSync
 		public List<TasksEntry> GetAllIcalTodosEntries()
 		{
 			List<TasksEntry> retList = new List<TasksEntry>();
+			if (this.iCal == null) return retList;
 			foreach (DDay.iCal.Components.Todo ev in this.iCal.Todos) {
 				TasksEntry tasksEntry = TasksEntry.CreateTaskEntry(ev);
 				if (tasksEntry.DueDate > DateTime.Now) {
@@ -112,6 +113,7 @@ namespace PimSync
 		public Hashtable GetAllIcalTodosHashtable()
 		{
 			Hashtable retHashtable = new Hashtable();
+			if (this.iCal == null) return retHashtable;
 			foreach (DDay.iCal.Components.Todo ev in this.iCal.Todos) {
 				TasksEntry tasksEntry = TasksEntry.CreateTaskEntry(ev);
 				retHashtable.Add(tasksEntry.EntryId , tasksEntry );
@@ -122,9 +124,9 @@ namespace PimSync
 		
 		/// <summary>
 		/// Adds each server entry as an event and records a sync row pairing the server id with the
-		/// new UID. The file is serialized only after the whole loop, so an exception midway leaves
-		/// database rows for events that were never written. The return value counts the entries
-		/// processed before any failure.
+		/// new UID. The file is serialized after the whole loop; if an exception occurs midway, the
+		/// events added so far are serialized and the exception is passed on to the caller. The
+		/// return value counts the entries processed.
 		/// </summary>
 		public int CreateNewIcalEventEntries(List<SingleSyncObject> newCalendarEntries)
 		{ 
@@ -137,9 +139,8 @@ namespace PimSync
 					newEvent.Description = calEntry.Description;
 					newEvent.Summary = calEntry.Title ; 
 					newEvent.Location = calEntry.Location ;
-					// Compares against string.Empty, so a null RRule still reaches the
-					// RecurrencePattern constructor.
-					if (calEntry.RRule != string.Empty) { 
+					// Only a non-empty RRule reaches the RecurrencePattern constructor.
+					if (!string.IsNullOrEmpty(calEntry.RRule)) { 
 						DDay.iCal.DataTypes.RecurrencePattern[] pat = new DDay.iCal.DataTypes.RecurrencePattern[1]  ; 
 						pat[0] = new DDay.iCal.DataTypes.RecurrencePattern(calEntry.RRule);
 						newEvent.RRule = pat;
@@ -161,13 +162,13 @@ namespace PimSync
 						newEvent.UID = calEntry.Uid; 
 					}
 					XMLStore store = new XMLStore();
-					store.InsertSyncEntry(ConfigurationClass.WebweaverConfiguration.username , SyncObjectType.CalendarEntry, ssObj.ServerLogin, calEntry.EntryId.ToString() ,    	calEntry.CreatedData.Date.ToString(), calEntry.ModifiedData.Date.ToString(), newEvent.UID, newEvent.Created.ToString(), newEvent.Last_Modified.ToString());
-				
-					// If the PIM copy was deleted before, its old rows are purged. This runs after
-					// the insert, so a new row sharing that PIM id is removed as well.
+					// If the PIM copy was deleted before, its old rows are purged before the
+					// new row is inserted.
 					if (ssObj.DeletedOnPIMBefore) { 
 						store.DeleteAllEntriesWithOutlookId(ssObj.PIMEntryId, ssObj.ServerLogin, ConfigurationClass.WebweaverConfiguration.username);
 					} 
+					store.InsertSyncEntry(ConfigurationClass.WebweaverConfiguration.username , SyncObjectType.CalendarEntry, ssObj.ServerLogin, calEntry.EntryId.ToString() ,    	calEntry.CreatedData.Date.ToString(), calEntry.ModifiedData.Date.ToString(), newEvent.UID, newEvent.Created.ToString(), newEvent.Last_Modified.ToString());
+				
 					XMLStore.WriteDataBaseFile(true);
 					addedEntries++;
 				}
@@ -175,6 +176,9 @@ namespace PimSync
 				serializer.Serialize(FilePath);
 				serializer = null;
 			} catch (Exception) {	
+				iCalendarSerializer serializer = new iCalendarSerializer (this.iCal);
+				serializer.Serialize(FilePath);
+				throw;
 			}
 			return addedEntries;
 		}
@@ -258,6 +262,9 @@ namespace PimSync
 				serializer.Serialize(FilePath);
 				serializer = null;
 			} catch (Exception) {	
+				iCalendarSerializer serializer = new iCalendarSerializer (this.iCal);
+				serializer.Serialize(FilePath);
+				throw;
 			}
 			return addedEntries;
 		}
