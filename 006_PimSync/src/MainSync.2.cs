@@ -159,8 +159,8 @@ namespace PimSync
 
                 for (int i = 1; i <= (addressFolder.Items).Count; i++)
                 {
-                    Outlook.ContactItem contact = (Outlook.ContactItem)(addressFolder.Items)[i];
-                    if (contact.EntryID == singleSyncEntry.PIMEntryId)
+                    Outlook.ContactItem contact = (addressFolder.Items)[i] as Outlook.ContactItem;
+                    if (contact != null && contact.EntryID == singleSyncEntry.PIMEntryId)
                     {
                         (addressFolder.Items).Remove(i);
                         outlookEntryIDsToDelete.Add(singleSyncEntry.PIMEntryId);
@@ -388,17 +388,17 @@ namespace PimSync
                         }
                         // UNTIL is read by fixed offsets: year at 0-3, month at 4-5, day at 6-7,
                         // then hour, minute and second at 9, 11 and 13, skipping the character at
-                        // 8. A value shorter than 15 characters makes Substring throw, which ends
-                        // in the catch block.
+                        // 8. A value shorter than 15 characters, such as a plain date, leaves
+                        // hour, minute and second at zero.
                         if (splitRec[i].ToLower().StartsWith("until"))
                         {
                                  string repeatUntil = splitRec[i].Substring(splitRec[i].IndexOf("=") + 1);
                                  int repeatYear = Convert.ToInt32(repeatUntil.Substring(0, 4));
                                  int repeatMonth = Convert.ToInt32(repeatUntil.Substring(4, 2));
                                  int repeatDay = Convert.ToInt32(repeatUntil.Substring(6, 2));
-                                int repeatHour = Convert.ToInt32(repeatUntil.Substring(9, 2));
-                                int repeatMinute = Convert.ToInt32(repeatUntil.Substring(11, 2));
-                                int repeatSeconde = Convert.ToInt32(repeatUntil.Substring(13, 2));
+                                int repeatHour = repeatUntil.Length >= 15 ? Convert.ToInt32(repeatUntil.Substring(9, 2)) : 0;
+                                int repeatMinute = repeatUntil.Length >= 15 ? Convert.ToInt32(repeatUntil.Substring(11, 2)) : 0;
+                                int repeatSeconde = repeatUntil.Length >= 15 ? Convert.ToInt32(repeatUntil.Substring(13, 2)) : 0;
 
                                 // The pattern start is the entry's start date at midnight and the
                                 // pattern end uses only the UNTIL date; the parsed hour, minute
@@ -496,9 +496,9 @@ namespace PimSync
                             int repeatYear = Convert.ToInt32(repeatUntil.Substring(0, 4));
                             int repeatMonth = Convert.ToInt32(repeatUntil.Substring(4, 2));
                             int repeatDay = Convert.ToInt32(repeatUntil.Substring(6, 2));
-                            int repeatHour = Convert.ToInt32(repeatUntil.Substring(9, 2));
-                            int repeatMinute = Convert.ToInt32(repeatUntil.Substring(11, 2));
-                            int repeatSeconde = Convert.ToInt32(repeatUntil.Substring(13, 2));
+                            int repeatHour = repeatUntil.Length >= 15 ? Convert.ToInt32(repeatUntil.Substring(9, 2)) : 0;
+                            int repeatMinute = repeatUntil.Length >= 15 ? Convert.ToInt32(repeatUntil.Substring(11, 2)) : 0;
+                            int repeatSeconde = repeatUntil.Length >= 15 ? Convert.ToInt32(repeatUntil.Substring(13, 2)) : 0;
 
                             rPattern.PatternStartDate = new DateTime(singleCalendarEntry.StartDate.Year, singleCalendarEntry.StartDate.Month, singleCalendarEntry.StartDate.Day);
                             rPattern.PatternEndDate = new DateTime(repeatYear, repeatMonth, repeatDay);
@@ -693,9 +693,9 @@ namespace PimSync
                                 int repeatYear = Convert.ToInt32(repeatUntil.Substring(0, 4));
                                 int repeatMonth = Convert.ToInt32(repeatUntil.Substring(4, 2));
                                 int repeatDay = Convert.ToInt32(repeatUntil.Substring(6, 2));
-                                int repeatHour = Convert.ToInt32(repeatUntil.Substring(9, 2));
-                                int repeatMinute = Convert.ToInt32(repeatUntil.Substring(11, 2));
-                                int repeatSeconde = Convert.ToInt32(repeatUntil.Substring(13, 2));
+                                int repeatHour = repeatUntil.Length >= 15 ? Convert.ToInt32(repeatUntil.Substring(9, 2)) : 0;
+                                int repeatMinute = repeatUntil.Length >= 15 ? Convert.ToInt32(repeatUntil.Substring(11, 2)) : 0;
+                                int repeatSeconde = repeatUntil.Length >= 15 ? Convert.ToInt32(repeatUntil.Substring(13, 2)) : 0;
 
                                 rPattern.PatternStartDate = new DateTime(singleCalendarEntry.StartDate.Year, singleCalendarEntry.StartDate.Month, singleCalendarEntry.StartDate.Day);
                                 rPattern.PatternEndDate = new DateTime(repeatYear, repeatMonth, repeatDay);
