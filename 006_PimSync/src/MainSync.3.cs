@@ -84,10 +84,14 @@ namespace PimSync
                 }
                 catch(Exception)
                 { 
-                    // Any failure aborts the whole batch and reports 0, even if earlier notes were
-                    // already saved in Outlook; their sync entries in syncEntryList are not
-                    // inserted because the insert only happens after the loop.
-                    return 0;
+                    // Any failure aborts the rest of the batch; the sync entries of notes already
+                    // saved in Outlook are still inserted, and their number is returned.
+                    if (syncEntryList.Count > 0)
+                    {
+                        dataBase.InsertSyncEntries(syncEntryList);
+                        XMLStore.WriteDataBaseFile(true);
+                    }
+                    return syncEntryList.Count;
                 }
             }
             // All database rows are inserted in one call after every note has been saved, so each
@@ -648,8 +652,10 @@ namespace PimSync
 								
 							}
 						}
-						catch(Exception)
+						catch(Exception ex)
 						{
+							StatusTextBox.AppendText(ex.Message + Environment.NewLine);
+							StatusTextBox.ScrollToCaret();
 						}
                     }
                     else
