@@ -519,6 +519,13 @@ namespace PimSync
             }
             catch (System.Exception ex)
             {
+                MessageBox.Show(
+                    WebweaverResources.GetString("Admin.ConnectionFailure.Text"),
+                    WebweaverResources.GetString("Admin.ConnectionFailure.Title"),
+                    MessageBoxButtons.OK,
+                    MessageBoxIcon.Error);
+
+                return 0;
             }
 
             return syncObjects.Count;
