@@ -220,8 +220,8 @@ namespace PimSync
                         //Delete all old relations in database
                         XMLStore xs = new XMLStore();
 
-                        //remove the first created entries (which were created already) from serverids
-                        serverIds.RemoveRange(0, numberOfCreatedEntries);
+                        //keep only the first created entries (which were created already) in serverids
+                        serverIds.RemoveRange(numberOfCreatedEntries, serverIds.Count - numberOfCreatedEntries);
 
                         xs.DeleteAllEntriesWithServerIds(serverIds, currentLogin, PriveTix.ConfigurationClass.WebweaverConfiguration.username, SyncObjectType.AddressEntry);
                         xs.InsertSyncEntries(newlyCreatedSyncEntries);
@@ -292,8 +292,8 @@ namespace PimSync
                             }
                         }
 
-                        //remove the first created entries (which were created already) from serverids
-                        serverIds.RemoveRange(0, numberOfCreatedEntries);
+                        //keep only the first created entries (which were created already) in serverids
+                        serverIds.RemoveRange(numberOfCreatedEntries, serverIds.Count - numberOfCreatedEntries);
 
                         //Delete all old relations in database
                         XMLStore xs = new XMLStore();
@@ -433,9 +433,9 @@ namespace PimSync
             }
             catch (Exception)
             {
+                return 0;
             }
-            // Full success reaches this line and so does any exception, because the catch is
-            // empty. A failed request is therefore reported as every item deleted.
+            // Only full success reaches this line.
             return syncObjects.Count;
         }
     }
