@@ -58,9 +58,9 @@ namespace PimSync
 					
 					if ( contactsFolder==null )
 					{
-						// An unresolvable folder id also ends the whole run silently, without a
-						// message, and skips the checkbox reset below.
-						return ;
+						// An unresolvable folder id skips this address book silently; the run
+						// continues with the next checked book.
+						continue ;
 					}
 					
 					// Only contact folders are accepted; writing contacts into a calendar or mail
@@ -191,12 +191,13 @@ namespace PimSync
 						List<SingleSyncObject> address2SyncList = new List<SingleSyncObject> ( );
 						try
 						{
-							// If the comparison throws, the list stays empty and this book syncs
-							// nothing, silently.
+							// If the comparison throws, the failure is passed on to the handler
+							// for this book.
 							address2SyncList = PimEntry.CheckSyncMode ( addressEntriesHashtable,outlookContactsHashtable,syncObject.Login,1,SyncObjectType.AddressEntry );
 						}
 						catch ( Exception )
 						{
+							throw;
 						}
 						
 						statusText = WebweaverResources.GetString ( "PimSync.MainSyncForm.StatusTextBox.Ready.Text" );
@@ -377,6 +378,7 @@ namespace PimSync
 						}
 						catch ( Exception )
 						{
+							throw;
 						}
 					}
 				}
