@@ -303,6 +303,7 @@ namespace PimSync
                             {
                                 calendarEntriesList = tempCalendarEntriesList;
                             }
+                            controlSyncItems.Dispose();
                         }
                         else
                         {
@@ -519,6 +520,7 @@ namespace PimSync
                         }
                         catch (System.Exception)
                         {
+                            throw;
                         }
                     }
                     else
