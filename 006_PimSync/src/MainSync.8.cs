@@ -57,8 +57,8 @@ namespace PimSync
 		
 		/// <summary>
 		/// Runs one unattended sync pass. Returns false when the database path cannot be set or
-		/// when anything throws. In the throwing case AutomaticSyncModusActive and
-		/// pimSyncPluginState stay true, because the reset below is skipped.
+		/// when anything throws. In the throwing case AutomaticSyncModusActive,
+		/// pimSyncPluginState and NumberOfAutomaticSyncs are reset as well.
 		/// </summary>
 		public bool StartAutomaticSync()
 		{
@@ -101,6 +101,9 @@ namespace PimSync
 				PluginClass.pimSyncPluginState = false;
 				return true; 
 			} catch (Exception)	{
+				this.AutomaticSyncModusActive = false;
+				this.NumberOfAutomaticSyncs = 0;
+				PluginClass.pimSyncPluginState = false;
 				return false;
 			}
 		} 
@@ -185,9 +188,8 @@ namespace PimSync
 
 		
 		/// <summary>
-		/// On an exception this returns syncObjects.Count, the same value a full success would
-		/// report, so the caller cannot tell the two apart. The same holds for the other Add and
-		/// Delete wrappers below.
+		/// On an exception this returns 0, so the caller does not count any entry as processed.
+		/// The same holds for the other Add and Delete wrappers below.
 		/// </summary>
 		private int AddThunderbirdCalendarEntries(List<SingleSyncObject> syncObjects, string iCalPath)
 		{
@@ -196,7 +198,7 @@ namespace PimSync
 				return icalClass.CreateNewIcalEventEntries(syncObjects);
 			} catch (Exception) {	
 			}
-			return syncObjects.Count;
+			return 0;
 		}
 		
 		private int DeleteThunderbirdCalendarEntries(List<SingleSyncObject> syncObjects, string iCalPath)
@@ -206,7 +208,7 @@ namespace PimSync
 				return icalClass.DeleteICalEventEntries(syncObjects);
 			} catch (Exception) {	
 			}
-			return syncObjects.Count;
+			return 0;
 		}
 
 		public Hashtable GetTaskEntriesFromThunderbirdHashtable(string iCalPath)
@@ -227,7 +229,7 @@ namespace PimSync
 				return icalClass.CreateNewIcalTodoEntries(syncObjects);
 			} catch (Exception) {	 
 			}
-			return syncObjects.Count;
+			return 0;
 		}
 		
 		private int DeleteThunderbirdTaskEntries(List<SingleSyncObject> syncObjects, string iCalPath)
@@ -237,7 +239,7 @@ namespace PimSync
 				return icalClass.DeleteICalTodoEntries(syncObjects);
 			} catch (Exception) {	
 			}
-			return syncObjects.Count;
+			return 0;
 		}
 
 		#endregion
