@@ -278,6 +278,8 @@ namespace PimSync
                     // Pending window messages are processed so the hidden dialog is repainted away
                     // at once.
                     Application.DoEvents();
+
+                    progressDialog.Dispose();
                 }
 
                 if (OutlookApp != null)
@@ -480,10 +482,15 @@ namespace PimSync
             }
             catch(Exception)
             {
-                // On failure the contact may already be saved. It is looked up by name in the
-                // default contacts folder and deleted, which may not be the folder it was added
-                // to.
-                DeleteOutlookContact(addressEntry.LastName, addressEntry.FirstName, outlook);
+                // On failure the contact may already be saved. The item added to the folder is
+                // deleted again.
+                try
+                {
+                    contactItem.Delete();
+                }
+                catch (Exception)
+                {
+                }
             }
 
             return false;
@@ -584,6 +591,20 @@ namespace PimSync
                 }
                 catch (Exception)
                 {
+                    if (dataBaseEntrie.Count == index)
+                    {
+                        try
+                        {
+                            contactItem.Delete();
+                        }
+                        catch (Exception)
+                        {
+                        }
+                    }
+
+                    xmlStore.InsertSyncEntries(dataBaseEntrie);
+                    XMLStore.WriteDataBaseFile(true);
+
                     // The return value is the number of entries handled before the failing one.
                     // For example, a failure at index 2 of 5 returns 2, and the caller cannot tell
                     // that from a partial success.
@@ -591,9 +612,8 @@ namespace PimSync
                 }
             }
 
-            // Records are inserted and written to disk only after every entry has been added. If
-            // any entry fails, the method returns earlier and none of the records from this call
-            // are stored.
+            // Records are inserted and written to disk once every entry has been added. If an
+            // entry fails, the records of the entries saved before it are stored at that point.
             xmlStore.InsertSyncEntries(dataBaseEntrie);
             XMLStore.WriteDataBaseFile(true);
 
@@ -626,9 +646,9 @@ namespace PimSync
             // Outlook Items collections are 1-based, so the loop runs from 1 to Count inclusive.
             for (int index = 1; index <= contactFolder.Items.Count; index++)
             {
-                Microsoft.Office.Interop.Outlook.ContactItem contactItem = (Microsoft.Office.Interop.Outlook.ContactItem)contactFolder.Items[index];
+                Microsoft.Office.Interop.Outlook.ContactItem contactItem = contactFolder.Items[index] as Microsoft.Office.Interop.Outlook.ContactItem;
 
-                if (contactItem.EntryID == entryId)
+                if (contactItem != null && contactItem.EntryID == entryId)
                 {
                     // The method returns right after the removal, so the shifted indexes of the
                     // remaining items are never used.
@@ -668,13 +688,11 @@ namespace PimSync
 
                 if (contactItem.EntryID == syncObject.PIMEntryId)
                 {
-                    contactFolder.Items.Remove(index);
-
                     XMLStore xmlStore = new XMLStore();
                     xmlStore.DeleteAllEntriesWithOutlookId(syncObject.PIMEntryId, syncObject.ServerLogin, ConfigurationClass.WebweaverConfiguration.username);
                     XMLStore.WriteDataBaseFile(true);
 
-                    // The removed contact is still read here for its birthday and names. A
+                    // The contact is read here for its birthday and names before it is removed. A
                     // birthday of DateTime.MinValue means none is set, so no calendar lookup is
                     // done.
                     if (contactItem.Birthday != DateTime.MinValue)
@@ -708,6 +726,10 @@ namespace PimSync
                         {
                         }
                     }
+
+                    contactFolder.Items.Remove(index);
+
+                    return true;
                 }
             }
 
