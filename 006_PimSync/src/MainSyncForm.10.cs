@@ -217,7 +217,7 @@ namespace PimSync
 			}
 			catch (Exception Ex)
 			{
-
+				return false;
 			}
 			return true;
 		}
@@ -335,7 +335,7 @@ namespace PimSync
 			}
 			catch (Exception Ex)
 			{
-
+				return false;
 			}
 			return true;
 		}
@@ -456,7 +456,7 @@ namespace PimSync
 			}
 			catch (Exception Ex)
 			{
-
+				return false;
 			}
 			return true;
 		}
@@ -577,7 +577,7 @@ namespace PimSync
 			}
 			catch (Exception Ex)
 			{
-
+				return false;
 			}
 			return true;
 		}
@@ -586,6 +586,7 @@ namespace PimSync
 		private void StartSyncButtonClick(object sender, System.EventArgs e)
 		{
 			WebweaverResourcesClass Res = new WebweaverResourcesClass(typeof(MainSyncForm));
+			AutomaticSyncProgressForm ProgressForm = null;
 					
 			try
 			{
@@ -595,7 +596,7 @@ namespace PimSync
 					return;
 				}
 
-				AutomaticSyncProgressForm ProgressForm = null;
+				ProgressForm = null;
 
 				if(AutomaticSyncModusActive.Equals(true))
 				{
@@ -650,6 +651,11 @@ namespace PimSync
 			}
 			catch (Exception Ex)
 			{
+				if(ProgressForm!=null)
+				{
+					ProgressForm.Hide();
+				}
+				MessageBox.Show(Ex.Message,Res.GetString("Messenger.ConnectionFailure.Title"),MessageBoxButtons.OK,MessageBoxIcon.Error);
 				
 			}		
 		}
@@ -772,7 +778,7 @@ namespace PimSync
 			}
 			catch (Exception Ex)
 			{
-
+				return false;
 			}
 			return true;
 		}
