@@ -128,7 +128,9 @@ namespace PimSync
                 }
             }
             catch (Exception)
-            { }
+            {
+                return false;
+            }
             return true;
         }
             
@@ -191,7 +193,10 @@ namespace PimSync
             }
             catch (Exception)
             {
-                DeleteOutlookContact(syncAddress.LastName, syncAddress.FirstName, Outlook);
+                if (!String.IsNullOrEmpty(newContact.EntryID))
+                {
+                    newContact.Delete();
+                }
                 return false;
             }
         }
@@ -276,6 +281,8 @@ namespace PimSync
                 }
                 catch (Exception)
                 {
+                    myXMLStore.InsertSyncEntries(NewSyncs);
+                    XMLStoreClass.WriteDataBaseFile(true);
                     return i;
                 }
             }
@@ -344,19 +351,22 @@ namespace PimSync
                 ContactItem singleContact = (ContactItem)ContactFolder.Items.Item(i);
                 if (singleContact.EntryID.Equals(SyncObject.PIMEntryId))
                 {
+                    DateTime contactBirthday = singleContact.Birthday;
+                    string contactFirstName = singleContact.FirstName;
+                    string contactLastName = singleContact.LastName;
                     ContactFolder.Items.Remove(i);
                     XMLStoreClass myXMLStore = new XMLStoreClass();
                     myXMLStore.DeleteAllEntriesWithOutlookId(SyncObject.PIMEntryId,
                         SyncObject.ServerLogin, Webweaver.MainForm.WebweaverConfiguration.Username);
                     XMLStoreClass.WriteDataBaseFile(true);
 
-                    if (!singleContact.Birthday.Equals(DateTime.MinValue))
+                    if (!contactBirthday.Equals(DateTime.MinValue))
                     {
                         try
                         {
                             NameSpace outlookNM = Outlook.GetNamespace("MAPI");
                             MAPIFolder calendarFolder = outlookNM.GetDefaultFolder(OlDefaultFolders.olFolderCalendar);
-                            string filter = "[Start] <= \" " + singleContact.Birthday.ToShortDateString()
+                            string filter = "[Start] <= \" " + contactBirthday.ToShortDateString()
                                 + " 11:59 PM\"";
                             Items restrictDayItems = calendarFolder.Items.Restrict(filter);
                             restrictDayItems.Sort("[Start]", true);
@@ -364,8 +374,8 @@ namespace PimSync
                             {
                                 AppointmentItem birthdayItem = (AppointmentItem)restrictDayItems.Item(j);
                                 if (birthdayItem.IsRecurring.Equals(true)
-                                    && birthdayItem.Subject.Contains(singleContact.FirstName)
-                                    && birthdayItem.Subject.Contains(singleContact.LastName))
+                                    && birthdayItem.Subject.Contains(contactFirstName)
+                                    && birthdayItem.Subject.Contains(contactLastName))
                                 {
                                     birthdayItem.Delete();
                                     break;
@@ -562,8 +572,8 @@ namespace PimSync
 
                 for (int j = 1; j <= AddressFolder.Items.Count; j++)
                 {
-                    ContactItem singleContact = (ContactItem)AddressFolder.Items.Item(j);
-                    if (singleContact.EntryID.Equals(SyncObject.PIMEntryId))
+                    ContactItem singleContact = AddressFolder.Items.Item(j) as ContactItem;
+                    if (singleContact != null && singleContact.EntryID.Equals(SyncObject.PIMEntryId))
                     {
                         AddressFolder.Items.Remove(j);
                         SyncIdList.Add(SyncObject.PIMEntryId);
