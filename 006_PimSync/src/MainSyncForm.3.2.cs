@@ -503,13 +503,13 @@ namespace PimSync
                     }
                     catch (Exception ErrorOccurred)
                     {
-                        return 0;
+                        break;
                     }
                 }//for (int Count = 0; Count <= SyncObjects.Count - 1; Count++)
 
                 XMLStore.InsertSyncEntries(NotationArray);
                 XMLStoreClass.WriteDataBaseFile(true);
-                return SyncObjects.Count;
+                return NotationArray.Count;
             }
         }
 
@@ -606,8 +606,14 @@ namespace PimSync
                         }//try
                         catch (Exception AnExtraError)
                         {
-                            Rendavio.Outlook.Interop.TaskItem TasksItem = (Rendavio.Outlook.Interop.TaskItem)Items.Item(i);
-                            RetArrayList.Add(TasksEntryClass.CreateTaskEntry(TasksItem));
+                            try
+                            {
+                                Rendavio.Outlook.Interop.TaskItem TasksItem = (Rendavio.Outlook.Interop.TaskItem)Items.Item(i);
+                                RetArrayList.Add(TasksEntryClass.CreateTaskEntry(TasksItem));
+                            }//try
+                            catch (Exception AnUnknownItemError)
+                            {
+                            }
                         }//catch (Exception AnExtraError)
                     }//catch (Exception AnotherError)
                 }//catch (Exception AnError)
