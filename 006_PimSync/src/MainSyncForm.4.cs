@@ -141,18 +141,27 @@ namespace PimSync
                         StatusText = Webweaver_Resources_Object.GetString("PimSync.MainSyncForm.StatusTextBox.CalculateSync.Text");
                         StatusTextBox.AppendText(StatusText + " ... ");
                         ArrayList SyncEntries_ArrayList = new ArrayList();
+                        bool SyncModesComputed = true;
                         try
                         {
                             SyncEntries_ArrayList = PimEntryClass.CheckSyncMode(NotesEntriesHashtable, Outlook_Item_Hashtable, SyncObject.Login, 1, 2);
                         }
                         catch (Exception)
                         {
+                            SyncModesComputed = false;
                         }
 
-                        StatusText = Webweaver_Resources_Object.GetString("PimSync.MainSyncForm.StatusTextBox.Ready.Text");
+                        if (SyncModesComputed)
+                        {
+                            StatusText = Webweaver_Resources_Object.GetString("PimSync.MainSyncForm.StatusTextBox.Ready.Text");
+                        }
+                        else
+                        {
+                            StatusText = Webweaver_Resources_Object.GetString("PimSync.MainSyncForm.StatusTextBox.SyncCanceled.Text");
+                        }
                         StatusTextBox.AppendText(StatusText + Environment.NewLine);
 
-                        bool DoSync = true;
+                        bool DoSync = SyncModesComputed;
                         if (ControlSyncChangesCheckBox.Checked.Equals(true))
                         {
                             ControlSyncItemsForm ControlSyncItems_Form = new ControlSyncItemsForm();
@@ -456,6 +465,7 @@ namespace PimSync
             }
             catch (Exception)
             {
+                return false;
             }
             return true;
         }
