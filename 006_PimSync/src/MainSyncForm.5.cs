@@ -492,7 +492,7 @@ namespace PimSync
 			}
 			catch (Exception)
 			{
-				return true;
+				return false;
 			}
 
 			return true;
@@ -637,7 +637,7 @@ namespace PimSync
 			}
 			catch (Exception)
 			{
-				return true;
+				return false;
 			}
 
 			return true;
@@ -815,6 +815,7 @@ namespace PimSync
 			}
 			catch (Exception)
 			{
+				return 0;
 			}
 
 			return SyncObjects.Count;
