@@ -244,6 +244,7 @@ namespace PimSync
 								Webweaver.MainForm.WebweaverConfiguration.SessionId = SessionId;
       		
 								int ResumeCounter = HandleResult.GetNumberOfOKCalledFunctions()-3;
+								SyncObjects = new ArrayList(SyncObjects); // eigene Kopie, damit die Liste des Aufrufers unverändert bleibt
 								SyncObjects.RemoveRange(0,ResumeCounter);
       		
 								string CurrentEntryParameterName = "";
