@@ -167,6 +167,7 @@ namespace PimSync
             }
             catch (Exception ex)
             {
+                return 0;
                 
             }
        
@@ -384,7 +385,7 @@ namespace PimSync
                             int NumberOfCompletedFunctions = rh.GetNumberOfOKCalledFunctions() - 3;
 
                             // Entferne die bereits abgearbeiteten.
-                            arrayEntryIds.RemoveRange(0, NumberOfCompletedFunctions);
+                            arrayEntryIds.RemoveRange(NumberOfCompletedFunctions, arrayEntryIds.Count - NumberOfCompletedFunctions);
                             
                             // Von der dbase loschen
                             // Vorher löschen für den Fall, dass es bereits existiert
@@ -420,7 +421,7 @@ namespace PimSync
 
                                         SyncDataBaseEntry NewDBEntry = new SyncDataBaseEntry();
                                         NewDBEntry.CreatedUserLogin = MainForm.WebweaverConfiguration.Username;
-                                        NewDBEntry.SyncItemType = 2;
+                                        NewDBEntry.SyncItemType = 1;
                                         NewDBEntry.ServerLogin = Login;
                                         NewDBEntry.ServerEntryId = CalEntry.EntryId.ToString();
                                         NewDBEntry.ServerCreationTime = CalEntry.CreatedData.CreatedDate;
@@ -444,7 +445,9 @@ namespace PimSync
                             xD.InsertSyncEntries(Entries);
                             XMLStoreClass.WriteDataBaseFile(true);
 
-                            return 0;
+                            // Aufruf zum ändern mit den verbleibenden Einträgen
+                            ArrayList RemainingObjects = new ArrayList(SyncObjects.GetRange(NumberOfCompletedFunctions, SyncObjects.Count - NumberOfCompletedFunctions));
+                            return NumberOfCompletedFunctions + ChangeWebWeaverCalendarEntries(RemainingObjects, Login);
                         }
                         else
                         {
