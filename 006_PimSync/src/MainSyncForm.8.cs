@@ -96,7 +96,7 @@ namespace PimSync
 					
 					int NumberOfOKCalls = ResponseHandler.GetNumberOfOKCalledFunctions()-3;
 					SyncObjects.RemoveRange(0, NumberOfOKCalls);
-					DeleteEntriesIds.RemoveRange(NumberOfOKCalls-1, DeleteEntriesIds.Count-NumberOfOKCalls);
+					DeleteEntriesIds.RemoveRange(NumberOfOKCalls, DeleteEntriesIds.Count-NumberOfOKCalls);
 					
 					XMLStoreClass StoreObject = new XMLStoreClass();
 					StoreObject.DeleteAllEntriesWithServerIds(DeleteEntriesIds, Login,
@@ -137,6 +137,7 @@ namespace PimSync
 			}
 			catch(Exception)
 			{
+				return 0;
 			}
 			return SyncObjects.Count;
 		}
@@ -396,13 +397,14 @@ namespace PimSync
 						}
 					}
 					XMLStoreClass StoreObject = new XMLStoreClass();
-					EntryIdArray.RemoveRange(0, NumberOfOKCalls);
+					EntryIdArray.RemoveRange(NumberOfOKCalls, EntryIdArray.Count-NumberOfOKCalls);
 					StoreObject.DeleteAllEntriesWithServerIds(EntryIdArray, Login,
 						Webweaver.MainForm.WebweaverConfiguration.Username, PimSyncMainClass.ItemType.Tasks);
 					StoreObject.InsertSyncEntries(NewSyncDataBaseEntries);
 					XMLStoreClass.WriteDataBaseFile(true);
 
-					return 0;
+					return (NumberOfOKCalls + ChangeWebWeaverTaskEntries(
+						SyncObjects.GetRange(NumberOfOKCalls, SyncObjects.Count-NumberOfOKCalls), Login));
 				}
 				else if(((object)ResponseHandler.GetParameterValueFromHashTable("result")).Equals((object)"ERROR"))
 				{
@@ -728,6 +730,7 @@ namespace PimSync
 			}
 			catch(Exception)
 			{
+				return 0;
 			}
 			return SyncObjects.Count;
 		}
@@ -741,6 +744,7 @@ namespace PimSync
 			}
 			catch(Exception)
 			{
+				return 0;
 			}
 			return SyncObjects.Count;
 		}
