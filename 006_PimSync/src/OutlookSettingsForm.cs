@@ -227,8 +227,8 @@ namespace PimSync
 
         /// <summary>
         /// Clears the box first so a login with no mapping shows empty. Every matching entry is
-        /// visited and the last one wins. Login comparison here is exact, unlike the containment
-        /// test in the delete handler.
+        /// visited and the last one wins. Login comparison here is exact, as in the delete
+        /// handler.
         /// </summary>
         void AdressBookLoginComboBoxSelectedIndexChanged(object sender, EventArgs e)
         {
@@ -246,9 +246,8 @@ namespace PimSync
         }
 
         /// <summary>
-        /// Removes only the first matching mapping. A mapping matches when the combo's displayed
-        /// text contains its stored login, so a login that appears inside another account's
-        /// displayed text also matches. Returning right after Remove keeps the index loop from
+        /// Removes only the first matching mapping. A mapping matches when its stored login equals
+        /// the login of the selected entry. Returning right after Remove keeps the index loop from
         /// continuing over the shifted list.
         /// </summary>
         void DeleteAdressBookSettingButtonClick(object sender, EventArgs e)
@@ -256,7 +255,7 @@ namespace PimSync
             for (int i = 0; i < Plugin.PluginClass.syncConfigurationList.Count; i++)
             {
                 SyncObject syncObject = Plugin.PluginClass.syncConfigurationList[i];
-                if (AdressBookLoginComboBox.Text.Contains(syncObject.Login) && (syncObject.ObjectType == "address") && (syncObject.PIMName == "Outlook"))
+                if ((AdressBookLoginComboBox.SelectedItem is ComboBoxEntry) && (((ComboBoxEntry)AdressBookLoginComboBox.SelectedItem).Login == syncObject.Login) && (syncObject.ObjectType == "address") && (syncObject.PIMName == "Outlook"))
                 {
                     OutlookAdressBookTextBox.Text = string.Empty;
                     Plugin.PluginClass.syncConfigurationList.Remove(syncObject);
@@ -452,7 +451,7 @@ namespace PimSync
         }
 
         /// <summary>
-        /// Removes the first mapping whose login is contained in the combo's displayed text, then
+        /// Removes the first mapping whose login equals the selected entry's login, then
         /// returns; the match rule is the same as for the address book.
         /// </summary>
         void DeleteCalendarSettingButtonClick(object sender, EventArgs e)
@@ -460,7 +459,7 @@ namespace PimSync
             for (int i = 0; i < Plugin.PluginClass.syncConfigurationList.Count; i++)
             {
                 SyncObject syncObject = Plugin.PluginClass.syncConfigurationList[i];
-                if (CalendarLoginComboBox.Text.Contains(syncObject.Login) && (syncObject.ObjectType == "calendar") && (syncObject.PIMName == "Outlook"))
+                if ((CalendarLoginComboBox.SelectedItem is ComboBoxEntry) && (((ComboBoxEntry)CalendarLoginComboBox.SelectedItem).Login == syncObject.Login) && (syncObject.ObjectType == "calendar") && (syncObject.PIMName == "Outlook"))
                 {
                     OutlookCalendarTextBox.Text = string.Empty;
                     Plugin.PluginClass.syncConfigurationList.Remove(syncObject);
@@ -563,7 +562,7 @@ namespace PimSync
         }
 
         /// <summary>
-        /// Removes the first mapping whose login is contained in the combo's displayed text, then
+        /// Removes the first mapping whose login equals the selected entry's login, then
         /// returns before the loop continues over the shifted list.
         /// </summary>
         void DeleteNotesSettingButtonClick(object sender, EventArgs e)
@@ -571,7 +570,7 @@ namespace PimSync
             for (int i = 0; i < Plugin.PluginClass.syncConfigurationList.Count; i++)
             {
                 SyncObject syncObject = Plugin.PluginClass.syncConfigurationList[i];
-                if (NotesLoginComboBox.Text.Contains(syncObject.Login) && (syncObject.ObjectType == "notes") && (syncObject.PIMName == "Outlook"))
+                if ((NotesLoginComboBox.SelectedItem is ComboBoxEntry) && (((ComboBoxEntry)NotesLoginComboBox.SelectedItem).Login == syncObject.Login) && (syncObject.ObjectType == "notes") && (syncObject.PIMName == "Outlook"))
                 {
                     OutlookNotesTextBox.Text = string.Empty;
                     Plugin.PluginClass.syncConfigurationList.Remove(syncObject);
@@ -674,7 +673,7 @@ namespace PimSync
         }
 
         /// <summary>
-        /// Removes the first mapping whose login is contained in the combo's displayed text, then
+        /// Removes the first mapping whose login equals the selected entry's login, then
         /// returns before the loop continues over the shifted list.
         /// </summary>
         void DeleteTasksOutlookPathButtonClick(object sender, EventArgs e)
@@ -682,7 +681,7 @@ namespace PimSync
             for (int i = 0; i < Plugin.PluginClass.syncConfigurationList.Count; i++)
             {
                 SyncObject syncObject = Plugin.PluginClass.syncConfigurationList[i];
-                if (TasksLoginComboBox.Text.Contains(syncObject.Login) && (syncObject.ObjectType == "tasks") && (syncObject.PIMName == "Outlook"))
+                if ((TasksLoginComboBox.SelectedItem is ComboBoxEntry) && (((ComboBoxEntry)TasksLoginComboBox.SelectedItem).Login == syncObject.Login) && (syncObject.ObjectType == "tasks") && (syncObject.PIMName == "Outlook"))
                 {
                     OutlookTasksPathTextBox.Text = string.Empty;
                     Plugin.PluginClass.syncConfigurationList.Remove(syncObject);
