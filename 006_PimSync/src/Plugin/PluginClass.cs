@@ -169,6 +169,7 @@ namespace Plugin
 				showSummaryAfterAutomaticSyncCheckBox.Checked = PluginClass.showSummaryAfterAutomaticSync;
 				
 				automaticSyncAtLoginCheckBox.CheckedChanged += new EventHandler(AutomaticSyncAtLoginCheckBoxCheckedChanged);
+				showSummaryAfterAutomaticSyncCheckBox.Enabled = automaticSyncAtLoginCheckBox.Checked;
 
 				outlookSettingsButton = new Button();
 				outlookSettingsButton.Text = WebweaverResources.GetString("PimSync.OutlookSettingsButton.Text");
@@ -215,6 +216,9 @@ namespace Plugin
 			//Read settings from config file
 			PluginClass.ReadSettings();
 
+			if (PluginClass.mainForm != null) {
+				PluginClass.mainForm.Dispose();
+			}
 			PluginClass.mainForm = new PimSync.MainSync();
 			
 			// check if automatic sync is selected
@@ -559,6 +563,7 @@ namespace Plugin
 		//Reads the Settings and put it in the local variables
 		public static void ReadSettings()
 		{
+			XmlTextReader reader = null;
 			try {
 				// Both lists are cleared first because ReadSettings runs from both the constructor
 				// and InitPlugin. Without this, each read would append duplicate entries. If the
@@ -566,7 +571,7 @@ namespace Plugin
 				// flags keep their previous values.
 				PluginClass.syncConfigurationList.Clear();
 				PluginClass.notUsedSyncConfigurationList.Clear();
-				XmlTextReader reader = new XmlTextReader(WebweaverConfigurationClass.ConfigFileStorePath + "pimsync_module.xml");
+				reader = new XmlTextReader(WebweaverConfigurationClass.ConfigFileStorePath + "pimsync_module.xml");
 				// No resolver is set, so the reader does not fetch an external DTD or entity while
 				// parsing the settings file.
 				reader.XmlResolver = null;
@@ -669,6 +674,11 @@ namespace Plugin
 			}
 			catch (Exception ex) { 
 				ex.ToString();
+			}
+			finally {
+				if (reader != null) {
+					reader.Close();
+				}
 			}
 		}
 		#endregion
