@@ -28,23 +28,34 @@ namespace PimSync
         {
             ArrayList entryList = new ArrayList();
             DBConnection.Open();
-            SQLiteCommand SQLCommand = DBConnection.CreateCommand();
-            SQLCommand.CommandText = "select * from cal_events";
-
-
-            SQLiteDataReader reader = SQLCommand.ExecuteReader();
-
-            CalendarEntryClass entry = new CalendarEntryClass();
-            while (reader.Read())
+            try
             {
-                // Select * makes these ordinals depend on the column order of cal_events.
-                entry.EntryId = reader.GetString(1);
-                entry.Title = reader.GetString(4);
-                // Parses with the current culture and throws FormatException on unreadable text.
-                entry.StartDate = Convert.ToDateTime(reader.GetString(11));
-                entry.EndDate = Convert.ToDateTime(reader.GetString(13));
-                  // Shows one modal box per row, each blocking until closed.
-                  MessageBox.Show(reader.GetString(4));
+                using (SQLiteCommand SQLCommand = DBConnection.CreateCommand())
+                {
+                    SQLCommand.CommandText = "select * from cal_events";
+
+
+                    using (SQLiteDataReader reader = SQLCommand.ExecuteReader())
+                    {
+                        while (reader.Read())
+                        {
+                            CalendarEntryClass entry = new CalendarEntryClass();
+                            // Select * makes these ordinals depend on the column order of cal_events.
+                            entry.EntryId = reader.GetString(1);
+                            entry.Title = reader.GetString(4);
+                            // Parses with the current culture and throws FormatException on unreadable text.
+                            entry.StartDate = Convert.ToDateTime(reader.GetString(11));
+                            entry.EndDate = Convert.ToDateTime(reader.GetString(13));
+                              // Shows one modal box per row, each blocking until closed.
+                              MessageBox.Show(reader.GetString(4));
+                            entryList.Add(entry);
+                        }
+                    }
+                }
+            }
+            finally
+            {
+                DBConnection.Close();
             }
             return entryList;
         }
