@@ -694,6 +694,7 @@ namespace PimSync
             // Stops on cancel, so neither the text box nor the stored settings change.
             if (String.IsNullOrEmpty(openFileDialog.FileName))
             {
+                openFileDialog.Dispose();
                 return;
             }
             this.ThunderbirdCalendarTextBox.Text = openFileDialog.FileName;
@@ -712,6 +713,7 @@ namespace PimSync
             // syncConfigurationList instead.
             PluginClass.tempSyncConfigurationList.Add(syncObject);
             PluginClass.SaveSettings();
+            openFileDialog.Dispose();
         } // SelectThunderbirdCalendarPathButtonClick
 
         /// <summary>
@@ -745,9 +747,9 @@ namespace PimSync
         {
             foreach (SyncObject foundObject in PluginClass.syncConfigurationList)
             {
-                // The combo text must contain the login as a substring, and the entry must be a
+                // The entry's login must equal the selected login, and the entry must be a
                 // Thunderbird calendar entry. Only the first match is removed.
-                if ((this.CalendarLoginComboBox.Text.Contains(foundObject.Login) == true) && (foundObject.PIMName == "Thunderbird") && (foundObject.ObjectType == "calendar"))
+                if ((foundObject.Login == ((ComboBoxEntry)this.CalendarLoginComboBox.SelectedItem).Login) && (foundObject.PIMName == "Thunderbird") && (foundObject.ObjectType == "calendar"))
                 {
                     this.ThunderbirdCalendarTextBox.Text = String.Empty;
                     // The loop must end after this change. The break below keeps the enumeration
@@ -853,6 +855,7 @@ namespace PimSync
             openFileDialog.ShowDialog();
             if (String.IsNullOrEmpty(openFileDialog.FileName))
             {
+                openFileDialog.Dispose();
                 return;
             }
             this.ThunderbirdTasksPathTextBox.Text = openFileDialog.FileName;
@@ -870,6 +873,7 @@ namespace PimSync
             // OK is pressed.
             PluginClass.tempSyncConfigurationList.Add(syncObject);
             PluginClass.SaveSettings();
+            openFileDialog.Dispose();
         } // SelectThunderbirdTasksPathButtonClick
 
         /// <summary>
@@ -881,9 +885,9 @@ namespace PimSync
         {
             foreach (SyncObject foundObject in PluginClass.syncConfigurationList)
             {
-                // Same matching as for the calendar: login substring, PIM name "Thunderbird" and
+                // Same matching as for the calendar: selected login, PIM name "Thunderbird" and
                 // type "tasks". Only the first match is removed.
-                if ((this.TasksLoginComboBox.Text.Contains(foundObject.Login) == true) && (foundObject.PIMName == "Thunderbird") && (foundObject.ObjectType == "tasks"))
+                if ((foundObject.Login == ((ComboBoxEntry)this.TasksLoginComboBox.SelectedItem).Login) && (foundObject.PIMName == "Thunderbird") && (foundObject.ObjectType == "tasks"))
                 {
                     this.ThunderbirdTasksPathTextBox.Text = String.Empty;
                     // Removing from the list being enumerated is only workable because the break
