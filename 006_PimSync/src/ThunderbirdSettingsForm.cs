@@ -301,6 +301,7 @@ namespace PimSync
 				Plugin.PluginClass.TempSyncConfigurationList.Add(sObj);
 				Plugin.PluginClass.SaveSettings();
 			}
+			selectCalendarDialog.Dispose();
 		}
 
 		private void CalendarLoginComboBoxSelectedIndexChanged(object sender, System.EventArgs e)
@@ -423,6 +424,7 @@ namespace PimSync
 				Plugin.PluginClass.TempSyncConfigurationList.Add(sObj);
 				Plugin.PluginClass.SaveSettings();
 			}
+			selectCalendarDialog.Dispose();
 		}
 
 		private void DeleteTasksThunderbirdPathButtonClick(object sender, System.EventArgs e)
