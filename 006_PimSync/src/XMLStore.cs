@@ -141,6 +141,7 @@ namespace PimSync {
                             SyncDataBaseEntry loadedEntry = new SyncDataBaseEntry();
                             while (inner.Read())
                             {
+                                try {
                                 if (inner.LocalName == "CreatedUserLogin") {
                                     loadedEntry.CreatedUserLogin = inner.ReadString();
                                 }
@@ -179,6 +180,12 @@ namespace PimSync {
                                     // leaves the default value.
                                     loadedEntry.NoChange = (inner.ReadString() != "0");
                                 }
+                                }
+                                catch (FormatException) {
+                                    // A value that cannot be parsed leaves that field at its default.
+                                }
+                                catch (OverflowException) {
+                                }
                             }
                             allEntriesRead.Add(loadedEntry);
                         }
@@ -186,7 +193,7 @@ namespace PimSync {
                 }
             }
             catch (Exception) {
-                // One bad field throws away every entry, including the ones already parsed.
+                // A malformed file throws away every entry, including the ones already parsed.
                 allEntriesRead = new List<SyncDataBaseEntry>();
             }
             allCurrentEntries = allEntriesRead;
@@ -445,17 +452,18 @@ namespace PimSync {
         /// <summary>
         /// Writes the file if anything changed, otherwise only releases the handle. With bLock the
         /// file is then reopened with no sharing and locked, which keeps other processes out until
-        /// the next call. Without bLock the cache is dropped so the next read parses the file
-        /// again.
+        /// the next call. Without bLock, and when the write succeeded, the cache is dropped so the
+        /// next read parses the file again.
         /// </summary>
         public static bool WriteDataBaseFile(bool bLock)
         {
             bool result = true;
             if (changesMade) {
                 result = WriteDataBaseFile();
-                // The flag is cleared even when the write failed. That is safe only because a
-                // failed write has already emptied the list.
-                changesMade = false;
+                // The flag stays set when the write failed, so the kept list is written later.
+                if (result) {
+                    changesMade = false;
+                }
             }
             else {
                 try {
@@ -477,7 +485,7 @@ namespace PimSync {
                     return false;
                 }
             }
-            else {
+            else if (result) {
                 allCurrentEntries = new List<SyncDataBaseEntry>();
                 entrysRead = false;
             }
@@ -506,6 +514,7 @@ namespace PimSync {
                         // A null encoding makes the writer use UTF-8. The writer opens the file
                         // with a create mode, so any earlier content is replaced.
                         XmlTextWriter newFile = new XmlTextWriter(filePath, null);
+                        try {
 
                         newFile.WriteStartElement("AllEntries");
                         // The newlines between records are only there to make the file easier to
@@ -570,7 +579,10 @@ namespace PimSync {
                         newFile.WriteEndElement();
                         newFile.WriteString(Environment.NewLine);
                         newFile.Flush();
-                        newFile.Close();
+                        }
+                        finally {
+                            newFile.Close();
+                        }
                         newFile = null;
                     }
                 }
@@ -579,10 +591,8 @@ namespace PimSync {
                 }
             }
             catch (Exception) {
-                // After a failed write the cache is emptied and marked unread, so the next read
-                // parses whatever is on disk.
-                allCurrentEntries = new List<SyncDataBaseEntry>();
-                entrysRead = false;
+                // After a failed write the list in memory is kept, so a later write can still
+                // save it.
                 return false;
             }
             return true;
