@@ -125,6 +125,10 @@ namespace PimSync
 			}
 			catch (Exception Ex)
 			{
+				if (DBFileStream == null || DBFileStream.Length > 0)
+				{
+					throw;
+				}
 				AllEntries = new System.Collections.ArrayList();
 			}
         
@@ -376,7 +380,7 @@ namespace PimSync
 			if (ChangesMade.Equals(true))
 			{
 				ReturnIt = WriteDataBaseFile();
-				ChangesMade=false;
+				ChangesMade = !ReturnIt;
 			}
 			else
 			{
@@ -403,7 +407,7 @@ namespace PimSync
 					return false;
 				}
 			}
-			else
+			else if (ReturnIt)
 			{
 				AllCurrentEntries = new System.Collections.ArrayList();         
 				EntrysRead = false;
@@ -416,6 +420,7 @@ namespace PimSync
 
 		public static bool WriteDataBaseFile()
 		{
+			XmlTextWriter Writer = null;
 			try
 			{
 				if (AllCurrentEntries == null)
@@ -426,9 +431,12 @@ namespace PimSync
 				
 				
 
-				DBFileStream.Dispose();
+				if (DBFileStream != null)
+				{
+					DBFileStream.Dispose();
+				}
 				DBFileStream=null;
-				XmlTextWriter Writer = new XmlTextWriter(FilePath,null);
+				Writer = new XmlTextWriter(FilePath,null);
 
 				Writer.WriteStartElement("AllEntries");
 				Writer.WriteString("\n");
@@ -498,8 +506,16 @@ namespace PimSync
 			}
 			catch(Exception Ex)
 			{
-				AllCurrentEntries = new System.Collections.ArrayList();         
-				EntrysRead = false;
+				if (Writer != null)
+				{
+					try
+					{
+						Writer.Close();
+					}
+					catch (Exception)
+					{
+					}
+				}
 				return false;  
 			}
 
