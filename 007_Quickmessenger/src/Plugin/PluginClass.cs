@@ -342,6 +342,7 @@ namespace Plugin
 			float fontSize = 10.0f;
 			string strMessageFont = string.Empty;
 			FontStyle messageFontStyle = FontStyle.Regular;
+			XmlTextReader xmlConfigFile = null;
 			
 			try
 			{
@@ -349,7 +350,7 @@ namespace Plugin
 				
 				// The file is read from the configuration store path, the same location
 				// SaveSettings writes to.
-				XmlTextReader xmlConfigFile = new XmlTextReader(WebweaverConfigurationClass.ConfigFileStorePath + "quickmessenger_module.xml");
+				xmlConfigFile = new XmlTextReader(WebweaverConfigurationClass.ConfigFileStorePath + "quickmessenger_module.xml");
 				// Setting the resolver to null stops the reader from loading external resources
 				// that the XML refers to.
 				xmlConfigFile.XmlResolver = null;
@@ -527,6 +528,10 @@ namespace Plugin
 			}
 			catch (Exception)
 			{
+				if (xmlConfigFile != null)
+				{
+					xmlConfigFile.Close();
+				}
 				// Any failure while reading, such as a missing file, a number that will not parse
 				// or an unknown font style, lands here. Values read before the failure are kept,
 				// and the window size falls back to 792 x 564. On MacOS it falls back to 780 x 555
@@ -550,6 +555,7 @@ namespace Plugin
 		/// </summary>
 		public static void SaveSettings()
 		{
+			XmlTextWriter xmlConfigFile = null;
 			try
 			{
 				// The activation flag takes effect for InitPlugin, LogoffPlugin and StopPlugin
@@ -557,7 +563,7 @@ namespace Plugin
 				// rebuilt at the next init. Saving alone does not start or stop the messenger.
 				activated = moduleActivatedCheckBox.Checked;
 
-				XmlTextWriter xmlConfigFile = new XmlTextWriter(WebweaverConfigurationClass.ConfigFileStorePath + "quickmessenger_module.xml", System.Text.Encoding.UTF8);
+				xmlConfigFile = new XmlTextWriter(WebweaverConfigurationClass.ConfigFileStorePath + "quickmessenger_module.xml", System.Text.Encoding.UTF8);
 				// No automatic indentation is used; the explicit newline strings below put one
 				// element on each line.
 				xmlConfigFile.Formatting = Formatting.None;
@@ -708,6 +714,16 @@ namespace Plugin
 			}
 			catch (Exception)
 			{
+				if (xmlConfigFile != null)
+				{
+					try
+					{
+						xmlConfigFile.Close();
+					}
+					catch (Exception)
+					{
+					}
+				}
 			}
 		}
 		#endregion
@@ -1206,12 +1222,13 @@ namespace Plugin
 						}
 					}
 				
-					// A transparent window is being opened for the first time since it was hidden.
+					// A transparent or hidden window is being opened for the first time since it was hidden.
 					// Along with showing it, the tray icon blinking is stopped and the normal icon
 					// is restored.
-					if (QuickMessengerDialog.Opacity < 1.0)
+					if (QuickMessengerDialog.Opacity < 1.0 || !QuickMessengerDialog.Visible)
 					{
 						QuickMessengerDialog.Opacity = 1.0;
+						QuickMessengerDialog.Show();
 						
 						QuickMessengerDialog.BringToFront();
 						
@@ -1222,7 +1239,13 @@ namespace Plugin
 						{
 							// A custom icon is loaded at 16 x 16 from the skin folder each time
 							// the window is first reopened.
-							ConfigurationClass.TrayIcon.Icon = new Icon(WebweaverConfigurationClass.customSkinPath + "custom_webweaver_icon.ico", new Size(16, 16));
+							Icon previousCustomIcon = customTrayIcon;
+							customTrayIcon = new Icon(WebweaverConfigurationClass.customSkinPath + "custom_webweaver_icon.ico", new Size(16, 16));
+							ConfigurationClass.TrayIcon.Icon = customTrayIcon;
+							if (previousCustomIcon != null)
+							{
+								previousCustomIcon.Dispose();
+							}
 						}
 						else
 						{
@@ -1407,6 +1430,7 @@ namespace Plugin
 		private static ColorDialog sendMessageColorDialog = null;
 		private static ColorDialog recieveMessageColorDialog = null;
 		private static FontDialog fontDialog = null;
+		private static Icon customTrayIcon = null;
 		
 		#region SendMessageColorButtonClicked
 		private void SendMessageColorButtonClicked(object sender, EventArgs e)
