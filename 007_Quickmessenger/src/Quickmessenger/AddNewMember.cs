@@ -199,6 +199,7 @@ namespace Quickmessenger
 						// Re-runs the whole handler, so validation and the duplicate check happen
 						// again before the request is resent.
 						this.OKButtonClick(sender,e);
+						return;
 					}
 					else if(ResultRequest.GetParameterValueFromHashTable("result").ToString() == "ERROR" || ResultRequest.GetParameterValueFromHashTable("result").ToString() == "FATAL")
 					{
@@ -210,6 +211,7 @@ namespace Quickmessenger
 				MessageBox.Show(WebweaverResources.GetString("Messenger.ConnectionFailure.Text"),WebweaverResources.GetString("Messenger.ConnectionFailure.Title"),MessageBoxButtons.OK,MessageBoxIcon.Stop);
 			}
 			// Reached after any failure. NewUser is assigned only on the success path above.
+			this.DialogResult = DialogResult.Cancel;
 			this.Close();
 		}
 		
