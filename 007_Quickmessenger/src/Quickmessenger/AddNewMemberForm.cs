@@ -16,6 +16,7 @@ namespace Quickmessenger
         /// </summary>
         public QuickMessengerUserClass NewUser = null;
         private System.ComponentModel.IContainer components = null;
+        private bool IsRetrying = false;
 
         public AddNewMemberForm()
         {
@@ -151,9 +152,20 @@ namespace Quickmessenger
                 else
                     if (HandleWebWeaverWebServiceResult.GetParameterValueFromHashTable("result").Equals("RETRY"))
                     {
-                        // Reruns the whole handler, including validation, the duplicate check and
-                        // a fresh service request.
-                        this.OKButtonClick(sender, e);
+                        // Reruns the whole handler once, including validation, the duplicate check
+                        // and a fresh service request.
+                        if (!this.IsRetrying)
+                        {
+                            this.IsRetrying = true;
+                            try
+                            {
+                                this.OKButtonClick(sender, e);
+                            }
+                            finally
+                            {
+                                this.IsRetrying = false;
+                            }
+                        }
                     }
                     else
                         if (HandleWebWeaverWebServiceResult.GetParameterValueFromHashTable("result").Equals("RESUME"))
