@@ -205,7 +205,9 @@ namespace Quickmessenger {
 		      if ( right.StartsWith( "members" ) ) {
 		        foreach ( string baseRight in inst.BaseRights ) {
 		          if ( baseRight.StartsWith( "members" ) ) {
-		            LoginComboBox.Items.Add( inst );
+		            if ( !LoginComboBox.Items.Contains( inst ) ) {
+		              LoginComboBox.Items.Add( inst );
+		            } // if
 		          } // if
 		        } // foreach
 		      } // if
@@ -218,7 +220,7 @@ namespace Quickmessenger {
 
 			// The user's own login is offered as an entry of its own. Choosing it lists the
 			// current contacts instead of asking the server.
-			LoginComboBox.Items.Insert( 1, selfInst );
+			LoginComboBox.Items.Insert( Math.Min( 1, LoginComboBox.Items.Count ), selfInst );
 			// Sorting is switched off before the prompt goes in. A sorted combo box would place
 			// the prompt alphabetically, and the handlers rely on it staying at index 0.
 			LoginComboBox.Sorted								= false;
@@ -711,7 +713,7 @@ namespace Quickmessenger {
           } // if
 
           if ( s_1.GetParameterValueFromHashTable( "result" ).ToString() == "RETRY" || s_1.GetParameterValueFromHashTable( "result" ).ToString() == "RESUME" ) {
-            SendMessage( messageText, selectedMembers );
+            return SendMessage( messageText, selectedMembers );
           } else if ( s_1.GetParameterValueFromHashTable( "result" ).ToString() == "ERROR" || s_1.GetParameterValueFromHashTable( "result" ).ToString() == "FATAL" ) {
             MessageBox.Show( WebweaverResources.GetString( "Main.UserNotAvaibleForSending.Text" ), WebweaverResources.GetString( "Main.UserNotAvaibleForSending.Title" ),
                 MessageBoxButtons.OK, MessageBoxIcon.Information );
