@@ -85,9 +85,9 @@ namespace Quickmessenger
 			Webweaver.MemberOfInstitutionEntryClass MemberOfInstitutionEntryClass = new MemberOfInstitutionEntryClass();
 			MemberOfInstitutionEntryClass.Login = Webweaver.MainForm.WebweaverConfiguration.Username;
 			MemberOfInstitutionEntryClass.FullName = Webweaver.MainForm.WebweaverConfiguration.UserNameInReality;
-			// The user's own login is added as a pseudo-group. Index 1 needs at least one group
-			// entry already in the list, or Insert throws.
-			LoginComboBox.Items.Insert(1,MemberOfInstitutionEntryClass);
+			// The user's own login is added as a pseudo-group at index 1, or at index 0 when no
+			// group entry is in the list yet.
+			LoginComboBox.Items.Insert(Math.Min(1, LoginComboBox.Items.Count),MemberOfInstitutionEntryClass);
 			
 			// Sorting is turned off first so that the prompt inserted at index 0 stays first.
 			// Index 0 is treated as "nothing chosen" in the selection handler.
@@ -406,6 +406,8 @@ namespace Quickmessenger
 						string Error = (string) WebServiceResponse.GetParameterValueFromHashTable("error");
 
 						this.Cursor = Cursors.Default;
+						ResourceManager resources = new ResourceManager(typeof(MainForm));
+						System.Windows.Forms.MessageBox.Show(WebweaverErrorMessagesClass.GetErrorMessage(Error),resources.GetString("Messenger.ConnectionFailure.Title"), MessageBoxButtons.OK, MessageBoxIcon.Stop);
 					}
 					else if (WebServiceResponse.GetParameterValueFromHashTable("result").Equals("FATAL"))
 					{
@@ -414,6 +416,8 @@ namespace Quickmessenger
 						string Error = (string) WebServiceResponse.GetParameterValueFromHashTable("error");
 
 						this.Cursor = Cursors.Default;
+						ResourceManager resources = new ResourceManager(typeof(MainForm));
+						System.Windows.Forms.MessageBox.Show(WebweaverErrorMessagesClass.GetErrorMessage(Error),resources.GetString("Messenger.ConnectionFailure.Title"), MessageBoxButtons.OK, MessageBoxIcon.Stop);
 					}
 				}
 
@@ -422,6 +426,7 @@ namespace Quickmessenger
 			}
 			catch (Exception)
 			{
+				this.Cursor = Cursors.Default;
 				// Any exception, including a response that is not a Hashtable, shows the
 				// connection failure text and gives an empty list.
 				ResourceManager resources = new Webweaver.WebweaverResourcesClass (typeof(FindOtherMembersForm));
@@ -957,6 +962,7 @@ namespace Quickmessenger
 					AddToMessengerMemberListButton.Enabled = false;
 				}
 				MessageTextBox.Enabled = true;
+				SendMessageButton.Enabled = MessageTextBox.Text.Length > 0;
 			}
 		}
 
