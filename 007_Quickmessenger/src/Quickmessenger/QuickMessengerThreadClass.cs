@@ -215,6 +215,7 @@ namespace Quickmessenger
                             // This nested call runs the full method, including its own counter
                             // update and ThreadIsInWork reset, before this frame returns.
                             WebServiceCommunicationThread();
+                            return;
                             }
 
                         // Flag auf true setzen, da scheinbar ein Verbindungsfehler beim letzten Request-Versuch auftrat
@@ -441,11 +442,20 @@ namespace Quickmessenger
                     else
                         {
                         // Sonderbehandlung für Portalwechsel
-                        if (Parameter.GetParameterValueFromHashTable("result").Equals("RETRY"))
+                        if (Parameter.GetParameterValueFromHashTable("result").Equals("RETRY") && RetryInProgress.Equals(false))
                             {
-                            // RETRY repeats the whole request right away in this thread; repeated
-                            // RETRY replies nest the calls without limit.
-                            WebServiceCommunicationThread();
+                            // RETRY repeats the whole request right away in this thread, once per
+                            // tick.
+                            RetryInProgress = true;
+                            try
+                                {
+                                WebServiceCommunicationThread();
+                                }
+                            finally
+                                {
+                                RetryInProgress = false;
+                                }
+                            return;
                             }
 
                         if (Parameter.GetParameterValueFromHashTable("result").Equals("RESUME"))
@@ -508,7 +518,17 @@ namespace Quickmessenger
             if (MainForm.ServerAuthentification.IsInSystem.Equals(true))
                 {
                 // Webserviceaufruf und Verarbeitung der Antwort
-                WebServiceCommunicationThread();
+                if (Monitor.TryEnter(CommunicationLock))
+                    {
+                    try
+                        {
+                        WebServiceCommunicationThread();
+                        }
+                    finally
+                        {
+                        Monitor.Exit(CommunicationLock);
+                        }
+                    }
 
                 // GUI im GUI-Thread aktualisieren
                 try
@@ -546,6 +566,8 @@ namespace Quickmessenger
 
         // Zustandsflags
         private static bool WasConnectionFailureBefore = false;
+        private static bool RetryInProgress = false;
+        private static readonly object CommunicationLock = new object();
 
         // gibt an, ob die Miniaturbilder vom Server bereits geladen worden sind oder nicht
         public static bool MiniaturesLoaded = false;
