@@ -93,13 +93,13 @@ namespace Quickmessenger
 							messengerUser.MiniatureData = Convert.FromBase64String(userSessionMiniature);
 							if (messengerUser.Login != null && messengerUser.MiniatureData != null && messengerUser.MiniatureData.Length > 0)
 							{
-								// ThumbnailImage is still unset here, so this entry holds the old
-								// image until SetImage overwrites it below.
+								// ThumbnailImage is still unset here, so an existing entry keeps the
+								// old image until SetImage overwrites it below.
 								if (!QuickMessengerSessionInformation.HtMiniatures.ContainsKey(messengerUser.ToString()))
 								{
 									QuickMessengerSessionInformation.HtMiniatures.Add(messengerUser.ToString(), messengerUser.ThumbnailImage);
 								}
-								else
+								else if (messengerUser.ThumbnailImage != null)
 								{
 									QuickMessengerSessionInformation.HtMiniatures[messengerUser.ToString()] = messengerUser.ThumbnailImage;
 								}
