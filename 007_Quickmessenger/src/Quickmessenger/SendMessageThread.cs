@@ -117,6 +117,8 @@ namespace Quickmessenger
 
         private delegate void AddMessageToSingleTextBoxAfterSendDelegate(RichTextBox singleTextBox, DateTime timeStamp, String[] tempLines);
 
+        private static readonly object sendInWorkLock = new object();
+
         private String sendFile;
         private String recieverLogin;
         private String sendMessageThreadFile;
@@ -135,11 +137,14 @@ namespace Quickmessenger
         public void StartSendThread()
         {
             // Waits, polling every 100 ms, until no other send is in work, then claims the flag.
-            while(QuickmessengerData.SendMessageIsInWork)
+            lock (sendInWorkLock)
             {
-                System.Threading.Thread.Sleep(100);
+                while(QuickmessengerData.SendMessageIsInWork)
+                {
+                    System.Threading.Thread.Sleep(100);
+                }
+                QuickmessengerData.SendMessageIsInWork = true;
             }
-            QuickmessengerData.SendMessageIsInWork = true;
             for (int i = 0; i < global::Plugin.PluginClass.numberOfSendingAttempts; )
             {
                 // A failed send counts one attempt; a successful one sets the counter straight to
@@ -154,7 +159,7 @@ namespace Quickmessenger
         {
             MainForm.MainProgressBarVisible(true);
             //Progressbar
-            MainForm.SetMaximumMainProgressBar((int)((string.IsNullOrEmpty(sendFile) ? 0 : sendFile.Length) / MainFileEntry.upAndDownloadPartSize) + 3);
+            MainForm.SetMaximumMainProgressBar((int)((File.Exists(sendFile) ? new FileInfo(sendFile).Length : 0) / MainFileEntry.upAndDownloadPartSize) + 3);
             MainForm.SetMainProgressBarValue(1);
             //Progressbar end
 
@@ -193,21 +198,24 @@ namespace Quickmessenger
                     //Update the GUI
                     try
                     {
-                        Plugin.PluginClass.QuickMessengerDialog.SendButton.Enabled = true;
-                        Plugin.PluginClass.QuickMessengerDialog.SetWriteMessageTextBox(string.Empty);
+                        Plugin.PluginClass.QuickMessengerDialog.BeginInvoke(new MethodInvoker(delegate
+                        {
+                            Plugin.PluginClass.QuickMessengerDialog.SendButton.Enabled = true;
+                            Plugin.PluginClass.QuickMessengerDialog.SetWriteMessageTextBox(string.Empty);
+                        }));
 
                         String[] tempLines = new String[2];
                         DateTime timeStamp = DateTimeHandler.GetLocalDateTimeFromUnix(result.GetParameterValueFromHashTable("date").ToString());
                         tempLines[0] = WebweaverResources.GetString("Messenger.To.Text") + " " + recieverLogin + " " + timeStamp.ToLocalTime().ToShortTimeString() + ": ";
                         // Display text: the file name alone when there is no text, otherwise the
-                        // text followed by the file name on a new line.
+                        // text followed by the file name on a new line when the upload gave an id.
                         if (string.IsNullOrEmpty(message))
                         {
                             message = Path.GetFileName(this.sendFile);
                         }
                         else
                         {
-                            message += string.IsNullOrEmpty(this.sendFile) ? string.Empty : Environment.NewLine + Path.GetFileName(this.sendFile);
+                            message += string.IsNullOrEmpty(this.sendMessageThreadFile) ? string.Empty : Environment.NewLine + Path.GetFileName(this.sendFile);
                         }
                         tempLines[1] = message;
 
