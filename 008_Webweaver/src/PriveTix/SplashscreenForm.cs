@@ -78,10 +78,11 @@ namespace PriveTix
 
                 if (File.Exists(WebweaverConfigurationClass.customSkinPath + @"w23d_text_positions.xml"))
                 {
+                    XmlReader xmlParser = null;
                     try
                     {
                         // External references in the positions file are not resolved.
-                        XmlReader xmlParser = new XmlTextReader(WebweaverConfigurationClass.customSkinPath + @"w23d_text_positions.xml") { XmlResolver = null };
+                        xmlParser = new XmlTextReader(WebweaverConfigurationClass.customSkinPath + @"w23d_text_positions.xml") { XmlResolver = null };
                         while (xmlParser.Read())
                         {
                             if (xmlParser.NodeType == XmlNodeType.Element)
@@ -130,6 +131,11 @@ namespace PriveTix
                         // A bad positions file only goes to debug output; the splash still shows
                         // with whatever was applied.
                         System.Diagnostics.Debug.WriteLine(ex.Message + Environment.NewLine + ex.StackTrace);
+                    }
+                    finally
+                    {
+                        if (xmlParser != null)
+                            xmlParser.Close();
                     }
                 }
             }
