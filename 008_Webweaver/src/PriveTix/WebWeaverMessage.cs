@@ -365,6 +365,11 @@ namespace PriveTix
 
         public string Login { get; set; }
 
+        private const int MaxQuotaRetries = 3;
+
+        [ThreadStatic]
+        private static int quotaRetryDepth;
+
 
         /// <summary>
         /// Inserts or replaces, so a login keeps only its latest quota.
@@ -440,11 +445,19 @@ namespace PriveTix
                     ConfigurationClass.WebweaverConfiguration.sessionId = (string)handleWebWeaverWebService.GetParameterValueFromHashTable("session_id");
 
                     string webserviceresult = handleWebWeaverWebService.GetParameterValueFromHashTable("result").ToString();
-                    // RETRY recurses with the same arguments and no limit, so a server that keeps
-                    // answering RETRY grows the stack until it overflows.
-                    if ((webserviceresult) == "RETRY")
+                    // RETRY recurses with the same arguments up to MaxQuotaRetries times; after
+                    // that the method returns null.
+                    if ((webserviceresult) == "RETRY" && quotaRetryDepth < MaxQuotaRetries)
                     {
-                        return GetActualQuotas(strType, currentLogin);
+                        quotaRetryDepth++;
+                        try
+                        {
+                            return GetActualQuotas(strType, currentLogin);
+                        }
+                        finally
+                        {
+                            quotaRetryDepth--;
+                        }
                     }
                     // Display Errors
                     else if ((webserviceresult) == "ERROR" || (webserviceresult) == "FATAL")
