@@ -188,16 +188,17 @@ namespace Webweaver
 				CopyrightLabel.Location      = new Point(10, WebweaverConfiguration.CustomLogoUsed == true ? 150 : 133);
 				LogoPictureBox.Controls.Add(CopyrightLabel);
 				this.Controls.Remove(RendaVioLinkLabel);
-				RendaVioLinkLabel.Location = new Point(10+CopyrightLabel.Width, 133);
+				RendaVioLinkLabel.Location = new Point(10+CopyrightLabel.Width, CopyrightLabel.Location.Y);
 				LogoPictureBox.Controls.Add(RendaVioLinkLabel);
 				
 				if(File.Exists(WebweaverConfigurationClass.customSkinPath+"w23d_text_positions.xml"))
 				{
+					XmlReader xmlReader = null;
 					try
 					{
 						// With no resolver, DTDs and external entities are not loaded from the
 						// skin file.
-						XmlReader xmlReader = new XmlTextReader(WebweaverConfigurationClass.customSkinPath+"w23d_text_positions.xml") { XmlResolver = null };
+						xmlReader = new XmlTextReader(WebweaverConfigurationClass.customSkinPath+"w23d_text_positions.xml") { XmlResolver = null };
 						while (xmlReader.Read())
 						{
 							if(xmlReader.NodeType.ToString() == "Element")
@@ -276,6 +277,7 @@ namespace Webweaver
 					}
 					catch(Exception exc)
 					{
+						if(xmlReader != null) xmlReader.Close();
 						Debug.WriteLine(exc.Message+ Environment.NewLine + exc.StackTrace);
 					}
 				}
