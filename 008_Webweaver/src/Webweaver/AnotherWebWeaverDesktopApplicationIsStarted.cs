@@ -135,6 +135,7 @@ namespace Webweaver
             FileInfo oFile = new FileInfo(sFilename);
             if (oFile.Extension == ".xml" | oFile.Extension == ".wwd")
             {
+              if ((!FileLock.IsLocked(oFile.FullName)))
               {
                 LoginComboBox.Items.Insert(index, oFile.Name.Substring(0, oFile.Name.Length - 4));
                 index = index + 1;
@@ -158,6 +159,7 @@ namespace Webweaver
           System.Diagnostics.Debug.WriteLine(ex.Message + Environment.NewLine + ex.StackTrace);
         }
       }
+      newProfileForm.Dispose();
     }
 
     /// <summary>
