@@ -126,8 +126,11 @@ namespace Webweaver
 	        			FileInfo MyFile = new FileInfo(file);
 	        			if (MyFile.Extension.Equals(".xml")||MyFile.Extension.Equals(".wwd"))
 	        			{
-	        				LoginComboBox.Items.Insert(myCount,MyFile.Name.Substring(0,MyFile.Name.Length-4));
-	        				myCount++;
+	        				if(FileLockClass.IsLocked(MyFile.FullName).Equals(false))
+	        				{
+	        					LoginComboBox.Items.Insert(myCount,MyFile.Name.Substring(0,MyFile.Name.Length-4));
+	        					myCount++;
+	        				}
 	        			}
 	        		}
 	    			LoginComboBox.Sorted = true;
