@@ -222,7 +222,8 @@ namespace Webweaver
 				}
 			
 				// einstellungen holen
-				XmlTextReader xmlreader = new XmlTextReader(XmlFileStorePath + "webweaver.xml");
+				using (XmlTextReader xmlreader = new XmlTextReader(XmlFileStorePath + "webweaver.xml"))
+				{
 			
 				while (xmlreader.Read())
 				{
@@ -365,6 +366,7 @@ namespace Webweaver
 				}
 				xmlreader.Close();
 			
+				}
 				SettingsSaved = true;
 				HasReadConfigFile = true;
 			
@@ -592,7 +594,8 @@ namespace Webweaver
 					XmlFileStorePath = ApplicationPath + Path.DirectorySeparatorChar + "PortableConfig" + Path.DirectorySeparatorChar;
 				}
 			
-				XmlTextWriter xmlwriter = new XmlTextWriter(XmlFileStorePath + "webweaver.xml", System.Text.Encoding.UTF8);
+				using (XmlTextWriter xmlwriter = new XmlTextWriter(XmlFileStorePath + "webweaver.xml", System.Text.Encoding.UTF8))
+				{
 			
 				xmlwriter.Formatting = Formatting.None;
 			    xmlwriter.WriteStartElement("Webweaversettings");
@@ -718,6 +721,7 @@ namespace Webweaver
 			    xmlwriter.Close();
 
 			
+				}
 				if (WindowsAutoStart.Equals("true"))
 				{
 					// Autostart eintragen
@@ -734,7 +738,7 @@ namespace Webweaver
 			}
 			catch (Exception)
 			{
-				return true;
+				return false;
 			}
 			return true;
 		}
@@ -798,6 +802,8 @@ namespace Webweaver
 
 				// wir lesen die neue config-datei ein
 				UseHTTPSConnection = false;
+				try
+				{
 				while (xmlreader.Read())
 				{
 					if (xmlreader.NodeType == XmlNodeType.Element)
@@ -828,7 +834,11 @@ namespace Webweaver
 						}
 					}
 				}
+				}
+				finally
+				{
 				xmlreader.Close();
+				}
 			
 				// Host vom Server holen falls kein Servername eingelesen wurde
 				if (ServerAddress.Equals(""))
@@ -849,7 +859,7 @@ namespace Webweaver
 				try
 				{
 					string[] profiles = Directory.GetFiles(XmlFileStorePath + Path.DirectorySeparatorChar);
-					if (profiles.Length > 0 && ProfileName.Equals(""))
+					if (profiles.Length > 0 && !ProfileName.Equals(""))
 					{
 						if (MainForm.StartProfileFromCommandLine.Equals(""))
 						{
@@ -1047,7 +1057,7 @@ namespace Webweaver
 			{
 				try
 				{
-					File.Delete(ConfigFileStorePath + Path.DirectorySeparatorChar + "custom_skin" + Path.DirectorySeparatorChar + MainForm.WebweaverConfiguration.ServerAddress + Path.DirectorySeparatorChar + "custom_skin.zip");
+					File.Delete(ConfigFileStorePath + Path.DirectorySeparatorChar + "custom_skin" + Path.DirectorySeparatorChar + "custom_skin.zip");
 				}
 				catch (Exception){}
 				
@@ -1086,7 +1096,7 @@ namespace Webweaver
 				switch (ParameterName)
 				{
 					case "host":
-						iURL = RemoteInformationServerURL + "/service/get_responsible_host.php?login=" + ParameterValue;
+						iURL = RemoteInformationServerURL + "/service/get_responsible_host.php?login=" + Uri.EscapeDataString(ParameterValue);
 						break;
 					default:
 						return "";
@@ -1134,6 +1144,8 @@ namespace Webweaver
 					xmlreader = new XmlTextReader(myreq.GetResponse().GetResponseStream());
 				}
 				xmlreader.XmlResolver = null;
+				try
+				{
 
 				while (xmlreader.Read())
 				{
@@ -1145,6 +1157,11 @@ namespace Webweaver
 						// gebe informationen per string zurück
 						return iReturnValue;
 					}
+				}
+				}
+				finally
+				{
+					xmlreader.Close();
 				}
 			}
 			catch(Exception)
@@ -1181,7 +1198,8 @@ namespace Webweaver
 				XmlTextWriter xmlwriter = null;
 			
 				// Nun wird das Profil geschrieben
-				xmlwriter = new XmlTextWriter(directory + Path.DirectorySeparatorChar + ProfileUsername + ".xml", System.Text.Encoding.UTF8);
+				using (xmlwriter = new XmlTextWriter(directory + Path.DirectorySeparatorChar + ProfileUsername + ".xml", System.Text.Encoding.UTF8))
+				{
 			
 				xmlwriter.Formatting = Formatting.None;
 			    xmlwriter.WriteStartElement("WebWeaverProfile");
@@ -1210,6 +1228,7 @@ namespace Webweaver
 				xmlwriter.WriteString("\n");
 				xmlwriter.WriteEndElement();
 				xmlwriter.Close();
+				}
 			}
 			catch (Exception)
 			{
@@ -1267,11 +1286,11 @@ namespace Webweaver
 			// Prüfung ob Major kleiner als gefordert ist
 			if (Convert.ToInt32(aktmonoversion[0]) < Convert.ToInt32(neededmonoversion[0]))
 			{
-				return true;
+				return false;
 			}
 		
 			// Prüfung ob Minor kleiner als gefordert ist
-			if (Convert.ToInt32(aktmonoversion[1]) < Convert.ToInt32(neededmonoversion[1]))
+			if (Convert.ToInt32(aktmonoversion[0]) == Convert.ToInt32(neededmonoversion[0]) && Convert.ToInt32(aktmonoversion[1]) < Convert.ToInt32(neededmonoversion[1]))
 			{
 				return false;
 			}
