@@ -45,7 +45,7 @@ namespace Webweaver
 					GenderComboBox.SelectedIndex = 1;
 				}
 			}
-			BirthdayLabel.Text = WebweaverResources.GetString("Webweaver.ShowProfileForm.Fullname.Text");
+			BirthdayLabel.Text = WebweaverResources.GetString("Webweaver.ShowProfileForm.Birthday.Text");
 			BirthdayTextBox.Text = this.GetValueForProfileKey("birthday");
 			PostcodeLabel.Text = WebweaverResources.GetString("Webweaver.ShowProfileForm.Homepostalcode.Text");
 			PostalCodeTextBox.Text = this.GetValueForProfileKey("homepostalcode");
@@ -99,7 +99,7 @@ namespace Webweaver
 			{
 				NewProfileData.Add("lastname", this.NameTextBox.Text);
 			}
-			if(!this.GenderComboBox.SelectedIndex.ToString().Equals(this.GetValueForProfileKey("gender")))
+			if(this.GenderComboBox.SelectedIndex != -1 && !this.GenderComboBox.SelectedIndex.ToString().Equals(this.GetValueForProfileKey("gender")))
 			{
 				NewProfileData.Add("gender", this.GenderComboBox.SelectedIndex.ToString());
 			}
@@ -230,8 +230,11 @@ namespace Webweaver
 					}
 				}
 			}
-			catch(Exception)
+			catch(Exception ex)
 			{
+				ResourceManager WebweaverResources = new ResourceManager(typeof(EditProfileForm));
+				MessageBox.Show(ex.Message, WebweaverResources.GetString("Messenger.ConnectionFailure.Title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+				return;
 			}
 			this.Hide();
 		}
