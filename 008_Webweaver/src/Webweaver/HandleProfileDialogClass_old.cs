@@ -171,9 +171,9 @@ namespace Webweaver
 
 		private void OkButtonClick(object sender, System.EventArgs e)
 		{
-			// The login is tested before trimming; Regex.Match finds the pattern anywhere in the
-			// text, so surrounding spaces or extra characters still pass.
-			if(this.IsEmail(this.LoginTextBox.Text)){
+			// The trimmed login is tested; the pattern is anchored, so extra characters around the
+			// address do not pass.
+			if(this.IsEmail(this.LoginTextBox.Text.Trim())){
 				this.ServerTextBox.Text = ServerTextBox.Text.Trim();
 				this.LoginTextBox.Text = LoginTextBox.Text.Trim();
 
@@ -181,26 +181,30 @@ namespace Webweaver
 				  	this.ServerTextBox.Text = this.ServerTextBox.Text.Substring(7);
 				}
 				
-				// The old file is deleted before the new one is written, so a failing WriteProfile
-				// leaves no profile on disk; DeleteProfile swallows errors and its result is not
-				// checked.
-				this.DeleteProfile(this.ActualProfileName);
+				// The old file is deleted only after the new one was written and only when the name
+				// changed; DeleteProfile swallows errors and its result is not checked.
+				string OldProfileName = this.ActualProfileName;
 
 				// The profile file is named after the trimmed login, so renaming the login renames
 				// the file.
 				this.ActualProfileName = this.LoginTextBox.Text;
 
-				this.WriteProfile();	
-				this.DialogResult = System.Windows.Forms.DialogResult.OK;		
+				this.DialogResult = System.Windows.Forms.DialogResult.OK;
+				this.WriteProfile();
+				if(this.DialogResult == System.Windows.Forms.DialogResult.OK){
+					if(!string.Equals(OldProfileName, this.ActualProfileName, StringComparison.OrdinalIgnoreCase)){
+						this.DeleteProfile(OldProfileName);
+					}
+					this.Close();
+				}else{
+					this.ActualProfileName = OldProfileName;
+				}
 			}else{
 				WebweaverResourcesClass rm = new WebweaverResourcesClass(typeof(NewProfileDialogClass));
 				System.Windows.Forms.MessageBox.Show(rm.GetString("NewProfileDialog.NoCorrectLogin.Text"), rm.GetString("NewProfileDialog.NoCorrectLogin.Title"), 
 					System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
 				this.DialogResult = System.Windows.Forms.DialogResult.None;
 			}
-			// Close runs on both branches, so the dialog also closes after an invalid login or a
-			// save failure, with DialogResult None.
-			this.Close();
 		}
 
 		private void DismissButtonClick(object sender, System.EventArgs e)
@@ -209,7 +213,7 @@ namespace Webweaver
 		}
 
 		public bool IsEmail(string text) { 
-			string stringPattern = @"\w+([-+.]\w+)*@\w+([-.]\w+)*\.\w+([-.]\w+)*"; 
+			string stringPattern = @"^\w+([-+.]\w+)*@\w+([-.]\w+)*\.\w+([-.]\w+)*\z"; 
 			return System.Text.RegularExpressions.Regex.Match(text, stringPattern).Success; 
 		}
 
@@ -228,6 +232,7 @@ namespace Webweaver
 				XmlTextWriter myXmlTextWriter = null;
 
 				myXmlTextWriter = new XmlTextWriter(ProfilestorePath+Path.DirectorySeparatorChar.ToString()+this.ActualProfileName+".xml",System.Text.Encoding.UTF8);
+				try{
 				myXmlTextWriter.Formatting = Formatting.None;
 				myXmlTextWriter.WriteStartElement("WebWeaverProfile");
 				// With Formatting.None, these explicit newline text nodes are the only line breaks
@@ -259,7 +264,9 @@ namespace Webweaver
 				myXmlTextWriter.WriteString("\n");
 
 				myXmlTextWriter.WriteEndElement();
-				myXmlTextWriter.Close();
+				}finally{
+					myXmlTextWriter.Close();
+				}
 
 
 			}catch(Exception){
@@ -267,9 +274,8 @@ namespace Webweaver
 				WebweaverResourcesClass rm = new WebweaverResourcesClass(typeof(NewProfileDialogClass));
 				System.Windows.Forms.MessageBox.Show(rm.GetString("NewProfileDialog.ProfileSaveFailure.Text"), rm.GetString("NewProfileDialog.ProfileSaveFailure.Title"), 
 					System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
-				// This resets the OK result only because OkButtonClick sets OK after WriteProfile
-				// returns? No: OK is set after this call, so a failed save still reports OK to the
-				// caller.
+				// This resets the OK result that OkButtonClick sets before this call, so a failed
+				// save is not reported as OK to the caller.
 				this.DialogResult = System.Windows.Forms.DialogResult.None;
 			}
 		}
@@ -291,6 +297,7 @@ namespace Webweaver
 			XmlTextReader myXmlTextReader = new XmlTextReader(ProfilestorePath+Path.DirectorySeparatorChar.ToString()+this.ActualProfileName+".xml");
 			// A null resolver stops the reader from fetching external resources named in the file.
 			myXmlTextReader.XmlResolver = null;
+			try{
 			
 			while(myXmlTextReader.Read()){
 				if(myXmlTextReader.NodeType == XmlNodeType.Element){
@@ -312,7 +319,9 @@ namespace Webweaver
 				}		
 			}
 			
-			myXmlTextReader.Close();
+			}finally{
+				myXmlTextReader.Close();
+			}
 
 		}
 
