@@ -96,7 +96,7 @@ namespace Webweaver
 			{
 				LoginInANewInstance();
 			}
-			else if (ProfileComboBox.SelectedIndex != -1 && ProfileComboBox.SelectedItem.ToString() == WebweaverConfiguration.username && (SingleServerAuthentification.IsInSystem == true))
+			else if (ProfileComboBox.SelectedIndex != -1 && ProfileComboBox.SelectedItem.ToString() == WebweaverConfiguration.profile && (SingleServerAuthentification.IsInSystem == true))
 			{
 				// wants to login again with the same profile --> will be ignored
 			}
