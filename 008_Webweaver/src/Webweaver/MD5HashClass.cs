@@ -69,8 +69,11 @@ namespace Webweaver
         /// <returns>The converted UTF-8 String</returns>
         public static string ConvertUTF8ToString(string SourceString)
         {
-          ASCIIEncoding ascii= new ASCIIEncoding();
-          byte[] bytes = ascii.GetBytes(SourceString);
+          byte[] bytes = new byte[SourceString.Length / 2];
+          for (int i = 0; i < bytes.Length; i++)
+          {
+              bytes[i] = Convert.ToByte(SourceString.Substring(i * 2, 2), 16);
+          }
 
 
           string strUTF = Encoding.UTF8.GetString(bytes);
