@@ -151,6 +151,7 @@ namespace Webweaver
 			profileReader.XmlResolver = null;
 
 			// Lesen der XML-Datei
+			try {
 			while ( profileReader.Read() ) {
 				if ( profileReader.NodeType == XmlNodeType.Element ) {
 					if ( profileReader.LocalName == "ServerName" ) {
@@ -170,7 +171,9 @@ namespace Webweaver
 					}
 				}
 			}
-			profileReader.Close();
+			} finally {
+				profileReader.Close();
+			}
 		}
 
 
