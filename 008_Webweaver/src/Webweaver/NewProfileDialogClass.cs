@@ -96,8 +96,8 @@ namespace Webweaver
 				
 					if ( MessageBox.Show(resources.GetString("NewProfileDialog.ProfileIsAvaiable.Text"),resources.GetString("NewProfileDialog.ProfileIsAvaiable.Title") ,MessageBoxButtons.OKCancel, MessageBoxIcon.Question).Equals(DialogResult.OK) )
 					{
-						WriteProfile();
 						DialogResult = DialogResult.OK;
+						WriteProfile();
 					}
 					else
 					{
@@ -106,8 +106,8 @@ namespace Webweaver
 				}
 				else
 				{
-					WriteProfile();
 					DialogResult = DialogResult.OK;
+					WriteProfile();
 				}
 
 	
@@ -134,7 +134,7 @@ namespace Webweaver
 
 		public bool IsEmail(String text)
 		{
-			string pattern = @"\w+([-+.]\w+)*@\w+([-.]\w+)*\.\w+([-.]\w+)*";
+			string pattern = @"^\s*\w+([-+.]\w+)*@\w+([-.]\w+)*\.\w+([-.]\w+)*\s*$";
 			Match match = Regex.Match(text, pattern);
 
 			return match.Success;
