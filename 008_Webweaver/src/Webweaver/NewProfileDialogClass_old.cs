@@ -296,7 +296,7 @@ namespace Webweaver
 					if (MessageBox.Show(WRC.GetString("NewProfileDialog.ProfileIsAvaiable.Text"),WRC.GetString("NewProfileDialog.ProfileIsAvaiable.Title"),MessageBoxButtons.OKCancel,MessageBoxIcon.Question).Equals(DialogResult.OK))
 					{
 						WriteProfile();
-						this.Close();
+						if (this.DialogResult != DialogResult.None) this.Close();
 					}
 					else
 					{
@@ -309,7 +309,7 @@ namespace Webweaver
 				else
 				{
 					WriteProfile();
-					this.Close();
+					if (this.DialogResult != DialogResult.None) this.Close();
 				}
 			}
 			else
@@ -330,17 +330,16 @@ namespace Webweaver
 
 		public bool IsEmail(string text)
 		{
-			// The match may occur anywhere in the text, so surrounding characters do not make it
-			// fail.
-			string pattern = @"\w+([-+.]\w+)*@\w+([-.]\w+)*\.\w+([-.]\w+)*";
-			Match match = Regex.Match(text,pattern);
+			// The whole trimmed text must match, so surrounding characters make it fail.
+			string pattern = @"^\w+([-+.]\w+)*@\w+([-.]\w+)*\.\w+([-.]\w+)*$";
+			Match match = Regex.Match(text.Trim(),pattern);
 			return match.Success;
 		}
 
 		public void WriteProfile()
 		{
 			string DirectoryofIdentitymanagementfile;
-			XmlTextWriter FileWriter;
+			XmlTextWriter FileWriter = null;
 			SymCryptographyClass CryptClass;
             WebweaverResourcesClass WRC;
 			try
@@ -389,6 +388,10 @@ namespace Webweaver
 			}
 			catch(System.Exception)
 			{
+				if (FileWriter != null)
+				{
+					try { FileWriter.Close(); } catch(System.Exception) { }
+				}
 				//Internationalization
 				WRC = new WebweaverResourcesClass(typeof(NewProfileDialogClass));
 				MessageBox.Show(WRC.GetString("NewProfileDialog.ProfileSaveFailure.Text"),WRC.GetString("NewProfileDialog.ProfileSaveFailure.Title"),MessageBoxButtons.OK,MessageBoxIcon.Stop);
