@@ -455,13 +455,13 @@ namespace Webweaver {
         MainForm.StartForm.ChangeWebweaverLanguage();
       }
 
-      // SelectedItem is null when no profile is selected, which lands in the catch. In that case a
-      // different field, profile, is cleared, and autoStartProfile is left as it was.
+      // SelectedItem is null when no profile is selected, which lands in the catch. In that case
+      // autoStartProfile is cleared.
       try {
         WebweaverConfiguration.autoStartProfile=ProfileComboBox.SelectedItem.ToString();
       } catch(Exception ex) {
         Debug.WriteLine(ex.Message+Environment.NewLine+ex.StackTrace);
-        WebweaverConfiguration.profile=string.Empty;
+        WebweaverConfiguration.autoStartProfile=string.Empty;
       }
 
       WebweaverConfigurationClass.ShowApplicationInTaskbar=ShowInTaskBarCheckBox.Checked;
