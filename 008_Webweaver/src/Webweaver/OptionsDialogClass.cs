@@ -950,7 +950,7 @@ namespace Webweaver
             }
             catch (Exception)
             {
-                MainForm.WebweaverConfiguration.Profile = "";
+                MainForm.WebweaverConfiguration.AutoStartProfile = "";
             }
             //
             // Set ShowInTask and ShowInSystray Informations
