@@ -44,10 +44,12 @@ namespace Webweaver
 				// value the click does nothing.
 				if (WebweaverConfigurationClass.osVersion=="Windows")
 				{				
-					Process process = new Process();
+					using (Process process = new Process())
+					{
 					process.StartInfo.FileName = "http://www.portable-client.example";
 					process.StartInfo.UseShellExecute = true;
 					process.Start();				
+					}
 				}
 			}
 			catch(Exception ex)
