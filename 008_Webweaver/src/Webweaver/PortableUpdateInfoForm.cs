@@ -44,10 +44,12 @@ namespace Webweaver
 			{
 				if (MainForm.WebweaverConfiguration.OSVersion.Equals("Windows"))
 				{
-					Process p = new Process();
-					p.StartInfo.FileName = MainForm.WebweaverConfiguration.PortableUpdateURL;
-					p.StartInfo.UseShellExecute = true;
-					p.Start();
+					using (Process p = new Process())
+					{
+						p.StartInfo.FileName = MainForm.WebweaverConfiguration.PortableUpdateURL;
+						p.StartInfo.UseShellExecute = true;
+						p.Start();
+					}
 				}
 			}
 			catch (Exception)
