@@ -380,6 +380,8 @@ namespace Webweaver
 				}
 				catch (Exception)
 				{
+					MessageBox.Show(wwr.GetString("ProfileManager.ProfileFailure.Text"), wwr.GetString("ProfileManager.ProfilesFailure.Title"),
+					                MessageBoxButtons.OK, MessageBoxIcon.Error);
 					return;
 				}
 			}
@@ -451,7 +453,7 @@ namespace Webweaver
 							}
 
 							// unix standard path ?
-							if (MainForm.WebweaverConfiguration.OSVersion.Equals("UNIX"))
+							if (! MainForm.WebweaverConfiguration.OSVersion.Equals("Windows"))
 							{
 								ProfilePath = MainForm.WebweaverConfiguration.ConfigFileStorePath+"/profiles";
 								if (! Directory.Exists(ProfilePath))
@@ -459,7 +461,7 @@ namespace Webweaver
 									// nohing to do here
 									wwr = new WebweaverResourcesClass(typeof (ProfileManagerFormClass));
 									MessageBox.Show(wwr.GetString("ProfileManager.NoStandardProfilePathFound.Text"),
-									                wwr.GetString("ProfileManager.NoStandardProfilePathFound.Títle"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+									                wwr.GetString("ProfileManager.NoStandardProfilePathFound.Title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
 									return;
 								}
 							}
@@ -638,6 +640,7 @@ namespace Webweaver
 			catch (Exception)
 			{
 				// Any read or parse error makes the file count as not being a profile.
+				xmlr.Close();
 				return false;
 			}
 
