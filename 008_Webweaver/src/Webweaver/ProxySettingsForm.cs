@@ -131,6 +131,8 @@ if(UseNoProxyServerCheckBox.Checked.Equals(false) && UseInternetExplorerSettings
 	DialogResult = DialogResult.None;
 	return;
 }
+MainForm.WebweaverConfiguration.UseNoProxyServer = false;
+MainForm.WebweaverConfiguration.UseInternetExplorerProxySettings = true;
 DialogResult = DialogResult.OK;
 return;
 		}
