@@ -144,6 +144,8 @@ namespace Webweaver
 
 							Stop();
       
+							connectionAttempt = 0;
+
 							MainForm.ConnectionLost();
 
 							MainForm.LostConnection = true;
