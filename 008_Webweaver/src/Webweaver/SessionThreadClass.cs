@@ -102,11 +102,7 @@ namespace Webweaver
 						this.Stop();
 						Webweaver.MainForm.LostConnection =true;
 						
-						Webweaver.MainForm.StartForm.LoginAsContextMenuItem.Enabled = true;
-						Webweaver.MainForm.StartForm.LogoffContextMenuItem.Enabled = false;
-						WebweaverResourcesClass WebweaverResources = new WebweaverResourcesClass(typeof(Webweaver.SessionThreadClass));
-						Webweaver.MainForm.StartForm.LoginNameContextMenuItem.Text = WebweaverResources.GetString("Main.NotSignedInContextMenuItem.Text");
-						System.Windows.Forms.MessageBox.Show(WebweaverResources.GetString("Thread.ConnectionNotValid.Text"),WebweaverResources.GetString("Thread.ConnectionNotValid.Title"),System.Windows.Forms.MessageBoxButtons.OK,System.Windows.Forms.MessageBoxIcon.Hand);
+						this.RunOnUiThread(new System.Windows.Forms.MethodInvoker(this.ShowSessionNotValid));
                         for (int HatschiDeluxe = 0; HatschiDeluxe <= System.GC.MaxGeneration; HatschiDeluxe++)
                         {
                             System.GC.Collect(HatschiDeluxe);
@@ -135,11 +131,7 @@ namespace Webweaver
 						this.Stop();
 						Webweaver.MainForm.ConnectionLost();
 						Webweaver.MainForm.LostConnection = true;
-						WebweaverResourcesClass WebweaverResources = new WebweaverResourcesClass(typeof(Webweaver.SessionThreadClass));
-						System.Windows.Forms.MessageBox.Show(WebweaverResources.GetString("Thread.ConnectionLost.Text"),WebweaverResources.GetString("Thread.ConnectionLost.Title"),System.Windows.Forms.MessageBoxButtons.OK,System.Windows.Forms.MessageBoxIcon.Hand);
-						Webweaver.MainForm.StartForm.LoginAsContextMenuItem.Enabled = true;
-						Webweaver.MainForm.StartForm.LogoffContextMenuItem.Enabled = false;
-						Webweaver.MainForm.StartForm.LoginNameContextMenuItem.Text = WebweaverResources.GetString("Main.NotSignedInContextMenuItem.Text");
+						this.RunOnUiThread(new System.Windows.Forms.MethodInvoker(this.ShowConnectionLost));
 						for (int HatschiDeluxe = 0; HatschiDeluxe <= System.GC.MaxGeneration; HatschiDeluxe++)
                         {
                             System.GC.Collect(HatschiDeluxe);
@@ -149,6 +141,37 @@ namespace Webweaver
 				}
 			}
 		}
+		private void RunOnUiThread(System.Windows.Forms.MethodInvoker Work)
+		{
+			System.Windows.Forms.Control UiControl = (object)Webweaver.MainForm.StartForm as System.Windows.Forms.Control;
+			if (UiControl != null && UiControl.InvokeRequired)
+			{
+				UiControl.Invoke(Work);
+			}
+			else
+			{
+				Work();
+			}
+		}
+
+		private void ShowSessionNotValid()
+		{
+			Webweaver.MainForm.StartForm.LoginAsContextMenuItem.Enabled = true;
+			Webweaver.MainForm.StartForm.LogoffContextMenuItem.Enabled = false;
+			WebweaverResourcesClass WebweaverResources = new WebweaverResourcesClass(typeof(Webweaver.SessionThreadClass));
+			Webweaver.MainForm.StartForm.LoginNameContextMenuItem.Text = WebweaverResources.GetString("Main.NotSignedInContextMenuItem.Text");
+			System.Windows.Forms.MessageBox.Show(WebweaverResources.GetString("Thread.ConnectionNotValid.Text"),WebweaverResources.GetString("Thread.ConnectionNotValid.Title"),System.Windows.Forms.MessageBoxButtons.OK,System.Windows.Forms.MessageBoxIcon.Hand);
+		}
+
+		private void ShowConnectionLost()
+		{
+			WebweaverResourcesClass WebweaverResources = new WebweaverResourcesClass(typeof(Webweaver.SessionThreadClass));
+			System.Windows.Forms.MessageBox.Show(WebweaverResources.GetString("Thread.ConnectionLost.Text"),WebweaverResources.GetString("Thread.ConnectionLost.Title"),System.Windows.Forms.MessageBoxButtons.OK,System.Windows.Forms.MessageBoxIcon.Hand);
+			Webweaver.MainForm.StartForm.LoginAsContextMenuItem.Enabled = true;
+			Webweaver.MainForm.StartForm.LogoffContextMenuItem.Enabled = false;
+			Webweaver.MainForm.StartForm.LoginNameContextMenuItem.Text = WebweaverResources.GetString("Main.NotSignedInContextMenuItem.Text");
+		}
+
 		/// <summary>
 		/// Stops the timer that is keeping the session alive
 		/// </summary>
