@@ -106,11 +106,13 @@ namespace Webweaver
         {
             // Only a result of OK replaces the shown profile. Any other result keeps the old data
             // and list.
-            EditProfile profileEdit = new EditProfile(profiles);
-            if (profileEdit.ShowDialog() == DialogResult.OK)
+            using (EditProfile profileEdit = new EditProfile(profiles))
             {
-                this.profiles = profileEdit.CurrentProfile;
-                ShowProfileForm();
+                if (profileEdit.ShowDialog() == DialogResult.OK)
+                {
+                    this.profiles = profileEdit.CurrentProfile;
+                    ShowProfileForm();
+                }
             }
         }
 
