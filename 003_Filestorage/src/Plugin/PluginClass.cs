@@ -701,11 +701,12 @@ namespace Plugin
 			{
           		// With own-folder sync on, the sync list is written and the else branch is
           		// skipped, so downloaded files stay in place.
+          		XmlTextWriter xmlStream = null;
           		try
 				{   	
 				    // The sync file is rewritten on every stop. An empty list still produces an
 				    // empty root element.
-				    XmlTextWriter xmlStream = new XmlTextWriter(WebweaverConfigurationClass.ConfigFileStorePath + "filestorage_syncdata.xml", Encoding.UTF8);
+				    xmlStream = new XmlTextWriter(WebweaverConfigurationClass.ConfigFileStorePath + "filestorage_syncdata.xml", Encoding.UTF8);
 
 		            xmlStream.Formatting = Formatting.None;
 		            xmlStream.WriteStartElement("WebweaverModuleFilestorageSyncdata");
@@ -742,6 +743,11 @@ namespace Plugin
 		            xmlStream.Close();
 			    }
 		        catch(Exception){}
+		        finally
+		        {
+		            if (xmlStream != null)
+		                xmlStream.Close();
+		        }
 			}
 			else if (WebweaverConfigurationClass.WebWeaverDesktopClosing || (Webweaver.MainForm.WebWeaverDesktopLoggingOff && ! WebweaverConfigurationClass.ScreenLocked) ) //only delete open files if real logging off
 			{
