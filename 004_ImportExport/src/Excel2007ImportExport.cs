@@ -252,6 +252,7 @@ namespace ImportExport
                             row = result.rows[rowIndex];
                             break;
                         case "c":
+                            FillUpToColumn(row, reader.GetAttribute("r"));
                             type = reader.GetAttribute("t");
                             reader.Read();
                             if (reader.Name == "v")
@@ -535,6 +536,21 @@ namespace ImportExport
             }
         }
 
+        // An empty cell is left out of the sheet, so the row is filled up with empty values to the
+        // column of the cell reference (e.g. "C2" is the third column).
+        private static void FillUpToColumn(List<string> row, string cellReference)
+        {
+            int column = 0;
+            foreach (char letter in cellReference ?? string.Empty)
+            {
+                if (letter < 'A' || letter > 'Z')
+                    break;
+                column = column * 26 + letter - 'A' + 1;
+            }
+            while (row.Count < column - 1)
+                row.Add(string.Empty);
+        }
+
         public static List<List<string>> ReadValues(Stream input, List<string> stringTable)
         {
             int row = 0;
@@ -564,6 +580,7 @@ namespace ImportExport
                             verifyValues.Add(rowIndex, currentRow);
                             break;
                         case "c":
+                            FillUpToColumn(currentRow, reader.GetAttribute("r"));
                             type = reader.GetAttribute("t");
                             if (type != null)
                             {
