@@ -1,0 +1,58 @@
+// Tests of the mends of issue 30 in 004 ImportExport: the file formats that the member import and the school-file sync read.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.IO.Compression;
+using System.Text;
+using ImportExport;
+using Xunit;
+
+namespace AdminClient.Tests
+{
+	public class ImportExportIssueThirtyTests
+	{
+		private readonly string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+		private readonly string[] expected = { "Lisa", "", "lisa.meier@example.org" };
+
+		[Fact]
+		public void CsvFieldsKeepASeparatorInsideQuotesAndAQuoteInsideText()
+		{
+			File.WriteAllLines(file, new[] { "\"Meier; Lisa\";5a", "Tafel 12\" Zoll;5b" });
+
+			List<List<string>> rows = CSVImport.ReadCSVFile(file, ';');
+			File.Delete(file);
+
+			Assert.Equal(new[] { "Meier; Lisa", "5a" }, rows[0]);
+			Assert.Equal(new[] { "Tafel 12\" Zoll", "5b" }, rows[1]);
+		}
+
+		[Fact]
+		public void AnEmptyCellOfAnOdsOrXlsxSheetKeepsTheLaterValuesInTheirColumns()
+		{
+			// an .ods as office programs write it: the empty cell holds no paragraph
+			using (ZipArchive zip = new ZipArchive(File.Create(file + ".ods"), ZipArchiveMode.Create))
+			using (StreamWriter content = new StreamWriter(zip.CreateEntry("content.xml").Open(), Encoding.UTF8))
+			{
+				content.Write("<office:document-content xmlns:office=\"urn:oasis:names:tc:opendocument:xmlns:office:1.0\" xmlns:table=\"urn:oasis:names:tc:opendocument:xmlns:table:1.0\""
+					+ " xmlns:text=\"urn:oasis:names:tc:opendocument:xmlns:text:1.0\"><office:body><office:spreadsheet><table:table table:name=\"T\"><table:table-row>"
+					+ "<table:table-cell><text:p>Lisa</text:p></table:table-cell><table:table-cell/><table:table-cell><text:p>lisa.meier@example.org</text:p></table:table-cell>"
+					+ "</table:table-row></table:table></office:spreadsheet></office:body></office:document-content>");
+			}
+			WebWeaverUserListTable ods = ODFImportExport.GetUserListFromODFFile(file + ".ods");
+
+			NPOI.XSSF.UserModel.XSSFWorkbook book = new NPOI.XSSF.UserModel.XSSFWorkbook();
+			NPOI.SS.UserModel.IRow row = book.CreateSheet("Members").CreateRow(0);
+			row.CreateCell(0).SetCellValue("Lisa");
+			row.CreateCell(2).SetCellValue("lisa.meier@example.org");
+			using (FileStream stream = File.Create(file + ".xlsx")) book.Write(stream);
+			WebWeaverUserListTable xlsx = Excel2007ImportExport.GetUserListfromExcelFile(file + ".xlsx");
+			List<List<string>> exchangeFile = Excel2007ImportExport.ReadExcel2007File(file + ".xlsx");
+			File.Delete(file + ".ods");
+			File.Delete(file + ".xlsx");
+
+			Assert.Equal(expected, ods.rows[0]);
+			Assert.Equal(expected, xlsx.rows[0]);
+			Assert.Equal(expected, exchangeFile[0]);
+		}
+	}
+}

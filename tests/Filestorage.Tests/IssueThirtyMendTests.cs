@@ -1,0 +1,52 @@
+// Tests of the mends of issue 30 in the file storage module (003), run as the existing FilestorageTests run.
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using Filestorage;
+using Xunit;
+using PluginClass = Plugin.PluginClass;
+
+namespace Filestorage.Tests
+{
+	public partial class FilestorageTests
+	{
+		private static T Setting<T>(string name)
+		{
+			return (T)typeof(PluginClass).GetProperty(name, BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+		}
+
+		[Fact]
+		public void AnOwnTempFolderSavedInTheSettingsIsUsedAtOnce()
+		{
+			string own = Path.Combine(fixture.Home, "own-temp");
+			try
+			{
+				Setting<CheckBox>("SystemPathCheckBox").Checked = false;
+				Setting<TextBox>("OwnTempPathTextBox").Text = own;
+				plugin.SavePluginSettings();
+				Assert.Equal(own, PluginClass.TempPath);
+			}
+			finally
+			{
+				Setting<CheckBox>("SystemPathCheckBox").Checked = true;
+				plugin.SavePluginSettings();
+			}
+		}
+
+		[Fact]
+		public void TheRootNotificationDialogShowsAndTurnsOffTheOwnNotification()
+		{
+			Select("admin@example.org", string.Empty);
+			Assert.True(FolderEntry.ChangeFolderNotification(string.Empty, "admin@example.org", true));
+			form.FileInformation.GetRootNotificationSettings("admin@example.org");
+			using (RootFolderNotification dialog = new RootFolderNotification())
+			{
+				dialog.SetForm("admin@example.org");
+				CheckBox forMe = Field<CheckBox>(dialog, "NotificationForMeAtUploadCheckBox");
+				Assert.True(forMe.Checked);
+				forMe.Checked = false;
+			}
+			Assert.False(form.FileInformation.GetRootNotificationSettings("admin@example.org").UploadNotificationForMe);
+		}
+	}
+}
