@@ -527,6 +527,7 @@ namespace PimSync
 							{
 								notesEntriesList = notesEntriesListTemp;
 							}
+							modifySyncModes.Dispose();
 						}
 						else
 						{

@@ -231,6 +231,7 @@ namespace PimSync
                             {
 								addressEntriesList = address2SyncList ;
 							}
+							css.Dispose ( );
 						}
 						else
                         {

@@ -111,10 +111,12 @@ namespace PimSync
 							if (controlSyncItems.ShowDialog() == DialogResult.Cancel)
 							{
 								StatusTextBox.AppendText(WebweaverResources.GetString("PimSync.MainSyncForm.StatusTextBox.SyncCanceled.Text") + Environment.NewLine);
+								controlSyncItems.Dispose();
 								continue;
 							}
 							this.Refresh();
 						}
+						controlSyncItems.Dispose();
 					}
 
 					List<SingleSyncObject> addToServerList = new List<SingleSyncObject>();
