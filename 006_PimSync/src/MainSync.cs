@@ -684,9 +684,9 @@ namespace PimSync
 
             for (int index = 1; index <= contactFolder.Items.Count; index++)
             {
-                Microsoft.Office.Interop.Outlook.ContactItem contactItem = (Microsoft.Office.Interop.Outlook.ContactItem)contactFolder.Items[index];
+                Microsoft.Office.Interop.Outlook.ContactItem contactItem = contactFolder.Items[index] as Microsoft.Office.Interop.Outlook.ContactItem;
 
-                if (contactItem.EntryID == syncObject.PIMEntryId)
+                if (contactItem != null && contactItem.EntryID == syncObject.PIMEntryId)
                 {
                     XMLStore xmlStore = new XMLStore();
                     xmlStore.DeleteAllEntriesWithOutlookId(syncObject.PIMEntryId, syncObject.ServerLogin, ConfigurationClass.WebweaverConfiguration.username);
