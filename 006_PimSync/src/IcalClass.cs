@@ -107,8 +107,8 @@ namespace PimSync
 		}
 
 		/// <summary>
-		/// A duplicate EntryId makes Hashtable.Add throw. Unlike the event getter, no date filter
-		/// is applied here.
+		/// A later duplicate EntryId overwrites an earlier one. Unlike the event getter, no date
+		/// filter is applied here.
 		/// </summary>
 		public Hashtable GetAllIcalTodosHashtable()
 		{
@@ -116,7 +116,7 @@ namespace PimSync
 			if (this.iCal == null) return retHashtable;
 			foreach (DDay.iCal.Components.Todo ev in this.iCal.Todos) {
 				TasksEntry tasksEntry = TasksEntry.CreateTaskEntry(ev);
-				retHashtable.Add(tasksEntry.EntryId , tasksEntry );
+				retHashtable[tasksEntry.EntryId] = tasksEntry;
 			}
 			return retHashtable;
 		}
