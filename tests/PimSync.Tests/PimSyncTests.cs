@@ -22,7 +22,7 @@ using Xunit;
 
 namespace PimSync.Tests
 {
-	public class PimSyncTests : IDisposable
+	public partial class PimSyncTests : IDisposable
 	{
 		private const string Login = "admin@example.org";
 
