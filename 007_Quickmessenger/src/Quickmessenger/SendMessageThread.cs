@@ -208,10 +208,11 @@ namespace Quickmessenger
                         DateTime timeStamp = DateTimeHandler.GetLocalDateTimeFromUnix(result.GetParameterValueFromHashTable("date").ToString());
                         tempLines[0] = WebweaverResources.GetString("Messenger.To.Text") + " " + recieverLogin + " " + timeStamp.ToLocalTime().ToShortTimeString() + ": ";
                         // Display text: the file name alone when there is no text, otherwise the
-                        // text followed by the file name on a new line when the upload gave an id.
+                        // text followed by the file name on a new line; the name only when the
+                        // upload gave an id.
                         if (string.IsNullOrEmpty(message))
                         {
-                            message = Path.GetFileName(this.sendFile);
+                            message = string.IsNullOrEmpty(this.sendMessageThreadFile) ? message : Path.GetFileName(this.sendFile);
                         }
                         else
                         {
