@@ -19,6 +19,7 @@ namespace Quickmessenger
 		private System.Windows.Forms.TextBox MemberNameTextBox;
 		
 		public QuickMessengerUser NewUser {get;set;}
+		private bool retrying;
 		
 		public AddNewMember()
 		{
@@ -194,11 +195,13 @@ namespace Quickmessenger
 				}
 				else
 				{
-					if(ResultRequest.GetParameterValueFromHashTable("result").ToString() == "RETRY")
+					if(ResultRequest.GetParameterValueFromHashTable("result").ToString() == "RETRY" && !retrying)
 					{
-						// Re-runs the whole handler, so validation and the duplicate check happen
+						// Re-runs the whole handler once, so validation and the duplicate check happen
 						// again before the request is resent.
+						retrying = true;
 						this.OKButtonClick(sender,e);
+						retrying = false;
 						return;
 					}
 					else if(ResultRequest.GetParameterValueFromHashTable("result").ToString() == "ERROR" || ResultRequest.GetParameterValueFromHashTable("result").ToString() == "FATAL")

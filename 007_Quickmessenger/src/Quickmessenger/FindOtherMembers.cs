@@ -30,6 +30,7 @@ namespace Quickmessenger {
 		private CheckBox ShowOnlyOnlineCheckBox;
 		private GroupBox MemberListGroupBox;
 	  private List<QuickMessengerUser> allUsersList;
+	  private bool retrying;
 		protected override void Dispose( bool disposing ) {
 			if ( disposing && components != null ) {
 				components.Dispose();
@@ -289,10 +290,10 @@ namespace Quickmessenger {
         // may follow.
         Cursor											= Cursors.Default;
 
-        if ( rl_users.GetParameterValueFromHashTable( "result" ).ToString() == "RETRY" ||
-            rl_users.GetParameterValueFromHashTable( "result" ).ToString() == "RESUME" ) {
-          // RETRY and RESUME repeat the whole request with the same arguments.
-          return GetMemberList( currentLogin, onlyOnline );
+        if ( ( rl_users.GetParameterValueFromHashTable( "result" ).ToString() == "RETRY" ||
+            rl_users.GetParameterValueFromHashTable( "result" ).ToString() == "RESUME" ) && !retrying ) {
+          // RETRY and RESUME repeat the whole request once with the same arguments.
+          return Again( () => GetMemberList( currentLogin, onlyOnline ) );
         } else if ( rl_users.GetParameterValueFromHashTable( "result" ).ToString() == "ERROR" ||
             rl_users.GetParameterValueFromHashTable( "result" ).ToString() == "FATAL" ) {
           MessageBox.Show( WebweaverErrorMessages.GetErrorMessage( (string) rl_users.GetParameterValueFromHashTable( "error" ) ),
@@ -434,9 +435,9 @@ namespace Quickmessenger {
         }
         
         WebweaverConfiguration.sessionId			= (string) rl_users.GetParameterValueFromHashTable( "session_id" );
-        // Only RETRY is repeated here. RESUME falls through and the method returns false.
-        if ( rl_users.GetParameterValueFromHashTable( "result" ).ToString() == "RETRY" ) {
-          return AddNewMember( login );
+        // Only RETRY is repeated here, once. RESUME falls through and the method returns false.
+        if ( rl_users.GetParameterValueFromHashTable( "result" ).ToString() == "RETRY" && !retrying ) {
+          return Again( () => AddNewMember( login ) );
         } else if ( rl_users.GetParameterValueFromHashTable( "result" ).ToString() == "ERROR" ||
             rl_users.GetParameterValueFromHashTable( "result" ).ToString() == "FATAL" ) {
           MessageBox.Show( WebweaverErrorMessages.GetErrorMessage( (string) rl_users.GetParameterValueFromHashTable( "error" ) ),
@@ -655,6 +656,16 @@ namespace Quickmessenger {
 
     #endregion TextBox Management
 
+		// Runs a repeated request once: a further RETRY inside it is not repeated again.
+		private T Again<T>( Func<T> request ) {
+		  retrying = true;
+		  try {
+		    return request();
+		  } finally {
+		    retrying = false;
+		  }
+		} // Again
+
 		private void CenterOnParent( Control parent ) {
 		  StartPosition						      = FormStartPosition.Manual;
 		  // Centers using outer sizes with integer division. For example, a parent at (100, 50)
@@ -712,8 +723,8 @@ namespace Quickmessenger {
             return true;
           } // if
 
-          if ( s_1.GetParameterValueFromHashTable( "result" ).ToString() == "RETRY" || s_1.GetParameterValueFromHashTable( "result" ).ToString() == "RESUME" ) {
-            return SendMessage( messageText, selectedMembers );
+          if ( ( s_1.GetParameterValueFromHashTable( "result" ).ToString() == "RETRY" || s_1.GetParameterValueFromHashTable( "result" ).ToString() == "RESUME" ) && !retrying ) {
+            return Again( () => SendMessage( messageText, selectedMembers ) );
           } else if ( s_1.GetParameterValueFromHashTable( "result" ).ToString() == "ERROR" || s_1.GetParameterValueFromHashTable( "result" ).ToString() == "FATAL" ) {
             MessageBox.Show( WebweaverResources.GetString( "Main.UserNotAvaibleForSending.Text" ), WebweaverResources.GetString( "Main.UserNotAvaibleForSending.Title" ),
                 MessageBoxButtons.OK, MessageBoxIcon.Information );

@@ -29,6 +29,7 @@ namespace Quickmessenger
         private static bool active;
         private static int getUserListMarker;
         private static bool wasConnectionFailureBefore;
+        private static bool retrying;
 
         public static bool MiniaturesLoaded { get; set; }
         public System.Threading.Timer GUITimer { get; set; }
@@ -279,10 +280,14 @@ namespace Quickmessenger
                         QuickmessengerData.HasMessageRecieved = false;
                     }
                 }
-                else if (result.GetParameterValueFromHashTable("result").ToString() == "RETRY")
+                else if (result.GetParameterValueFromHashTable("result").ToString() == "RETRY" && !retrying)
                 {
-                    // On RETRY the whole request is repeated at once by calling this method again.
+                    // On RETRY the whole request is repeated once, at once, by calling this method
+                    // again, which advances the marker itself.
+                    retrying = true;
                     WebServiceCommunicationThread();
+                    retrying = false;
+                    return;
                 }
                 else if (result.GetParameterValueFromHashTable("result").ToString() == "ERROR" || result.GetParameterValueFromHashTable("result").ToString() == "FATAL")
                 {
