@@ -566,6 +566,7 @@ namespace Quickmessenger {
 				} else {
 					AddToMessengerMemberListButton.Enabled = false;
 				} // if
+				SendMessageButton.Enabled							= MessageTextBox.Text.Length != 0;
 
 			} // if
 		}
