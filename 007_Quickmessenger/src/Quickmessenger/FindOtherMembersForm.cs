@@ -46,8 +46,8 @@ namespace Quickmessenger
 			this.Text = Resources.GetString("Messenger.FindOtherMembersFormTitle.Text");
 
 			// An entry is offered when one of its member rights starts with "members". Type 16
-			// entries also need a base right starting with "members". An entry is added once for
-			// each matching right pair, so it can appear more than once.
+			// entries also need a base right starting with "members". An entry is added once, also
+			// when several right pairs match.
 			for (int i = 0; i <= Webweaver.MainForm.WebweaverConfiguration.MemberOfInstitutionsList.Length - 1;i++)
             {
 				MemberOfInstitutionEntryClass MemberOfInstitutionEntry = Webweaver.MainForm.WebweaverConfiguration.MemberOfInstitutionsList[i];
@@ -59,13 +59,13 @@ namespace Quickmessenger
 						{
 							for (int y = 0; y <= MemberOfInstitutionEntry.BaseRights.Count -1;y++)
 							{
-								if (MemberOfInstitutionEntry.BaseRights[y].ToString().StartsWith("members"))
+								if (MemberOfInstitutionEntry.BaseRights[y].ToString().StartsWith("members") && !LoginComboBox.Items.Contains(MemberOfInstitutionEntry))
 								{
 									LoginComboBox.Items.Add(MemberOfInstitutionEntry);
 								}
 							}
 						}
-						else
+						else if (!LoginComboBox.Items.Contains(MemberOfInstitutionEntry))
 						{
 							LoginComboBox.Items.Add(MemberOfInstitutionEntry);
 						}
