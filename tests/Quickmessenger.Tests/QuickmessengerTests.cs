@@ -269,6 +269,43 @@ namespace Quickmessenger.Tests
 		}
 
 		[Fact]
+		public void FindMembers_ListsAnInstitutionOnceOpensWithoutOneAndOffersSendAgainAfterTheFilter()
+		{
+			Assert.True(WaitFor(() => Contact("Thomas Müller")));
+			ConfigurationClass.WebweaverConfiguration.memberOfInstitutionsList.Single(i => i.Login == "school@example.org").MemberRights.Add("members_write");
+			FindOtherMembers find = FindMembersOfTheSchool();
+			Assert.Single(Private<ComboBox>(find, "LoginComboBox").Items.OfType<MemberOfInstitutionEntry>(), i => i.Login == "school@example.org");
+
+			Select(find, "s.schmidt@example.org");
+			Private<TextBox>(find, "MessageTextBox").Text = "Meeting at 3 pm";
+			Private<CheckBox>(find, "ShowOnlyOnlineCheckBox").Checked = true;
+			Private<CheckBox>(find, "ShowOnlyOnlineCheckBox").Checked = false;
+			Select(find, "s.schmidt@example.org");
+			Assert.True(Private<Button>(find, "SendMessageButton").Enabled);
+
+			// No institution grants the base right "members": the dialog offers the own entry only.
+			foreach (MemberOfInstitutionEntry institution in ConfigurationClass.WebweaverConfiguration.memberOfInstitutionsList)
+			{
+				institution.BaseRights.RemoveAll(r => r.StartsWith("members"));
+			}
+			dialog.FindMembersContextMenuItem.PerformClick();
+			Assert.Equal(2, Private<ComboBox>(dialog.FindMembersForm, "LoginComboBox").Items.Count);
+		}
+
+		[Fact]
+		public void FileThatIsNotUploaded_IsNotShownAsSent()
+		{
+			Assert.True(WaitFor(() => Contact("Thomas Müller")));
+			dialog.Show();
+			dialog.OpenConversationTab(Thomas, "Thomas Müller", true);
+
+			new SendMessageThread(Thomas, "agenda", Path.Combine(folder, "gone.pdf"), dialog.MainProgressBar).StartSendThread();
+
+			Assert.True(WaitFor(() => Conversation(Thomas).Contains("agenda")));
+			Assert.DoesNotContain("gone.pdf", Conversation(Thomas) + dialog.RecievedMessagesTextBox.Text);
+		}
+
+		[Fact]
 		public void AddContactDialog_AddsAnEmailLoginAndRefusesOtherText()
 		{
 			Assert.True(WaitFor(() => Contact("Thomas Müller")));
