@@ -196,9 +196,9 @@ namespace Webweaver
                 profileData.Add("lastname", this.NameTextBox.Text);
             }
             // Gender is compared and sent as the combo index string. The first item is "0" and the
-            // second is "1", and nothing selected gives "-1". For example, a stored "2" shows as
+            // second is "1"; nothing selected sends nothing. For example, a stored "2" shows as
             // the second item, so OK sends "1" because "1" differs from "2".
-            if (this.GenderComboBox.SelectedIndex.ToString() != this.GetValueForProfileKey("gender"))
+            if (this.GenderComboBox.SelectedIndex != -1 && this.GenderComboBox.SelectedIndex.ToString() != this.GetValueForProfileKey("gender"))
             {
                 profileData.Add("gender", this.GenderComboBox.SelectedIndex.ToString());
             }
@@ -328,11 +328,13 @@ namespace Webweaver
             }
             catch (Exception ex)
             {
-                // Exceptions from the call or from reading the response are only written to debug
-                // output. Execution then falls through to hiding the form.
+                // Exceptions from the call or from reading the response are shown, and the form stays
+                // open with the edits.
                 Debug.WriteLine(ex.Message + System.Environment.NewLine + ex.StackTrace);
+                MessageBox.Show(ex.Message, WebweaverResources.GetString("Messenger.ConnectionFailure.Title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
             }
-            // Every path, including failures, ends here. Hiding ends a modal ShowDialog, and the
+            // Every other path ends here. Hiding ends a modal ShowDialog, and the
             // form object stays alive, so the caller can still read DialogResult and
             // CurrentProfile.
             this.Hide();
