@@ -302,7 +302,7 @@ namespace PriveTix
 					{
 						return WebweaverConfigurationClass.remoteHostCache[key];
 					}
-					text = WebweaverConfigurationClass.HostLookupURL + parameterValue;
+					text = WebweaverConfigurationClass.HostLookupURL + Uri.EscapeDataString(parameterValue);
 				}
 				else
 				{
