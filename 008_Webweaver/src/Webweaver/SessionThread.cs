@@ -103,12 +103,7 @@ namespace Webweaver
                                 MainForm.ConnectionLost();
                                 MainForm.LostConnection = true;
 
-                                MainForm.StartForm.LoginAsContextMenuItem.Enabled = true;
-                                MainForm.StartForm.TempLoginAsContextMenuItem.Enabled = true;
-                                MainForm.StartForm.LogoffContextMenuItem.Enabled = false;
-                                MainForm.StartForm.LoginNameContextMenuItem.Text = WebweaverResources.GetString("Main.NotSignedInContextMenuItem.Text");
-                                MessageBox.Show(WebweaverResources.GetString("Thread.ConnectionNotValid.Text"), WebweaverResources.GetString("Thread.ConnectionNotValid.Title"),
-										System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
+                                ShowNotSignedIn("Thread.ConnectionNotValid.Text", "Thread.ConnectionNotValid.Title");
 
                                 // hier muessen alle nicht mehr benoetigten Speicher geloescht werden
                                 // die rekursiven Funktionen ruft immer wieder einen neuen Batch
@@ -150,13 +145,7 @@ namespace Webweaver
 
 							MainForm.LostConnection = true;
 
-                            MessageBox.Show(WebweaverResources.GetString("Thread.ConnectionLost.Text"), WebweaverResources.GetString("Thread.ConnectionLost.Title"),
-								MessageBoxButtons.OK, MessageBoxIcon.Error);
-
-							MainForm.StartForm.LoginAsContextMenuItem.Enabled = true;
-							MainForm.StartForm.TempLoginAsContextMenuItem.Enabled = true;
-							MainForm.StartForm.LogoffContextMenuItem.Enabled = false;
-							MainForm.StartForm.LoginNameContextMenuItem.Text = WebweaverResources.GetString("Main.NotSignedInContextMenuItem.Text");
+                            ShowNotSignedIn("Thread.ConnectionLost.Text", "Thread.ConnectionLost.Title");
 
                             // hier muessen alle nicht mehr benoetigten Speicher geloescht werden
                             // die rekursiven Funktionen ruft immer wieder einen neuen Batch
@@ -172,6 +161,21 @@ namespace Webweaver
 					}
                 }
             }
+		}
+
+		// the menu and the message belong to the main window's thread, not to the timer's
+		private static void ShowNotSignedIn(string textKey, string titleKey)
+		{
+			if (MainForm.StartForm.InvokeRequired)
+			{
+				MainForm.StartForm.Invoke(new Action<string, string>(ShowNotSignedIn), textKey, titleKey);
+				return;
+			}
+			MainForm.StartForm.LoginAsContextMenuItem.Enabled = true;
+			MainForm.StartForm.TempLoginAsContextMenuItem.Enabled = true;
+			MainForm.StartForm.LogoffContextMenuItem.Enabled = false;
+			MainForm.StartForm.LoginNameContextMenuItem.Text = WebweaverResources.GetString("Main.NotSignedInContextMenuItem.Text");
+			MessageBox.Show(WebweaverResources.GetString(textKey), WebweaverResources.GetString(titleKey), MessageBoxButtons.OK, MessageBoxIcon.Error);
 		}
 
 		public void Stop()
