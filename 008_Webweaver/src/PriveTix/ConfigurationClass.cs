@@ -387,10 +387,10 @@ namespace PriveTix
 			{
 				return;
 			}
+			XmlReader xmlReader = null;
 			try
 			{
 				xmlFileStorePath = WebweaverConfigurationClass.ConfigFileStorePath + "profiles";
-				XmlReader xmlReader = null;
 				if (File.Exists(WebweaverConfigurationClass.startProfileFromCommandLine))
 				{
 					xmlReader = new XmlTextReader(profileName);
@@ -469,10 +469,11 @@ namespace PriveTix
 			catch (Exception ex)
 			{
 				Debug.WriteLine(ex.Message + Environment.NewLine + ex.StackTrace);
+				if (xmlReader != null) xmlReader.Close();
 				try
 				{
 					string[] files = Directory.GetFiles(xmlFileStorePath + WebweaverResources.directorySeparator);
-					if (files.Length != 0 && string.IsNullOrEmpty(profileName))
+					if (files.Length != 0 && !string.IsNullOrEmpty(profileName))
 					{
 						if (string.IsNullOrEmpty(WebweaverConfigurationClass.startProfileFromCommandLine))
 						{
@@ -515,6 +516,7 @@ namespace PriveTix
 
 		public bool GetWebweaverConfiguration()
 		{
+			XmlReader xmlReader2 = null;
 			try
 			{
 				WebweaverConfigurationClass.DetectOS();
@@ -589,7 +591,7 @@ namespace PriveTix
 					MessageBox.Show(WebweaverResources.GetString("Main.CannotReadVersionFile.Text"), WebweaverResources.GetString("Main.CannotReadVersionFile.Title"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
 					Environment.Exit(1);
 				}
-				XmlReader xmlReader2 = new XmlTextReader(xmlFileStorePath + "webweaver.xml");
+				xmlReader2 = new XmlTextReader(xmlFileStorePath + "webweaver.xml");
 				while (xmlReader2.Read())
 				{
 					if (xmlReader2.NodeType != XmlNodeType.Element)
@@ -776,6 +778,7 @@ namespace PriveTix
 			catch (Exception ex3)
 			{
 				Debug.WriteLine(ex3.Message + Environment.NewLine + ex3.StackTrace);
+				if (xmlReader2 != null) xmlReader2.Close();
 				HasReadConfigFile = true;
 				WebweaverConfigurationClass.ShowApplicationInTaskbar = true;
 				WebweaverConfigurationClass.ShowApplicationInSystray = false;
