@@ -1,6 +1,6 @@
 // Tests of the program's own jobs (008_Webweaver): configuration, profiles, host lookup, login,
 // keep-alive and logout against the stand-in server, module loading, server replies, update check,
-// profile edit, profile lock seen by a second program and its start, options round trip, own server profile, refused login, password asked at the login, a start by Log in as in a new program window and a temporary login after it.
+// profile edit, profile lock seen by a second program and its start, keep-alive retries after a lost connection, options round trip, own server profile, refused login, password asked at the login, a start by Log in as in a new program window and a temporary login after it.
 using System;
 using System.CodeDom.Compiler;
 using System.Collections;
@@ -519,6 +519,42 @@ namespace Webweaver.Tests
 							program.Kill();
 						}
 					}
+				}
+			}
+		}
+
+		[Fact]
+		public void AfterALostConnectionTheNextSessionStillRetriesTheServer()
+		{
+			using (StandInServer server = new StandInServer())
+			{
+				string profileFile = Path.Combine(folder, "profiles", "admin@example.org.xml");
+				ServerAuthentification.WriteProfile("admin@example.org", server.Address, "admin@example.org", "secret", string.Empty);
+				File.WriteAllText(profileFile, File.ReadAllText(profileFile).Replace("<UseHTTPS>true", "<UseHTTPS>false"));
+				Directory.CreateDirectory(Path.Combine(folder, "Modules"));
+				WebweaverConfigurationClass.applicationPath = folder;
+				using (MainForm mainForm = new MainForm())
+				{
+					Timer answer = new Timer { Interval = 200 };
+					answer.Tick += delegate { Application.OpenForms.Cast<Form>().Where(form => form.Modal).ToList().ForEach(form => form.DialogResult = DialogResult.OK); };
+					answer.Start();
+					// the server stays out of reach: the keep-alive tries again, then gives up
+					mainForm.DoLoginAs("admin@example.org");
+					string url = WebServiceCaller.WebServiceURL;
+					WebServiceCaller.WebServiceURL = "http://127.0.0.1:1/soap.php";
+					new SessionThread().DoThread(null);
+					Assert.False(ConfigurationClass.SingleServerAuthentification.IsInSystem);
+
+					// after the next login a short outage is bridged by the retries again
+					mainForm.DoLoginAs("admin@example.org");
+					WebServiceCaller.WebServiceURL = "http://127.0.0.1:1/soap.php";
+					using (new System.Threading.Timer(state => WebServiceCaller.WebServiceURL = url, null, 1000, System.Threading.Timeout.Infinite))
+					{
+						new SessionThread().DoThread(null);
+					}
+					answer.Stop();
+					Assert.True(ConfigurationClass.SingleServerAuthentification.IsInSystem);
+					mainForm.DoLogout();
 				}
 			}
 		}
