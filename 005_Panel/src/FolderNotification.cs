@@ -50,7 +50,10 @@ namespace Panel
 					}
 					
 					if (TempFolder.OwnerUploadNotification.Equals(1))
+					{
+						CheckBoxCheckDone = !NotificationForMeAtUploadCheckBox.Checked;
 						NotificationForMeAtUploadCheckBox.Checked = true;
+					}
 					else
 						NotificationForMeAtUploadCheckBox.Checked = false;
 				}
