@@ -381,6 +381,7 @@ namespace Panel
 			FileNotification fileNotification = new FileNotification();
 			fileNotification.SetForm(this.currentFileId);
 			fileNotification.ShowDialog();
+			fileNotification.Dispose();
 		}
 		/// <summary>
 		/// Clean up any resources being used.

@@ -561,6 +561,7 @@ namespace Panel
 			FileNotificationForm FNF = new FileNotificationForm();
 			FNF.SetForm(CurrentFileId);
 			FNF.ShowDialog();
+			FNF.Dispose();
 		}
 		#endregion
 

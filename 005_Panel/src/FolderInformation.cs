@@ -330,6 +330,7 @@ namespace Panel
 					}
 				}
 			}
+			ActualFolderNotificationForm.Dispose();
 		}
 		
 		#endregion

@@ -732,6 +732,7 @@ namespace Panel
 			FileInformation form = new FileInformation();
 			form.SetForm(fileListView.SelectedItems[0].Name);
 			form.ShowDialog(this);
+			form.Dispose();
 		}
 
 		private void UploadFileButtonClick(object sender, EventArgs e)

@@ -181,6 +181,7 @@ namespace Panel
 					Panel.RootFolderNotification rfn = new Panel.RootFolderNotification();
 					rfn.SetForm(rn.login);
 					rfn.ShowDialog();
+					rfn.Dispose();
 					return;
 				}
 			}
@@ -191,6 +192,7 @@ namespace Panel
 				Panel.RootFolderNotification rfn = new Panel.RootFolderNotification();
 				rfn.SetForm(Plugin.PluginClass.PanelForm.SelectedFolderLogin);
 				rfn.ShowDialog();
+				rfn.Dispose();
 			}			
 		}
 		
