@@ -471,7 +471,7 @@ namespace Panel
                     rootNodes.Add(rootFolder);
                     // The dictionary is keyed by login and Add throws on a key already present, so
                     // RemoveFileStructure must run before the same login is built again; here that
-                    // throw is caught and logged below.
+                    // throw is caught and logged below, and false is returned.
                     rootNodesDictionary.Add(rootFolder.Login, rootFolder);
                     return true;
                 }
@@ -519,6 +519,7 @@ namespace Panel
             catch (Exception er)
             {
                 Debug.WriteLine(er.Message + Environment.NewLine + er.StackTrace);
+                return false;
             }
             return true;
         }
