@@ -19,7 +19,7 @@ using Xunit;
 
 namespace Panel.Tests
 {
-	public class PanelTests : IDisposable
+	public partial class PanelTests : IDisposable
 	{
 		private const string Login = "admin@example.org";
 		private const string School = "school@example.org";
