@@ -17,10 +17,8 @@ namespace Panel.Tests
 			{
 				MainForm form = Open(server);
 				form.folderTreeView.SelectedNode = Node(form, "Example School");
-				string id = Upload(form, "notes.txt", "board notes");
 				FolderEntry lesson = FolderEntry.CreateFolder(form.IdOfCurrentShowedFolder, School, "Lesson", string.Empty);
-				form.SetForm();
-				form.folderTreeView.SelectedNode = Node(form, "Example School");
+				string id = Upload(form, "notes.txt", "board notes");
 				Assert.True(FileEntry.ChangeFileNotification(id, School, true));
 				Assert.True(FolderEntry.ChangeFolderNotification(lesson.Id, School, true));
 				Assert.NotNull(WebweaverFileInformation.GetRootNotificationSettings(School));
