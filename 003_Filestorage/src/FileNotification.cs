@@ -25,8 +25,8 @@ namespace Filestorage
 		private Button AddNotificationForLoginButton;
 		private TextBox AddLoginForNotificationTextBox;
 		/// <summary>
-		/// Set just before the handler flips the checkbox back itself, so the CheckedChanged event
-		/// raised by that flip is skipped once.
+		/// Set just before SetForm sets the checkbox or the handler flips it back itself, so the
+		/// CheckedChanged event raised by that change is skipped once.
 		/// </summary>
 		private bool checkBoxCheckDone {get; set;}
 		private string fileId {get; set;}
@@ -70,9 +70,10 @@ namespace Filestorage
 						
 					}
 					
-					// This must run after the list box is filled. Setting Checked to true raises
-					// CheckedChanged, whose handler makes no server call only if the own login is
-					// already listed.
+					// Setting Checked raises CheckedChanged. The reply keeps the own notification
+					// apart from the listed logins; the flag keeps the handler from asking the
+					// server again.
+					checkBoxCheckDone = (fileEntry.OwnerDownloadNotification == 1) != NotificationForMeAtDownloadCheckBox.Checked;
 					NotificationForMeAtDownloadCheckBox.Checked = (fileEntry.OwnerDownloadNotification == 1);	
 					{string newIdForUi = string.Empty;
 					string id1 = fileEntry.Id;
@@ -132,6 +133,7 @@ namespace Filestorage
 							NotifcationLoginsListBox.Items.Add(el);
 						}
 						
+						checkBoxCheckDone = (fileEntry.OwnerDownloadNotification == 1) != NotificationForMeAtDownloadCheckBox.Checked;
 						NotificationForMeAtDownloadCheckBox.Checked = (fileEntry.OwnerDownloadNotification == 1);	
 						{string newIdForUi = string.Empty;
 						string id1 = fileEntry.Id;
@@ -246,8 +248,8 @@ namespace Filestorage
 		}
 		void NotificationForMeAtUploadCheckBoxCheckedChanged(object sender, EventArgs e)
 		{	
-			// The event being skipped came from a revert after a failed server call. Clearing the
-			// flag and returning keeps that revert from being sent again.
+			// The event being skipped came from SetForm or from a revert after a failed server call.
+			// Clearing the flag and returning keeps that change from being sent again.
 			if (checkBoxCheckDone)
 			{
 				checkBoxCheckDone = false;

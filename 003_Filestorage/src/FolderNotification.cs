@@ -225,9 +225,10 @@ namespace Filestorage
                     // Items are added before sorting is turned on. Once Sorted is true, later Adds
                     // are placed in sorted order.
                     this.NotifcationLoginsListBox.Sorted = true;
-                    // Setting Checked raises CheckedChanged. The list is filled first so that the
-                    // handler finds the own login when it is already listed and returns before
-                    // calling the server.
+                    // Setting Checked raises CheckedChanged. The reply keeps the own notification
+                    // apart from the listed logins; the flag keeps the handler from asking the
+                    // server again.
+                    this.checkBoxCheckDone = folderEntry.OwnerUploadNotification != this.NotificationForMeAtUploadCheckBox.Checked;
                     this.NotificationForMeAtUploadCheckBox.Checked = folderEntry.OwnerUploadNotification;
 
                     // Builds the display path from the folder Id. The segment before the first '/'
@@ -274,6 +275,7 @@ namespace Filestorage
                         foreach (MideTec.NotificationUser notificationUser in folderEntry.UploadNotificationsList)
                             this.NotifcationLoginsListBox.Items.Add(notificationUser);
                         this.NotifcationLoginsListBox.Sorted = true;
+                        this.checkBoxCheckDone = folderEntry.OwnerUploadNotification != this.NotificationForMeAtUploadCheckBox.Checked;
                         this.NotificationForMeAtUploadCheckBox.Checked = folderEntry.OwnerUploadNotification;
 
                         string tmpString = string.Empty;
@@ -375,9 +377,9 @@ namespace Filestorage
 
         void NotificationForMeAtUploadCheckBoxCheckedChanged(object sender, EventArgs e)
         {
-            // Reverting Checked after a failed server call raises CheckedChanged again. This flag
-            // makes that second call return without another server request, and it is cleared
-            // there so the next real click is handled.
+            // SetForm, and reverting Checked after a failed server call, raise CheckedChanged. This
+            // flag makes that call return without a server request, and it is cleared there so the
+            // next real click is handled.
             if (this.checkBoxCheckDone)
             {
                 this.checkBoxCheckDone = false;
