@@ -48,5 +48,29 @@ namespace Filestorage.Tests
 			}
 			Assert.False(form.FileInformation.GetRootNotificationSettings("admin@example.org").UploadNotificationForMe);
 		}
+
+		[Fact]
+		public void TheFolderAndFileNotificationDialogsOpenedWithTheOwnNotificationOnChangeNothing()
+		{
+			Select("admin@example.org", string.Empty);
+			string folderId = FolderId("admin@example.org", "Private");
+			string fileId = File("admin@example.org", "todo.txt").Id;
+			Assert.True(FolderEntry.ChangeFolderNotification(folderId, "admin@example.org", true));
+			Assert.True(FileEntry.ChangeFileNotification(fileId, "admin@example.org", true));
+			using (FolderNotification folderDialog = new FolderNotification())
+			using (FileNotification fileDialog = new FileNotification())
+			{
+				folderDialog.SetForm(folderId);
+				fileDialog.SetForm(fileId);
+				Assert.True(Field<CheckBox>(folderDialog, "NotificationForMeAtUploadCheckBox").Checked);
+				Assert.True(Field<CheckBox>(fileDialog, "NotificationForMeAtDownloadCheckBox").Checked);
+				Assert.False(folderDialog.ChangesDone);
+				Assert.False(fileDialog.ChangesDone);
+				Field<CheckBox>(folderDialog, "NotificationForMeAtUploadCheckBox").Checked = false;
+				Field<CheckBox>(fileDialog, "NotificationForMeAtDownloadCheckBox").Checked = false;
+			}
+			Assert.False(WebweaverFileInformation.AllFolderEntries[folderId].OwnerUploadNotification);
+			Assert.Equal(0, File("admin@example.org", "todo.txt").OwnerDownloadNotification);
+		}
 	}
 }
