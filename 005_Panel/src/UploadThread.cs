@@ -22,6 +22,15 @@ namespace Panel
         }
         public static Thread singleUploadThread { get; set; }
         static Queue<UploadInformation> unhandledUploads = new Queue<UploadInformation>(10);
+        private static readonly object uploadLock = new object();
+
+        private static bool HasPendingUploads()
+        {
+            lock (uploadLock)
+            {
+                return UnhandledUploads.Count > 0;
+            }
+        }
         delegate void HandleLocalSavingAfterErrorDelegate(string LocalFilePath);
 
         /// <summary>
@@ -53,21 +62,26 @@ namespace Panel
         {
             InitUploadInformation(fileName, login, folderId, description, isAutomaticUpload, numberOfVersionsForDeletionAfterUpload);
 
-            if (singleUploadThread == null)
+            Thread worker = null;
+            lock (uploadLock)
+            {
+                if (singleUploadThread == null)
+                    worker = singleUploadThread = new Thread(new ThreadStart(HandleUpload));
+            }
+            if (worker != null)
             {
                 try
                 {
                     PluginClass.GetPanelForm().GetMainProgressBar().Visible = true;
                 }
                 catch (Exception) { }
-                singleUploadThread = new Thread(new ThreadStart(HandleUpload));
-                singleUploadThread.Start();
+                worker.Start();
             }
         }
 
         private void HandleUpload()
         {
-            while (UnhandledUploads.Count > 0)
+            while (HasPendingUploads())
             {
                 while (DownloadThread.IsDownloading)// Downloads haben Vorrang
                 {
@@ -75,7 +89,11 @@ namespace Panel
                 }
                 IsUploading = true;
 
-                UploadInformation uploadInfo = UnhandledUploads.Dequeue();
+                UploadInformation uploadInfo;
+                lock (uploadLock)
+                {
+                    uploadInfo = UnhandledUploads.Dequeue();
+                }
 
                 FileEntry uploadedFileEntry = FileEntry.UploadFileSessionFiles(uploadInfo.FileName, uploadInfo.FolderId, uploadInfo.Login, Convert.ToInt32(PriveTix.MainFileEntry.upAndDownloadPartSize), uploadInfo.Description);
 
@@ -92,14 +110,27 @@ namespace Panel
             }
             if (DownloadThread.UnhandledDownloads.Count == 0)
             {
-                PluginClass.GetPanelForm().GetMainProgressBar().Visible = false;
-                PluginClass.SetPanelFormMainProgressBarValue(0);
-                PluginClass.GetPanelForm().MainStatusStripItems()[0].Text = WebweaverResources.GetString("Filestorage.Ready.Text");
+                PluginClass.GetPanelForm().Invoke(new MethodInvoker(delegate
+                {
+                    PluginClass.GetPanelForm().GetMainProgressBar().Visible = false;
+                    PluginClass.SetPanelFormMainProgressBarValue(0);
+                    PluginClass.GetPanelForm().MainStatusStripItems()[0].Text = WebweaverResources.GetString("Filestorage.Ready.Text");
+                }));
             }
             // The next batch asks for descriptions again.
             EnterDescription.EnterNoFurtherDescriptionsthisUploadSession = false;
             IsUploading = false;
-            singleUploadThread = null;
+            // An upload queued after the loop ended gets a fresh worker here.
+            lock (uploadLock)
+            {
+                if (UnhandledUploads.Count > 0)
+                {
+                    singleUploadThread = new Thread(new ThreadStart(HandleUpload));
+                    singleUploadThread.Start();
+                }
+                else
+                    singleUploadThread = null;
+            }
         }
 
         private static void InitUploadInformation(string fileName, string login, string folderId, string description, bool isAutomaticUpload, int numberOfVersionsForDeletionAfterUpload)
@@ -112,7 +143,10 @@ namespace Panel
                 uploadInfo.Description = description;
             uploadInfo.IsAutomaticUpload = isAutomaticUpload;
             uploadInfo.DeleteOlderVersions = numberOfVersionsForDeletionAfterUpload;
-            UnhandledUploads.Enqueue(uploadInfo);
+            lock (uploadLock)
+            {
+                UnhandledUploads.Enqueue(uploadInfo);
+            }
         }
     }
 }
