@@ -38,9 +38,18 @@ namespace Webweaver
                 if (File.Exists(MainForm.WebweaverConfiguration.ConfigFileStorePath + Path.DirectorySeparatorChar + "custom_skin" + Path.DirectorySeparatorChar + MainForm.WebweaverConfiguration.ServerAddress + Path.DirectorySeparatorChar + "custom_logo.jpg"))
                 {
                     FileStream SkinStream = File.OpenRead(MainForm.WebweaverConfiguration.ConfigFileStorePath + Path.DirectorySeparatorChar + "custom_skin" + Path.DirectorySeparatorChar + MainForm.WebweaverConfiguration.ServerAddress + Path.DirectorySeparatorChar + "custom_logo.jpg");
-                    LogoPictureBox.Image = Image.FromStream(SkinStream);
+                    try
+                    {
+                        using (Image SkinImage = Image.FromStream(SkinStream))
+                        {
+                            LogoPictureBox.Image = new Bitmap(SkinImage);
+                        }
+                    }
+                    finally
+                    {
+                        SkinStream.Close();
+                    }
                     LogoPictureBox.Dock = DockStyle.Fill;
-                    SkinStream.Close();
 
                     MainForm.WebweaverConfiguration.CustomLogoUsed = true;
 
@@ -60,9 +69,18 @@ namespace Webweaver
                 if (File.Exists(MainForm.WebweaverConfiguration.ConfigFileStorePath + Path.DirectorySeparatorChar + "custom_skin" + Path.DirectorySeparatorChar + MainForm.WebweaverConfiguration.ServerAddress + Path.DirectorySeparatorChar + "custom_logo.jpg"))
                 {
                     FileStream SkinStream = File.OpenRead(MainForm.WebweaverConfiguration.ConfigFileStorePath + Path.DirectorySeparatorChar + "custom_skin" + Path.DirectorySeparatorChar + MainForm.WebweaverConfiguration.ServerAddress + Path.DirectorySeparatorChar + "custom_logo.jpg");
-                    LogoPictureBox.Image = Image.FromStream(SkinStream);
+                    try
+                    {
+                        using (Image SkinImage = Image.FromStream(SkinStream))
+                        {
+                            LogoPictureBox.Image = new Bitmap(SkinImage);
+                        }
+                    }
+                    finally
+                    {
+                        SkinStream.Close();
+                    }
                     LogoPictureBox.Dock = DockStyle.Fill;
-                    SkinStream.Close();
 
                     MainForm.WebweaverConfiguration.CustomLogoUsed = true;
                     
@@ -73,9 +91,18 @@ namespace Webweaver
                     if (File.Exists(MainForm.WebweaverConfiguration.ConfigFileStorePath + Path.DirectorySeparatorChar + "custom_skin" +	Path.DirectorySeparatorChar + MainForm.WebweaverConfiguration.ServerAddress + Path.DirectorySeparatorChar + "w23d_logo.png"))
                     {
                         FileStream SkinStream = File.OpenRead(MainForm.WebweaverConfiguration.ConfigFileStorePath + Path.DirectorySeparatorChar + "custom_skin" + Path.DirectorySeparatorChar + MainForm.WebweaverConfiguration.ServerAddress + Path.DirectorySeparatorChar + "w23d_logo.png");
-                        LogoPictureBox.Image = Image.FromStream(SkinStream);
+                        try
+                        {
+                            using (Image SkinImage = Image.FromStream(SkinStream))
+                            {
+                                LogoPictureBox.Image = new Bitmap(SkinImage);
+                            }
+                        }
+                        finally
+                        {
+                            SkinStream.Close();
+                        }
                         LogoPictureBox.Dock = DockStyle.Fill;
-                        SkinStream.Close();
 
                         MainForm.WebweaverConfiguration.CustomLogoUsed = true;
                     }
@@ -98,9 +125,10 @@ namespace Webweaver
                     if (File.Exists(MainForm.WebweaverConfiguration.ConfigFileStorePath + Path.DirectorySeparatorChar + "custom_skin" + Path.DirectorySeparatorChar + MainForm.WebweaverConfiguration.ServerAddress + Path.DirectorySeparatorChar + "w23d_text_positions.xml"))
                     {
 						// Read defined text positions
+						XmlTextReader TextPositionXml = null;
                         try
                         {
-							XmlTextReader TextPositionXml = new XmlTextReader(MainForm.WebweaverConfiguration.ConfigFileStorePath + Path.DirectorySeparatorChar + "custom_skin" + Path.DirectorySeparatorChar + MainForm.WebweaverConfiguration.ServerAddress + Path.DirectorySeparatorChar + "w23d_text_positions.xml");
+							TextPositionXml = new XmlTextReader(MainForm.WebweaverConfiguration.ConfigFileStorePath + Path.DirectorySeparatorChar + "custom_skin" + Path.DirectorySeparatorChar + MainForm.WebweaverConfiguration.ServerAddress + Path.DirectorySeparatorChar + "w23d_text_positions.xml");
 							TextPositionXml.XmlResolver = null;
                             while (TextPositionXml.Read())
                             {
@@ -149,6 +177,10 @@ namespace Webweaver
                         }
                         catch (Exception)
                         {
+                            if (TextPositionXml != null)
+                            {
+                                TextPositionXml.Close();
+                            }
                         }
                     }
                 }
