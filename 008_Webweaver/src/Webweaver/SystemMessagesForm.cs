@@ -212,7 +212,7 @@ namespace Webweaver
 					else if (ShowOnlyMessagesForSingleUser.Equals(true))
 						{
 						// nur die Nachrichten vom ausgewählten User anzeigen
-						if (ForListView[3].Equals(UserComboBox.SelectedItem.ToString()))
+						if (UserComboBox.SelectedItem.ToString().Equals(ForListView[3]))
 							{
 							MainListViewArrayList.Add(Item);
 							}
@@ -438,8 +438,12 @@ namespace Webweaver
 					}
 				}
 				
-			catch (Exception)
+			catch (Exception Ex)
 				{
+				this.Cursor = Cursors.Default;
+				WebweaverResourcesClass SystemResources = new WebweaverResourcesClass(typeof(SystemMessagesForm));
+				MessageBox.Show( Ex.Message, SystemResources.GetString("Messenger.ConnectionFailure.Title"),
+								MessageBoxButtons.OK, MessageBoxIcon.Error );
 				}
 			return ResultList;
 			}
@@ -761,10 +765,10 @@ namespace Webweaver
 						{
 						// Comma bei CSV
 						SystemmessagesToSave = SystemmessagesToSave 
-						                     + MainListView.Items[i].SubItems[1].Text + ","
-						                     + MainListView.Items[i].SubItems[2].Text + ","
-						                     + MainListView.Items[i].SubItems[3].Text + ","
-						                     + MainListView.Items[i].SubItems[4].Text + "\n";
+						                     + CsvField(MainListView.Items[i].SubItems[1].Text) + ","
+						                     + CsvField(MainListView.Items[i].SubItems[2].Text) + ","
+						                     + CsvField(MainListView.Items[i].SubItems[3].Text) + ","
+						                     + CsvField(MainListView.Items[i].SubItems[4].Text) + "\n";
 						}
 					}
 				
@@ -779,6 +783,15 @@ namespace Webweaver
 									  MessageBoxButtons.OK, MessageBoxIcon.Error);									  
 					}
 				}
+			}
+		
+		
+		//
+		//      Feld für CSV in Anführungszeichen setzen
+		//
+		private static string CsvField(string Value)
+			{
+			return "\"" + (Value ?? "").Replace("\"", "\"\"") + "\"";
 			}
 		
 		
@@ -1040,11 +1053,15 @@ namespace Webweaver
 					}
 				}
 				
-			catch (Exception)
+			catch (Exception Ex)
 				{
+				this.Cursor = Cursors.Default;
+				WebweaverResourcesClass SystemResources = new WebweaverResourcesClass(typeof(SystemMessagesForm));
+				MessageBox.Show( Ex.Message, SystemResources.GetString("Messenger.ConnectionFailure.Title"),
+								MessageBoxButtons.OK, MessageBoxIcon.Error );
 				}
 				
-				return true;
+				return false;
 			}
 		
 		//
