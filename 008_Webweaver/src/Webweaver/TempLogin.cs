@@ -74,9 +74,11 @@ namespace Webweaver
                 else
                 {
                     LoginProcess.StartInfo.FileName = "mono";
+                    LoginProcess.StartInfo.Arguments = "\"" + Application.ExecutablePath + "\"";
                     LoginProcess.StartInfo.UseShellExecute = true;
                 }
                 LoginProcess.Start();
+                LoginProcess.Dispose();
             }
             catch (Exception e){
                 Debug.WriteLine(e.Message + Environment.NewLine + e.StackTrace);
