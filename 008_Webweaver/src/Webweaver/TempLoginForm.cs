@@ -93,8 +93,8 @@ namespace Webweaver
 
 		private void LoginTextBoxTextChanged(object sender, EventArgs e)
 		{
-			if(!this.LoginTextBox.Text.Equals(""))
-				this.LoginTextEntered = true;
+			this.LoginTextEntered = !this.LoginTextBox.Text.Equals("");
+			this.PasswordTextBoxTextChanged(sender, e);
 		}
 
 		private void PasswordTextBoxTextChanged(object sender, EventArgs e)
