@@ -28,6 +28,11 @@ namespace Webweaver
         public string[][] RequestFunctionFromWebService( string[][][] FunctionHeader )
         {
             Object RawObject = new Object();
+            www.zenlefen.de.WebWeaverService TheService = new www.zenlefen.de.WebWeaverService();
+            TheService.Url = WebServiceURL;
+            TheService.UserAgent = "WebWeaver Desktop " + MainForm.WebweaverConfiguration.ClientVersion + " (" +
+                MainForm.WebweaverConfiguration.OSVersion + ")";
+            RawObject = TheService.request( FunctionHeader );
 
             // ********** Instantiate Serializer *********************
             Conversive.PHPSerializationLibrary.Serializer TextObject =
@@ -244,6 +249,10 @@ namespace Webweaver
                             MyProxyObject.Credentials = new System.Net.NetworkCredential(
                                 MainForm.WebweaverConfiguration.ProxyServerLogin,
                                 MainForm.WebweaverConfiguration.ProxyServerPassword );
+                            TheService.Proxy = MyProxyObject;
+                        }
+                        else
+                        {
                             TheService.Proxy = MyProxyObject;
                         }
                     }
