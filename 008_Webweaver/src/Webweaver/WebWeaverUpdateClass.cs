@@ -75,10 +75,10 @@ namespace Webweaver
                 }
                 
             }
-			if (NewMajor>LocalMajor){return true;}
-			if (NewMinor>LocalMinor){return true;}
-			if (NewInd>LocalInd){return true;}
-			if (NewOpenSource>LocalOpenSource){return true;}
+			if (NewMajor!=LocalMajor){return NewMajor>LocalMajor;}
+			if (NewMinor!=LocalMinor){return NewMinor>LocalMinor;}
+			if (NewInd!=LocalInd){return NewInd>LocalInd;}
+			if (NewOpenSource!=LocalOpenSource){return NewOpenSource>LocalOpenSource;}
 			// The update number only decides when the server sent one other than 0.
 			if(!NewUpdate.Equals(0))
             {
