@@ -82,9 +82,10 @@ namespace Webweaver
 			{
                 return true;
 			}
+			System.Xml.XmlTextReader XmlReader = null;
 			try
 			{
-						System.Xml.XmlTextReader XmlReader = new System.Xml.XmlTextReader(Webweaver.MainForm.WebweaverConfiguration.UrlForCustomTranslationFile);
+						XmlReader = new System.Xml.XmlTextReader(Webweaver.MainForm.WebweaverConfiguration.UrlForCustomTranslationFile);
 						// DTDs are ignored for this downloaded file, unlike the local file.
 						XmlReader.DtdProcessing = System.Xml.DtdProcessing.Ignore;
 						while(!XmlReader.EOF)
@@ -121,6 +122,10 @@ namespace Webweaver
                     catch(System.Exception)
 					{
 						return false;
+					}
+					finally
+					{
+						if (XmlReader != null) XmlReader.Close();
 					}
 		}
 		/// <summary>
