@@ -15,6 +15,7 @@ namespace Webweaver
         {
             RegistryKey Key = Registry.CurrentUser.OpenSubKey(@"Software\Microsoft\Windows\CurrentVersion\Run");
 			if (Key == null) { Key = Registry.CurrentUser.CreateSubKey(@"Software\Microsoft\Windows\CurrentVersion\Run"); }
+            Key.Close();
             Key = Registry.CurrentUser.OpenSubKey(@"Software\Microsoft\Windows\CurrentVersion\Run", true);
             Key.SetValue(ValueName, CCentral.ApplicationPath + @"\"+ExeFileName);
             Key.Close();
@@ -23,6 +24,7 @@ namespace Webweaver
         {
             RegistryKey Key = Registry.CurrentUser.OpenSubKey(@"Software\Microsoft\Windows\CurrentVersion\Run");
 			if (Key == null) { Key = Registry.CurrentUser.CreateSubKey(@"Software\Microsoft\Windows\CurrentVersion\Run"); }
+            Key.Close();
             Key = Registry.CurrentUser.OpenSubKey(@"Software\Microsoft\Windows\CurrentVersion\Run", true);
             // A missing value is ignored because throwOnMissingValue is false.
             Key.DeleteValue(ValueName, false);
@@ -30,9 +32,17 @@ namespace Webweaver
             //Wenn bei den Benutzern der Autostart nicht eingetragen ist, kann es noch im System eingetragen sein
             Key = Registry.LocalMachine.OpenSubKey(@"Software\Microsoft\Windows\CurrentVersion\Run");
 			if (Key == null) { Key = Registry.CurrentUser.CreateSubKey(@"Software\Microsoft\Windows\CurrentVersion\Run"); }
-            Key = Registry.LocalMachine.OpenSubKey(@"Software\Microsoft\Windows\CurrentVersion\Run", true);
-            Key.DeleteValue(ValueName, false);
             Key.Close();
+            try
+            {
+                Key = Registry.LocalMachine.OpenSubKey(@"Software\Microsoft\Windows\CurrentVersion\Run", true);
+                Key.DeleteValue(ValueName, false);
+                Key.Close();
+            }
+            catch (System.Security.SecurityException)
+            {
+                // Without administrator rights the machine-wide entry cannot be removed.
+            }
         }
         /// <summary>
         /// Checks only the per-user Run key, not the machine-wide one.
@@ -43,6 +53,7 @@ namespace Webweaver
             RegistryKey Key = Registry.CurrentUser.OpenSubKey(@"Software\Microsoft\Windows\CurrentVersion\Run", true);
             if (Key.GetValue(ValueName) != null) {BoolReturn = true;}
             else {BoolReturn = false;}
+            Key.Close();
             return BoolReturn;
     	}
 	}
