@@ -41,10 +41,11 @@ namespace Zenrenia {
         private void UpdateLinkLabelLinkClicked(object sender, LinkLabelLinkClickedEventArgs e) {
             try {
                 if (MainForm.ZenreniaConfiguration.OSVersion.Equals("Windows")) {
-                    Process LinkProcess = new Process();
-                    LinkProcess.StartInfo.FileName = MainForm.ZenreniaConfiguration.LinuxUpdateURL;
-                    LinkProcess.StartInfo.UseShellExecute = true;
-                    LinkProcess.Start();
+                    using (Process LinkProcess = new Process()) {
+                        LinkProcess.StartInfo.FileName = MainForm.ZenreniaConfiguration.LinuxUpdateURL;
+                        LinkProcess.StartInfo.UseShellExecute = true;
+                        LinkProcess.Start();
+                    }
                 }
                 if (MainForm.ZenreniaConfiguration.OSVersion.Equals("UNIX")) {
                     Process LinkProcess = new Process();
@@ -53,8 +54,10 @@ namespace Zenrenia {
                     LinkProcess.StartInfo.UseShellExecute = true;
                     try {
                         LinkProcess.Start();
+                        LinkProcess.Dispose();
                     }
                     catch (Exception) {
+                        throw;
                     }
                 }
                 if (MainForm.ZenreniaConfiguration.OSVersion.Equals("MacOS")) {
@@ -63,6 +66,7 @@ namespace Zenrenia {
                     LinkProcess.StartInfo.Arguments = MainForm.ZenreniaConfiguration.LinuxUpdateURL;
                     LinkProcess.StartInfo.UseShellExecute = true;
                     LinkProcess.Start();
+                    LinkProcess.Dispose();
                 }
             }
             catch (Exception) {
