@@ -88,7 +88,7 @@ namespace Zenrenia {
 
             // StartNewInstance is not checked
             else {
-                if (!ProfileComboBox.SelectedIndex.Equals(-1) && ProfileComboBox.SelectedItem.ToString().Equals(MainForm.ZenreniaConfiguration.Username) && MainForm.ServerAuthentification.IsInSystem.Equals(true)) {
+                if (!ProfileComboBox.SelectedIndex.Equals(-1) && ProfileComboBox.SelectedItem.ToString().Equals(MainForm.ZenreniaConfiguration.Profile) && MainForm.ServerAuthentification.IsInSystem.Equals(true)) {
                     return;
                 } else {
                     // Logout first
@@ -167,6 +167,7 @@ namespace Zenrenia {
                 }
 
                 LinkProcess.Start();
+                LinkProcess.Dispose();
             }
             catch (Exception) {
                 ZenreniaResourcesClass Resources = new ZenreniaResourcesClass(typeof(LoginAsForm));
