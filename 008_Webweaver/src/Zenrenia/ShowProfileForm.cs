@@ -85,7 +85,8 @@ namespace Zenrenia
 			
 			// jedweder Fehler - Timeout, DNS nicht erreicht oä wird behandelt
 
-			catch (Exception) {
+			catch (Exception ex) {
+				MessageBox.Show(ex.Message);
 			}
 			
 			
@@ -115,12 +116,13 @@ namespace Zenrenia
 		
 		void EditProfileButtonClick(object sender, System.EventArgs e)
 		{
-			EditProfileForm EditProfileDialog = new EditProfileForm(ProfileHashtable);
-			
-			if (EditProfileDialog.ShowDialog().Equals(DialogResult.OK))
+			using (EditProfileForm EditProfileDialog = new EditProfileForm(ProfileHashtable))
 			{
-				ProfileHashtable = EditProfileDialog.CurrentProfile;
-				ShowProfile();
+				if (EditProfileDialog.ShowDialog().Equals(DialogResult.OK))
+				{
+					ProfileHashtable = EditProfileDialog.CurrentProfile;
+					ShowProfile();
+				}
 			}
 		}
 		
