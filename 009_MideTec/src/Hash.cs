@@ -112,7 +112,7 @@ namespace MideTec
         public string Encrypt(string plainText)
         {
             //Hashen des Textes
-            Byte[] result = hashAlgorithmus.ComputeHash(Encoding.ASCII.GetBytes(plainText + Salt));
+            Byte[] result = hashAlgorithmus.ComputeHash(Encoding.UTF8.GetBytes(plainText + Salt));
 
             //Rückgabe
             return Convert.ToBase64String(result, 0, result.Length);
@@ -127,7 +127,7 @@ namespace MideTec
         public string EncryptToHex(string plainText)
         {
             //Hashen des Textes
-            Byte[] hash = hashAlgorithmus.ComputeHash(Encoding.ASCII.GetBytes(plainText + Salt));
+            Byte[] hash = hashAlgorithmus.ComputeHash(Encoding.UTF8.GetBytes(plainText + Salt));
 
             //Bytes in Hexstring umwandeln
             StringBuilder hexString = new StringBuilder();
@@ -207,7 +207,7 @@ namespace MideTec
         public static string ConvertUTF8ToString(string SourceString)
         {
             //-- UTF-8 kodierten String in ein Byte-Array wandeln, welches dann konvertiert wird --
-            var encoding = new ASCIIEncoding();
+            var encoding = Encoding.GetEncoding("ISO-8859-1");
             var AsciiBytes = encoding.GetBytes(SourceString);
             string ResultString = Encoding.UTF8.GetString(AsciiBytes);
             return ResultString;
