@@ -60,6 +60,7 @@ namespace MideTec
         protected override void OnClosing(CancelEventArgs e)
         {
             base.OnClosing(e);
+            if (e.Cancel || webControl == null) return;
             webControl.Dispose();
             webControl = null;
             // Rufe Garbage Collector auf.
@@ -81,7 +82,7 @@ namespace MideTec
 
         private void BrowserClosed(object sender, EventArgs e)
         {
-            if (webControl != null)	// damit dies nicht mehrmals ausgeführt wird
+            if (webControl != null && !(e is CancelEventArgs && ((CancelEventArgs)e).Cancel))	// damit dies nicht mehrmals ausgeführt wird
             {
                 webControl.Dispose();
                 webControl = null;
