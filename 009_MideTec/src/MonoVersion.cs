@@ -25,9 +25,11 @@ namespace MideTec
 			
 			//Get the Type for the Mono runtime
 			Type type = Type.GetType("Mono.Runtime");
+			if (type == null) return string.Empty;
 			
 			//Get the non-public, static method named "GetDisplayName"
 			MethodInfo getDisplayName = type.GetMethod("GetDisplayName", BindingFlags.NonPublic | BindingFlags.Static);
+			if (getDisplayName == null) return string.Empty;
 			
 			//Invoke the MethodInfo, ensuring that you pass in null for the first parameter
 			//since the method is static, and have a null collection of other parameters.
