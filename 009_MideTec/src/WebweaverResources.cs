@@ -61,9 +61,10 @@ namespace MideTec
             if (string.IsNullOrEmpty(UrlForCustomTranslationFile))
                 return true;
 
+            XmlTextReader textReader = null;
             try
             {
-                XmlTextReader textReader = new XmlTextReader(UrlForCustomTranslationFile);
+                textReader = new XmlTextReader(UrlForCustomTranslationFile);
                 textReader.DtdProcessing = DtdProcessing.Ignore;
                 while (textReader.EOF == false)
                 {
@@ -102,6 +103,11 @@ namespace MideTec
             {
                 Debug.WriteLine(ex.Message + Environment.NewLine + ex.StackTrace);
                 return false;
+            }
+            finally
+            {
+                if (textReader != null)
+                    textReader.Close();
             }
 
             return true;
