@@ -460,6 +460,17 @@ namespace Webweaver.Tests
 		}
 
 		[Fact]
+		public void TemporaryLoginOffersOKWhenThePasswordIsTypedFirst()
+		{
+			using (TempLogin tempLogin = new TempLogin())
+			{
+				((TextBox)Member(tempLogin, "PasswordTextBox")).Text = "secret";
+				((TextBox)Member(tempLogin, "LoginTextBox")).Text = "admin@example.org";
+				Assert.True(((Button)Member(tempLogin, "OKButton")).Enabled);
+			}
+		}
+
+		[Fact]
 		public void LogInAsInANewProgramWindowStartsAFurtherInstanceAndTheTemporaryLoginStaysHere()
 		{
 			using (StandInServer server = new StandInServer())

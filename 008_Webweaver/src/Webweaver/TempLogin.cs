@@ -13,8 +13,7 @@ namespace Webweaver
     public class TempLogin : Form
     {
         /// <summary>
-        /// Set once the login box has held text and never reset. Clearing the box later leaves it
-        /// true.
+        /// Whether the login box holds text.
         /// </summary>
         bool LoginTextEntered;
         IContainer components;
@@ -90,10 +89,8 @@ namespace Webweaver
 
         private void LoginTextBoxTextChanged(object sender, EventArgs e)
         {
-            if (!string.IsNullOrEmpty(LoginTextBox.Text))
-            {
-                LoginTextEntered = true;
-            }
+            LoginTextEntered = !string.IsNullOrEmpty(LoginTextBox.Text);
+            PasswordTextBoxTextChanged(sender, e);
         }
 
         private void OKButtonClick(object sender, EventArgs e)
@@ -166,9 +163,7 @@ namespace Webweaver
         }
 
         /// <summary>
-        /// Runs only on password edits, so changing the login afterwards does not re-check the
-        /// button. OK needs a password, a login typed at some point, and a login that passes
-        /// IsEmail.
+        /// Runs on password and login edits. OK needs a password and a login that passes IsEmail.
         /// </summary>
         private void PasswordTextBoxTextChanged(object sender, EventArgs e)
         {
