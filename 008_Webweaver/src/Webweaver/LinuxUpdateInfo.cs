@@ -76,6 +76,7 @@ namespace Webweaver
 				}
 				p.StartInfo.UseShellExecute = true;
 				p.Start();
+				p.Dispose();
 			}
 			catch (Exception ex)
 			{

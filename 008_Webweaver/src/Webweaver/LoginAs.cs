@@ -188,6 +188,7 @@ namespace Webweaver
 					p.StartInfo.UseShellExecute = true;
 				}
 				p.Start();
+				p.Dispose();
 			}
 			catch (Exception ex)
 			{
