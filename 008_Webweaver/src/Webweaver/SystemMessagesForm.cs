@@ -423,7 +423,7 @@ namespace Webweaver
 					if (WebServiceResponseClass.GetParameterValueFromHashTable("result").Equals("ERROR"))
 						{
 						string            ErrorNumber  = (string)WebServiceResponseClass.GetParameterValueFromHashTable("error");
-						ResourceManager   SystemResources = new ResourceManager(typeof(SystemMessagesForm)); 
+						WebweaverResourcesClass SystemResources = new WebweaverResourcesClass(typeof(SystemMessagesForm));
 						MessageBox.Show( WebweaverErrorMessagesClass.GetErrorMessage(ErrorNumber), SystemResources.GetString("Messenger.ConnectionFailure.Title"),
 										MessageBoxButtons.OK, MessageBoxIcon.Error );
 						}
@@ -431,7 +431,7 @@ namespace Webweaver
 					if (WebServiceResponseClass.GetParameterValueFromHashTable("result").Equals("FATAL"))
 						{
 						string            ErrorNumber  = (string)WebServiceResponseClass.GetParameterValueFromHashTable("error");
-						ResourceManager   SystemResources = new ResourceManager(typeof(SystemMessagesForm)); 
+						WebweaverResourcesClass SystemResources = new WebweaverResourcesClass(typeof(SystemMessagesForm));
 						MessageBox.Show( WebweaverErrorMessagesClass.GetErrorMessage(ErrorNumber), SystemResources.GetString("Messenger.ConnectionFailure.Title"),
 										MessageBoxButtons.OK, MessageBoxIcon.Error );
 						}
@@ -1036,7 +1036,7 @@ namespace Webweaver
 					if (WebServiceResponseClass.GetParameterValueFromHashTable("result").Equals("ERROR"))
 						{
 						string            ErrorNumber  = (string)WebServiceResponseClass.GetParameterValueFromHashTable("error");
-						ResourceManager   SystemResources = new ResourceManager(typeof(SystemMessagesForm)); 
+						WebweaverResourcesClass SystemResources = new WebweaverResourcesClass(typeof(SystemMessagesForm));
 						MessageBox.Show( WebweaverErrorMessagesClass.GetErrorMessage(ErrorNumber), SystemResources.GetString("Messenger.ConnectionFailure.Title"),
 										MessageBoxButtons.OK, MessageBoxIcon.Error );
 						}
@@ -1044,7 +1044,7 @@ namespace Webweaver
 					if (WebServiceResponseClass.GetParameterValueFromHashTable("result").Equals("FATAL"))
 						{
 						string            ErrorNumber  = (string)WebServiceResponseClass.GetParameterValueFromHashTable("error");
-						ResourceManager   SystemResources = new ResourceManager(typeof(SystemMessagesForm)); 
+						WebweaverResourcesClass SystemResources = new WebweaverResourcesClass(typeof(SystemMessagesForm));
 						MessageBox.Show( WebweaverErrorMessagesClass.GetErrorMessage(ErrorNumber), SystemResources.GetString("Messenger.ConnectionFailure.Title"),
 										MessageBoxButtons.OK, MessageBoxIcon.Error );
 						}
