@@ -77,9 +77,10 @@ namespace Webweaver
             }
             catch (Exception ex)
             {
-            	// Failures are only written to debug output. The form then opens with an empty
-            	// list.
+            	// Failures are written to debug output and shown. The form then opens with an
+            	// empty list.
             	Debug.WriteLine(ex.Message+Environment.NewLine+ex.StackTrace);
+            	MessageBox.Show(ex.Message, WebweaverResources.GetString("Messenger.ConnectionFailure.Title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
         
