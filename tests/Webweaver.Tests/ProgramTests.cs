@@ -1,5 +1,5 @@
 // Tests of the program's own jobs (008_Webweaver): configuration, profiles, host lookup, login,
-// keep-alive and logout against the stand-in server, module loading, server replies, update check,
+// keep-alive and logout against the stand-in server, module loading, server replies, a proxy without login, update check,
 // profile edit, profile lock seen by a second program and its start, keep-alive retries after a lost connection, options round trip, own server profile, refused login, password asked at the login, a start by Log in as in a new program window and a temporary login after it.
 using System;
 using System.CodeDom.Compiler;
@@ -440,6 +440,42 @@ namespace Webweaver.Tests
 				// one failed call decides the result of the whole batch
 				Assert.Equal("ERROR", response.GetParameterValueFromHashTable("result"));
 				Assert.False(response.GetParameterBoolFromHashTable("result"));
+			}
+		}
+
+		[Fact]
+		public void ARequestGoesThroughTheConfiguredProxyAlsoWithoutProxyLogin()
+		{
+			// a proxy with host and port, no Windows authentication and no login (ProxySettings dialog)
+			System.Net.Sockets.TcpListener proxy = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+			proxy.Start();
+			WebweaverConfigurationClass.UseInternetExplorerProxySettings = false;
+			WebweaverConfigurationClass.UseNoProxyServer = false;
+			WebweaverConfigurationClass.UseWindowsAuthentificationForProxyServer = false;
+			WebweaverConfigurationClass.proxyServerLogin = string.Empty;
+			WebweaverConfigurationClass.proxyServerURL = "127.0.0.1";
+			WebweaverConfigurationClass.proxyServerPort = ((System.Net.IPEndPoint)proxy.LocalEndpoint).Port;
+			WebServiceCaller.WebServiceURL = "http://groupware.invalid/soap.php";
+			System.Threading.Tasks.Task<string> requestLine = System.Threading.Tasks.Task.Run(() =>
+			{
+				using (System.Net.Sockets.TcpClient client = proxy.AcceptTcpClient())
+				{
+					return new StreamReader(client.GetStream()).ReadLine();
+				}
+			});
+			try
+			{
+				// only the proxy knows the server's name; it ends the connection without an answer
+				Assert.ThrowsAny<Exception>(() => new WebServiceCaller().RequestFunctionFromWebServiceResultObject(new string[][][] { DataTypes.SetSession(string.Empty) }));
+				Assert.True(requestLine.Wait(5000));
+				Assert.StartsWith("POST http://groupware.invalid/soap.php", requestLine.Result);
+			}
+			finally
+			{
+				proxy.Stop();
+				WebweaverConfigurationClass.UseInternetExplorerProxySettings = true;
+				WebweaverConfigurationClass.UseNoProxyServer = true;
+				WebweaverConfigurationClass.UseWindowsAuthentificationForProxyServer = true;
 			}
 		}
 

@@ -204,15 +204,16 @@ namespace PriveTix
                         if (WebweaverConfigurationClass.UseWindowsAuthentificationForProxyServer == true)
                         {
                             psettings.Credentials = CredentialCache.DefaultCredentials;
-                            // ws.Proxy is assigned only inside the two credential branches.
-                            // Without Windows authentication or a full login/password pair, the
-                            // configured proxy is not used at all.
                             ws.Proxy = psettings;
                         }
                         else if (!string.IsNullOrEmpty(WebweaverConfigurationClass.proxyServerLogin) && !string.IsNullOrEmpty(WebweaverConfigurationClass.proxyServerPassword))
                         {
                             psettings.UseDefaultCredentials = false;
                             psettings.Credentials = new NetworkCredential(WebweaverConfigurationClass.proxyServerLogin, WebweaverConfigurationClass.proxyServerPassword);
+                            ws.Proxy = psettings;
+                        }
+                        else
+                        {
                             ws.Proxy = psettings;
                         }
                     }
