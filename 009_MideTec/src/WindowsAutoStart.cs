@@ -19,6 +19,7 @@ namespace MideTec
             if (softwareRun == null)
                 softwareRun = Registry.CurrentUser.CreateSubKey(@"Software\Microsoft\Windows\CurrentVersion\Run");
 
+            softwareRun.Close();
             softwareRun = Registry.CurrentUser.OpenSubKey(
                 @"Software\Microsoft\Windows\CurrentVersion\Run",
                 true);
@@ -40,6 +41,7 @@ namespace MideTec
             if (softwareRun == null)
                 softwareRun = Registry.CurrentUser.CreateSubKey(@"Software\Microsoft\Windows\CurrentVersion\Run");
 
+            softwareRun.Close();
             //öffnen um Eintrag zu löschen
             softwareRun = Registry.CurrentUser.OpenSubKey(
               @"Software\Microsoft\Windows\CurrentVersion\Run",
@@ -58,6 +60,7 @@ namespace MideTec
             if (softwareRun == null)
                 softwareRun = Registry.CurrentUser.CreateSubKey(@"Software\Microsoft\Windows\CurrentVersion\Run");
 
+            softwareRun.Close();
             //öffnen um Eintrag zu löschen
             softwareRun = Registry.LocalMachine.OpenSubKey(
               @"Software\Microsoft\Windows\CurrentVersion\Run",
@@ -76,12 +79,11 @@ namespace MideTec
         public static bool IsAutostart(string valueName)
         {
             // Throws if the per-user Run key does not exist. Only the per-user key is checked, not
-            // the machine-wide one. The handle is left open here.
+            // the machine-wide one.
             RegistryKey softwareRun = Registry.CurrentUser.OpenSubKey(@"Software\Microsoft\Windows\CurrentVersion\Run", true);
-            if (softwareRun.GetValue(valueName) != null)
-                return true;
-            else
-                return false;
+            bool isAutostart = softwareRun.GetValue(valueName) != null;
+            softwareRun.Close();
+            return isAutostart;
         }
     }
 }
