@@ -163,7 +163,7 @@ namespace Quickmessenger
 				HandleWebWeaverWebServiceResponse ResultRequest = new HandleWebWeaverWebServiceResponse((Hashtable)PostCaller.RequestFunctionFromWebServiceResultObject(Functions));
 				
 				// Ueberpruefen, ob das versenden erfolgt ist.
-				if((bool)ResultRequest.GetParameterBoolFromHashTable("result"))
+				if(ResultRequest.GetParameterBoolFromHashTable("result"))
 				{
 					string UserString = null;
 					// Probes user_0 through user_15; a missing key throws and is ignored. If

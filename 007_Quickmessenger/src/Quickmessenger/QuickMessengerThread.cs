@@ -292,7 +292,7 @@ namespace Quickmessenger
                 else if (result.GetParameterValueFromHashTable("result").ToString() == "ERROR" || result.GetParameterValueFromHashTable("result").ToString() == "FATAL")
                 {
                     // The error box is shown from the timer thread.
-                    MessageBox.Show(WebweaverErrorMessages.GetErrorMessage((string)(string)result.GetParameterValueFromHashTable("error")), WebweaverResources.GetString("Messenger.ConnectionFailure.Title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    MessageBox.Show(WebweaverErrorMessages.GetErrorMessage((string)result.GetParameterValueFromHashTable("error")), WebweaverResources.GetString("Messenger.ConnectionFailure.Title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
             }
             catch (Exception)

@@ -254,7 +254,7 @@ namespace Quickmessenger
                     // false, so the caller retries.
                     if (result.GetParameterValueFromHashTable("result").ToString() == "ERROR" || result.GetParameterValueFromHashTable("result").ToString() == "FATAL")
                     {
-                        MessageBox.Show(WebweaverErrorMessages.GetErrorMessage((string)(string)result.GetParameterValueFromHashTable("error")), WebweaverResources.GetString("Messenger.ConnectionFailure.Title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        MessageBox.Show(WebweaverErrorMessages.GetErrorMessage((string)result.GetParameterValueFromHashTable("error")), WebweaverResources.GetString("Messenger.ConnectionFailure.Title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                     }
                 }
             }
