@@ -262,14 +262,14 @@ namespace Quickmessenger {
         sendArray[3][0]										= new string[2] { "method", "get_users" };
         sendArray[3][1]										= new string[2] { "only_online", onlyOnline ? "1": "0"  };
 
-        WebServiceCaller s									= new WebServiceCaller();
-        HandleWebWeaverWebServiceResponse rl_users			= new HandleWebWeaverWebServiceResponse( s.RequestFunctionFromWebServiceResultObject( sendArray ) );
+        WebServiceCaller webServiceCaller					= new WebServiceCaller();
+        HandleWebWeaverWebServiceResponse response			= new HandleWebWeaverWebServiceResponse( webServiceCaller.RequestFunctionFromWebServiceResultObject( sendArray ) );
       
-        if ( rl_users.GetParameterBoolFromHashTable( "result" ) ) {
+        if ( response.GetParameterBoolFromHashTable( "result" ) ) {
           // Each response carries the session id to use for the next request, so it is stored
           // whether or not the call succeeded.
-          WebweaverConfiguration.sessionId					= (string) rl_users.GetParameterValueFromHashTable( "session_id" );
-          foreach ( Hashtable userHash in (ArrayList) rl_users.GetParameterValueFromHashTable( "users" ) ) {
+          WebweaverConfiguration.sessionId					= (string) response.GetParameterValueFromHashTable( "session_id" );
+          foreach ( Hashtable userHash in (ArrayList) response.GetParameterValueFromHashTable( "users" ) ) {
             // A user entry that lacks one of these fields is skipped and does not abort the whole
             // list.
             try {
@@ -285,18 +285,18 @@ namespace Quickmessenger {
             }
           }
         } else {
-          WebweaverConfiguration.sessionId					= (string) rl_users.GetParameterValueFromHashTable( "session_id" );
+          WebweaverConfiguration.sessionId					= (string) response.GetParameterValueFromHashTable( "session_id" );
         // The cursor is reset first because the retry sets the wait cursor again and a message box
         // may follow.
         Cursor											= Cursors.Default;
 
-        if ( ( rl_users.GetParameterValueFromHashTable( "result" ).ToString() == "RETRY" ||
-            rl_users.GetParameterValueFromHashTable( "result" ).ToString() == "RESUME" ) && !retrying ) {
+        if ( ( response.GetParameterValueFromHashTable( "result" ).ToString() == "RETRY" ||
+            response.GetParameterValueFromHashTable( "result" ).ToString() == "RESUME" ) && !retrying ) {
           // RETRY and RESUME repeat the whole request once with the same arguments.
           return Again( () => GetMemberList( currentLogin, onlyOnline ) );
-        } else if ( rl_users.GetParameterValueFromHashTable( "result" ).ToString() == "ERROR" ||
-            rl_users.GetParameterValueFromHashTable( "result" ).ToString() == "FATAL" ) {
-          MessageBox.Show( WebweaverErrorMessages.GetErrorMessage( (string) rl_users.GetParameterValueFromHashTable( "error" ) ),
+        } else if ( response.GetParameterValueFromHashTable( "result" ).ToString() == "ERROR" ||
+            response.GetParameterValueFromHashTable( "result" ).ToString() == "FATAL" ) {
+          MessageBox.Show( WebweaverErrorMessages.GetErrorMessage( (string) response.GetParameterValueFromHashTable( "error" ) ),
               WebweaverResources.GetString( "Messenger.ConnectionFailure.Title" ), MessageBoxButtons.OK, MessageBoxIcon.Error );
         } // if
       
@@ -407,24 +407,24 @@ namespace Quickmessenger {
 				sendArray[2]												 = DataTypes.SetFocus( "messenger", string.Empty );
 				sendArray[3]												 = DataTypes.JoinUser( login );
 
-				WebServiceCaller s									= new WebServiceCaller();
-        HandleWebWeaverWebServiceResponse rl_users	= new HandleWebWeaverWebServiceResponse( s.RequestFunctionFromWebServiceResultObject( sendArray ) );
+				WebServiceCaller webServiceCaller					= new WebServiceCaller();
+        HandleWebWeaverWebServiceResponse response	= new HandleWebWeaverWebServiceResponse( webServiceCaller.RequestFunctionFromWebServiceResultObject( sendArray ) );
         
-        if ( rl_users.GetParameterBoolFromHashTable( "result" ) ) {
-          WebweaverConfiguration.sessionId			= (string) rl_users.GetParameterValueFromHashTable( "session_id" );
+        if ( response.GetParameterBoolFromHashTable( "result" ) ) {
+          WebweaverConfiguration.sessionId			= (string) response.GetParameterValueFromHashTable( "session_id" );
           string userId													= string.Empty;
           // Probes user_0 to user_15. A missing key throws and is ignored, and the last key that
           // holds a Hashtable wins.
           for ( int i = 0; i <= 15; i++ ) {
             try {											 
-              if ( rl_users.GetParameterValueFromHashTable( "user_" + i.ToString() ).GetType() == typeof( Hashtable ) ) {
+              if ( response.GetParameterValueFromHashTable( "user_" + i.ToString() ).GetType() == typeof( Hashtable ) ) {
                 userId														= "user_" + i.ToString();
               } // if
             } catch ( Exception ) {
             }
           } // for
 
-          Hashtable user										= (Hashtable) rl_users.GetParameterValueFromHashTable( userId );
+          Hashtable user										= (Hashtable) response.GetParameterValueFromHashTable( userId );
 
 		      QuickMessengerUser newUser				= new QuickMessengerUser();
 		      newUser.Login											= user["login"].ToString();
@@ -434,13 +434,13 @@ namespace Quickmessenger {
 		      return true;
         }
         
-        WebweaverConfiguration.sessionId			= (string) rl_users.GetParameterValueFromHashTable( "session_id" );
+        WebweaverConfiguration.sessionId			= (string) response.GetParameterValueFromHashTable( "session_id" );
         // Only RETRY is repeated here, once. RESUME falls through and the method returns false.
-        if ( rl_users.GetParameterValueFromHashTable( "result" ).ToString() == "RETRY" && !retrying ) {
+        if ( response.GetParameterValueFromHashTable( "result" ).ToString() == "RETRY" && !retrying ) {
           return Again( () => AddNewMember( login ) );
-        } else if ( rl_users.GetParameterValueFromHashTable( "result" ).ToString() == "ERROR" ||
-            rl_users.GetParameterValueFromHashTable( "result" ).ToString() == "FATAL" ) {
-          MessageBox.Show( WebweaverErrorMessages.GetErrorMessage( (string) rl_users.GetParameterValueFromHashTable( "error" ) ),
+        } else if ( response.GetParameterValueFromHashTable( "result" ).ToString() == "ERROR" ||
+            response.GetParameterValueFromHashTable( "result" ).ToString() == "FATAL" ) {
+          MessageBox.Show( WebweaverErrorMessages.GetErrorMessage( (string) response.GetParameterValueFromHashTable( "error" ) ),
               WebweaverResources.GetString("Messenger.ConnectionFailure.Title"), MessageBoxButtons.OK, MessageBoxIcon.Error );
         } // if
 
@@ -710,12 +710,12 @@ namespace Quickmessenger {
         } // for
 
         if ( !string.IsNullOrEmpty( messageText ) ) {
-          WebServiceCaller s						       = new WebServiceCaller();
-          HandleWebWeaverWebServiceResponse s_1	     = new HandleWebWeaverWebServiceResponse( s.RequestFunctionFromWebServiceResultObject( sendArray ) );
+          WebServiceCaller webServiceCaller		       = new WebServiceCaller();
+          HandleWebWeaverWebServiceResponse response	     = new HandleWebWeaverWebServiceResponse( webServiceCaller.RequestFunctionFromWebServiceResultObject( sendArray ) );
           // The session id is stored before the result is checked, so the next request uses it
           // either way.
-          WebweaverConfiguration.sessionId			 = (string) s_1.GetParameterValueFromHashTable( "session_id" );
-      	  if ( s_1.GetParameterBoolFromHashTable( "result" ) ) {
+          WebweaverConfiguration.sessionId			 = (string) response.GetParameterValueFromHashTable( "session_id" );
+      	  if ( response.GetParameterBoolFromHashTable( "result" ) ) {
             String messageSentSeveralMembers   = WebweaverResources.GetString( "Quickmessenger.FindOtherMembersForm.MessageSentToSeveralUsers.Text" );
             // The flag is cleared before the modal notice so that the wait state does not last
             // while the box is open.
@@ -724,9 +724,9 @@ namespace Quickmessenger {
             return true;
           } // if
 
-          if ( ( s_1.GetParameterValueFromHashTable( "result" ).ToString() == "RETRY" || s_1.GetParameterValueFromHashTable( "result" ).ToString() == "RESUME" ) && !retrying ) {
+          if ( ( response.GetParameterValueFromHashTable( "result" ).ToString() == "RETRY" || response.GetParameterValueFromHashTable( "result" ).ToString() == "RESUME" ) && !retrying ) {
             return Again( () => SendMessage( messageText, selectedMembers ) );
-          } else if ( s_1.GetParameterValueFromHashTable( "result" ).ToString() == "ERROR" || s_1.GetParameterValueFromHashTable( "result" ).ToString() == "FATAL" ) {
+          } else if ( response.GetParameterValueFromHashTable( "result" ).ToString() == "ERROR" || response.GetParameterValueFromHashTable( "result" ).ToString() == "FATAL" ) {
             MessageBox.Show( WebweaverResources.GetString( "Main.UserNotAvaibleForSending.Text" ), WebweaverResources.GetString( "Main.UserNotAvaibleForSending.Title" ),
                 MessageBoxButtons.OK, MessageBoxIcon.Information );
           } // if
