@@ -39,10 +39,9 @@ namespace Quickmessenger
             try
             {
                 getUserListMarker = 0;
-                TimerCallback tc = DoThread;
                 // The first tick fires after 500 ms, then every CHECKFORNEWMESSAGETIME ms.
                 // Callbacks run on thread-pool threads.
-                GUITimer = new System.Threading.Timer(tc, null, 500, CHECKFORNEWMESSAGETIME);
+                GUITimer = new System.Threading.Timer(DoThread, null, 500, CHECKFORNEWMESSAGETIME);
             }
             catch (Exception)
             {
@@ -262,10 +261,10 @@ namespace Quickmessenger
                                 // this poll.
                                 if (quickMessage["file"] != null)
                                 {
-                                    var e = (Hashtable)quickMessage["file"];
-                                    newMessage.MessageFile = e["name"].ToString();
-                                    newMessage.MessageFileID = e["id"].ToString();
-                                    newMessage.MessageFileSize = long.Parse(e["size"].ToString());
+                                    var fileAttributes = (Hashtable)quickMessage["file"];
+                                    newMessage.MessageFile = fileAttributes["name"].ToString();
+                                    newMessage.MessageFileID = fileAttributes["id"].ToString();
+                                    newMessage.MessageFileSize = long.Parse(fileAttributes["size"].ToString());
                                     newMessage.MessageFileText = "file: " + newMessage.MessageFile + " { " + StringHandler.GetSizeLabel(string.Empty, newMessage.MessageFileSize) + " }";
                                 }
                                 Plugin.PluginClass.SessionInformation.RecievedMessageList.Add(newMessage);
