@@ -1152,7 +1152,7 @@ namespace Plugin
 				{
 					// A due time of -1 halts the timer without disposing it. The inner try keeps a
 					// missing thread or timer from skipping the state reset below.
-					QuickMessengerDialog.CommThread.GUITimer.Change(-1, 0);
+					QuickMessengerDialog.CommThread.GUITimer.Change(Timeout.Infinite, 0);
 				}
 				catch (Exception)
 				{

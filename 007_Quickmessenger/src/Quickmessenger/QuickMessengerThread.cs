@@ -342,7 +342,7 @@ namespace Quickmessenger
                 {
                     // A due time of -1 disables the timer, so no further ticks fire after
                     // sign-out.
-                    Plugin.PluginClass.QuickMessengerDialog.CommThread.GUITimer.Change(-1, 0);
+                    Plugin.PluginClass.QuickMessengerDialog.CommThread.GUITimer.Change(Timeout.Infinite, 0);
                 }
             }
             catch (Exception)

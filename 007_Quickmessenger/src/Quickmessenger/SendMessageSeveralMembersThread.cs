@@ -18,10 +18,11 @@ namespace Quickmessenger
         }
         public void StartSendThread()
         {
-            // A failed send counts one attempt; a successful one sets the counter straight to 3.
+            // A failed send counts one attempt; a successful one sets the counter straight to the
+            // number of attempts.
             for(int i = 0; i < global::Plugin.PluginClass.numberOfSendingAttempts; )
             {
-                i = global::Plugin.PluginClass.QuickMessengerDialog.FindMembersForm.SendMessage(message, recieverList) ? 3 : i + 1;
+                i = global::Plugin.PluginClass.QuickMessengerDialog.FindMembersForm.SendMessage(message, recieverList) ? global::Plugin.PluginClass.numberOfSendingAttempts : i + 1;
             }
         }
     }

@@ -148,8 +148,8 @@ namespace Quickmessenger
             for (int i = 0; i < global::Plugin.PluginClass.numberOfSendingAttempts; )
             {
                 // A failed send counts one attempt; a successful one sets the counter straight to
-                // 3.
-                i = SendMessage(sendMessageThreadMessage, recieverLogin) ? 3 : i + 1;
+                // the number of attempts.
+                i = SendMessage(sendMessageThreadMessage, recieverLogin) ? global::Plugin.PluginClass.numberOfSendingAttempts : i + 1;
             }
             QuickmessengerData.SendMessageIsInWork = false;
         }
