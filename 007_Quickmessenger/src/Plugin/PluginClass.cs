@@ -297,8 +297,6 @@ namespace Plugin
 		    			}
 		    			else
 		    			{
-		    				ResourceManager rm = new ResourceManager(typeof(PluginClass));
-		    				
 		    				Stream file = System.Reflection.Assembly.GetExecutingAssembly().GetManifestResourceStream("Quickmessenger.quickmessenger.gif");
 		    				pluginNormalIcon = System.Drawing.Image.FromStream(file);
 		    				
@@ -315,8 +313,6 @@ namespace Plugin
 		    			}
 		    			else
 		    			{
-		    				ResourceManager rm = new ResourceManager(typeof(PluginClass));
-		    				
 		    				Stream file = System.Reflection.Assembly.GetExecutingAssembly().GetManifestResourceStream("Quickmessenger.quickmessenger.png");
 		    				pluginNormalIcon = System.Drawing.Image.FromStream(file);
 		    				
@@ -420,8 +416,7 @@ namespace Plugin
 								}
 							case "MessageFontStyle":
 								{
-									string val = xmlConfigFile.ReadString();
-									messageFontStyle = (FontStyle)Enum.Parse(typeof(FontStyle), val);
+									messageFontStyle = (FontStyle)Enum.Parse(typeof(FontStyle), xmlConfigFile.ReadString());
 									break;
 								}
 							case "MessageFontSize":
