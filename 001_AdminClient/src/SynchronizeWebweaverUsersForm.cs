@@ -1,1199 +1,1783 @@
-#region usings
 using System;
 using System.Collections;
-using System.Collections.Generic;
-using System.IO;
+using System.Drawing;
+using System.Resources;
+using System.Web;
+using System.Web.Services;
 using System.Windows.Forms;
-using Plugin;
-using PriveTix;
-using static PriveTix.ConfigurationClass;
-using MideTec;
-#endregion
+using Webweaver;
+using ImportExport;
+
 
 namespace AdminClient
 {
-    public partial class SynchronizeWebweaverUsers : Form
-    {
-        //indicies for the name columns of the input data, given as string
-        private int firstNameColumn;
-        private int lastNameColumn;
-        //if > 0 the passwords are read from this column
-        private int passwordColumn;
-        //if != -1 the login names are read from this column
-        private int loginColumn;
+	#region SynchronizeWebweaverUsersForm
+	
+	/// <summary>
+	/// Dialog that compares the imported member table with MainForm.WebweaverUserList. It fills
+	/// three lists (new, changed, removable) in the constructor, and on OK it creates the new
+	/// accounts, any missing groups and classes, and the memberships. All server work is sent as
+	/// batched call arrays through WebServiceCallerClass.
+	/// </summary>
+	public class SynchronizeWebweaverUsersForm : System.Windows.Forms.Form
+	{
+		/// <summary>
+		/// Logins from the import that already exist on the platform. The index order here matches
+		/// AllGroupsOrClassesListForOldUsers.
+		/// </summary>
+		private System.Collections.ArrayList OldUsers = new System.Collections.ArrayList();
+		/// <summary>
+		/// Logins from the import with no matching platform account. The index order here is shared
+		/// with AllGroupsOrClassesList, and later with NewUsersImport and
+		/// AutomaticGeneratedPasswords, so entries must never be reordered or removed on their own.
+		/// </summary>
+		private System.Collections.ArrayList NewUsers = new System.Collections.ArrayList();
+		private System.Collections.ArrayList HandledUsers = new System.Collections.ArrayList();
+		/// <summary>
+		/// Platform logins that are absent from the import and may be removed. Roles 16, 18 and 19
+		/// and external members are never put here.
+		/// </summary>
+		private System.Collections.ArrayList InDataBaseDeletedUsers = new System.Collections.ArrayList();
+		/// <summary>
+		/// One ArrayList of group or class logins per entry of NewUsers, at the same index. Every
+		/// login carries the institution suffix.
+		/// </summary>
+		private System.Collections.ArrayList AllGroupsOrClassesList = new System.Collections.ArrayList();
+		private System.Collections.ArrayList AllGroupsOrClassesListForOldUsers = new System.Collections.ArrayList();
+		/// <summary>
+		/// Filled only when passwords are generated, one per new user in NewUsers order. The logins
+		/// file pairs the two lists by index.
+		/// </summary>
+		private System.Collections.ArrayList AutomaticGeneratedPasswords = new System.Collections.ArrayList();
+		
+		public int ErrorType = -1;
+		public int ErrorLine = -1;
+		
+		private System.Windows.Forms.CheckBox CreateNewGroupsOrClassesCheckBox;
+		private System.Windows.Forms.GroupBox CommonSettingsGroupBox;
+		private System.Windows.Forms.CheckBox AutomaticPasswordCheckBox;
+		private System.Windows.Forms.ComboBox MappingBComboBox;
+		private System.Windows.Forms.Label MappingALabel;
+		private System.Windows.Forms.ComboBox MappingAComboBox;
+		private System.Windows.Forms.Label MappingBLabel;
+		private System.Windows.Forms.GroupBox MappingGroupBox;
+		private System.Windows.Forms.ComboBox RoleComboBox;
+		private System.Windows.Forms.Label RoleLabel;
+		private System.Windows.Forms.GroupBox ChangedMembersGroupBox;
+		private System.Windows.Forms.ListBox ChangedMembersListBox;
+		private System.Windows.Forms.Button DismissButton;
+		private System.Windows.Forms.Button OKButton;
+		private System.Windows.Forms.ListBox ForDeletionMarkedUsersListBox;
+		private System.Windows.Forms.GroupBox ForDeletionMarkedUsersGroupBox;
+		private System.Windows.Forms.ListBox NewMembersListBox;
+		private System.Windows.Forms.GroupBox NewMembersGroupBox;
+		
+		/// <summary>
+		/// Zero-based column indexes into each imported row. -1 for PasswordColumn and LoginColumn
+		/// means the column is not in the file, and -2 for PasswordColumn is a second "no column"
+		/// choice from the settings dialog.
+		/// </summary>
+		private int FirstNameColumn = 1;
+		private int LastNameColumn = 2;
+		private int PasswordColumn = -1;
+		private int LoginColumn = -1;
+		private bool DuplicatesFound = false;
+		
+		private WebWeaverUserListTableClass ImportedTable;
+		
+		private int UserFoundRoleId = 0;
+		
+		private System.ComponentModel.IContainer components = null;
 
-        public int ErrorLine { get; set; }
+								
+		/// <summary>
+		/// Reads the column layout from ImportFileSettingsForm, then classifies every imported
+		/// login. If the user cancels the settings, or an external import has a row with more than
+		/// one cell, the constructor returns early and all three lists stay empty.
+		/// </summary>
+		public SynchronizeWebweaverUsersForm(ImportExport.WebWeaverUserListTableClass NewImportedList)
+		{
+			InitializeComponent();
+			
+			int RL = 0;
+			// Only roles with an id below 10 can be picked for new members. Setting SelectedIndex
+			// afterwards raises RoleComboBoxSelectedIndexChanged, which fills the mapping boxes,
+			// so the role list must be filled first.
+			while (!(RL > WebweaverUserClass.RoleArrayList.Count-1))
+			{
+				RoleEntryClass RE = (RoleEntryClass)WebweaverUserClass.RoleArrayList[RL];
+				if (RE.RoleId < 10) RoleComboBox.Items.Add(RE.RoleName);
+				
+				RL = RL + 1;
+			}
+			RoleComboBox.SelectedIndex = 0;		
+			RoleComboBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList ;
+			
+			bool External = true;
+			
+			WebweaverResourcesClass ResourceManager = new WebweaverResourcesClass(typeof(ImportMemberDialogClass) );
+			
+            ImportedTable = NewImportedList;
 
-        public int ErrorType { get; set; }
-
-        //classes and groups, that are new, because the user on this list are new, too
-        private static List<string> newGroupsList = new List<string>();
-
-        /// <summary>
-        /// Static, so the list is shared by all instances of this dialog and keeps its content
-        /// between them.
-        /// </summary>
-        public static List<string> NewClassesList
-        {
-            get { return newClassesList; }
-            set { newClassesList = value; }
-        }
-
-        /// <summary>
-        /// Static, so the list is shared by all instances of this dialog and keeps its content
-        /// between them.
-        /// </summary>
-        public static List<string> NewGroupsList
-        {
-            get { return newGroupsList; }
-            set { newGroupsList = value; }
-        }
-
-        private static List<string> newClassesList = new List<string>();
-
-        //a list, that contains all classes (stored as string list) for the users, respectivly a list of all groups for every user
-        private List<List<string>> allGroupsOrClassesList;
-
-        //a list, that contains all classes (stored as string list) for the users, respectivly a list of all groups for every user
-        private List<List<string>> allGroupsOrClassesListForOldUsers;
-
-        /// <summary>
-        /// Filled in newUsers order and only when automatic passwords are checked. The password
-        /// file pairs entry i with newUsers[i].
-        /// </summary>
-        private List<string> automaticGeneratedPasswords;
-
-        /// <summary>
-        /// A login may appear here several times. Only membership is tested.
-        /// </summary>
-        private List<string> handledUsers;
-
-        private List<string> inDataBaseDeletedUsers;
-
-        //a list, containing the full names of all new users to import (not all in database)
-        private List<string> newUsers;
-
-        //a list, containing the full names of all users, that already exist in database
-        private List<string> oldUsers;
-
-        /// <summary>
-        /// representation of the imported list of users
-        /// </summary>
-        private ImportExport.WebWeaverUserListTable importedTable;
-
-        /// <summary>
-        /// starts up the synchronize user dialog, to insert new web weaver users in the current institution and
-        /// the needed groups and classes
-        /// </summary>
-        /// <param name="NewImportedList">a list of all rows as string, containing the lines of a *.csv table</param>
-        public SynchronizeWebweaverUsers(ImportExport.WebWeaverUserListTable NewImportedList)
-        {
-            ErrorLine = -1;
-            ErrorType = -1;
-            firstNameColumn = 1;
-            lastNameColumn = 2;
-            passwordColumn = -1;
-            loginColumn = -1;
-            allGroupsOrClassesList = new List<List<string>>();
-            allGroupsOrClassesListForOldUsers = new List<List<string>>();
-            automaticGeneratedPasswords = new List<string>();
-            handledUsers = new List<string>();
-            inDataBaseDeletedUsers = new List<string>();
-            newUsers = new List<string>();
-            oldUsers = new List<string>();
-            InitializeComponent();
-
-            //load all possible roles to the combo box
-            foreach (RoleEntry test in RoleEntry.RoleEntryList)
-            {
-                // Only roles with an id below 10 are offered for new accounts.
-                if (test.RoleId < 10) //no external users and admins in the list to add
-                {
-                    RoleComboBox.Items.Add(test.RoleName);
-                }
-            }
-            // now create the gui
-            RoleComboBox.SelectedIndex = 0;
-            // DropDownList lets the user pick only listed names, so the lookups by RoleName always
-            // match a role.
-            RoleComboBox.DropDownStyle = ComboBoxStyle.DropDownList;
-            bool externalMemberImport = true;
-
-            importedTable = NewImportedList;
-            ImportFileSettings test2 = new ImportFileSettings();
-            test2.ShowDialog();
-
-            // On cancel the member lists stay empty, so the dialog shows nothing and OK creates no
-            // users.
-            if (test2.DialogResult == DialogResult.Cancel)
+            ImportFileSettingsForm TestDialog = new ImportFileSettingsForm();
+            TestDialog.ShowDialog();
+            if (TestDialog.DialogResult.Equals(DialogResult.Cancel))
             {
                 return;
             }
 
-            if (test2.DialogResult == DialogResult.OK)
+            if (TestDialog.DialogResult.Equals(System.Windows.Forms.DialogResult.OK))
             {
-                externalMemberImport = test2.ExternalMemberImportCheckBox.Checked;
-                if (!test2.ExternalMemberImportCheckBox.Checked)
+                if (TestDialog.ExternalMemberImportCheckBox.Checked.Equals(true)) External = true;
+                else
                 {
-                    firstNameColumn = test2.FirstNameComboBox.SelectedIndex;
-                    lastNameColumn = test2.LastNameComboBox.SelectedIndex;
-                    // passwordColumn encodes the choice: -1 means no password column, -2 means the
-                    // second combo entry, and any larger index is read as a data column.
-                    if (test2.PasswordComboBox.SelectedIndex == 0)
-                    {
-                        passwordColumn = -1;
-                    }
-                    else if (test2.PasswordComboBox.SelectedIndex == 1)
-                    {
-                        passwordColumn = -2;
-                    }
+                    External = false;
+                    FirstNameColumn = TestDialog.FirstNameComboBox.SelectedIndex;
+                    LastNameColumn = TestDialog.LastNameComboBox.SelectedIndex;
+                    // Password combo entries 0 and 1 mean no password column (-1 and -2). Any
+                    // higher entry is used as the column index directly.
+                    if (TestDialog.PasswordComboBox.SelectedIndex.Equals(0)) PasswordColumn = -1;
                     else
                     {
-                        passwordColumn = test2.PasswordComboBox.SelectedIndex;
+                        if (TestDialog.PasswordComboBox.SelectedIndex.Equals(1)) PasswordColumn = -2;
+                        else PasswordColumn = TestDialog.PasswordComboBox.SelectedIndex ;
                     }
-
-                    if (test2.LoginComboBox.SelectedIndex == 0)
-                    {
-                        loginColumn = -1;
-                    }
-                    else
-                    {
-                        // The login combo's first entry means "no login column", so selection
-                        // index n maps to data column n + 1. For example, index 2 reads column 3.
-                        loginColumn = test2.LoginComboBox.SelectedIndex + 1;
-                    }
+                    // The login combo has a "none" entry at 0, and the stored column is
+                    // SelectedIndex + 1. For example, entry 2 reads row column 3.
+                    if (TestDialog.LoginComboBox.SelectedIndex.Equals(0)) LoginColumn = -1;
+                    else LoginColumn = TestDialog.LoginComboBox.SelectedIndex + 1;
                 }
-
-                // The header row is removed from the caller's table itself. importedTable refers
-                // to the same object, so later loops see only data rows.
-                if (test2.FirstRowAreDefintions)
+                if (TestDialog.FirstRowAreDefintions.Equals(true))
                 {
-                    // remove definition row, because it not contains user data
-                    NewImportedList.rows.RemoveAt(0);
+                    // Removes the header row from the shared table, which is also held in
+                    // ImportedTable. All later scans therefore start at the first data row.
+                    NewImportedList.Rows.RemoveAt(0);
                 }
             }
+            // A password column in the file turns off generated passwords. OKButtonClick then
+            // reads the password from the file, because the checkbox is disabled.
+            if (PasswordColumn > 0) AutomaticPasswordCheckBox.Enabled = false;
+            else AutomaticPasswordCheckBox.Enabled = true;
 
-            // Automatic passwords can only be chosen when no password column is read.
-            // OKButtonClick uses the checkbox's Enabled state to decide between an empty and an
-            // imported password.
-            AutomaticPasswordCheckBox.Enabled = (passwordColumn <= 0); //->not column available or no password generation
+			if (External.Equals(true))
+			{
+				int i = 0;
+				while (!(i > NewImportedList.Rows.Count-1))
+				{
+					ArrayList tmp = (ArrayList)NewImportedList.Rows[i];
+					// An external import must have exactly one cell per row. Any other shape stops
+					// the constructor and leaves the dialog empty.
+					if (!tmp.Count.Equals(1))
+					{
+						return;
+					}
+					i = i + 1;
+				}
+			}
+			else
+			{
+				ImportReadWaitForm WaitView = new ImportReadWaitForm();
+				if (NewImportedList.Rows.Count > 20)
+				{
+					WaitView.Show();
+					WaitView.Refresh();
+				}
+				
+				int count = 0;
+				int count3 = 0;
+				while (!(count > NewImportedList.Rows.Count-1))
+				{
+					ArrayList rowvalues = (ArrayList)NewImportedList.Rows[count];
+					
+					// Without a login column, the login is built as "first.last". For example,
+					// cells "Anna" and "Berg" give "Anna.Berg", and then the institution's part
+					// from '@' onward is appended.
+					string fl = "";
+					if ( LoginColumn.Equals(-1) )
+					{
+						fl = rowvalues[FirstNameColumn].ToString() + "." + rowvalues[LastNameColumn].ToString();
+					}
+					else
+					{
+						fl = rowvalues[LoginColumn].ToString();
+					}
 
-            if (externalMemberImport)
-            {
-                // An external member import needs exactly one column per row. Any other row shape
-                // stops the setup with empty lists.
-                foreach (List<string> test3 in NewImportedList.rows)
-                {
-                    if (test3.Count != 1)
-                    {
-                        return;
-                    }
-                }
+					if (fl.Contains("@"))
+					{
+						// A login that already has a domain must contain the institution's '@'
+						// suffix. Otherwise the whole comparison stops after the message.
+						if ( !fl.Contains(Plugin.PluginClass.Institution.Substring(Plugin.PluginClass.Institution.IndexOf("@"))))
+						{
+							WaitView.Dispose();
+							MessageBox.Show("Falsche Institution übergeben!!");
+							return;
+						}
+					}
+					else
+					{
+						fl = fl + Plugin.PluginClass.Institution.Substring(Plugin.PluginClass.Institution.IndexOf("@"));
+					}
+					
+					bool BreakCheck = false;
+					count3 = 0;
+					while (!(count3 > MainForm.WebweaverUserList.Count-1))
+					{
+						WebweaverUserClass tmpWebweaverUser = (WebweaverUserClass)MainForm.WebweaverUserList[count3];
+							
+							HandledUsers.Add(fl);
+							if (tmpWebweaverUser.Login.Equals(fl))
+							{
+								if (!OldUsers.Contains(fl)) OldUsers.Add(fl);
+								BreakCheck = true;
+							}
+						count3 = count3 + 1;
+					}
+					// A login is new only if no platform account has the same login. The Contains
+					// checks keep rows that repeat a login from being listed twice.
+					if (BreakCheck.Equals(false)) {if (!NewUsers.Contains(fl)) NewUsers.Add(fl);}
+					else BreakCheck = false;
+					
+					
+					count = count + 1;
+				}
+				
+				// Second pass over the platform accounts. Anything not seen in the import becomes
+				// a deletion candidate, unless it is role 16, 18 or 19 or an external member.
+				count3 = 0;
+				while (!(count3 > MainForm.WebweaverUserList.Count-1))
+				{
+					WebweaverUserClass tmpWebweaverUser = (WebweaverUserClass)MainForm.WebweaverUserList[count3];
+					
+					bool TEst = false;
+					int longTmp = 0;
+					while (!(longTmp > HandledUsers.Count-1))
+					{
+						if (tmpWebweaverUser.Login.Equals(HandledUsers[longTmp].ToString()))
+						{
+							TEst = true;
+						}
+						longTmp = longTmp + 1;
+					}
+					
+					if (TEst.Equals(false))
+					{
+						if (!tmpWebweaverUser.RoleNumber.Equals(16) && !tmpWebweaverUser.RoleNumber.Equals(18) && !tmpWebweaverUser.RoleNumber.Equals(19) && tmpWebweaverUser.IsExternalMember.Equals(false))
+						{
+							if (!InDataBaseDeletedUsers.Contains(tmpWebweaverUser.Login)) InDataBaseDeletedUsers.Add(tmpWebweaverUser.Login);
+							
+						}
+						
+					}
+					
+					
+					count3 = count3 + 1;
+				}
+							
+				// For each new login, collect the cells after the fixed columns as group or class
+				// logins, appending the institution suffix where needed. If a login occurs in
+				// several rows, the cells from all of those rows are merged into one list.
+				int count4 = 0;
+				while (!(count4 > NewUsers.Count-1))
+				{
+					ArrayList CorrespondingCUE = new ArrayList();
+					int countFull = 0;
+					while (!(countFull > ImportedTable.Rows.Count-1))
+					{
+						ArrayList rowvalues = (ArrayList)ImportedTable.Rows[countFull];
+						
+						// Vorname im Feld FirstNameColumn, Nachname im Feld LastNameColumn, Login im Feld LoginColumn
+						string LLog = LoginColumn.Equals(-1) ? rowvalues[FirstNameColumn].ToString() + "." + rowvalues[LastNameColumn].ToString() : rowvalues[LoginColumn].ToString();
+						
+						if ( !LLog.Contains("@") ) LLog = LLog + Plugin.PluginClass.Institution.Substring(Plugin.PluginClass.Institution.IndexOf("@"));
+						
+						if ( LLog.Equals(NewUsers[count4].ToString()) )
+						{
+							int startCount = 0;
+							
+							// The count of leading fixed columns depends on which optional columns
+							// exist. Names only gives 2, names plus login or password gives 3, and
+							// both gives 4. A PasswordColumn of -2 counts as absent here.
+							if (PasswordColumn < 0 && LoginColumn < 0)
+							{
+								startCount = 2;
+							}
+							
+							if (PasswordColumn < 0 && LoginColumn > 0 || (PasswordColumn > 0 && LoginColumn < 0) )
+							{
+								startCount = 3;
+							}
+							
+							if (PasswordColumn > 0 && LoginColumn > 0)
+							{
+								startCount = 4;
+							}
+							
+							
+							int count5 = startCount;
+							while (!(count5 > rowvalues.Count-1))
+							{
+								string LittleString = rowvalues[count5].ToString();
+								
+								if ( !LittleString.Contains("@") ) LittleString = LittleString + Plugin.PluginClass.Institution.Substring(Plugin.PluginClass.Institution.IndexOf("@"));
+								
+								CorrespondingCUE.Add(LittleString);
+								
+								count5 = count5 + 1;
+							}
+						}
+						countFull = countFull + 1;
+					}
+					AllGroupsOrClassesList.Add(CorrespondingCUE);
+					count4 = count4 + 1;
+				}
+				
+				// Hier muss das für die alten Nutzer auch noch passieren
+				
+				count4 = 0;
+				// Same collection for existing users, stored in AllGroupsOrClassesListForOldUsers
+				// in OldUsers order.
+				while (!(count4 > OldUsers.Count-1))
+				{
+					ArrayList CorrespondingCUE = new ArrayList();
+					int countFull = 0;
+					while (!(countFull > ImportedTable.Rows.Count-1))
+					{
+						ArrayList rowvalues = (ArrayList)ImportedTable.Rows[countFull];
+						
+						// Vorname im Feld FirstNameColumn, Nachname im Feld LastNameColumn, Login im Feld LoginColumn
+						string LLog = LoginColumn.Equals(-1) ? rowvalues[FirstNameColumn].ToString() + "." + rowvalues[LastNameColumn].ToString() : rowvalues[LoginColumn].ToString();
+						
+						if ( !LLog.Contains("@") ) LLog = LLog + Plugin.PluginClass.Institution.Substring(Plugin.PluginClass.Institution.IndexOf("@"));
+					
+						if ( LLog.Equals(OldUsers[count4].ToString()) )
+						{
+							int startCount = 0;
+							
+							if (PasswordColumn < 0 && LoginColumn < 0)
+							{
+								startCount = 2;
+							}
+							
+							if (PasswordColumn < 0 && LoginColumn > 0 || (PasswordColumn > 0 && LoginColumn < 0) )
+							{
+								startCount = 3;
+							}
+							
+							if (PasswordColumn > 0 && LoginColumn > 0)
+							{
+								startCount = 4;
+							}
+							
+							
+							int count5 = startCount;
+							while (!(count5 > rowvalues.Count-1))
+							{
+								string LittleString = rowvalues[count5].ToString();
+								
+								if ( !LittleString.Contains("@") ) LittleString = LittleString + Plugin.PluginClass.Institution.Substring(Plugin.PluginClass.Institution.IndexOf("@"));
+								
+								CorrespondingCUE.Add(LittleString);
+								
+								count5 = count5 + 1;
+							}
+						}
+						countFull = countFull + 1;
+					}
+					AllGroupsOrClassesListForOldUsers.Add(CorrespondingCUE);
+					count4 = count4 + 1;
+				}
+				
+				
+				// Hier muss das für die alten User passieren
+				
+				count4 = 0;
+				// An existing user is listed as changed when the import names a group or class
+				// (membership type 18 or 19) that the user is not yet in. Memberships on the
+				// platform that the import does not name are not counted.
+				while (!(count4 > OldUsers.Count-1))
+				{
+					string LoginName = OldUsers[count4].ToString();
+					ArrayList TmpMembershipList = WebweaverUserClass.GetUserMemberInformation(LoginName);
 
-                foreach (List<string> test3 in NewImportedList.rows)
-                {
-                    string lineTest = test3[0];
-                }
-            }
-            else
-            {
-                //show a wait dialog, because sometimes imports needs some time
-                ImportReadWait showWait = new ImportReadWait();
-                // The wait dialog is shown only for imports of more than 20 rows.
-                if (NewImportedList.rows.Count > 20)
-                {
-                    showWait.Show();
-                    showWait.Refresh();
-                }
+					ArrayList TmpMembershipMapping = (ArrayList)AllGroupsOrClassesListForOldUsers[count4];
 
-                //load the current member list
-                MainForm adminForm = PluginClass.GetAdminForm();
-                // Reloads the member list first, so the comparison below runs against the current
-                // server state.
-                if (adminForm.GetMemberList(0, false))
-                {
-                    adminForm.RenewMemberListView();
-                }
+					bool NotEquals = false;
+						ArrayList CurrentOrClassesLogins = new ArrayList();
+						int Count = 0;
+						while (!(Count > TmpMembershipList.Count-1))
+						{
+							UserMembershipEntryClass UME = (UserMembershipEntryClass)TmpMembershipList[Count];
 
-                // import information for new login names
-                foreach (List<string> test3 in NewImportedList.rows)
-                {
-                    string login = string.Empty;
-                    if (loginColumn == -1)
-                    {
-                        // create login from other data: '<firstname>.<lastname>' 
-                        login = test3[firstNameColumn] + @"." + test3[lastNameColumn];
-                    }
-                    else
-                    {
-                        login = test3[loginColumn];
-                    }
+							if (UME.MemberOfType.Equals(18) || UME.MemberOfType.Equals(19))
+							{
+								CurrentOrClassesLogins.Add(UME.MemberOfLogin);
+							}
+							Count = Count + 1;
+						}
 
-                    // A login with '@' must already carry this institution's domain. Any other
-                    // domain shows a message and stops the setup, so the lists stay partly filled.
-                    if (login.Contains("@")) //check for mail-address syntax
-                    {
-                        // The institution string must contain '@'. Otherwise IndexOf returns -1
-                        // and Substring throws.
-                        if (login.Contains(PluginClass.Institution.Substring(PluginClass.Institution.IndexOf("@"))))
-                        {
-                            //everything is fine, no error
-                        }
-                        else
-                        {
-                            MessageBox.Show(WebweaverResources.GetString("Admin.SynchronizeWebweaverUsers.WrongInstitution.Text"));
-                            return;
-                        }
-                    }
-                    else
-                    {
-                        // A login without '@' gets the institution part from '@' onward appended.
-                        // For example, "first.last" becomes "first.last" plus that suffix.
-                        login += PluginClass.Institution.Substring(PluginClass.Institution.IndexOf("@"));
-                    }
+						Count = 0;
+						while (!(Count > TmpMembershipMapping.Count-1))
+						{
+							if (!CurrentOrClassesLogins.Contains(TmpMembershipMapping[Count].ToString()))
+							{
+								NotEquals = true;
+							}
+							Count = Count + 1;
+						}
+						
+					if (NotEquals.Equals(true))
+					{
+						ChangedMembersListBox.Items.Add(OldUsers[count4].ToString());
+					}
+					
+					count4 = count4 + 1;
+				}
 
-                    bool foundUser = false;
-
-                    foreach (WebweaverUser test4 in MainForm.WebweaverUserList)
-                    {
-                        handledUsers.Add(login);
-                        if (test4.Login == login)
-                        {
-                            if (!oldUsers.Contains(login))
-                            {
-                                oldUsers.Add(login);
-                            }
-
-                            foundUser = true;
-                        }
-                    }
-
-                    if (!foundUser)
-                    {
-                        // A login that appears on several rows is added only once.
-                        if (!newUsers.Contains(login))
-                        {
-                            newUsers.Add(login);
-                        }
-                    }
-                    else
-                    {
-                        foundUser = false;
-                    }
-                }
-
-                // mark users for deletion
-                foreach (WebweaverUser test in MainForm.WebweaverUserList)
-                {
-                    bool foundEntry = false;
-
-                    for (int i = 0; i < handledUsers.Count; i++)
-                    {
-                        if (test.Login == handledUsers[i])
-                        {
-                            foundEntry = true;
-                        }
-                    }
-                    // mark user for deletion
-                    if ((!foundEntry) && (test.RoleNumber != 16) && (test.RoleNumber != 18) && (test.RoleNumber != 19)
-                        && (!test.IsExternalMember) && (!inDataBaseDeletedUsers.Contains(test.Login)))
-                    {
-                        inDataBaseDeletedUsers.Add(test.Login);
-                    }
-                }
-
-                foreach (string user in newUsers)
-                {
-                    //going throw all new users and fetch all groups and classes
-                    List<string> imp = new List<string>();
-
-                    foreach (List<string> test5 in importedTable.rows)
-                    {
-                        string test6 = (loginColumn == -1) ? test5[firstNameColumn] + "." + test5[lastNameColumn] : test5[loginColumn];
-
-                        if (!test6.Contains("@"))
-                        {
-                            test6 += PluginClass.Institution.Substring(PluginClass.Institution.IndexOf("@"));
-                        }
-
-                        if (test6 == user)
-                        {
-                            //read the groups attached to the user
-                            int startIndex = 0;
-
-                            // Group and class columns follow the name columns and the optional
-                            // login and password columns. Without login or password they start at
-                            // 2, with one of them at 3, and with both at 4. A passwordColumn of -2
-                            // counts as no password column here, because only values above 0 do.
-                            if ((passwordColumn < 0) && (loginColumn < 0))
-                            {
-                                startIndex = 2;
-                            }
-
-                            if (((passwordColumn < 0) && (loginColumn > 0)) || ((passwordColumn > 0) && (loginColumn < 0)))
-                            {
-                                startIndex = 3;
-                            }
-
-                            if ((passwordColumn > 0) && (loginColumn > 0))
-                            {
-                                startIndex = 4;
-                            }
-
-                            for (int i = startIndex; i < test5.Count; i++)
-                            {
-                                string test7 = test5[i];
-                                // Group and class entries without a domain get the institution
-                                // part from '@' onward, so they compare equal to full logins in
-                                // the user list.
-                                if (!test7.Contains("@"))
-                                {
-                                    test7 += PluginClass.Institution.Substring(PluginClass.Institution.IndexOf("@"));
-                                }
-
-                                imp.Add(test7);
-                            }
-                        }
-                    }
-
-                    // One entry is added per login in newUsers, in the same order. OKButtonClick
-                    // and AddUsersToGroupsOrClasses rely on this index pairing. Rows repeating a
-                    // login all add their columns to that login's single list.
-                    allGroupsOrClassesList.Add(imp);
-                }
-
-                //get all broups and class for old users
-                foreach (string user in oldUsers)
-                {
-                    List<string> imp = new List<string>();
-
-                    foreach (List<string> test5 in importedTable.rows)
-                    {
-                        string test6 = (loginColumn == -1) ? test5[firstNameColumn] + "." + test5[lastNameColumn] : test5[loginColumn];
-
-                        if (!test6.Contains("@"))
-                        {
-                            test6 += PluginClass.Institution.Substring(PluginClass.Institution.IndexOf("@"));
-                        }
-
-                        if (test6 == user)
-                        {
-                            //read the groups attached to the user
-                            int startIndex = 0;
-
-                            if ((passwordColumn < 0) && (loginColumn < 0))
-                            {
-                                startIndex = 2;
-                            }
-
-                            if (((passwordColumn < 0) && (loginColumn > 0)) || ((passwordColumn > 0) && (loginColumn < 0)))
-                            {
-                                startIndex = 3;
-                            }
-
-                            if ((passwordColumn > 0) && (loginColumn > 0))
-                            {
-                                startIndex = 4;
-                            }
-
-                            for (int i = startIndex; i < test5.Count; i++)
-                            {
-                                string test7 = test5[i];
-                                if (!test7.Contains("@"))
-                                {
-                                    test7 += PluginClass.Institution.Substring(PluginClass.Institution.IndexOf("@"));
-                                }
-
-                                imp.Add(test7);
-                            }
-                        }
-                    }
-                    // This is parallel to oldUsers: entry i holds the file's groups and classes
-                    // for oldUsers[i].
-                    allGroupsOrClassesListForOldUsers.Add(imp);
-                }
-                //create user infos to update
-                for (int i = 0; i < oldUsers.Count; i++)
-                {
-                    bool changes = false;
-                    string login = oldUsers[i];
-                    List<UserMembershipEntry> memberlist = WebweaverUser.GetUserMemberInformation(login);
-                    List<string> groupsOrClasses = allGroupsOrClassesListForOldUsers[i];
-                    List<string> memberOf = new List<string>();
-
-                    foreach (UserMembershipEntry test in memberlist)
-                    {
-                        // Only memberships of type 18 (groups) and 19 (classes) are compared.
-                        // These are the types used when groups and classes are created.
-                        if ((test.MemberOfType == 18) || (test.MemberOfType == 19))
-                        {
-                            memberOf.Add(test.MemberOfLogin);
-                        }
-                    }
-
-                    // A user counts as changed only when the file names a group or class they are
-                    // not yet in. Memberships missing from the file do not mark a change.
-                    foreach (string test in groupsOrClasses)
-                    {
-                        if (!memberOf.Contains(test))
-                        {
-                            changes = true;
-                        }
-                    }
-
-                    if (changes)
-                    {
-                        ChangedMembersListBox.Items.Add(login);
-                    }
-                }
-
-                foreach (string i in newUsers)
-                {
-                    NewMembersListBox.Items.Add(i);
-                }
-
-                foreach (string i in inDataBaseDeletedUsers)
-                {
-                    ForDeletionMarkedUsersListBox.Items.Add(i);
-                }
-            }
-        }
-
+				
+				count4 = 0;
+				while (!(count4 > NewUsers.Count-1))
+				{
+					NewMembersListBox.Items.Add(NewUsers[count4].ToString());
+					count4 = count4 + 1;
+				}
+				count4 = 0;
+				while (!(count4 > InDataBaseDeletedUsers.Count-1))
+				{
+					ForDeletionMarkedUsersListBox.Items.Add(InDataBaseDeletedUsers[count4].ToString());
+					count4 = count4 + 1;
+				}
+				WaitView.Dispose();
+			}
+		}
+		
+		public static System.Collections.ArrayList NewGroupsList = new System.Collections.ArrayList();
+		public static System.Collections.ArrayList NewClassesList = new System.Collections.ArrayList();
+        
         /// <summary>
-        /// Deletes all given logins in one batched request and removes them from
-        /// MainForm.WebweaverUserList when it succeeds. On a RETRY answer the list is shortened and
-        /// sent again.
+        /// Deletes the given logins in one batch after the three set-up calls (session, output
+        /// format, focus on the institution's administration). On success the logins are also
+        /// removed from MainForm.WebweaverUserList. Exceptions are swallowed.
         /// </summary>
-        public void DeleteUsers(ArrayList userList)
+        public void DeleteUsers(System.Collections.ArrayList UserList)
         {
+            HandleWebWeaverWebServiceResponseClass HandleWebWeaverWebServiceResponse = null;
+            
             try
             {
-                string[][][] parameter = new string[3 + userList.Count][][];
-                parameter[0] = DataTypes.SetSession(WebweaverConfiguration.sessionId);
-                parameter[1] = DataTypes.SetOptions(string.Empty);
-                parameter[2] = DataTypes.SetFocus("administration", PluginClass.Institution);
-                for (int i = 0; i < userList.Count; i++)
-                {
-                    parameter[3 + i] = new string[2][];
-                    parameter[3 + i][0] = new string[] { "method", "delete_user" };
-                    parameter[3 + i][1] = new string[] { "login", userList[i].ToString() };
-                }
+    	        string[][][] CalledFunctions = null;
+    	        // Three fixed set-up calls come first, then one delete_user call per login. For
+    	        // example, 4 logins give 7 entries.
+    	        CalledFunctions = new string[3+UserList.Count][][];
 
-                //do the request
-                WebServiceCaller rpcCall = new WebServiceCaller();
+                CalledFunctions[0] = new string[2][];
+                CalledFunctions[1] = new string[2][];
+                CalledFunctions[2] = new string[3][];
 
-                // Make the RPC call
-                HandleWebWeaverWebServiceResponse hashTable = new HandleWebWeaverWebServiceResponse(
-                  rpcCall.RequestFunctionFromWebServiceResultObject(parameter));
-                if (hashTable.GetParameterBoolFromHashTable("result"))
+                CalledFunctions[0][0] = new string[2];
+                CalledFunctions[0][0][0] = "method";
+                CalledFunctions[0][0][1] = "set_session";
+
+                CalledFunctions[0][1] = new string[2];
+                CalledFunctions[0][1][0] = "session_id";
+                CalledFunctions[0][1][1] = MainForm.WebweaverConfiguration.SessionId;
+
+                CalledFunctions[1][0] = new string[2];
+                CalledFunctions[1][0][0] = "method";
+                CalledFunctions[1][0][1] = "set_options";
+
+                CalledFunctions[1][1] = new string[2];
+                CalledFunctions[1][1][0] = "output";
+                CalledFunctions[1][1][1] = "serialized";
+
+                CalledFunctions[2][0] = new string[2];
+                CalledFunctions[2][0][0] = "method";
+                CalledFunctions[2][0][1] = "set_focus";
+
+                CalledFunctions[2][1] = new string[2];
+                CalledFunctions[2][1][0] = "login";
+                CalledFunctions[2][1][1] = Plugin.PluginClass.Institution;
+
+                CalledFunctions[2][2] = new string[2];
+                CalledFunctions[2][2][0] = "object";
+                CalledFunctions[2][2][1] = "administration";
+    	        
+
+    	        int Count = 0;
+    	        while (!(Count > UserList.Count-1))
+    	        { 
+    	            CalledFunctions[3+Count] = new string[2][];
+    	            
+        	        CalledFunctions[3+Count][0] = new string[2];
+                    CalledFunctions[3+Count][0][0] = "method";
+                    CalledFunctions[3+Count][0][1] = "delete_user";
+
+                    CalledFunctions[3+Count][1] = new string[2];
+                    CalledFunctions[3+Count][1][0] = "login";
+                    CalledFunctions[3+Count][1][1] = UserList[Count].ToString();
+
+                Count = Count + 1;
+    	        }
+
+                WebServiceCallerClass WebService = new WebServiceCallerClass();
+                HandleWebWeaverWebServiceResponse = new HandleWebWeaverWebServiceResponseClass((Hashtable)WebService.RequestFunctionFromWebServiceResultObject(CalledFunctions));
+
+                if (HandleWebWeaverWebServiceResponse.GetParameterValueFromHashTable("result").Equals(true))
                 {
-                    foreach (string user in userList)
-                    {
-                        foreach (WebweaverUser test in MainForm.WebweaverUserList)
+                    Count = 0;
+                    while (!(Count > UserList.Count-1))
+                    { 
+                        int BeakMe = 0;
+                        while (!(BeakMe > MainForm.WebweaverUserList.Count-1))
                         {
-                            // Stops after the first match, so the user list is not enumerated
-                            // further after it has been changed.
-                            if (test.Login == user)
+                            WebweaverUserClass WC = (WebweaverUserClass)MainForm.WebweaverUserList[BeakMe];
+
+                            if (WC.Login.Equals(UserList[Count].ToString()))
                             {
-                                MainForm.WebweaverUserList.Remove(test);
-                                break;
+                                MainForm.WebweaverUserList.RemoveAt(BeakMe);
                             }
+
+                            BeakMe = BeakMe + 1;
                         }
+                        Count = Count + 1;
                     }
                 }
-                else if (hashTable.GetParameterValueFromHashTable("result").ToString() == "RETRY")
+                
+                if (HandleWebWeaverWebServiceResponse.GetParameterValueFromHashTable("result").Equals("RETRY"))
                 {
-                    // The first three request entries are session, options and focus, so
-                    // subtracting 3 gives the number of deletions that already ran. Those logins
-                    // are dropped from the front and the rest is sent again. For example, 5 OK
-                    // calls means 2 users are removed before the retry.
-                    int notAdd = hashTable.GetNumberOfOKCalledFunctions() - 3;
-                    userList.RemoveRange(0, notAdd);
-                    DeleteUsers(userList);
+                    // On RETRY, the number of succeeded calls minus the three set-up calls is the
+                    // number of logins already deleted. Those logins are dropped from the front,
+                    // and the rest are sent again recursively. This mutates the caller's list.
+                    int EndCount = HandleWebWeaverWebServiceResponse.GetNumberOfOKCalledFunctions()-3;
+                    
+                    UserList.RemoveRange(0,EndCount);
+                    
+                    DeleteUsers(UserList);
                 }
-                else if ((hashTable.GetParameterValueFromHashTable("result").ToString() == "ERROR") ||
-                  (hashTable.GetParameterValueFromHashTable("result").ToString() == "FATAL"))
+                if (HandleWebWeaverWebServiceResponse.GetParameterValueFromHashTable("result").Equals("ERROR"))
                 {
-                    MessageBox.Show(WebweaverErrorMessages.GetErrorMessage((string)hashTable.GetParameterValueFromHashTable("error")),
-                      WebweaverResources.GetString("Admin.ConnectionFailure.Title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
-                    // DialogResult None keeps a modal form open after an error.
-                    DialogResult = DialogResult.None;
+    			    string ErrorCode = (string)HandleWebWeaverWebServiceResponse.GetParameterValueFromHashTable("error");
+                    WebweaverResourcesClass ResourceManager = new WebweaverResourcesClass(typeof(SynchronizeWebweaverUsersForm ));   
+                    System.Windows.Forms.MessageBox.Show(WebweaverErrorMessagesClass.GetErrorMessage(ErrorCode), ResourceManager.GetString("Admin.ConnectionFailure.Title"), System.Windows.Forms.MessageBoxButtons.OK,System.Windows.Forms.MessageBoxIcon.Error );
+                    this.DialogResult = System.Windows.Forms.DialogResult.None;
                 }
             }
             catch (Exception)
             {
-                // Connection lost
-                MessageBox.Show(WebweaverResources.GetString("Admin.ConnectionFailure.Text"),
-                  WebweaverResources.GetString("Admin.ConnectionFailure.Title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
-
-        private void DismissButtonClick(object sender, EventArgs e)
+           
+		
+		/// <summary>
+		/// Creates the given WebweaverUserClass objects in one batch. Every account the server
+		/// returns as a "user_N" hashtable is added to MainForm.WebweaverUserList. RoleID is not
+		/// read, because each user carries its own RoleNumber. The method returns true on every
+		/// path.
+		/// </summary>
+		private bool ImportWebweaverUsers(ArrayList NewUsers, int RoleID)
         {
-            Hide();
-            Application.DoEvents();
-        }
+            HandleWebWeaverWebServiceResponseClass HandleWebWeaverWebServiceResponse = null;
+    		int count = 0;
+    		
+    		WebweaverUserClass TmpUser = new WebweaverUserClass();
+			
+			try
+            {
+    	        string[][][] CalledFunctions = null;
+    	        CalledFunctions = new string[3+NewUsers.Count][][];
 
+                CalledFunctions[0] = new string[2][];
+                CalledFunctions[1] = new string[2][];
+                CalledFunctions[2] = new string[3][];
+
+                CalledFunctions[0][0] = new string[2];
+                CalledFunctions[0][0][0] = "method";
+                CalledFunctions[0][0][1] = "set_session";
+
+                CalledFunctions[0][1] = new string[2];
+                CalledFunctions[0][1][0] = "session_id";
+                CalledFunctions[0][1][1] = MainForm.WebweaverConfiguration.SessionId;
+
+                CalledFunctions[1][0] = new string[2];
+                CalledFunctions[1][0][0] = "method";
+                CalledFunctions[1][0][1] = "set_options";
+
+                CalledFunctions[1][1] = new string[2];
+                CalledFunctions[1][1][0] = "output";
+                CalledFunctions[1][1][1] = "serialized";
+
+                CalledFunctions[2][0] = new string[2];
+                CalledFunctions[2][0][0] = "method";
+                CalledFunctions[2][0][1] = "set_focus";
+
+                CalledFunctions[2][1] = new string[2];
+                CalledFunctions[2][1][0] = "login";
+                CalledFunctions[2][1][1] = Plugin.PluginClass.Institution;
+
+                CalledFunctions[2][2] = new string[2];
+                CalledFunctions[2][2][0] = "object";
+                CalledFunctions[2][2][1] = "administration";
+    	        
+    	        count = 0;
+    	        while (!(count > NewUsers.Count-1))
+    	        { 
+    	            WebweaverUserClass addUser = (WebweaverUserClass)NewUsers[count];
+    	            
+    	            CalledFunctions[3+count] = new string[7][];
+    	            
+        	        CalledFunctions[3+count][0] = new string[2];
+                    CalledFunctions[3+count][0][0] = "method";
+                    CalledFunctions[3+count][0][1] = "add_user";
+
+                    CalledFunctions[3+count][1] = new string[2];
+                    CalledFunctions[3+count][1][0] = "user_name";
+                    // The user name is sent without the domain, so each Login must contain '@'.
+                    // Otherwise Substring throws, and the outer catch shows a connection failure.
+                    CalledFunctions[3+count][1][1] = addUser.Login.Substring(0,addUser.Login.IndexOf('@'));
+
+                    CalledFunctions[3+count][2] = new string[2];
+                    CalledFunctions[3+count][2][0] = "type";
+                    CalledFunctions[3+count][2][1] = addUser.RoleNumber.ToString();
+
+                    CalledFunctions[3+count][3] = new string[2];
+                    CalledFunctions[3+count][3][0] = "fullname";
+                    CalledFunctions[3+count][3][1] = addUser.FullName;
+
+                    CalledFunctions[3+count][4] = new string[2];
+                    CalledFunctions[3+count][4][0] = "password";
+                    CalledFunctions[3+count][4][1] = addUser.Password;
+
+                    CalledFunctions[3+count][5] = new string[2];
+                    CalledFunctions[3+count][5][0] = "mapping1";
+                    CalledFunctions[3+count][5][1] = addUser.MappingNumber.ToString();
+
+                    CalledFunctions[3+count][6] = new string[2];
+                    CalledFunctions[3+count][6][0] = "mapping2";
+                    CalledFunctions[3+count][6][1] = addUser.Mapping2Number.ToString();
+
+                count = count + 1;
+    	        }
+
+                WebServiceCallerClass WebService = new WebServiceCallerClass();
+                HandleWebWeaverWebServiceResponse = new HandleWebWeaverWebServiceResponseClass((Hashtable)WebService.RequestFunctionFromWebServiceResultObject(CalledFunctions));
+                if (HandleWebWeaverWebServiceResponse.GetParameterValueFromHashTable("result").Equals(true))
+                {
+                	Hashtable Result = null;
+    				string key = null;
+                    int count5 = 0;
+                    for (count5 = 0; count5 <= HandleWebWeaverWebServiceResponse.GetNumberOfReturnedParameters() - 1; count5++)
+    				{
+    					try
+    					{
+        					// The loop tries every index up to the count of returned parameters.
+        					// Keys that are missing or that are not hashtables throw, and the
+        					// empty catch skips them.
+        					if (HandleWebWeaverWebServiceResponse.GetParameterValueFromHashTable("user_" + count5.ToString()).GetType().ToString().Equals("System.Collections.Hashtable"))
+    						{
+    							key = "user_" + count5.ToString();
+    							Result = (Hashtable)HandleWebWeaverWebServiceResponse.GetParameterValueFromHashTable(key);
+    							
+    							WebweaverUserClass TmpWebweaver = new WebweaverUserClass(Result);
+    							MainForm.WebweaverUserList.Add(TmpWebweaver);
+    						}
+    					}
+    					catch (Exception)
+    					{
+    					}
+    				}
+                }
+                else
+                {
+                    if(HandleWebWeaverWebServiceResponse.GetParameterValueFromHashTable("result").Equals("RETRY"))
+    				{
+    					
+    					MessageBox.Show("Retry");
+    					Hashtable Result = null;
+    					string key = null;
+                        int count5 = 0;
+    					
+    					for (count5 = 0; count5 <= HandleWebWeaverWebServiceResponse.GetNumberOfReturnedParameters() - 1; count5++)
+    					{
+    						try
+    						{
+    							if (HandleWebWeaverWebServiceResponse.GetParameterValueFromHashTable("user_" + count5.ToString()).GetType().ToString().Equals("System.Collections.Hashtable"))
+    							{
+    								key = "user_" + count5.ToString();
+    								Result = (Hashtable)HandleWebWeaverWebServiceResponse.GetParameterValueFromHashTable(key);
+    								WebweaverUserClass TmpWebweaver = new WebweaverUserClass(Result);
+    								MainForm.WebweaverUserList.Add(TmpWebweaver);
+    							}
+    						}
+    						catch (Exception)
+    						{
+    						}
+    					}
+    					
+    					
+    					// On RETRY, the users the server reported as created are already added
+    					// above. The succeeded add_user calls are removed from the front, and the
+    					// remainder is submitted again.
+    					int EndCount = HandleWebWeaverWebServiceResponse.GetNumberOfOKCalledFunctions()-3;
+    					
+    					ArrayList RemainingUsers = new ArrayList(NewUsers);
+    					RemainingUsers.RemoveRange(0,EndCount);
+    					
+    					ImportWebweaverUsers(RemainingUsers,RoleID);
+   					
+    				}
+                    if (HandleWebWeaverWebServiceResponse.GetParameterValueFromHashTable("result").Equals("ERROR"))
+    				{
+    					string ErrorString = (string)HandleWebWeaverWebServiceResponse.GetParameterValueFromHashTable("error");
+    					string ErrorAppl = "USER - " + WebweaverErrorMessagesClass.GetErrorMessage(ErrorString) ;
+    					MessageBox.Show(ErrorString);
+    				}
+                    if (HandleWebWeaverWebServiceResponse.GetParameterValueFromHashTable("result").Equals("FATAL"))
+    				{
+    					string ErrorString = (string)HandleWebWeaverWebServiceResponse.GetParameterValueFromHashTable("error");
+    					string ErrorAppl = "USER - " + WebweaverErrorMessagesClass.GetErrorMessage(ErrorString) ;
+    					MessageBox.Show(ErrorString);
+    				}
+                }
+                
+            }
+            catch (Exception Ex)
+            {
+                ResourceManager ResourceManager=new	ResourceManager(typeof(MainForm ));   
+                System.Windows.Forms.MessageBox.Show(ResourceManager.GetString("Admin.ConnectionFailure.Text"), ResourceManager.GetString("Admin.ConnectionFailure.Title"), System.Windows.Forms.MessageBoxButtons.OK,System.Windows.Forms.MessageBoxIcon.Error );
+                this.DialogResult = System.Windows.Forms.DialogResult.Abort;
+            }
+            return true;
+        
+		}
+
+		/// <summary>
+		/// Hides the dialog, builds and creates the new accounts, resolves missing groups and
+		/// classes, adds the memberships, refreshes the admin list, and optionally saves the
+		/// generated logins. The steps must keep this order: memberships need the accounts, groups
+		/// and classes to exist first.
+		/// </summary>
+		private void OKButtonClick(object sender, System.EventArgs e)
+		{
+			this.Hide();
+			
+			
+			// Hier müssen die neuen Nutzer eingefügt werden
+			
+			ArrayList NewUsersImport = new ArrayList();
+			
+			int count = 0;
+			
+			while (!(count > NewUsers.Count-1))
+			{
+				WebweaverUserClass NewWebUser = new WebweaverUserClass();
+				
+				NewWebUser.Login = NewUsers[count].ToString();
+				
+				string LastPassword = "";
+				
+				int checkcount = 0;
+				while (!(checkcount > ImportedTable.Rows.Count-1))
+				{
+					ArrayList CheckValue = (ArrayList)ImportedTable.Rows[checkcount];
+					string ImportedLogin = LoginColumn.Equals(-1) ? CheckValue[FirstNameColumn].ToString() + "." + CheckValue[LastNameColumn].ToString() : CheckValue[LoginColumn].ToString();
+					
+					if (!ImportedLogin.Contains("@")) ImportedLogin =	ImportedLogin + Plugin.PluginClass.Institution.Substring(Plugin.PluginClass.Institution.IndexOf("@"));
+					
+					if (ImportedLogin.Equals(NewWebUser.Login))
+					{
+						// The full name is taken from the row whose derived login equals the new
+						// login. With duplicate rows, the last match wins.
+						NewWebUser.FullName = CheckValue[FirstNameColumn].ToString() + " " + CheckValue[LastNameColumn].ToString();
+						if (PasswordColumn > 0)	LastPassword = CheckValue[PasswordColumn].ToString();
+					}
+					checkcount = checkcount + 1;
+				}
+				
+				int checkcount2 = 0;
+				while (!(checkcount2 > WebweaverUserClass.RoleArrayList.Count-1))
+				{
+					RoleEntryClass ROL = (RoleEntryClass)WebweaverUserClass.RoleArrayList[checkcount2];
+					// The role id is matched by its display name, because the combo box holds only
+					// names.
+					if (ROL.RoleName.Equals(RoleComboBox.SelectedItem.ToString()))
+					{
+						NewWebUser.RoleNumber = ROL.RoleId;
+					}
+					checkcount2 = checkcount2 + 1;
+				}
+
+				int checkcount3 = 0;
+				while (!(checkcount3 > WebweaverUserClass.MappingArrayList.Count-1))
+				{
+					MappingEntryClass ROL = (MappingEntryClass)WebweaverUserClass.MappingArrayList[checkcount3];
+					// Combo A lists subtype 1 mappings and combo B lists subtype 2. The leading
+					// "no mapping" entry matches no name, so the mapping number keeps its default.
+					if (ROL.SubType.Equals(1) && ROL.Name.Equals(MappingAComboBox.SelectedItem.ToString()))
+					{
+						NewWebUser.MappingNumber = ROL.Id;
+					}
+					if (ROL.SubType.Equals(2) && ROL.Name.Equals(MappingBComboBox.SelectedItem.ToString()))
+					{
+						NewWebUser.Mapping2Number = ROL.Id;
+					}
+					checkcount3 = checkcount3 + 1;
+				}
+
+				if (AutomaticPasswordCheckBox.Checked.Equals(true))
+				{
+					// Each generated password is also kept in AutomaticGeneratedPasswords, at the
+					// same index as its login in NewUsers.
+					NewWebUser.Password = GeneratePassword(8);
+					AutomaticGeneratedPasswords.Add(NewWebUser.Password);
+				}
+				else
+				{
+					if (AutomaticPasswordCheckBox.Enabled.Equals(true))
+					{
+						NewWebUser.Password = "";
+					}
+					else
+					{
+						NewWebUser.Password = LastPassword;
+					}
+				}
+				
+				NewUsersImport.Add(NewWebUser);
+				
+				count = count + 1;
+			}
+			
+			// After this call, accounts created by the server are in MainForm.WebweaverUserList.
+			// The group and class check below depends on that list.
+			ImportWebweaverUsers(NewUsersImport, 0 );
+			
+			ArrayList HelpList = new ArrayList();
+			count = 0;
+			// Gathers every group or class login named for new users that has no account yet.
+			while (!(count > AllGroupsOrClassesList.Count-1))
+			{
+				ArrayList LittleList = (ArrayList) AllGroupsOrClassesList[count];
+				int littlecount = 0;
+				while (!(littlecount > LittleList.Count-1))
+				{
+					string TestString = LittleList[littlecount].ToString();
+					
+					bool ExistierendRein = false;
+					int countlocal5 = 0;
+					while (!(countlocal5 > MainForm.WebweaverUserList.Count-1))
+					{
+						WebweaverUserClass TmpUserTmp = (WebweaverUserClass)MainForm.WebweaverUserList[countlocal5];
+						if (TmpUserTmp.Login.Equals(TestString))
+						{
+							ExistierendRein = true;
+						}
+						countlocal5 = countlocal5 + 1;
+					}
+					if (ExistierendRein.Equals(false))
+					{
+						HelpList.Add(TestString);
+					}
+					
+					littlecount = littlecount + 1;
+				}
+				
+				count = count + 1;
+			}
+			
+			// When automatic creation is off, the missing groups and classes are removed from
+			// every user's list, so no join is attempted for them.
+			if (CreateNewGroupsOrClassesCheckBox.Checked.Equals(false))
+			{
+				count = 0;
+				while (!(count > HelpList.Count-1))
+				{
+					string toDel = (string) HelpList[count];
+
+					int llc = 0;
+					while (!(llc > AllGroupsOrClassesList.Count-1))
+					{
+						ArrayList tmpHelp = (ArrayList) AllGroupsOrClassesList[llc];
+						if (tmpHelp.Contains(toDel)) tmpHelp.Remove(toDel);
+						llc = llc + 1;
+					}
+					count = count + 1;
+				}
+
+				HelpList.Clear();
+			}
+			
+			count = 0;
+			while (!(count > HelpList.Count-1))
+			{
+				// Each missing group or class is confirmed in its own dialog, and Abort stops the
+				// whole OK step. The dialog is assumed to fill NewGroupsList and NewClassesList,
+				// which InsertNewGroupsAndClasses then reads.
+				NotAvaiableGroupOrClassForm NoAvaiable = new NotAvaiableGroupOrClassForm();
+				NoAvaiable.LoginName.Text = HelpList[count].ToString();
+				NoAvaiable.SynchronizeModus = true;
+				if (NoAvaiable.ShowDialog().Equals(System.Windows.Forms.DialogResult.Abort))
+				{
+					return;
+				}
+				count = count + 1;
+			}
+			
+			InsertNewGroupsAndClasses();
+			
+			// Relies on NewUsersImport and AllGroupsOrClassesList having the same order and
+			// length, one group list per user.
+			AddUserToGroupOrClass(NewUsersImport, AllGroupsOrClassesList);
+
+			count = 0;
+			while (!(count > OldUsers.Count-1))
+			{
+				ArrayList TmpMembershipList = WebweaverUserClass.GetUserMemberInformation(OldUsers[count].ToString());
+
+				count = count + 1;
+			}
+			
+			
+			Plugin.PluginClass.AdminForm.RenewMemberListView();
+			if (AutomaticGeneratedPasswords.Count > 0)
+			{
+			ResourceManager ResourceManager=new	ResourceManager(typeof(ImportMemberDialogClass ));   
+			// The saved file pairs NewUsers[i] with AutomaticGeneratedPasswords[i]. This holds
+			// only when every new user got a generated password.
+			if (System.Windows.Forms.MessageBox.Show(ResourceManager.GetString("Admin.ShowGeneratedPasswords.Text"), ResourceManager.GetString("Admin.ShowGeneratedPasswords.Title"), System.Windows.Forms.MessageBoxButtons.OKCancel,System.Windows.Forms.MessageBoxIcon.Question  ).Equals(DialogResult.OK)) 
+			{
+				SaveFileDialog saveFileDialog1 = new SaveFileDialog();
+				saveFileDialog1.Filter = "Textdateien (*.txt)|*.txt" ;
+				saveFileDialog1.InitialDirectory =  System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal);
+				saveFileDialog1.DefaultExt = ".txt";
+				saveFileDialog1.FileName = "Webweaver Imported Logins " + System.DateTime.Now.ToShortDateString() + ".txt";
+				
+				if (saveFileDialog1.ShowDialog().Equals(DialogResult.OK))
+				{					
+					System.IO.StreamWriter sw = null;
+					try 
+					{
+						sw = new System.IO.StreamWriter( saveFileDialog1.FileName);
+						sw.WriteLine("--------------------------------------------------------------------------");
+						sw.WriteLine("WebWeaver Client 3.3 - List of imported logins");
+						sw.WriteLine("Institution: " + Plugin.PluginClass.Institution);
+						sw.WriteLine("Role: " + RoleComboBox.SelectedItem.ToString());
+						sw.WriteLine("Format: login password");
+						sw.WriteLine("Created: " + System.DateTime.Now.ToShortDateString() + " " + System.DateTime.Now.ToShortTimeString());
+						sw.WriteLine("--------------------------------------------------------------------------");
+						int count97 = 0;
+						while (!(count97 > NewUsers.Count-1))
+						{
+							sw.WriteLine(NewUsers[count97].ToString() + " " + AutomaticGeneratedPasswords[count97].ToString());
+							count97 = count97 + 1;
+						}
+						sw.WriteLine("---END OF FILE-------------------------------------------------------------");
+						sw.Close();
+					}
+					catch (Exception TestException) 
+					{
+						System.Windows.Forms.MessageBox.Show(ResourceManager.GetString("Admin.SavePasswordsError.Text"), ResourceManager.GetString("Admin.SavePasswordsError.Title"), System.Windows.Forms.MessageBoxButtons.OK,System.Windows.Forms.MessageBoxIcon.Error  );
+						if (sw != null)
+						{
+							try { sw.Close(); }
+							catch (Exception) { }
+						}
+					}						
+				}
+			}
+			}
+		}		
+
+		private void DismissButtonClick(object sender, System.EventArgs e)
+		{
+			this.Hide();
+		}
+
+		/// <summary>
+		/// Rebuilds both mapping boxes for the chosen role. Only mappings whose Type equals the
+		/// role id are shown, and entry 0 is always the "no mapping" text, so SelectedIndex = 0 is
+		/// always valid.
+		/// </summary>
+		private void RoleComboBoxSelectedIndexChanged(object sender, System.EventArgs e)
+		{
+			WebweaverResourcesClass ResourceManager = new WebweaverResourcesClass(typeof(SynchronizeWebweaverUsersForm) );
+
+			int RoleId = 0;
+			
+			MappingAComboBox.Items.Clear();
+			MappingBComboBox.Items.Clear();
+
+            MappingAComboBox.Items.Add((object)ResourceManager.GetString("Admin.NoMapping.Text"));
+            MappingBComboBox.Items.Add((object)ResourceManager.GetString("Admin.NoMapping.Text"));
+			
+			int RL = 0;
+			while (!(RL > WebweaverUserClass.RoleArrayList.Count-1))
+			{
+				RoleEntryClass RE = (RoleEntryClass)WebweaverUserClass.RoleArrayList[RL];
+				if (RE.RoleName.Equals(RoleComboBox.SelectedItem.ToString()))
+				{
+					RoleId = RE.RoleId;
+				}
+				RL = RL + 1;
+			}
+			
+			int RLM = 0;
+			while (!(RLM > WebweaverUserClass.MappingArrayList.Count-1))
+			{
+				MappingEntryClass MAPE = (MappingEntryClass)WebweaverUserClass.MappingArrayList[RLM];
+				if (MAPE.Type.Equals(RoleId))
+				{
+					if (MAPE.SubType.Equals(1)) MappingAComboBox.Items.Add(MAPE.Name);
+					if (MAPE.SubType.Equals(2)) MappingBComboBox.Items.Add(MAPE.Name);
+				}
+				RLM = RLM + 1;
+			}
+			
+			MappingAComboBox.SelectedIndex = 0;
+			MappingBComboBox.SelectedIndex = 0;
+			MappingAComboBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList ;
+			MappingBComboBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList ;
+		}
+				
+		
+		private string GeneratePassword(int Length)
+		{
+			return OwnPasswordGeneratorClass.GeneratePassword(Length);
+		}
+		
+		/// <summary>
+		/// Joins each user to each of its groups or classes. ImportedGroups[i] holds the group
+		/// logins for ImportedUsers[i], so both lists must have matching indexes. On success, the
+		/// session id returned by the server replaces the stored one.
+		/// </summary>
+		private bool AddUserToGroupOrClass(ArrayList ImportedUsers, ArrayList ImportedGroups)
+        {
+			HandleWebWeaverWebServiceResponseClass HandleWebWeaverWebServiceResponse = null;
+			
+			try
+			{
+				int count = 0;
+				int count2 = 0;
+				
+				while (!(count2 > ImportedGroups.Count-1))
+				{
+					ArrayList OrClassList = (ArrayList)ImportedGroups[count2];
+					count = count + OrClassList.Count;
+					count2 = count2 + 1;
+				}
+				
+				string[][][] CalledFunctions = null;
+    	        // Two set-up calls, then a pair per membership: set_focus on the group or class,
+    	        // then join_user with the user's login. For example, 3 users with 2 groups each
+    	        // give 2 + 6*2 = 14 entries.
+    	        CalledFunctions = new string[2+(count*2)][][];
+    	        
+    	        
+                CalledFunctions[0] = new string[2][];
+                CalledFunctions[1] = new string[2][];
+                
+                CalledFunctions[0][0] = new string[2];
+                CalledFunctions[0][0][0] = "method";
+                CalledFunctions[0][0][1] = "set_session";
+
+                CalledFunctions[0][1] = new string[2];
+                CalledFunctions[0][1][0] = "session_id";
+                CalledFunctions[0][1][1] = MainForm.WebweaverConfiguration.SessionId;
+                
+                CalledFunctions[1][0] = new string[2];
+                CalledFunctions[1][0][0] = "method";
+                CalledFunctions[1][0][1] = "set_options";
+
+                CalledFunctions[1][1] = new string[2];
+                CalledFunctions[1][1][0] = "output";
+                CalledFunctions[1][1][1] = "serialized";
+                
+                count = 2;
+				count2 = 0;
+				
+				while (!(count2 > ImportedUsers.Count-1))
+				{
+					ArrayList OrClassList = (ArrayList)ImportedGroups[count2];
+					WebweaverUserClass User = (WebweaverUserClass)ImportedUsers[count2];
+					
+					int count3 = 0;
+					while (!(count3 > OrClassList.Count-1))
+					{
+						CalledFunctions[count] = new string[3][];
+    					CalledFunctions[count+1] = new string[2][];
+    					
+    					CalledFunctions[count][0] = new string[2];
+    					CalledFunctions[count][0][0] = "method";
+                		CalledFunctions[count][0][1] = "set_focus";
+        
+                		CalledFunctions[count][1] = new string[2];
+                		CalledFunctions[count][1][0] = "login";
+                		CalledFunctions[count][1][1] = OrClassList[count3].ToString();
+        
+                		CalledFunctions[count][2] = new string[2];
+                		CalledFunctions[count][2][0] = "object";
+                		CalledFunctions[count][2][1] = "administration";
+                               
+                		CalledFunctions[count+1][0] = new string[2];
+                		CalledFunctions[count+1][0][0] = "method";
+                		CalledFunctions[count+1][0][1] = "join_user";
+                    
+                		CalledFunctions[count+1][1] = new string[2];
+                		CalledFunctions[count+1][1][0] = "login";
+                		CalledFunctions[count+1][1][1] = User.Login;
+					
+     					count = count + 2;
+     					count3 = count3 + 1;
+					}
+					
+					
+					count2 = count2 + 1;
+				}
+				
+                WebServiceCallerClass WebService = new WebServiceCallerClass();
+                HandleWebWeaverWebServiceResponse = new HandleWebWeaverWebServiceResponseClass((Hashtable)WebService.RequestFunctionFromWebServiceResultObject(CalledFunctions));
+                
+                if (HandleWebWeaverWebServiceResponse.GetParameterValueFromHashTable("result").Equals(true))
+                {
+                	string SessionID = (string)HandleWebWeaverWebServiceResponse.GetParameterValueFromHashTable("session_id");
+						
+				
+					MainForm.WebweaverConfiguration.SessionId = SessionID;
+					
+					return true;
+                }
+                if (HandleWebWeaverWebServiceResponse.GetParameterValueFromHashTable("result").Equals("RETRY"))
+				{
+					// On RETRY, EndCount is the number of completed memberships: the calls reported
+					// as succeeded minus the two set-up calls, halved. The
+					// loop walks the group lists to find the user the batch stopped in. Fully
+					// handled users are dropped, and for a partly handled user the handled groups
+					// are cut from the front of its list before the rest is sent again.
+					int EndCount = (HandleWebWeaverWebServiceResponse.GetNumberOfOKCalledFunctions()-2)/2;
+					
+					// These are the same list objects as the arguments, not copies. The
+					// RemoveRange calls below change the caller's lists.
+					ArrayList FurtherUsers = ImportedUsers;
+					ArrayList FurtherClasses = ImportedGroups;
+					
+					
+					bool testtest = true;
+					int count3 = 0;
+					int testcount = 0;
+					while (!(testtest.Equals(false) || count3 > ImportedGroups.Count-1))
+					{
+						ArrayList tmpgr = (ArrayList)ImportedGroups[count3];
+
+						if (testcount + tmpgr.Count > EndCount)
+						{
+							testtest = false;
+						}
+						else
+						{
+							testcount = testcount + tmpgr.Count;
+							count3 = count3 + 1;
+						}
+						
+					}
+					if (testtest.Equals(false))
+					{
+						FurtherUsers.RemoveRange(0,count3);
+						FurtherClasses.RemoveRange(0,count3);
+					
+						ArrayList ListList = (ArrayList)FurtherClasses[0];
+						ListList.RemoveRange(0,EndCount-testcount);
+						FurtherClasses.RemoveAt(0);
+						FurtherClasses.Insert(0, ListList);
+					}
+					else
+					{
+						FurtherUsers.RemoveRange(0,count3);
+						FurtherClasses.RemoveRange(0,count3);
+					}
+					
+					AddUserToGroupOrClass(FurtherUsers,FurtherClasses);
+					
+					
+					return true;
+				}
+				else
+				{
+					string ErrorString = (string)HandleWebWeaverWebServiceResponse.GetParameterValueFromHashTable("error");
+					System.Windows.Forms.MessageBox.Show(ErrorString);
+					return false;
+				}
+			}
+            catch (Exception Ex)
+            {
+                ResourceManager ResourceManager=new	ResourceManager(typeof(MainForm ));   
+                System.Windows.Forms.MessageBox.Show(ResourceManager.GetString("Admin.ConnectionFailure.Text"), ResourceManager.GetString("Admin.ConnectionFailure.Title"), System.Windows.Forms.MessageBoxButtons.OK,System.Windows.Forms.MessageBoxIcon.Error );
+                return false;
+            }
+			
+        }
+        
         /// <summary>
-        /// Creates the pending classes (type 19) and groups (type 18) as accounts of the
-        /// institution. The server returns each created account as a "user_&lt;n&gt;" entry, which
-        /// is added to the local user list.
+        /// Creates the pending classes (type 19) and then the pending groups (type 18), each in its
+        /// own batch, and adds the returned accounts to MainForm.WebweaverUserList. The user name
+        /// sent is the part before '@', so every entry must contain '@'.
         /// </summary>
         private void InsertNewGroupsAndClasses()
         {
-            int numberClassesFailed = 0;
-            int numberGroupsFailed = 0;
-            if (NewClassesList.Count > 0)
+        	HandleWebWeaverWebServiceResponseClass HandleWebWeaverWebServiceResponse = null;
+        	
+        	int ClassCount = 0;
+        	int GroupCount = 0;
+        	
+        	if (NewClassesList.Count > 0)
+        	{
+        		
+        		try
+            	{
+    	        	string[][][] CalledFunctions = null;
+    	        	CalledFunctions = new string[3+NewClassesList.Count][][];
+
+                	CalledFunctions[0] = new string[2][];
+                	CalledFunctions[1] = new string[2][];
+                	CalledFunctions[2] = new string[3][];
+
+                	CalledFunctions[0][0] = new string[2];
+                	CalledFunctions[0][0][0] = "method";
+                	CalledFunctions[0][0][1] = "set_session";
+
+                	CalledFunctions[0][1] = new string[2];
+                	CalledFunctions[0][1][0] = "session_id";
+                	CalledFunctions[0][1][1] = MainForm.WebweaverConfiguration.SessionId;
+
+                	CalledFunctions[1][0] = new string[2];
+                	CalledFunctions[1][0][0] = "method";
+                	CalledFunctions[1][0][1] = "set_options";
+
+                	CalledFunctions[1][1] = new string[2];
+                	CalledFunctions[1][1][0] = "output";
+                	CalledFunctions[1][1][1] = "serialized";
+
+                	CalledFunctions[2][0] = new string[2];
+                	CalledFunctions[2][0][0] = "method";
+                	CalledFunctions[2][0][1] = "set_focus";
+
+                	CalledFunctions[2][1] = new string[2];
+                	CalledFunctions[2][1][0] = "login";
+                	CalledFunctions[2][1][1] = Plugin.PluginClass.Institution;
+
+                	CalledFunctions[2][2] = new string[2];
+                	CalledFunctions[2][2][0] = "object";
+                	CalledFunctions[2][2][1] = "administration";
+    	        
+    	        	int count = 0;
+    	        	while (!(count > NewClassesList.Count-1))
+    	        	{ 
+    	        		string LogName = (string)NewClassesList[count];
+    	        	
+    	            	CalledFunctions[3+count] = new string[3][];
+    	            
+        	        	CalledFunctions[3+count][0] = new string[2];
+                    	CalledFunctions[3+count][0][0] = "method";
+                    	CalledFunctions[3+count][0][1] = "add_user";
+
+                    	CalledFunctions[3+count][1] = new string[2];
+                    	CalledFunctions[3+count][1][0] = "user_name";
+                    	CalledFunctions[3+count][1][1] = LogName.Substring(0,LogName.IndexOf("@"));
+
+                    	CalledFunctions[3+count][2] = new string[2];
+                    	CalledFunctions[3+count][2][0] = "type";
+                    	CalledFunctions[3+count][2][1] = "19";
+
+                	count = count + 1;
+    	        	}
+
+                	WebServiceCallerClass WebService = new WebServiceCallerClass();
+                	HandleWebWeaverWebServiceResponse = new HandleWebWeaverWebServiceResponseClass((Hashtable)WebService.RequestFunctionFromWebServiceResultObject(CalledFunctions));
+
+                	if (HandleWebWeaverWebServiceResponse.GetParameterValueFromHashTable("result").Equals(true))
+                	{
+                		Hashtable Result = null;
+    					string key = null;
+                    	int count5 = 0;
+                    	for (count5 = 0; count5 <= HandleWebWeaverWebServiceResponse.GetNumberOfReturnedParameters() - 1; count5++)
+    					{
+    						try
+    						{
+    							if (HandleWebWeaverWebServiceResponse.GetParameterValueFromHashTable("user_" + count5.ToString()).GetType().ToString().Equals("System.Collections.Hashtable"))
+    							{
+    								key = "user_" + count5.ToString();
+    								Result = (Hashtable)HandleWebWeaverWebServiceResponse.GetParameterValueFromHashTable(key);
+    							
+    								WebweaverUserClass TmpWebweaver = new WebweaverUserClass(Result);
+    								MainForm.WebweaverUserList.Add(TmpWebweaver);
+    							}
+    						}
+    						catch (Exception)
+    						{
+    						}
+    					}
+                	}
+                	else
+                	{
+                		if(HandleWebWeaverWebServiceResponse.GetParameterValueFromHashTable("result").Equals("RETRY"))
+    					{
+    						Hashtable Result = null;
+    						string key = null;
+                        	int count5 = 0;
+    					
+    						for (count5 = 0; count5 <= HandleWebWeaverWebServiceResponse.GetNumberOfReturnedParameters() - 1; count5++)
+    						{
+    							try
+    							{
+    								if (HandleWebWeaverWebServiceResponse.GetParameterValueFromHashTable("user_" + count5.ToString()).GetType().ToString().Equals("System.Collections.Hashtable"))
+    								{
+    									key = "user_" + count5.ToString();
+    									// Counts only the classes the server returned on RETRY. A
+    									// count above zero triggers a further pass after the group
+    									// batch.
+    									ClassCount = ClassCount + 1;
+    									Result = (Hashtable)HandleWebWeaverWebServiceResponse.GetParameterValueFromHashTable(key);
+    									WebweaverUserClass TmpWebweaver = new WebweaverUserClass(Result);
+    									MainForm.WebweaverUserList.Add(TmpWebweaver);
+    								}
+
+    							}
+    							catch (Exception)
+    							{
+    							}
+    						}
+    					}
+    					
+                    	if (HandleWebWeaverWebServiceResponse.GetParameterValueFromHashTable("result").Equals("ERROR"))
+    					{
+    						string ErrorString = (string)HandleWebWeaverWebServiceResponse.GetParameterValueFromHashTable("error");
+    						string ErrorAppl = "CLASS - " + WebweaverErrorMessagesClass.GetErrorMessage(ErrorString) ;
+    						MessageBox.Show(ErrorString);
+    					}
+                    	if (HandleWebWeaverWebServiceResponse.GetParameterValueFromHashTable("result").Equals("FATAL"))
+    					{
+    						string ErrorString = (string)HandleWebWeaverWebServiceResponse.GetParameterValueFromHashTable("error");
+    						string ErrorAppl = "CLASS - " + WebweaverErrorMessagesClass.GetErrorMessage(ErrorString) ;
+    						MessageBox.Show(ErrorString);
+    					}
+                	}
+                
+            	}
+            	catch (Exception Ex)
+            	{
+                	ResourceManager ResourceManager=new	ResourceManager(typeof(MainForm ));   
+                	System.Windows.Forms.MessageBox.Show(ResourceManager.GetString("Admin.ConnectionFailure.Text"), ResourceManager.GetString("Admin.ConnectionFailure.Title"), System.Windows.Forms.MessageBoxButtons.OK,System.Windows.Forms.MessageBoxIcon.Error );
+            	}
+        	}
+        	
+         	if (NewGroupsList.Count > 0)
+        	{
+        		HandleWebWeaverWebServiceResponse = null;
+        		
+        	try
             {
-                // Add classes
-                try
+    	        string[][][] CalledFunctions = null;
+    	        CalledFunctions = new string[3+NewGroupsList.Count][][];
+
+                CalledFunctions[0] = new string[2][];
+                CalledFunctions[1] = new string[2][];
+                CalledFunctions[2] = new string[3][];
+
+                CalledFunctions[0][0] = new string[2];
+                CalledFunctions[0][0][0] = "method";
+                CalledFunctions[0][0][1] = "set_session";
+
+                CalledFunctions[0][1] = new string[2];
+                CalledFunctions[0][1][0] = "session_id";
+                CalledFunctions[0][1][1] = MainForm.WebweaverConfiguration.SessionId;
+
+                CalledFunctions[1][0] = new string[2];
+                CalledFunctions[1][0][0] = "method";
+                CalledFunctions[1][0][1] = "set_options";
+
+                CalledFunctions[1][1] = new string[2];
+                CalledFunctions[1][1][0] = "output";
+                CalledFunctions[1][1][1] = "serialized";
+
+                CalledFunctions[2][0] = new string[2];
+                CalledFunctions[2][0][0] = "method";
+                CalledFunctions[2][0][1] = "set_focus";
+
+                CalledFunctions[2][1] = new string[2];
+                CalledFunctions[2][1][0] = "login";
+                CalledFunctions[2][1][1] = Plugin.PluginClass.Institution;
+
+                CalledFunctions[2][2] = new string[2];
+                CalledFunctions[2][2][0] = "object";
+                CalledFunctions[2][2][1] = "administration";
+    	        
+    	        int count = 0;
+    	        while (!(count > NewGroupsList.Count-1))
+    	        { 
+    	        	string LogName = (string)NewGroupsList[count];
+    	        	
+    	            CalledFunctions[3+count] = new string[3][];
+    	            
+        	        CalledFunctions[3+count][0] = new string[2];
+                    CalledFunctions[3+count][0][0] = "method";
+                    CalledFunctions[3+count][0][1] = "add_user";
+
+                    CalledFunctions[3+count][1] = new string[2];
+                    CalledFunctions[3+count][1][0] = "user_name";
+                    CalledFunctions[3+count][1][1] = LogName.Substring(0,LogName.IndexOf("@"));
+
+                    CalledFunctions[3+count][2] = new string[2];
+                    CalledFunctions[3+count][2][0] = "type";
+                    CalledFunctions[3+count][2][1] = "18";
+
+                count = count + 1;
+    	        }
+
+                WebServiceCallerClass WebService = new WebServiceCallerClass();
+                HandleWebWeaverWebServiceResponse = new HandleWebWeaverWebServiceResponseClass((Hashtable)WebService.RequestFunctionFromWebServiceResultObject(CalledFunctions));
+                
+                if (HandleWebWeaverWebServiceResponse.GetParameterValueFromHashTable("result").Equals(true))
                 {
-                    string[][][] parameter = new string[3 + NewClassesList.Count][][];
-                    parameter[0] = DataTypes.SetSession(WebweaverConfiguration.sessionId);
-                    parameter[1] = DataTypes.SetOptions(string.Empty);
-                    parameter[2] = DataTypes.SetFocus("administration", PluginClass.Institution);
-                    for (int i = 0; i < NewClassesList.Count; i++)
-                    {
-                        string createUser = NewClassesList[i];
-                        parameter[3 + i] = new string[3][];
-                        parameter[3 + i][0] = new string[] { "method", "add_user" };
-                        // Each entry must contain '@'. Only the part before it is sent as the
-                        // name, and an entry without '@' makes Substring throw, which ends in the
-                        // connection-failure message.
-                        parameter[3 + i][1] = new string[] { "user_name", createUser.Substring(0, createUser.IndexOf("@")) };
-                        parameter[3 + i][2] = new string[] { "type", "19" };
-                    }
-
-                    //do the request
-                    WebServiceCaller rpcCall = new WebServiceCaller();
-
-                    // Make the RPC call
-                    HandleWebWeaverWebServiceResponse hashTable = new HandleWebWeaverWebServiceResponse(
-                      rpcCall.RequestFunctionFromWebServiceResultObject(parameter));
-                    if (hashTable.GetParameterBoolFromHashTable("result"))
-                    {
-                        //add only the new users
-                        for (int i = 0; i < hashTable.GetNumberOfReturnedParameters(); i++)
-                        {
-                            try
-                            {
-                                // Only Hashtable values are account records. Each entry has its
-                                // own catch, so one bad entry does not stop the others from being
-                                // added.
-                                if (hashTable.GetParameterValueFromHashTable("user_" + i).GetType() == typeof(Hashtable))
-                                {
-                                    Hashtable userInformation = (Hashtable)hashTable.GetParameterValueFromHashTable("user_" + i);
-                                    WebweaverUser newUser = new WebweaverUser(userInformation);
-                                    MainForm.AddWebweaverUser(newUser);
-                                }
-                            }
-                            catch (Exception)
-                            {
-                            }
-                        }
-                    }
-                    else if (hashTable.GetParameterValueFromHashTable("result").ToString() == "RETRY")
-                    {
-                        Hashtable userInformation = null;
-                        string returnedUserLogin = null;
-                        for (int i = 0; i < hashTable.GetNumberOfReturnedParameters(); i++)
-                        {
-                            try
-                            {
-                                if (hashTable.GetParameterValueFromHashTable("user_" + i).GetType() == typeof(Hashtable))
-                                {
-                                    returnedUserLogin = "user_" + i;
-                                    numberClassesFailed++;
-                                    userInformation = (Hashtable)hashTable.GetParameterValueFromHashTable(returnedUserLogin);
-                                    WebweaverUser newUser = new WebweaverUser(userInformation);
-                                    MainForm.AddWebweaverUser(newUser);
-                                }
-                            }
-                            catch (Exception)
-                            {
-                            }
-                        }
-                    }
-                    else if ((hashTable.GetParameterValueFromHashTable("result").ToString() == "ERROR") ||
-                      (hashTable.GetParameterValueFromHashTable("result").ToString() == "FATAL"))
-                    {
-                        MessageBox.Show((string)hashTable.GetParameterValueFromHashTable("error"));
-                    }
-                }
-                catch (Exception)
-                {
-                    // Connection lost
-                    MessageBox.Show(WebweaverResources.GetString("Admin.ConnectionFailure.Text"),
-                      WebweaverResources.GetString("Admin.ConnectionFailure.Title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
-                }
-            }
-
-            if (NewGroupsList.Count > 0)
-            {
-                //add groups
-                try
-                {
-                    string[][][] parameter = new string[3 + NewGroupsList.Count][][];
-                    parameter[0] = DataTypes.SetSession(WebweaverConfiguration.sessionId);
-                    parameter[1] = DataTypes.SetOptions(string.Empty);
-                    parameter[2] = DataTypes.SetFocus("administration", PluginClass.Institution);
-                    for (int i = 0; i < NewGroupsList.Count; i++)
-                    {
-                        string createUser = NewGroupsList[i];
-                        parameter[3 + i] = new string[3][];
-                        parameter[3 + i][0] = new string[] { "method", "add_user" };
-                        parameter[3 + i][1] = new string[] { "user_name", createUser.Substring(0, createUser.IndexOf("@")) };
-                        parameter[3 + i][2] = new string[] { "type", "18" };
-                    }
-
-                    //do the request
-                    WebServiceCaller rpcCall = new WebServiceCaller();
-
-                    // Make the RPC call
-                    HandleWebWeaverWebServiceResponse hashTable = new HandleWebWeaverWebServiceResponse(
-                      rpcCall.RequestFunctionFromWebServiceResultObject(parameter));
-                    if (hashTable.GetParameterBoolFromHashTable("result"))
-                    {
-                        //add only the new users
-                        for (int i = 0; i < hashTable.GetNumberOfReturnedParameters(); i++)
-                        {
-                            try
-                            {
-                                if (hashTable.GetParameterValueFromHashTable("user_" + i).GetType() == typeof(Hashtable))
-                                {
-                                    string returnedUserLogin = "user_" + i;
-                                    Hashtable userInformation = (Hashtable)hashTable.GetParameterValueFromHashTable(returnedUserLogin);
-                                    WebweaverUser newUser = new WebweaverUser(userInformation);
-                                    MainForm.AddWebweaverUser(newUser);
-                                }
-                            }
-                            catch (Exception)
-                            {
-                            }
-                        }
-                    }
-                    else if (hashTable.GetParameterValueFromHashTable("result").ToString() == "RETRY")
-                    {
-                        for (int i = 0; i < hashTable.GetNumberOfReturnedParameters(); i++)
-                        {
-                            try
-                            {
-                                if (hashTable.GetParameterValueFromHashTable("user_" + i).GetType() == typeof(Hashtable))
-                                {
-                                    numberGroupsFailed++;
-                                    string returnedUserLogin = "user_" + i;
-                                    Hashtable userInformation = (Hashtable)hashTable.GetParameterValueFromHashTable(returnedUserLogin);
-                                    WebweaverUser newUser = new WebweaverUser(userInformation);
-                                    MainForm.AddWebweaverUser(newUser);
-                                }
-                            }
-                            catch (Exception)
-                            {
-                            }
-                        }
-                    }
-                }
-                catch (Exception)
-                {
-                    // Connection lost
-                    MessageBox.Show(WebweaverResources.GetString("Admin.ConnectionFailure.Text"),
-                      WebweaverResources.GetString("Admin.ConnectionFailure.Title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
-                }
-
-                if ((numberGroupsFailed > 0) && (numberClassesFailed == 0))
-                {
-                    NewGroupsList.RemoveRange(0, numberGroupsFailed); //remove wrong written groups
-                    NewClassesList = new List<string>();
-                    InsertNewGroupsAndClasses();
-                }
-
-                if ((numberGroupsFailed == 0) && (numberClassesFailed > 0))
-                {
-                    NewClassesList.RemoveRange(0, numberClassesFailed); //remove wrong written classs
-                    NewGroupsList = new List<string>();
-                    InsertNewGroupsAndClasses();
-                }
-
-                if ((numberGroupsFailed > 0) && (numberClassesFailed > 0))
-                {
-                    NewClassesList.RemoveRange(0, numberClassesFailed); //remove wrong written classs
-                    NewGroupsList.RemoveRange(0, numberGroupsFailed); //remove wrong written groups
-                    InsertNewGroupsAndClasses();
-                }
-            }
-        }
-
-        /// <summary>
-        /// Creates the new accounts first, then any missing groups and classes, then the
-        /// memberships. Memberships need both the users and their targets to exist.
-        /// </summary>
-        private void OKButtonClick(object sender, EventArgs e)
-        {
-            // Hiding first and pumping messages lets the form vanish before the long web requests
-            // block the UI thread.
-            Hide();
-            Application.DoEvents();
-
-            List<WebweaverUser> impUsers = new List<WebweaverUser>();
-
-            foreach (string user in newUsers)
-            {
-                WebweaverUser test = new WebweaverUser();
-                test.Login = user;
-                string impPassword = string.Empty;
-
-                foreach (List<string> test2 in importedTable.rows)
-                {
-                    string tt2 = (loginColumn == -1) ? test2[firstNameColumn] + "." + test2[lastNameColumn] : test2[loginColumn];
-
-                    if (!tt2.Contains("@"))
-                    {
-                        tt2 += PluginClass.Institution.Substring(PluginClass.Institution.IndexOf("@"));
-                    }
-
-                    if (tt2 == test.Login)
-                    {
-                        test.FullName = test2[firstNameColumn] + " " + test2[lastNameColumn];
-                        if (passwordColumn > 0)
-                        {
-                            impPassword = test2[passwordColumn];
-                        }
-                    }
-                }
-
-                //the user selection from the gui
-                foreach (RoleEntry test2 in RoleEntry.RoleEntryList)
-                {
-                    // The role and mappings come from the current selection and are the same for
-                    // every new user in this import.
-                    if (test2.RoleName == RoleComboBox.SelectedItem.ToString())
-                    {
-                        test.RoleNumber = test2.RoleId;
-                    }
-                }
-                //load the mappings
-                WebweaverUser.GetMappingList();
-                //the user selection from the gui
-                foreach (MappingEntry test2 in WebweaverUser.MappingList.Values)
-                {
-                    // SubType 1 feeds mapping A and SubType 2 feeds mapping B. If the "no mapping"
-                    // entry is selected, no entry matches and the mapping number is left unset.
-                    if ((test2.SubType == 1) && (test2.Name == MappingAComboBox.SelectedItem.ToString()))
-                    {
-                        test.MappingANumber = test2.Id;
-                    }
-
-                    if ((test2.SubType == 2) && (test2.Name == MappingBComboBox.SelectedItem.ToString()))
-                    {
-                        test.MappingBNumber = test2.Id;
-                    }
-                }
-
-                // The checkbox state does not change during this loop. So either every new user
-                // gets a generated 8-character password, or none does, which keeps the password
-                // list aligned with newUsers.
-                if (AutomaticPasswordCheckBox.Checked)
-                {
-                    test.Password = MainForm.ownPasswordGenerator.GeneratePassword(8);
-                    automaticGeneratedPasswords.Add(test.Password);
+                	Hashtable Result = null;
+    				string key = null;
+                    int count5 = 0;
+                    for (count5 = 0; count5 <= HandleWebWeaverWebServiceResponse.GetNumberOfReturnedParameters() - 1; count5++)
+    				{
+    					try
+    					{
+        					if (HandleWebWeaverWebServiceResponse.GetParameterValueFromHashTable("user_" + count5.ToString()).GetType().ToString().Equals("System.Collections.Hashtable"))
+    						{
+    							key = "user_" + count5.ToString();
+    							Result = (Hashtable)HandleWebWeaverWebServiceResponse.GetParameterValueFromHashTable(key);
+    							
+    							WebweaverUserClass TmpWebweaver = new WebweaverUserClass(Result);
+    							MainForm.WebweaverUserList.Add(TmpWebweaver);
+    						}
+    					}
+    					catch (Exception)
+    					{
+    					}
+    				}
                 }
                 else
                 {
-                    // An enabled checkbox means no password column was chosen, so an empty
-                    // password is sent. Otherwise the password is taken from the file.
-                    test.Password = (AutomaticPasswordCheckBox.Enabled) ? string.Empty : impPassword;
+                    if(HandleWebWeaverWebServiceResponse.GetParameterValueFromHashTable("result").Equals("RETRY"))
+    				{
+    					Hashtable Result = null;
+    					string key = null;
+                        int count5 = 0;
+    					
+    					for (count5 = 0; count5 <= HandleWebWeaverWebServiceResponse.GetNumberOfReturnedParameters() - 1; count5++)
+    					{
+    						try
+    						{
+    							if (HandleWebWeaverWebServiceResponse.GetParameterValueFromHashTable("user_" + count5.ToString()).GetType().ToString().Equals("System.Collections.Hashtable"))
+    							{
+    								key = "user_" + count5.ToString();
+    								GroupCount = GroupCount + 1;
+    								Result = (Hashtable)HandleWebWeaverWebServiceResponse.GetParameterValueFromHashTable(key);
+    								WebweaverUserClass TmpWebweaver = new WebweaverUserClass(Result);
+    								MainForm.WebweaverUserList.Add(TmpWebweaver);
+    							}
+
+    						}
+    						catch (Exception)
+    						{
+    						}
+    					}
+    					
+    				}
+                    if(HandleWebWeaverWebServiceResponse.GetParameterValueFromHashTable("result").Equals("RESUME"))
+    				{
+    					string ErrorString = (string)HandleWebWeaverWebServiceResponse.GetParameterValueFromHashTable("error");
+    					string ErrorAppl = "GROUP - " + WebweaverErrorMessagesClass.GetErrorMessage(ErrorString) ;
+    				}
+                    if (HandleWebWeaverWebServiceResponse.GetParameterValueFromHashTable("result").Equals("ERROR"))
+    				{
+    					string ErrorString = (string)HandleWebWeaverWebServiceResponse.GetParameterValueFromHashTable("error");
+    					string ErrorAppl = "GROUP - " + WebweaverErrorMessagesClass.GetErrorMessage(ErrorString) ;
+    					MessageBox.Show(ErrorAppl);
+    				}
+                    if (HandleWebWeaverWebServiceResponse.GetParameterValueFromHashTable("result").Equals("FATAL"))
+    				{
+    					string ErrorString = (string)HandleWebWeaverWebServiceResponse.GetParameterValueFromHashTable("error");
+    					string ErrorAppl = "GROUP - " + WebweaverErrorMessagesClass.GetErrorMessage(ErrorString) ;
+    					MessageBox.Show(ErrorAppl);
+    				}
                 }
-
-                impUsers.Add(test);
+                
             }
-
-            //the web page requests comes here
-            ImportWebweaverUsers(impUsers, 0);
-
-            List<string> notAvaiableGroupOClasses = new List<string>();
-
-            // A target counts as missing when no account in the current user list has that login,
-            // including accounts created just above.
-            foreach (List<string> test3 in allGroupsOrClassesList)
+            catch (Exception Ex)
             {
-                foreach (string test2 in test3)
-                {
-                    bool found = false;
-
-                    foreach (WebweaverUser test in MainForm.WebweaverUserList)
-                    {
-                        if (test.Login == test2)
-                        {
-                            found = true;
-                        }
-                    }
-
-                    if (!found)
-                    {
-                        notAvaiableGroupOClasses.Add(test2);
-                    }
-                }
+                ResourceManager ResourceManager=new	ResourceManager(typeof(MainForm ));   
+                System.Windows.Forms.MessageBox.Show(ResourceManager.GetString("Admin.ConnectionFailure.Text"), ResourceManager.GetString("Admin.ConnectionFailure.Title"), System.Windows.Forms.MessageBoxButtons.OK,System.Windows.Forms.MessageBoxIcon.Error );
             }
-
-            // When creation is switched off, missing targets are dropped from every user's list,
-            // so only memberships in existing groups and classes are requested.
-            if (!CreateNewGroupsOrClassesCheckBox.Checked)
-            {
-                foreach (string group in notAvaiableGroupOClasses)
-                {
-                    foreach (List<string> test2 in allGroupsOrClassesList)
-                    {
-                        if (test2.Contains(group))
-                        {
-                            test2.Remove(group);
-                        }
-                    }
-                }
-
-                notAvaiableGroupOClasses.Clear();
-            }
-
-            foreach (string test in notAvaiableGroupOClasses)
-            {
-                NotAvaiableGroupOrClass newNotAvaiable = new NotAvaiableGroupOrClass();
-                newNotAvaiable.LoginName.Text = test;
-                newNotAvaiable.SynchronizeModus = true;
-
-                // Abort from the prompt for a missing group or class ends the whole step after the
-                // users have already been created.
-                if (newNotAvaiable.ShowDialog() == DialogResult.Abort)
-                {
-                    return;
-                }
-            }
-
-            InsertNewGroupsAndClasses();
-            AddUsersToGroupsOrClasses(impUsers, allGroupsOrClassesList);
-
-            foreach (string user in oldUsers)
-            {
-                List<UserMembershipEntry> memberList = WebweaverUser.GetUserMemberInformation(user);
-            }
-
-            PluginClass.GetAdminForm().RenewMemberListView();
-
-            // save password in new file, if this is available
-            if (automaticGeneratedPasswords.Count > 0)
-            {
-                if (MessageBox.Show(WebweaverResources.GetString("Admin.ShowGeneratedPasswords.Text"),
-                  WebweaverResources.GetString("Admin.ShowGeneratedPasswords.Title"), MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.OK)
-                {
-                    SaveFileDialog test = new SaveFileDialog();
-                    test.Filter = "Textdateien (*.txt)|*.txt";
-                    test.InitialDirectory = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
-                    test.DefaultExt = ".txt";
-                    test.FileName = "Webweaver Imported Logins " + System.DateTime.Now.ToShortDateString() + ".txt";
-
-                    if (test.ShowDialog() == DialogResult.OK)
-                    {
-                        StreamWriter save = null;
-                        try
-                        {
-                            save = new StreamWriter(test.FileName);
-                            save.WriteLine("--------------------------------------------------------------------------");
-                            save.WriteLine("WebWeaver Desktop 6.0 - " + WebweaverResources.GetString("Admin.SaveFileDialog.Titel"));
-                            save.WriteLine(WebweaverResources.GetString("Admin.SaveFileDialog.Institition") + " " + PluginClass.Institution);
-                            save.WriteLine(WebweaverResources.GetString("Admin.SaveFileDialog.Role") + " " + RoleComboBox.SelectedItem.ToString());
-                            save.WriteLine(WebweaverResources.GetString("Admin.SaveFileDialog.Format") + " '" +
-                                           WebweaverResources.GetString("Admin.SaveFileDialog.Login") +
-                                           "' '" + WebweaverResources.GetString("Admin.SaveFileDialog.Password") + "'");
-                            save.WriteLine(WebweaverResources.GetString("Admin.SaveFileDialog.Created") + " " + System.DateTime.Now.ToShortDateString() + " " +
-                                           System.DateTime.Now.ToShortTimeString());
-                            save.WriteLine("--------------------------------------------------------------------------");
-                            // Lines pair each new login with its generated password by index. Both
-                            // lists have the same length because a password is generated for every
-                            // new user when this branch runs.
-                            for (int i = 0; i < newUsers.Count; i++)
-                            {
-                                save.WriteLine(newUsers[i] + " " + automaticGeneratedPasswords[i]);
-                            }
-
-                            save.WriteLine("---END OF FILE-------------------------------------------------------------");
-                            save.Close();
-                        }
-                        catch (Exception)
-                        {
-                            MessageBox.Show(WebweaverResources.GetString("Admin.SavePasswordsError.Text"),
-                              WebweaverResources.GetString("Admin.SavePasswordsError.Title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
-                            if (save != null)
-                            {
-                                try { save.Close(); }
-                                catch (Exception) { }
-                            }
-                        }
-                    }
-                }
-            }
+        	
+        	// After a partial RETRY, the created entries are removed from the front of
+        	// NewClassesList and NewGroupsList, and the method calls itself again. A side
+        	// that had nothing created is reset to an empty list.
+        	if (GroupCount > 0 && ClassCount.Equals(0))
+        	{
+        		NewGroupsList.RemoveRange(0,GroupCount);
+        		NewClassesList = new ArrayList();
+        		
+        		InsertNewGroupsAndClasses();
+        	}
+        	if (GroupCount.Equals(0) && ClassCount > 0)
+        	{
+        		NewClassesList.RemoveRange(0,ClassCount);
+        		NewGroupsList = new ArrayList();
+        		InsertNewGroupsAndClasses();
+        	}
+        	if (GroupCount > 0 && ClassCount > 0)
+        	{
+        		NewClassesList.RemoveRange(0,ClassCount);
+        		NewGroupsList.RemoveRange(0,GroupCount);
+        		InsertNewGroupsAndClasses();
+        	}
+        	}
         }
+             
 
-        /// <summary>
-        /// Rebuilds both mapping lists for the selected role. Index 0 is always the "no mapping"
-        /// entry, so selecting index 0 below never fails.
-        /// </summary>
-        private void RoleComboBoxSelectedIndexChanged(object sender, EventArgs e)
-        {
-            int id = 0;
-            //fill in the mapping comboboxes
-            MappingAComboBox.Items.Clear();
-            MappingBComboBox.Items.Clear();
-            //fill these combo boxes with no role
-            MappingAComboBox.Items.Add(WebweaverResources.GetString("Admin.NoMapping.Text"));
-            MappingBComboBox.Items.Add(WebweaverResources.GetString("Admin.NoMapping.Text"));
+		protected override void Dispose( bool disposing )
+		{
+			if( disposing )
+			{
+				if(components != null)
+				{
+					components.Dispose();
+				}
+			}
+			base.Dispose( disposing );
+		}
+		
+		#region Vom Visual Studio generierter Code
+		private void InitializeComponent()
+		{
+            this.NewMembersGroupBox = new System.Windows.Forms.GroupBox();
+            this.AutomaticPasswordCheckBox = new System.Windows.Forms.CheckBox();
+            this.MappingGroupBox = new System.Windows.Forms.GroupBox();
+            this.MappingBLabel = new System.Windows.Forms.Label();
+            this.MappingAComboBox = new System.Windows.Forms.ComboBox();
+            this.MappingALabel = new System.Windows.Forms.Label();
+            this.MappingBComboBox = new System.Windows.Forms.ComboBox();
+            this.RoleLabel = new System.Windows.Forms.Label();
+            this.RoleComboBox = new System.Windows.Forms.ComboBox();
+            this.NewMembersListBox = new System.Windows.Forms.ListBox();
+            this.ChangedMembersGroupBox = new System.Windows.Forms.GroupBox();
+            this.ChangedMembersListBox = new System.Windows.Forms.ListBox();
+            this.ForDeletionMarkedUsersGroupBox = new System.Windows.Forms.GroupBox();
+            this.ForDeletionMarkedUsersListBox = new System.Windows.Forms.ListBox();
+            this.OKButton = new System.Windows.Forms.Button();
+            this.DismissButton = new System.Windows.Forms.Button();
+            this.CommonSettingsGroupBox = new System.Windows.Forms.GroupBox();
+            this.CreateNewGroupsOrClassesCheckBox = new System.Windows.Forms.CheckBox();
+            this.NewMembersGroupBox.SuspendLayout();
+            this.MappingGroupBox.SuspendLayout();
+            this.ChangedMembersGroupBox.SuspendLayout();
+            this.ForDeletionMarkedUsersGroupBox.SuspendLayout();
+            this.CommonSettingsGroupBox.SuspendLayout();
+            this.SuspendLayout();
+            // 
+            // NewMembersGroupBox
+            // 
+            this.NewMembersGroupBox.Controls.Add(this.AutomaticPasswordCheckBox);
+            this.NewMembersGroupBox.Controls.Add(this.MappingGroupBox);
+            this.NewMembersGroupBox.Controls.Add(this.RoleLabel);
+            this.NewMembersGroupBox.Controls.Add(this.RoleComboBox);
+            this.NewMembersGroupBox.Controls.Add(this.NewMembersListBox);
+            this.NewMembersGroupBox.Location = new System.Drawing.Point(12, 12);
+            this.NewMembersGroupBox.Name = "NewMembersGroupBox";
+            this.NewMembersGroupBox.Size = new System.Drawing.Size(208, 392);
+            this.NewMembersGroupBox.TabIndex = 0;
+            this.NewMembersGroupBox.TabStop = false;
+            this.NewMembersGroupBox.Text = "Neue Mitglieder";
+            // 
+            // AutomaticPasswordCheckBox
+            // 
+            this.AutomaticPasswordCheckBox.Location = new System.Drawing.Point(6, 356);
+            this.AutomaticPasswordCheckBox.Name = "AutomaticPasswordCheckBox";
+            this.AutomaticPasswordCheckBox.Size = new System.Drawing.Size(186, 24);
+            this.AutomaticPasswordCheckBox.TabIndex = 8;
+            this.AutomaticPasswordCheckBox.Text = "Passwort automatisch";
+            this.AutomaticPasswordCheckBox.UseVisualStyleBackColor = true;
+            // 
+            // MappingGroupBox
+            // 
+            this.MappingGroupBox.Controls.Add(this.MappingBLabel);
+            this.MappingGroupBox.Controls.Add(this.MappingAComboBox);
+            this.MappingGroupBox.Controls.Add(this.MappingALabel);
+            this.MappingGroupBox.Controls.Add(this.MappingBComboBox);
+            this.MappingGroupBox.Location = new System.Drawing.Point(18, 266);
+            this.MappingGroupBox.Name = "MappingGroupBox";
+            this.MappingGroupBox.Size = new System.Drawing.Size(174, 79);
+            this.MappingGroupBox.TabIndex = 7;
+            this.MappingGroupBox.TabStop = false;
+            this.MappingGroupBox.Text = "Zuordnung";
+            // 
+            // MappingBLabel
+            // 
+            this.MappingBLabel.Location = new System.Drawing.Point(6, 45);
+            this.MappingBLabel.Name = "MappingBLabel";
+            this.MappingBLabel.Size = new System.Drawing.Size(26, 23);
+            this.MappingBLabel.TabIndex = 6;
+            this.MappingBLabel.Text = "B";
+            this.MappingBLabel.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            // 
+            // MappingAComboBox
+            // 
+            this.MappingAComboBox.FormattingEnabled = true;
+            this.MappingAComboBox.Location = new System.Drawing.Point(38, 19);
+            this.MappingAComboBox.Name = "MappingAComboBox";
+            this.MappingAComboBox.Size = new System.Drawing.Size(121, 21);
+            this.MappingAComboBox.TabIndex = 3;
+            // 
+            // MappingALabel
+            // 
+            this.MappingALabel.Location = new System.Drawing.Point(6, 19);
+            this.MappingALabel.Name = "MappingALabel";
+            this.MappingALabel.Size = new System.Drawing.Size(26, 23);
+            this.MappingALabel.TabIndex = 4;
+            this.MappingALabel.Text = "A";
+            this.MappingALabel.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            // 
+            // MappingBComboBox
+            // 
+            this.MappingBComboBox.FormattingEnabled = true;
+            this.MappingBComboBox.Location = new System.Drawing.Point(38, 47);
+            this.MappingBComboBox.Name = "MappingBComboBox";
+            this.MappingBComboBox.Size = new System.Drawing.Size(121, 21);
+            this.MappingBComboBox.TabIndex = 5;
+            // 
+            // RoleLabel
+            // 
+            this.RoleLabel.Location = new System.Drawing.Point(6, 239);
+            this.RoleLabel.Name = "RoleLabel";
+            this.RoleLabel.Size = new System.Drawing.Size(65, 23);
+            this.RoleLabel.TabIndex = 2;
+            this.RoleLabel.Text = "Rolle";
+            this.RoleLabel.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            // 
+            // RoleComboBox
+            // 
+            this.RoleComboBox.FormattingEnabled = true;
+            this.RoleComboBox.Location = new System.Drawing.Point(71, 239);
+            this.RoleComboBox.Name = "RoleComboBox";
+            this.RoleComboBox.Size = new System.Drawing.Size(121, 21);
+            this.RoleComboBox.TabIndex = 1;
+            this.RoleComboBox.SelectedIndexChanged += new System.EventHandler(this.RoleComboBoxSelectedIndexChanged);
+            // 
+            // NewMembersListBox
+            // 
+            this.NewMembersListBox.FormattingEnabled = true;
+            this.NewMembersListBox.Location = new System.Drawing.Point(6, 19);
+            this.NewMembersListBox.Name = "NewMembersListBox";
+            this.NewMembersListBox.Size = new System.Drawing.Size(196, 199);
+            this.NewMembersListBox.TabIndex = 0;
+            // 
+            // ChangedMembersGroupBox
+            // 
+            this.ChangedMembersGroupBox.Controls.Add(this.ChangedMembersListBox);
+            this.ChangedMembersGroupBox.Location = new System.Drawing.Point(248, 12);
+            this.ChangedMembersGroupBox.Name = "ChangedMembersGroupBox";
+            this.ChangedMembersGroupBox.Size = new System.Drawing.Size(208, 224);
+            this.ChangedMembersGroupBox.TabIndex = 1;
+            this.ChangedMembersGroupBox.TabStop = false;
+            this.ChangedMembersGroupBox.Text = "Geänderte Mitglieder";
+            // 
+            // ChangedMembersListBox
+            // 
+            this.ChangedMembersListBox.FormattingEnabled = true;
+            this.ChangedMembersListBox.Location = new System.Drawing.Point(6, 19);
+            this.ChangedMembersListBox.Name = "ChangedMembersListBox";
+            this.ChangedMembersListBox.Size = new System.Drawing.Size(196, 199);
+            this.ChangedMembersListBox.TabIndex = 0;
+            // 
+            // ForDeletionMarkedUsersGroupBox
+            // 
+            this.ForDeletionMarkedUsersGroupBox.Controls.Add(this.ForDeletionMarkedUsersListBox);
+            this.ForDeletionMarkedUsersGroupBox.Location = new System.Drawing.Point(485, 12);
+            this.ForDeletionMarkedUsersGroupBox.Name = "ForDeletionMarkedUsersGroupBox";
+            this.ForDeletionMarkedUsersGroupBox.Size = new System.Drawing.Size(208, 224);
+            this.ForDeletionMarkedUsersGroupBox.TabIndex = 2;
+            this.ForDeletionMarkedUsersGroupBox.TabStop = false;
+            this.ForDeletionMarkedUsersGroupBox.Text = "Zu löschende Mitglieder";
+            // 
+            // ForDeletionMarkedUsersListBox
+            // 
+            this.ForDeletionMarkedUsersListBox.FormattingEnabled = true;
+            this.ForDeletionMarkedUsersListBox.Location = new System.Drawing.Point(6, 19);
+            this.ForDeletionMarkedUsersListBox.Name = "ForDeletionMarkedUsersListBox";
+            this.ForDeletionMarkedUsersListBox.Size = new System.Drawing.Size(196, 199);
+            this.ForDeletionMarkedUsersListBox.TabIndex = 0;
+            // 
+            // OKButton
+            // 
+            this.OKButton.Location = new System.Drawing.Point(145, 410);
+            this.OKButton.Name = "OKButton";
+            this.OKButton.Size = new System.Drawing.Size(75, 23);
+            this.OKButton.TabIndex = 3;
+            this.OKButton.Text = "OK";
+            this.OKButton.UseVisualStyleBackColor = true;
+            this.OKButton.Click += new System.EventHandler(this.OKButtonClick);
+            // 
+            // DismissButton
+            // 
+            this.DismissButton.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+            this.DismissButton.Location = new System.Drawing.Point(497, 410);
+            this.DismissButton.Name = "DismissButton";
+            this.DismissButton.Size = new System.Drawing.Size(75, 23);
+            this.DismissButton.TabIndex = 4;
+            this.DismissButton.Text = "Abbrechen";
+            this.DismissButton.UseVisualStyleBackColor = true;
+            this.DismissButton.Click += new System.EventHandler(this.DismissButtonClick);
+            // 
+            // CommonSettingsGroupBox
+            // 
+            this.CommonSettingsGroupBox.Controls.Add(this.CreateNewGroupsOrClassesCheckBox);
+            this.CommonSettingsGroupBox.Location = new System.Drawing.Point(491, 251);
+            this.CommonSettingsGroupBox.Name = "CommonSettingsGroupBox";
+            this.CommonSettingsGroupBox.Size = new System.Drawing.Size(200, 153);
+            this.CommonSettingsGroupBox.TabIndex = 5;
+            this.CommonSettingsGroupBox.TabStop = false;
+            this.CommonSettingsGroupBox.Text = "Allgemein";
+            // 
+            // CreateNewGroupsOrClassesCheckBox
+            // 
+            this.CreateNewGroupsOrClassesCheckBox.Checked = true;
+            this.CreateNewGroupsOrClassesCheckBox.CheckState = System.Windows.Forms.CheckState.Checked;
+            this.CreateNewGroupsOrClassesCheckBox.Location = new System.Drawing.Point(6, 19);
+            this.CreateNewGroupsOrClassesCheckBox.Name = "CreateNewGroupsOrClassesCheckBox";
+            this.CreateNewGroupsOrClassesCheckBox.Size = new System.Drawing.Size(188, 38);
+            this.CreateNewGroupsOrClassesCheckBox.TabIndex = 0;
+            this.CreateNewGroupsOrClassesCheckBox.Text = "Erstelle neue Gruppen und Klassen automatisch";
+            this.CreateNewGroupsOrClassesCheckBox.UseVisualStyleBackColor = true;
+            // 
+            // SynchronizeWebweaverUsersForm
+            // 
+            this.AcceptButton = this.OKButton;
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.CancelButton = this.DismissButton;
+            this.ClientSize = new System.Drawing.Size(707, 454);
+            this.ControlBox = false;
+            this.Controls.Add(this.CommonSettingsGroupBox);
+            this.Controls.Add(this.DismissButton);
+            this.Controls.Add(this.OKButton);
+            this.Controls.Add(this.ForDeletionMarkedUsersGroupBox);
+            this.Controls.Add(this.ChangedMembersGroupBox);
+            this.Controls.Add(this.NewMembersGroupBox);
+            this.Name = "SynchronizeWebweaverUsersForm";
+            this.ShowIcon = false;
+            this.ShowInTaskbar = false;
+            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+            this.Text = "SynchronizeWebweaverUsersForm";
+            this.NewMembersGroupBox.ResumeLayout(false);
+            this.MappingGroupBox.ResumeLayout(false);
+            this.ChangedMembersGroupBox.ResumeLayout(false);
+            this.ForDeletionMarkedUsersGroupBox.ResumeLayout(false);
+            this.CommonSettingsGroupBox.ResumeLayout(false);
+            this.ResumeLayout(false);
 
-            foreach (RoleEntry test in RoleEntry.RoleEntryList)
-            {
-                if (test.RoleName == RoleComboBox.SelectedItem.ToString())
-                {
-                    id = test.RoleId;
-                }
-            }
-
-            foreach (MappingEntry test in WebweaverUser.MappingList.Values)
-            {
-                // Only mappings whose Type equals the selected role id are offered.
-                if (test.Type == id)
-                {
-                    if (test.SubType == 1)
-                    {
-                        MappingAComboBox.Items.Add(test.Name);
-                    }
-
-                    if (test.SubType == 2)
-                    {
-                        MappingBComboBox.Items.Add(test.Name);
-                    }
-                }
-            }
-
-            MappingAComboBox.SelectedIndex = 0;
-            MappingBComboBox.SelectedIndex = 0;
-            MappingAComboBox.DropDownStyle = ComboBoxStyle.DropDownList;
-            MappingBComboBox.DropDownStyle = ComboBoxStyle.DropDownList;
-        }
-
-        /// <summary>
-        /// Adds each imported user to every group or class in the matching list with one batched
-        /// request.
-        /// </summary>
-        private bool AddUsersToGroupsOrClasses(List<WebweaverUser> importedUsers, List<List<string>> importedGroups)
-        {
-            try
-            {
-                int numberOfNewRelations = 0;
-                foreach (List<string> test in importedGroups)
-                {
-                    numberOfNewRelations = numberOfNewRelations + test.Count;
-                }
-
-                // Each membership takes two request entries: a focus on the group or class and a
-                // join of the user. The session and options headers add two more. For example,
-                // three users with 2, 1 and 0 groups give 3 relations and 8 entries.
-                string[][][] parameter = new string[2 + (numberOfNewRelations * 2)][][];
-                parameter[0] = DataTypes.SetSession(WebweaverConfiguration.sessionId);
-                parameter[1] = DataTypes.SetOptions(string.Empty);
-
-                // Add users to their groups or classes
-                int count = 2;
-                for (int i = 0; i < importedUsers.Count; i++)
-                {
-                    // Users and group lists are paired by index, so importedGroups[i] must belong
-                    // to importedUsers[i]. Both lists are built in newUsers order.
-                    List<string> groups = importedGroups[i];
-                    WebweaverUser user = importedUsers[i];
-
-                    //do this operation for every group or class, the user is member of
-                    foreach (string group in groups)
-                    {
-                        parameter[count] = DataTypes.SetFocus("administration", group);
-                        parameter[count + 1] = DataTypes.JoinUser(user.Login);
-                        count = count + 2;
-                    }
-                }
-
-                //do the request
-                WebServiceCaller rpcCall = new WebServiceCaller();
-
-                // Make the RPC call
-                HandleWebWeaverWebServiceResponse hashTable = new HandleWebWeaverWebServiceResponse(
-                  rpcCall.RequestFunctionFromWebServiceResultObject(parameter));
-                if (hashTable.GetParameterBoolFromHashTable("result"))
-                {
-                    // A successful join answer carries a session id, which replaces the stored one
-                    // for later requests.
-                    WebweaverConfiguration.sessionId = (string)hashTable.GetParameterValueFromHashTable("session_id");
-                    return true;
-                }
-
-                if (hashTable.GetParameterValueFromHashTable("result").ToString() == "RETRY")
-                {
-                    // Two header entries precede the relations, and each relation uses two entries.
-                    int notAdd = (hashTable.GetNumberOfOKCalledFunctions() - 2) / 2;
-                    // These are the same list objects as the arguments, not copies, so the
-                    // removals below also shrink the caller's lists.
-                    List<WebweaverUser> remainingUsers = importedUsers;
-                    List<List<string>> remainingGroups = importedGroups;
-                    bool grenze = true;
-                    int index1 = 0;
-                    int index2 = 0;
-
-                    // Walks the users in order. Each user adds its group count to index2 while
-                    // that stays within notAdd. The first user that does not fit sets grenze to
-                    // false and is kept with only its unsent groups.
-                    while (grenze && (index1 < importedGroups.Count))
-                    {
-                        List<string> tmp = importedGroups[index1];
-
-                        if ((index2 + tmp.Count) > notAdd)
-                        {
-                            grenze = false;
-                        }
-                        else
-                        {
-                            index2 += tmp.Count;
-                            index1++;
-                        }
-                    }
-
-                    if (!grenze)
-                    {
-                        remainingUsers.RemoveRange(0, index1);
-                        remainingGroups.RemoveRange(0, index1);
-
-                        //remove the part of a group, that was called
-                        List<string> lastPos = remainingGroups[0];
-                        lastPos.RemoveRange(0, notAdd - index2);
-                        remainingGroups.RemoveAt(0);
-                        remainingGroups.Insert(0, lastPos);
-                    }
-                    else
-                    {
-                        remainingUsers.RemoveRange(0, index1);
-                        remainingGroups.RemoveRange(0, index1);
-                    }
-
-                    AddUsersToGroupsOrClasses(remainingUsers, remainingGroups);
-                    return true;
-                }
-
-                MessageBox.Show((string)hashTable.GetParameterValueFromHashTable("error"));
-                return false;
-            }
-            catch (Exception)
-            {
-                // Connection lost
-                MessageBox.Show(WebweaverResources.GetString("Admin.ConnectionFailure.Text"),
-                  WebweaverResources.GetString("Admin.ConnectionFailure.Title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
-                return false;
-            }
-        }
-
-        /// <summary>
-        /// Creates all given users with one batched request. Each user is sent as the login part
-        /// before '@' plus role, full name, password and both mappings.
-        /// </summary>
-        private bool ImportWebweaverUsers(List<WebweaverUser> newUsers, int roleID)
-        {
-            try
-            {
-                string[][][] parameter = new string[3 + newUsers.Count][][];
-                parameter[0] = DataTypes.SetSession(WebweaverConfiguration.sessionId);
-                parameter[1] = DataTypes.SetOptions(string.Empty);
-                parameter[2] = DataTypes.SetFocus("administration", PluginClass.Institution);
-                for (int i = 0; i < newUsers.Count; i++)
-                {
-                    WebweaverUser createUser = newUsers[i];
-                    parameter[3 + i] = new string[7][];
-                    parameter[3 + i][0] = new string[] { "method", "add_user" };
-                    // Logins here always carry '@', because the constructor appends the
-                    // institution domain when it is missing.
-                    parameter[3 + i][1] = new string[] { "user_name", createUser.Login.Substring(0, createUser.Login.IndexOf('@')) };
-                    parameter[3 + i][2] = new string[] { "type", "" + createUser.RoleNumber };
-                    parameter[3 + i][3] = new string[] { "fullname", createUser.FullName };
-                    parameter[3 + i][4] = new string[] { "password", createUser.Password };
-                    parameter[3 + i][5] = new string[] { "mapping1", "" + createUser.MappingANumber };
-                    parameter[3 + i][6] = new string[] { "mapping2", "" + createUser.MappingBNumber };
-                }
-
-                //do the request
-                WebServiceCaller rpcCall = new WebServiceCaller();
-
-                // Make the RPC call
-                HandleWebWeaverWebServiceResponse hashTable = new HandleWebWeaverWebServiceResponse(
-                  rpcCall.RequestFunctionFromWebServiceResultObject(parameter));
-                if (!hashTable.GetParameterBoolFromHashTable("result"))
-                {
-                    if (hashTable.GetParameterValueFromHashTable("result").ToString() == "RETRY")
-                    {
-                        MessageBox.Show(WebweaverResources.GetString("Admin.SynchronizeWebweaverUsersForm.Retry.Text"));
-                        Hashtable userInformation = null;
-
-                        try
-                        {
-                            for (int i = 0; i < hashTable.GetNumberOfReturnedParameters(); i++)
-                            {
-                                if (hashTable.GetParameterValueFromHashTable("user_" + i).GetType() == typeof(Hashtable))
-                                {
-                                    userInformation = (Hashtable)hashTable.GetParameterValueFromHashTable("user_" + i);
-                                    WebweaverUser newUser = new WebweaverUser(userInformation);
-                                    MainForm.AddWebweaverUser(newUser);
-                                }
-                            }
-                        }
-                        catch (Exception)
-                        {
-                        }
-
-                        // The request starts with three fixed entries (session, options, focus),
-                        // so the OK count minus 3 is the number of users already created. For
-                        // example, 7 OK calls drops the first 4 users and resends the rest.
-                        // The rest is resent from a copy, so the caller's list, which is impUsers
-                        // in OKButtonClick, keeps every user.
-                        int notAdd = hashTable.GetNumberOfOKCalledFunctions() - 3;
-                        List<WebweaverUser> remainingUsers = new List<WebweaverUser>(newUsers);
-                        remainingUsers.RemoveRange(0, notAdd);
-                        ImportWebweaverUsers(remainingUsers, roleID);
-                    }
-                    else if ((hashTable.GetParameterValueFromHashTable("result").ToString() == "ERROR") ||
-                             (hashTable.GetParameterValueFromHashTable("result").ToString() == "FATAL"))
-                    {
-                        MessageBox.Show((string)hashTable.GetParameterValueFromHashTable("error"));
-                    }
-                }
-                else
-                {
-                    //add only the new users
-                    for (int i = 0; i < hashTable.GetNumberOfReturnedParameters(); i++)
-                    {
-                        try
-                        {
-                            if (hashTable.GetParameterValueFromHashTable("user_" + i).GetType() == typeof(Hashtable))
-                            {
-                                Hashtable userInformation = (Hashtable)hashTable.GetParameterValueFromHashTable("user_" + i);
-                                WebweaverUser newUser = new WebweaverUser(userInformation);
-                                MainForm.AddWebweaverUser(newUser);
-                            }
-                        }
-                        catch (Exception)
-                        {
-                        }
-                    }
-                }
-            }
-            catch (Exception)
-            {
-                // Connection lost
-                MessageBox.Show(WebweaverResources.GetString("Admin.ConnectionFailure.Text"),
-                  WebweaverResources.GetString("Admin.ConnectionFailure.Title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
-                // Abort tells the caller of the modal dialog that the import did not complete.
-                DialogResult = DialogResult.Abort;
-            }
-
-            return true;
-        }
-    }
+		}
+		#endregion
+	}
+	#endregion
 }
