@@ -841,7 +841,7 @@ namespace AdminClient.Tests
 		}
 	}
 
-	/// <summary>Job 16 on a server of its own: the school files add, move and drop pupils.</summary>
+	/// <summary>The school-file synchronisation on a server of its own: the school files add, move and drop pupils.</summary>
 	public partial class SchoolFileSyncTests : IClassFixture<LoggedInServer>
 	{
 		private readonly LoggedInServer server;

@@ -1,4 +1,4 @@
-// Tests of the mended school file import (job 16): the column settings file and the teacher and
+// Tests of the school file synchronisation: the column settings file and the teacher and
 // extra-member files as the synchronisation reads them.
 using System.IO;
 using AdminClient;

@@ -1,5 +1,5 @@
-// Tests of the mends to mappings, member rights, member search and the selection of several
-// groups (issue 28), on the server of ImportMendTests.
+// Tests of mappings, member rights, member search and the selection of several
+// groups, on the server of MemberImportTests.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -12,7 +12,7 @@ using Xunit;
 
 namespace AdminClient.Tests
 {
-	public partial class ImportMendTests
+	public partial class MemberImportTests
 	{
 		[Fact]
 		public void ChoosingTheLongerOfTwoSimilarGroupsJoinsOnlyThatGroup()

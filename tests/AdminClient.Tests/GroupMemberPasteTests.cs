@@ -1,4 +1,4 @@
-// Tests of the mends to adding members to a group or class (AddMembersToGroupOrClass) and to the
+// Tests of adding members to a group or class (AddMembersToGroupOrClass) and of the
 // member window of a group or class (ShowClassesOrGroups): logins pasted from the clipboard.
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// Tests of the mends of issue 30 in 004 ImportExport: the file formats that the member import and the school-file sync read.
+// Tests of 004 ImportExport: the file formats that the member import and the school-file sync read.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -9,7 +9,7 @@ using Xunit;
 
 namespace AdminClient.Tests
 {
-	public class ImportExportIssueThirtyTests
+	public class ImportFileReadingTests
 	{
 		private readonly string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
 		private readonly string[] expected = { "Lisa", "", "lisa.meier@example.org" };

@@ -11,14 +11,14 @@ using Xunit;
 
 namespace AdminClient.Tests
 {
-	public partial class ImportMendTests : IClassFixture<LoggedInServer>, IDisposable
+	public partial class MemberImportTests : IClassFixture<LoggedInServer>, IDisposable
 	{
 		/// <summary>How the modal dialogs of a job are answered, and the ones that came up.</summary>
 		private Action<Form> answer = form => form.Close();
 		private readonly List<Form> answered = new List<Form>();
 		private readonly DialogAnswerer answerer;
 
-		public ImportMendTests(LoggedInServer server)
+		public MemberImportTests(LoggedInServer server)
 		{
 			answerer = new DialogAnswerer(form =>
 			{
