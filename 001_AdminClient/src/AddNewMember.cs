@@ -707,7 +707,7 @@ namespace AdminClient {
 			// mailsubjecttext_role_3.txt and mailtext_role_3.txt under external_mail_text and then
 			// the institution.
 			string subjectTextFile = WebweaverConfigurationClass.ConfigFileStorePath + "external_mail_text" + WebweaverResources.directorySeparator + PluginClass.Institution + WebweaverResources.directorySeparator + "mailsubjecttext_role_" + webweaverUser.RoleNumber.ToString() + ".txt";
-			string bodyTextFile = WebweaverConfigurationClass.ConfigFileStorePath + "external_mail_text" + WebweaverResources.directorySeparator + PluginClass.Institution + WebweaverResources.directorySeparator + "mailtext_role_" + webweaverUser.RoleNumber.ToString().ToString() + ".txt";
+			string bodyTextFile = WebweaverConfigurationClass.ConfigFileStorePath + "external_mail_text" + WebweaverResources.directorySeparator + PluginClass.Institution + WebweaverResources.directorySeparator + "mailtext_role_" + webweaverUser.RoleNumber.ToString() + ".txt";
 			
 			
 			// Both files must exist, otherwise the role's standard texts are used. A read error

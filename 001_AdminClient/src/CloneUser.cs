@@ -690,13 +690,13 @@ namespace AdminClient
             newUser.Role = RoleTextBox.Text;
             // The role and mapping numbers are derived back from the template's displayed texts.
             // Subtypes 1 and 2 match the lookup in the constructor.
-            newUser.RoleNumber = (int)newUser.GetUserRoleId(newUser.Role);
+            newUser.RoleNumber = newUser.GetUserRoleId(newUser.Role);
 
             newUser.MappingA = MappingATextBox.Text;
-            newUser.MappingANumber = (int)newUser.GetMappingNumber(newUser.MappingA, newUser.RoleNumber, 1);
+            newUser.MappingANumber = newUser.GetMappingNumber(newUser.MappingA, newUser.RoleNumber, 1);
 
             newUser.MappingB = MappingBTextBox.Text;
-            newUser.MappingBNumber = (int)newUser.GetMappingNumber(newUser.MappingB,newUser.RoleNumber,2);
+            newUser.MappingBNumber = newUser.GetMappingNumber(newUser.MappingB,newUser.RoleNumber,2);
 
             // Pasted rows with fewer than three columns have an empty password (unless generated)
             // and are rejected here.

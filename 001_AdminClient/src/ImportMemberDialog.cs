@@ -3679,7 +3679,7 @@ namespace AdminClient
                 "mailsubjecttext_role_" + informationUser.RoleNumber.ToString() + ".txt";
             string bodyName = WebweaverConfigurationClass.ConfigFileStorePath + "external_mail_text" + WebweaverResources.directorySeparator +
                 Plugin.PluginClass.Institution + WebweaverResources.directorySeparator +
-                "mailtext_role_" + informationUser.RoleNumber.ToString().ToString() + ".txt";
+                "mailtext_role_" + informationUser.RoleNumber.ToString() + ".txt";
 
             string subject;
             string body = String.Empty;
