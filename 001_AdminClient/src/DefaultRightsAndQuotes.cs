@@ -168,7 +168,7 @@ namespace AdminClient
 			
 			//Liste mit den rechten der defaultrolle für diese Institution
 			List<string> list = null;
-			AdminClient.DefaultBaseRightsEntry dberIndex2d = null;
+			AdminClient.DefaultBaseRightsEntry matchingBaseRightsEntry = null;
 			//finde ausgwählte Defaultrolle für die Institution
 			
 			foreach (AdminClient.DefaultBaseRightsEntry dber in AdminClient.RightsAndQuotas.DefaultBaseRightsList)
@@ -177,18 +177,18 @@ namespace AdminClient
 				// dialog appends the defaults again), the one the import reads.
 				if (dber.RoleId == role.RoleId) {
 					list = dber.BaseRights;
-					dberIndex2d = dber;
+					matchingBaseRightsEntry = dber;
 				}
 			}
 			
-			if (dberIndex2d != null)
+			if (matchingBaseRightsEntry != null)
 			{
 				// The editor gets the role id and its current rights list; on OK the shared
 				// entry's BaseRights is replaced by NewSetRights, so the change lives in the
 				// static list.
 				AdminClient.DefaultRightsInstitution dri = new AdminClient.DefaultRightsInstitution(role.RoleId, list);
 				if(dri.ShowDialog() == DialogResult.OK)
-					dberIndex2d.BaseRights = dri.NewSetRights;
+					matchingBaseRightsEntry.BaseRights = dri.NewSetRights;
 			}
 		}
 		
