@@ -80,9 +80,9 @@ namespace AdminClient
             MainStatusBar = new System.Windows.Forms.ToolStripStatusLabel();
             MainStatusStrip = new System.Windows.Forms.StatusStrip();
             SyncGroupBox = new System.Windows.Forms.GroupBox();
-            RadioButton3 = new System.Windows.Forms.RadioButton();
-            RadioButton2 = new System.Windows.Forms.RadioButton();
-            RadioButton1 = new System.Windows.Forms.RadioButton();
+            ShowNotSynchronisedMembersRadioButton = new System.Windows.Forms.RadioButton();
+            ShowSynchronisedMembersRadioButton = new System.Windows.Forms.RadioButton();
+            ShowAllMembersRadioButton = new System.Windows.Forms.RadioButton();
             MainGroupBox.SuspendLayout();
             MemberListContextMenu.SuspendLayout();
             InstitutionGroupBox.SuspendLayout();
@@ -673,9 +673,9 @@ namespace AdminClient
             // 
             // SyncGroupBox
             // 
-            SyncGroupBox.Controls.Add(RadioButton3);
-            SyncGroupBox.Controls.Add(RadioButton2);
-            SyncGroupBox.Controls.Add(RadioButton1);
+            SyncGroupBox.Controls.Add(ShowNotSynchronisedMembersRadioButton);
+            SyncGroupBox.Controls.Add(ShowSynchronisedMembersRadioButton);
+            SyncGroupBox.Controls.Add(ShowAllMembersRadioButton);
             SyncGroupBox.FlatStyle = System.Windows.Forms.FlatStyle.System;
             SyncGroupBox.Location = new System.Drawing.Point(24, 70);
             SyncGroupBox.Name = "SyncGroupBox";
@@ -685,37 +685,37 @@ namespace AdminClient
             SyncGroupBox.Text = "Synchronisation";
             SyncGroupBox.Visible = false;
             // 
-            // RadioButton3
+            // ShowNotSynchronisedMembersRadioButton
             // 
-            RadioButton3.Location = new System.Drawing.Point(228, 15);
-            RadioButton3.Name = "RadioButton3";
-            RadioButton3.Size = new System.Drawing.Size(138, 17);
-            RadioButton3.TabIndex = 2;
-            RadioButton3.Text = "Nicht synchronisiert";
-            RadioButton3.UseVisualStyleBackColor = true;
-            RadioButton3.CheckedChanged += RadioButton3_CheckedChanged;
+            ShowNotSynchronisedMembersRadioButton.Location = new System.Drawing.Point(228, 15);
+            ShowNotSynchronisedMembersRadioButton.Name = "ShowNotSynchronisedMembersRadioButton";
+            ShowNotSynchronisedMembersRadioButton.Size = new System.Drawing.Size(138, 17);
+            ShowNotSynchronisedMembersRadioButton.TabIndex = 2;
+            ShowNotSynchronisedMembersRadioButton.Text = "Nicht synchronisiert";
+            ShowNotSynchronisedMembersRadioButton.UseVisualStyleBackColor = true;
+            ShowNotSynchronisedMembersRadioButton.CheckedChanged += ShowNotSynchronisedMembersRadioButtonCheckedChanged;
             // 
-            // RadioButton2
+            // ShowSynchronisedMembersRadioButton
             // 
-            RadioButton2.Location = new System.Drawing.Point(124, 15);
-            RadioButton2.Name = "RadioButton2";
-            RadioButton2.Size = new System.Drawing.Size(98, 17);
-            RadioButton2.TabIndex = 1;
-            RadioButton2.Text = "Synchronisiert";
-            RadioButton2.UseVisualStyleBackColor = true;
-            RadioButton2.CheckedChanged += RadioButton2_CheckedChanged;
+            ShowSynchronisedMembersRadioButton.Location = new System.Drawing.Point(124, 15);
+            ShowSynchronisedMembersRadioButton.Name = "ShowSynchronisedMembersRadioButton";
+            ShowSynchronisedMembersRadioButton.Size = new System.Drawing.Size(98, 17);
+            ShowSynchronisedMembersRadioButton.TabIndex = 1;
+            ShowSynchronisedMembersRadioButton.Text = "Synchronisiert";
+            ShowSynchronisedMembersRadioButton.UseVisualStyleBackColor = true;
+            ShowSynchronisedMembersRadioButton.CheckedChanged += ShowSynchronisedMembersRadioButtonCheckedChanged;
             // 
-            // RadioButton1
+            // ShowAllMembersRadioButton
             // 
-            RadioButton1.Checked = true;
-            RadioButton1.Location = new System.Drawing.Point(8, 15);
-            RadioButton1.Name = "RadioButton1";
-            RadioButton1.Size = new System.Drawing.Size(110, 17);
-            RadioButton1.TabIndex = 0;
-            RadioButton1.TabStop = true;
-            RadioButton1.Text = "Alle anzeigen";
-            RadioButton1.UseVisualStyleBackColor = true;
-            RadioButton1.CheckedChanged += RadioButton1_CheckedChanged;
+            ShowAllMembersRadioButton.Checked = true;
+            ShowAllMembersRadioButton.Location = new System.Drawing.Point(8, 15);
+            ShowAllMembersRadioButton.Name = "ShowAllMembersRadioButton";
+            ShowAllMembersRadioButton.Size = new System.Drawing.Size(110, 17);
+            ShowAllMembersRadioButton.TabIndex = 0;
+            ShowAllMembersRadioButton.TabStop = true;
+            ShowAllMembersRadioButton.Text = "Alle anzeigen";
+            ShowAllMembersRadioButton.UseVisualStyleBackColor = true;
+            ShowAllMembersRadioButton.CheckedChanged += ShowAllMembersRadioButtonCheckedChanged;
             // 
             // MainForm
             // 

@@ -211,12 +211,12 @@ namespace AdminClient
 			this.OnlyAMappingRadioButton.Text = WebweaverResources.GetString("OnlyAMappingRadioButton.Text");
 			this.OnlyBMappingRadioButton.ImageKey = WebweaverResources.GetString("OnlyBMappingRadioButton.ImageKey");
 			this.OnlyBMappingRadioButton.Text = WebweaverResources.GetString("OnlyBMappingRadioButton.Text");
-			this.RadioButton1.AutoSize = WebweaverConfigurationClass.osVersion == "Windows";
-			this.RadioButton1.Text = WebweaverResources.GetString("Admin.ShowAllMember.Text");
-			this.RadioButton2.AutoSize = WebweaverConfigurationClass.osVersion == "Windows";
-			this.RadioButton2.Text = WebweaverResources.GetString("Admin.ShowSynchronisedMember.Text");
-			this.RadioButton3.AutoSize = WebweaverConfigurationClass.osVersion == "Windows";
-			this.RadioButton3.Text = WebweaverResources.GetString("Admin.ShowNotSynchronisedMember.Text");
+			this.ShowAllMembersRadioButton.AutoSize = WebweaverConfigurationClass.osVersion == "Windows";
+			this.ShowAllMembersRadioButton.Text = WebweaverResources.GetString("Admin.ShowAllMember.Text");
+			this.ShowSynchronisedMembersRadioButton.AutoSize = WebweaverConfigurationClass.osVersion == "Windows";
+			this.ShowSynchronisedMembersRadioButton.Text = WebweaverResources.GetString("Admin.ShowSynchronisedMember.Text");
+			this.ShowNotSynchronisedMembersRadioButton.AutoSize = WebweaverConfigurationClass.osVersion == "Windows";
+			this.ShowNotSynchronisedMembersRadioButton.Text = WebweaverResources.GetString("Admin.ShowNotSynchronisedMember.Text");
 			this.RenewMemberListMenuItem.Text = WebweaverResources.GetString("RenewMemberListMenuItem.Text");
 			this.RoleColumnHeader.Text = WebweaverResources.GetString("RoleColumnHeader.Text");
 			this.SearchMemberListMenuItem.Text = WebweaverResources.GetString("SearchMemberListMenuItem.Text");

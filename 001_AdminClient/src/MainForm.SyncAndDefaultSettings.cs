@@ -311,7 +311,7 @@ namespace AdminClient {
 			 }
 		}
 		
-		private void RadioButton1_CheckedChanged(object sender, EventArgs e)
+		private void ShowAllMembersRadioButtonCheckedChanged(object sender, EventArgs e)
 		{
 			// An empty filter shows all members; "sync" and "nosync" are set by the other two
 			// buttons.
@@ -319,13 +319,13 @@ namespace AdminClient {
 			RenewMemberListView();
 		}
 
-		private void RadioButton2_CheckedChanged(object sender, EventArgs e)
+		private void ShowSynchronisedMembersRadioButtonCheckedChanged(object sender, EventArgs e)
 		{
 			this.syncFilter="sync";
 			RenewMemberListView();
 		}
 		
-		private void RadioButton3_CheckedChanged(object sender, EventArgs e)
+		private void ShowNotSynchronisedMembersRadioButtonCheckedChanged(object sender, EventArgs e)
 		{
 			this.syncFilter="nosync";
 			RenewMemberListView();

@@ -92,9 +92,9 @@ namespace AdminClient
         public System.Windows.Forms.ToolStripStatusLabel MainStatusBar;
         private System.Windows.Forms.RadioButton WithoutMappingRadioButton;
         private System.Windows.Forms.GroupBox SyncGroupBox;
-        private System.Windows.Forms.RadioButton RadioButton1;
-        private System.Windows.Forms.RadioButton RadioButton2;
-        private System.Windows.Forms.RadioButton RadioButton3;
+        private System.Windows.Forms.RadioButton ShowAllMembersRadioButton;
+        private System.Windows.Forms.RadioButton ShowSynchronisedMembersRadioButton;
+        private System.Windows.Forms.RadioButton ShowNotSynchronisedMembersRadioButton;
         /// <summary>
         /// These fields hold form state rather than designer controls, so the designer does not set
         /// them; they start as false and zero until the form code assigns them.
