@@ -44,11 +44,11 @@ namespace AdminClient
             EraseExternalMemberContextMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             CopyLoginNamesToClipboardMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             MemberColumnHeader = new System.Windows.Forms.ColumnHeader();
-            MenuItem4 = new System.Windows.Forms.MenuItem();
+            MappingsMenuItem = new System.Windows.Forms.MenuItem();
             ManageMappingsMenuItem = new System.Windows.Forms.MenuItem();
             InformationMenuItem = new System.Windows.Forms.MenuItem();
             LicenseMenuItem = new System.Windows.Forms.MenuItem();
-            MenuItem1 = new System.Windows.Forms.MenuItem();
+            MembersMenuItem = new System.Windows.Forms.MenuItem();
             NewMemberMenuItem = new System.Windows.Forms.MenuItem();
             ChangeUserMenuItem = new System.Windows.Forms.MenuItem();
             EraseMenuItem = new System.Windows.Forms.MenuItem();
@@ -56,7 +56,7 @@ namespace AdminClient
             SearchMemberListMenuItem = new System.Windows.Forms.MenuItem();
             RenewMemberListMenuItem = new System.Windows.Forms.MenuItem();
             HelpMenuItem = new System.Windows.Forms.MenuItem();
-            MenuItem2 = new System.Windows.Forms.MenuItem();
+            ImportExportMenuItem = new System.Windows.Forms.MenuItem();
             ImportMemberListMenuItem = new System.Windows.Forms.MenuItem();
             ExportMemberListMenuItem = new System.Windows.Forms.MenuItem();
             SynchronizeMemberListMenuItem = new System.Windows.Forms.MenuItem();
@@ -354,13 +354,13 @@ namespace AdminClient
             MemberColumnHeader.Text = "Mitglied";
             MemberColumnHeader.Width = 153;
             // 
-            // MenuItem4
+            // MappingsMenuItem
             // 
-            MenuItem4.Enabled = false;
-            MenuItem4.Index = 1;
-            MenuItem4.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
+            MappingsMenuItem.Enabled = false;
+            MappingsMenuItem.Index = 1;
+            MappingsMenuItem.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
             ManageMappingsMenuItem});
-            MenuItem4.Text = "Zuordnungen";
+            MappingsMenuItem.Text = "Zuordnungen";
             // 
             // ManageMappingsMenuItem
             // 
@@ -383,10 +383,10 @@ namespace AdminClient
             LicenseMenuItem.Text = "Lizenzen";
             LicenseMenuItem.Click += LicenseMenuItemClicked;
             // 
-            // MenuItem1
+            // MembersMenuItem
             // 
-            MenuItem1.Index = 0;
-            MenuItem1.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
+            MembersMenuItem.Index = 0;
+            MembersMenuItem.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
             NewMemberMenuItem,
             ChangeUserMenuItem,
             EraseMenuItem,
@@ -394,7 +394,7 @@ namespace AdminClient
             EraseExternalMemberMenuItem,
             SearchMemberListMenuItem,
             RenewMemberListMenuItem});
-            MenuItem1.Text = "Mitglieder";
+            MembersMenuItem.Text = "Mitglieder";
             // 
             // NewMemberMenuItem
             // 
@@ -441,15 +441,15 @@ namespace AdminClient
             HelpMenuItem.Text = "Hilfe";
             HelpMenuItem.Click += HelpMenuItemClicked;
             // 
-            // MenuItem2
+            // ImportExportMenuItem
             // 
-            MenuItem2.Enabled = false;
-            MenuItem2.Index = 2;
-            MenuItem2.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
+            ImportExportMenuItem.Enabled = false;
+            ImportExportMenuItem.Index = 2;
+            ImportExportMenuItem.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
             ImportMemberListMenuItem,
             ExportMemberListMenuItem,
             SynchronizeMemberListMenuItem});
-            MenuItem2.Text = "Im-/Export";
+            ImportExportMenuItem.Text = "Im-/Export";
             // 
             // ImportMemberListMenuItem
             // 
@@ -576,9 +576,9 @@ namespace AdminClient
             // MainMenu1
             // 
             MainMenu1.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
-            MenuItem1,
-            MenuItem4,
-            MenuItem2,
+            MembersMenuItem,
+            MappingsMenuItem,
+            ImportExportMenuItem,
             HelpMenuItem,
             InformationMenuItem});
             // 

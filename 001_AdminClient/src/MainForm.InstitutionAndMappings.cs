@@ -49,9 +49,9 @@ namespace AdminClient{
 					WebweaverUser.MaxQuotasList = null;
 					WebweaverUserList = null;
 					
-					MenuItem1.Enabled = false;
-					MenuItem2.Enabled = false;
-					MenuItem4.Enabled = false;
+					MembersMenuItem.Enabled = false;
+					ImportExportMenuItem.Enabled = false;
+					MappingsMenuItem.Enabled = false;
 					GroupMenuItem.Enabled = false;
 					ClassMenuItem.Enabled = false;
 					MappingGroupBox.Visible = false;
@@ -129,9 +129,9 @@ namespace AdminClient{
 						FilterComboBox.Items.Add(re.RoleName);
 					}
 					FilterComboBox.SelectedIndex = 0;
-					MenuItem1.Enabled = true;
-					MenuItem2.Enabled = true;
-					MenuItem4.Enabled = true;
+					MembersMenuItem.Enabled = true;
+					ImportExportMenuItem.Enabled = true;
+					MappingsMenuItem.Enabled = true;
 					
 					foreach (MideTec.MemberOfInstitutionEntry mio in PriveTix.ConfigurationClass.WebweaverConfiguration.memberOfInstitutionsList) {
 						if(mio.FullName == InstitutionComboBox.SelectedItem.ToString()){

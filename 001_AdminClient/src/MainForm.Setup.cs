@@ -201,9 +201,9 @@ namespace AdminClient
 			this.ManageMappingsMenuItem.Text = WebweaverResources.GetString("ManageMappingsMenuItem.Text");
 			this.MappingGroupBox.Text = WebweaverResources.GetString("Admin.MainForm.MappingGroupBox.Text");
 			this.MemberColumnHeader.Text = WebweaverResources.GetString("MemberColumnHeader.Text");
-			this.MenuItem1.Text = WebweaverResources.GetString("menuItem1.Text");
-			this.MenuItem2.Text = WebweaverResources.GetString("menuItem2.Text");
-			this.MenuItem4.Text = WebweaverResources.GetString("menuItem4.Text");
+			this.MembersMenuItem.Text = WebweaverResources.GetString("menuItem1.Text");
+			this.ImportExportMenuItem.Text = WebweaverResources.GetString("menuItem2.Text");
+			this.MappingsMenuItem.Text = WebweaverResources.GetString("menuItem4.Text");
 			this.NameColumn.Text = WebweaverResources.GetString("NameColumn.Text");
 			this.NewMemberMenuItem.Text = WebweaverResources.GetString("NewMemberMenuItem.Text");
 			this.NumberOfMembersLabel.ImageKey = WebweaverResources.GetString("NumberOfMembersLabel.ImageKey");

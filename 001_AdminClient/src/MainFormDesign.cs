@@ -43,9 +43,9 @@ namespace AdminClient
         private System.Windows.Forms.MenuItem LicenseMenuItem;
         private System.Windows.Forms.MainMenu MainMenu1;
         private System.Windows.Forms.MenuItem ManageMappingsMenuItem;
-        private System.Windows.Forms.MenuItem MenuItem1;
-        private System.Windows.Forms.MenuItem MenuItem2;
-        private System.Windows.Forms.MenuItem MenuItem4;
+        private System.Windows.Forms.MenuItem MembersMenuItem;
+        private System.Windows.Forms.MenuItem ImportExportMenuItem;
+        private System.Windows.Forms.MenuItem MappingsMenuItem;
         private System.Windows.Forms.MenuItem NewMemberMenuItem;
         private System.Windows.Forms.MenuItem RenewMemberListMenuItem;
         private System.Windows.Forms.MenuItem SearchMemberListMenuItem;
