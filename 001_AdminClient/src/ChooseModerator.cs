@@ -115,7 +115,7 @@ namespace AdminClient
             Application.DoEvents();
         }
 
-        private void ComboBox1SelectedIndexChanged(object sender, EventArgs e)
+        private void RoleComboBoxSelectedIndexChanged(object sender, EventArgs e)
         {
             // The list is rebuilt from scratch on every change, so it shows only the current
             // filter.
@@ -247,7 +247,7 @@ namespace AdminClient
             this.RoleComboBox.Name = "RoleComboBox";
             this.RoleComboBox.Size = new System.Drawing.Size(237, 21);
             this.RoleComboBox.TabIndex = 5;
-            this.RoleComboBox.SelectedIndexChanged += new System.EventHandler(this.ComboBox1SelectedIndexChanged);
+            this.RoleComboBox.SelectedIndexChanged += new System.EventHandler(this.RoleComboBoxSelectedIndexChanged);
             // 
             // ChooseModeratorForm
             // 

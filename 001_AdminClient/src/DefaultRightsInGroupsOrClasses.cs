@@ -16,7 +16,7 @@ namespace AdminClient
     private System.ComponentModel.IContainer components = null;
     private Label ClassOrGroupLabel;
     private TabControl MainTabControl;
-    private Label label1;
+    private Label SeparatorLabel;
     private Label AdminLabel;
     private Label WriteLabel;
     private Label ActivateLabel;
@@ -110,7 +110,7 @@ namespace AdminClient
       WriteLabel = new Label();
       AdminLabel = new Label();
       ClassOrGroupLabel = new Label();
-      label1 = new Label();
+      SeparatorLabel = new Label();
       MainTabControl = new TabControl();
       FunctionGroupBox.SuspendLayout();
       SuspendLayout();
@@ -247,13 +247,13 @@ namespace AdminClient
       ClassOrGroupLabel.Size = new Size(503, 23);
       ClassOrGroupLabel.TabIndex = 1;
       // 
-      // label1
+      // SeparatorLabel
       // 
-      label1.BorderStyle = BorderStyle.Fixed3D;
-      label1.Location = new Point(12, 24);
-      label1.Name = "label1";
-      label1.Size = new Size(574, 2);
-      label1.TabIndex = 7;
+      SeparatorLabel.BorderStyle = BorderStyle.Fixed3D;
+      SeparatorLabel.Location = new Point(12, 24);
+      SeparatorLabel.Name = "SeparatorLabel";
+      SeparatorLabel.Size = new Size(574, 2);
+      SeparatorLabel.TabIndex = 7;
       // 
       // MainTabControl
       // 
@@ -274,7 +274,7 @@ namespace AdminClient
       CancelButton = DismissButton;
       ClientSize = new Size(597, 382);
       Controls.Add(MainTabControl);
-      Controls.Add(label1);
+      Controls.Add(SeparatorLabel);
       Controls.Add(ClassOrGroupLabel);
       Controls.Add(AdminLabel);
       Controls.Add(WriteLabel);

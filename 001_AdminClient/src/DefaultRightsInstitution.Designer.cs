@@ -28,7 +28,7 @@ namespace AdminClient
             this.WriteLabel = new System.Windows.Forms.Label();
             this.AdminLabel = new System.Windows.Forms.Label();
             this.RoleLabel = new System.Windows.Forms.Label();
-            this.label1 = new System.Windows.Forms.Label();
+            this.SeparatorLabel = new System.Windows.Forms.Label();
             this.FunctionGroupBox.SuspendLayout();
             this.SuspendLayout();
             // 
@@ -164,13 +164,13 @@ namespace AdminClient
             this.RoleLabel.TabIndex = 1;
             this.RoleLabel.Text = "Rolle: %1";
             // 
-            // label1
+            // SeparatorLabel
             // 
-            this.label1.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
-            this.label1.Location = new System.Drawing.Point(12, 25);
-            this.label1.Name = "label1";
-            this.label1.Size = new System.Drawing.Size(540, 2);
-            this.label1.TabIndex = 7;
+            this.SeparatorLabel.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
+            this.SeparatorLabel.Location = new System.Drawing.Point(12, 25);
+            this.SeparatorLabel.Name = "SeparatorLabel";
+            this.SeparatorLabel.Size = new System.Drawing.Size(540, 2);
+            this.SeparatorLabel.TabIndex = 7;
             // 
             // DefaultRightsInstitution
             // 
@@ -179,7 +179,7 @@ namespace AdminClient
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.CancelButton = this.DismissButton;
             this.ClientSize = new System.Drawing.Size(564, 368);
-            this.Controls.Add(this.label1);
+            this.Controls.Add(this.SeparatorLabel);
             this.Controls.Add(this.RoleLabel);
             this.Controls.Add(this.AdminLabel);
             this.Controls.Add(this.WriteLabel);
@@ -199,7 +199,7 @@ namespace AdminClient
             this.ResumeLayout(false);
         }
 
-        private System.Windows.Forms.Label label1;
+        private System.Windows.Forms.Label SeparatorLabel;
         private System.Windows.Forms.Label RoleLabel;
         private System.Windows.Forms.Label AdminLabel;
         private System.Windows.Forms.Label WriteLabel;

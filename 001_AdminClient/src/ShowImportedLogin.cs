@@ -66,7 +66,7 @@ namespace AdminClient
             this.OKButton.TabIndex = 1;
             this.OKButton.Text = "OK";
             this.OKButton.UseVisualStyleBackColor = true;
-            this.OKButton.Click += new System.EventHandler(this.Button1Click);
+            this.OKButton.Click += new System.EventHandler(this.OKButtonClick);
             // 
             // SaveButton
             // 
@@ -127,7 +127,7 @@ namespace AdminClient
             newLoginList = loginList;
         }
         
-        private void Button1Click(object sender, System.EventArgs e)
+        private void OKButtonClick(object sender, System.EventArgs e)
         {
             Hide();
             Application.DoEvents();

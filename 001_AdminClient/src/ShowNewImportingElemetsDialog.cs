@@ -23,7 +23,7 @@ namespace AdminClient
         private System.Windows.Forms.Button OKButton;
         private System.Windows.Forms.ListBox ClassesListBox;
         private System.Windows.Forms.ListBox PupilListBox;
-        private System.Windows.Forms.GroupBox groupBox2;
+        private System.Windows.Forms.GroupBox PupilGroupBox;
         private System.Windows.Forms.ListBox TeacherListBox;
         private System.Windows.Forms.GroupBox TeacherGroupbox;
 
@@ -42,7 +42,7 @@ namespace AdminClient
             // here, before the %1 replacements below, or the count would go into the designer text
             // and then be overwritten.
             TeacherGroupbox.Text = WebweaverResources.GetString("Admin.RoleId0.Text");
-            groupBox2.Text = WebweaverResources.GetString("Admin.RoleId1.Text");
+            PupilGroupBox.Text = WebweaverResources.GetString("Admin.RoleId1.Text");
             ClassesGroupBox.Text = WebweaverResources.GetString("Admin.RoleId19.Text");
             TeacherLabel.Text = WebweaverResources.GetString("Admin.ShowNewImportingElementsDialogClass.TeacherLabel.Text");
             PupilLabel.Text = WebweaverResources.GetString("Admin.ShowNewImportingElementsDialogClass.PupilLabel.Text");
@@ -113,7 +113,7 @@ namespace AdminClient
             this.TeacherGroupbox = new System.Windows.Forms.GroupBox();
             this.TeacherLabel = new System.Windows.Forms.Label();
             this.TeacherListBox = new System.Windows.Forms.ListBox();
-            this.groupBox2 = new System.Windows.Forms.GroupBox();
+            this.PupilGroupBox = new System.Windows.Forms.GroupBox();
             this.PupilLabel = new System.Windows.Forms.Label();
             this.PupilListBox = new System.Windows.Forms.ListBox();
             this.ClassesGroupBox = new System.Windows.Forms.GroupBox();
@@ -122,7 +122,7 @@ namespace AdminClient
             this.OKButton = new System.Windows.Forms.Button();
             this.DismissButton = new System.Windows.Forms.Button();
             this.TeacherGroupbox.SuspendLayout();
-            this.groupBox2.SuspendLayout();
+            this.PupilGroupBox.SuspendLayout();
             this.ClassesGroupBox.SuspendLayout();
             this.SuspendLayout();
             // 
@@ -154,16 +154,16 @@ namespace AdminClient
             this.TeacherListBox.Size = new System.Drawing.Size(201, 303);
             this.TeacherListBox.TabIndex = 0;
             // 
-            // groupBox2
+            // PupilGroupBox
             // 
-            this.groupBox2.Controls.Add(this.PupilLabel);
-            this.groupBox2.Controls.Add(this.PupilListBox);
-            this.groupBox2.Location = new System.Drawing.Point(240, 12);
-            this.groupBox2.Name = "groupBox2";
-            this.groupBox2.Size = new System.Drawing.Size(213, 377);
-            this.groupBox2.TabIndex = 1;
-            this.groupBox2.TabStop = false;
-            this.groupBox2.Text = "Schüler";
+            this.PupilGroupBox.Controls.Add(this.PupilLabel);
+            this.PupilGroupBox.Controls.Add(this.PupilListBox);
+            this.PupilGroupBox.Location = new System.Drawing.Point(240, 12);
+            this.PupilGroupBox.Name = "PupilGroupBox";
+            this.PupilGroupBox.Size = new System.Drawing.Size(213, 377);
+            this.PupilGroupBox.TabIndex = 1;
+            this.PupilGroupBox.TabStop = false;
+            this.PupilGroupBox.Text = "Schüler";
             // 
             // PupilLabel
             // 
@@ -240,7 +240,7 @@ namespace AdminClient
             this.Controls.Add(this.DismissButton);
             this.Controls.Add(this.OKButton);
             this.Controls.Add(this.ClassesGroupBox);
-            this.Controls.Add(this.groupBox2);
+            this.Controls.Add(this.PupilGroupBox);
             this.Controls.Add(this.TeacherGroupbox);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
             this.MaximizeBox = false;
@@ -251,7 +251,7 @@ namespace AdminClient
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "Neu anzulegende Elemente";
             this.TeacherGroupbox.ResumeLayout(false);
-            this.groupBox2.ResumeLayout(false);
+            this.PupilGroupBox.ResumeLayout(false);
             this.ClassesGroupBox.ResumeLayout(false);
             this.ResumeLayout(false);
         }
