@@ -391,10 +391,10 @@ namespace AdminClient
 										CourseletsQuotaTextBox.Enabled = courselets;
 										CourseletsQuotaMaxLabel.Enabled = courselets;
 										
-										bool joutnals = (de.LerntagebuchQuota != 0 || rqe.MaxLerntagebuchQuota != 0);
-										LerntagebuchQuotaLabel.Enabled = joutnals;
-										LerntagebuchQuotaTextBox.Enabled = joutnals;
-										LerntagebuchQuotaMaxLabel.Enabled = joutnals;
+										bool journals = (de.LerntagebuchQuota != 0 || rqe.MaxLerntagebuchQuota != 0);
+										LerntagebuchQuotaLabel.Enabled = journals;
+										LerntagebuchQuotaTextBox.Enabled = journals;
+										LerntagebuchQuotaMaxLabel.Enabled = journals;
 										
 										bool forum = (de.ForumQuota != 0 || rqe.MaxForumQuota != 0);
 										ForumQuotaLabel.Enabled = forum;

@@ -291,11 +291,11 @@ namespace AdminClient
             // 42, Lerngruppe give the order Lehrer, Externe, 42, Lerngruppe.
             if (orderedRoleList.Count != RoleEntryList.Count)
             {
-                foreach (RoleEntry messsinnRole in RoleEntryList) 
+                foreach (RoleEntry remainingRole in RoleEntryList) 
                 {
-                    if (!orderedRoleList.Contains(messsinnRole.RoleId))
+                    if (!orderedRoleList.Contains(remainingRole.RoleId))
                     {
-                        orderedRoleList.Add(messsinnRole.RoleId);
+                        orderedRoleList.Add(remainingRole.RoleId);
                     }
                 }
             }
