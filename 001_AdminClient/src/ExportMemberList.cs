@@ -14,10 +14,10 @@ namespace AdminClient
     /// </summary>
     public class ExportMemberList
     {
-        private const int StudentRole = 0;
-        private const int AdministratorRole = 1;
-        private const int TrainerRole = 2;
-        private const int TutorRole = 3;
+        private const int TeacherRole = 0;
+        private const int PupilRole = 1;
+        private const int PartnerRole = 2;
+        private const int Role3 = 3;
         private const int GroupRole = 18;
         private const int ClassRole = 19;
 
@@ -49,7 +49,7 @@ namespace AdminClient
         }
 
         /// <summary>
-        /// Fills ExportStructure with seven row sets in a fixed order: students, role 1, role 2,
+        /// Fills ExportStructure with seven row sets in a fixed order: role 0 (teachers), role 1, role 2,
         /// role 3, groups, classes, external users. Readers depend on this index order, so it must
         /// be kept when a set is added. The method always returns true, even when a member list
         /// fetch failed.
@@ -70,10 +70,10 @@ namespace AdminClient
                 }             
             }
 
-            List<List<string>> studentExportRows = new List<List<string>>();
+            List<List<string>> teacherExportRows = new List<List<string>>();
             foreach (WebweaverUser user in MainForm.WebweaverUserList)
             {
-                if (user.RoleNumber == StudentRole)
+                if (user.RoleNumber == TeacherRole)
                 {
                     // External members are left out of the role sets here and collected only in
                     // the last set.
@@ -108,18 +108,18 @@ namespace AdminClient
                                 }
                             }
                         }
-                        studentExportRows.Add(exportRow);                        
+                        teacherExportRows.Add(exportRow);                        
                     }                           
                 }
             }
-            ExportStructure.Add(studentExportRows);
+            ExportStructure.Add(teacherExportRows);
 
-            // Filled from AdministratorRole (1), although the variable name says tutor. This is
+            // Filled from PupilRole (1). This is
             // the second set in the structure.
-            List<List<string>> tutorExportRows = new List<List<string>>();
+            List<List<string>> pupilExportRows = new List<List<string>>();
             foreach (WebweaverUser user in MainForm.WebweaverUserList)
             {
-                if (user.RoleNumber == AdministratorRole)
+                if (user.RoleNumber == PupilRole)
                 {
                     if (!user.IsExternalMember)
                     {
@@ -144,16 +144,16 @@ namespace AdminClient
                                 }
                             }
                         }
-                        tutorExportRows.Add(exportRow);
+                        pupilExportRows.Add(exportRow);
                     }                                     
                 }
             }
-            ExportStructure.Add(tutorExportRows);
+            ExportStructure.Add(pupilExportRows);
             
-            List<List<string>> trainerExportRows = new List<List<string>>();
+            List<List<string>> partnerExportRows = new List<List<string>>();
             foreach (WebweaverUser user in MainForm.WebweaverUserList)
             {
-                if (user.RoleNumber == TrainerRole)
+                if (user.RoleNumber == PartnerRole)
                 {
                     if (!user.IsExternalMember)
                     {
@@ -178,17 +178,17 @@ namespace AdminClient
                                 }
                             }
                         }
-                        trainerExportRows.Add(exportRow);
+                        partnerExportRows.Add(exportRow);
                     }
                 }
             }
-            ExportStructure.Add(trainerExportRows);
+            ExportStructure.Add(partnerExportRows);
 
-            // TutorRole (3) goes into the fourth set.
-            List<List<string>> fourthRoleExportRows = new List<List<string>>();
+            // Role3 (3) goes into the fourth set.
+            List<List<string>> role3ExportRows = new List<List<string>>();
             foreach (WebweaverUser user in MainForm.WebweaverUserList)
             {
-                if (user.RoleNumber == TutorRole)
+                if (user.RoleNumber == Role3)
                 {
                     if (!user.IsExternalMember)
                     {
@@ -213,11 +213,11 @@ namespace AdminClient
                                 }
                             }
                         }
-                        fourthRoleExportRows.Add(exportRow);
+                        role3ExportRows.Add(exportRow);
                     }
                 }
             }
-            ExportStructure.Add(fourthRoleExportRows);
+            ExportStructure.Add(role3ExportRows);
             
             //Alle Gruppen ermitteln
             List<List<string>> groupExportRows = new List<List<string>>();
