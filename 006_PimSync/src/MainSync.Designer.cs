@@ -610,7 +610,7 @@ namespace PimSync
                     ConfigurationClass.WebweaverConfiguration.sessionId = (string)resultReaderObject.GetParameterValueFromHashTable("session_id");
                     
                     // Fall 1. HMAC Unstimmigkeit  / Erneute Authentifizierung 
-                    if (((object)resultReaderObject.GetParameterValueFromHashTable("result")).ToString() == "RETRY" || ((object)resultReaderObject.GetParameterValueFromHashTable("result")).ToString() == "RESUME")
+                    if (resultReaderObject.GetParameterValueFromHashTable("result").ToString() == "RETRY" || resultReaderObject.GetParameterValueFromHashTable("result").ToString() == "RESUME")
                     {
                         // Retries by calling itself with the same login. The rebuilt request reads
                         // the session id stored just above, so that assignment has to stay before
@@ -619,7 +619,7 @@ namespace PimSync
                     }
                     
                     // Fall 2. Paket ist inkorrekt im generellen Sinne
-                    if (((object)resultReaderObject.GetParameterValueFromHashTable("result")).ToString() == "ERROR" || ((object)resultReaderObject.GetParameterValueFromHashTable("result")).ToString() == "FATAL")
+                    if (resultReaderObject.GetParameterValueFromHashTable("result").ToString() == "ERROR" || resultReaderObject.GetParameterValueFromHashTable("result").ToString() == "FATAL")
                     {
                         // Shows the server's error text, then falls through to return false.
                         MessageBox.Show(WebweaverErrorMessages.GetErrorMessage((string)resultReaderObject.GetParameterValueFromHashTable("error")), WebweaverResources.GetString("Messenger.ConnectionFailure.Title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -677,7 +677,7 @@ namespace PimSync
                     ConfigurationClass.WebweaverConfiguration.sessionId = (string)resultReaderObject.GetParameterValueFromHashTable("session_id");
                     
                     // Fall 1. HMAC Unstimmigkeit  / Erneute Authentifizierung 
-                    if (((object)resultReaderObject.GetParameterValueFromHashTable("result")).ToString() == "RETRY" || ((object)resultReaderObject.GetParameterValueFromHashTable("result")).ToString() == "RESUME")
+                    if (resultReaderObject.GetParameterValueFromHashTable("result").ToString() == "RETRY" || resultReaderObject.GetParameterValueFromHashTable("result").ToString() == "RESUME")
                     {
                         // Same retry as for calendar entries. The repeated request picks up the
                         // session id stored just above.
@@ -685,7 +685,7 @@ namespace PimSync
                     }
                     
                     // Fall 2. Paket ist inkorrekt im generellen Sinne
-                    if (((object)resultReaderObject.GetParameterValueFromHashTable("result")).ToString() == "ERROR" || ((object)resultReaderObject.GetParameterValueFromHashTable("result")).ToString() == "FATAL")
+                    if (resultReaderObject.GetParameterValueFromHashTable("result").ToString() == "ERROR" || resultReaderObject.GetParameterValueFromHashTable("result").ToString() == "FATAL")
                     {
                         MessageBox.Show(WebweaverErrorMessages.GetErrorMessage((string)resultReaderObject.GetParameterValueFromHashTable("error")), WebweaverResources.GetString("Messenger.ConnectionFailure.Title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                     }
