@@ -163,7 +163,7 @@ namespace PimSync
 				// that is shown later below the list's own item area. The -80 offset is fixed, so
 				// the left edge depends on the column widths in use.
 				this.Parent.Controls.Add(SyncModeComboBox);
-				SyncModeComboBox.Location = new Point(this.Left + col0 - 80, this.Top + (int)singleItem.Bounds.Y);
+				SyncModeComboBox.Location = new Point(this.Left + col0 - 80, this.Top + singleItem.Bounds.Y);
 				SyncModeComboBox.Show();
 				SyncModeComboBox.BringToFront();
 				// With DropDownList, setting Text selects a matching item only if one exists, and
