@@ -33,7 +33,7 @@ namespace PimSync
 			this.FullRowSelect = true;
 			this.View = View.Details;
 			this.MouseDown +=new MouseEventHandler(SMKMouseDown);
-			this.Click +=new EventHandler(SMKDoubleCMainListViewck);
+			this.Click +=new EventHandler(SMKClick);
 			Application.DoEvents();
 		}
 		
@@ -121,7 +121,7 @@ namespace PimSync
 		/// Runs on Click, after SMKMouseDown has stored the item and the X position, so it depends
 		/// on MouseDown firing first.
 		/// </summary>
-		void SMKDoubleCMainListViewck(object sender, EventArgs e)
+		void SMKClick(object sender, EventArgs e)
 		{
 			int x0 = X;
 			int col0 = 0;
@@ -153,10 +153,10 @@ namespace PimSync
 			{
 				return;
 			}
-			string strh = Columns[subItemSelected].Text;
+			string columnHeaderText = Columns[subItemSelected].Text;
 			// Columns are compared by header text, so another column with the same header as
 			// column 2 also opens the editor.
-			if(strh == Columns[2].Text)
+			if(columnHeaderText == Columns[2].Text)
 			{
 				SyncModeComboBox.Size = new Size(this.Columns[2].Width, SyncModeComboBox.Height);
 				// The editor lies on the list's parent over the cell: Mono draws a child of the list
