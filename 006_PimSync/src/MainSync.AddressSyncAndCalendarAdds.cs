@@ -117,7 +117,7 @@ namespace PimSync
 									if ( addressEntriesHashtable.Count > 0 && outlookContactsHashtable.Count > 0 )
 									{
 										// we do not have a database so let the DatabaseGenerator create one
-										SingleDatabaseGenerator dbGenerator = new SingleDatabaseGenerator ( syncObject,pimType,0 );
+										SingleDatabaseGenerator dbGenerator = new SingleDatabaseGenerator ( syncObject,pimType,(int)SyncObjectType.AddressEntry );
 										// The user may decline the generator; the sync still
 										// continues, and unpaired entries are then handled by
 										// CheckSyncMode as new on either side.
@@ -143,7 +143,7 @@ namespace PimSync
 									if ( dbEntries.Count == 0 && addressEntriesHashtable.Count > 0 && outlookContactsHashtable.Count > 0 )
 									{
 										// we do not have a database so let the DatabaseGenerator create one
-										SingleDatabaseGenerator dbGenerator = new SingleDatabaseGenerator ( syncObject ,pimType ,0 );
+										SingleDatabaseGenerator dbGenerator = new SingleDatabaseGenerator ( syncObject ,pimType ,(int)SyncObjectType.AddressEntry );
 										if ( dbGenerator.ShowDialog ( ) == DialogResult.OK )
 										{
 											DatabaseGenerator dbg = new DatabaseGenerator ( );
@@ -162,7 +162,7 @@ namespace PimSync
 								if ( addressEntriesHashtable.Count > 0 && outlookContactsHashtable.Count > 0 )
 								{
 									// we do not have a database so let the DatabaseGenerator create one
-									SingleDatabaseGenerator dbGenerator = new SingleDatabaseGenerator ( syncObject,pimType,0 );
+									SingleDatabaseGenerator dbGenerator = new SingleDatabaseGenerator ( syncObject,pimType,(int)SyncObjectType.AddressEntry );
 									if ( dbGenerator.ShowDialog ( ) == DialogResult.OK )
 									{
 										DatabaseGenerator dbg = new DatabaseGenerator ( );

@@ -181,7 +181,7 @@ namespace PimSync
                                     if((calendarEntriesHashtable.Count > 0) && (itemsFromPimHashtable.Count > 0))
                                     {
                                         // In der Datenbank sind keine Einträge vorhanden, daher Datenbank generieren
-                                        SingleDatabaseGenerator singleDatabaseGenerator = new SingleDatabaseGenerator(syncObject, pimName, 1);
+                                        SingleDatabaseGenerator singleDatabaseGenerator = new SingleDatabaseGenerator(syncObject, pimName, (int)SyncObjectType.CalendarEntry);
                                         // Generation happens only when the user confirms the
                                         // dialog. Any other result goes straight on to the
                                         // comparison without a store.
@@ -213,7 +213,7 @@ namespace PimSync
                                         // In der Datenbank sind keine Einträge vorhanden, daher Datenbank generieren
                                         if ((calendarEntriesHashtable.Count > 0) && (itemsFromPimHashtable.Count > 0))
                                         {
-                                            SingleDatabaseGenerator singleDatabaseGenerator = new SingleDatabaseGenerator(syncObject, pimName, 1);
+                                            SingleDatabaseGenerator singleDatabaseGenerator = new SingleDatabaseGenerator(syncObject, pimName, (int)SyncObjectType.CalendarEntry);
                                             if (singleDatabaseGenerator.ShowDialog() == DialogResult.OK)
                                             {
                                                 DatabaseGenerator databaseGenerator = new DatabaseGenerator();
@@ -235,7 +235,7 @@ namespace PimSync
                                 if ((calendarEntriesHashtable.Count > 0) && (itemsFromPimHashtable.Count > 0))
                                 {
                                     // In der Datenbank sind keine Einträge vorhanden, daher Datenbank generieren
-                                    SingleDatabaseGenerator singleDatabaseGenerator = new SingleDatabaseGenerator(syncObject, pimName, 1);
+                                    SingleDatabaseGenerator singleDatabaseGenerator = new SingleDatabaseGenerator(syncObject, pimName, (int)SyncObjectType.CalendarEntry);
                                     if (singleDatabaseGenerator.ShowDialog() == DialogResult.OK)
                                     {
                                         DatabaseGenerator databaseGenerator = new DatabaseGenerator();

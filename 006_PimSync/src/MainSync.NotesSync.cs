@@ -394,7 +394,7 @@ namespace PimSync
                                     if(notesEntriesHashtable.Count > 	0 &&
                                         outlookEntries.Count > 0)
                                     {
-                                        SingleDatabaseGenerator generateDatabaseForm = new SingleDatabaseGenerator(currentSelectedSyncItem, ziel, 2);
+                                        SingleDatabaseGenerator generateDatabaseForm = new SingleDatabaseGenerator(currentSelectedSyncItem, ziel, (int)SyncObjectType.NotesEntry);
                                         if (generateDatabaseForm.ShowDialog() == DialogResult.OK)
                                         {
                                             DatabaseGenerator generateDatabase = new DatabaseGenerator();
@@ -422,7 +422,7 @@ namespace PimSync
                                         outlookEntries.Count > 0)
 
                                     {
-                                        SingleDatabaseGenerator generateDatabaseForm = new SingleDatabaseGenerator(currentSelectedSyncItem, ziel, 2);
+                                        SingleDatabaseGenerator generateDatabaseForm = new SingleDatabaseGenerator(currentSelectedSyncItem, ziel, (int)SyncObjectType.NotesEntry);
                                         
                                         if (generateDatabaseForm.ShowDialog() == DialogResult.OK)
                                         {
@@ -448,7 +448,7 @@ namespace PimSync
 
                                 {
                                     
-                                    SingleDatabaseGenerator generateDatabaseForm = new SingleDatabaseGenerator(currentSelectedSyncItem, ziel, 2);
+                                    SingleDatabaseGenerator generateDatabaseForm = new SingleDatabaseGenerator(currentSelectedSyncItem, ziel, (int)SyncObjectType.NotesEntry);
                                     
                                     if (generateDatabaseForm.ShowDialog() == DialogResult.OK)
                                     {
