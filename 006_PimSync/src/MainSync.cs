@@ -794,19 +794,19 @@ namespace PimSync
             return syncObjects.Count;
         }
 
-        private static bool DeleteOutlookNoteEntry(SingleSyncObject syncObject, Microsoft.Office.Interop.Outlook.MAPIFolder nolteFolder)
+        private static bool DeleteOutlookNoteEntry(SingleSyncObject syncObject, Microsoft.Office.Interop.Outlook.MAPIFolder noteFolder)
         {
             NoteEntry calendarEntry = (NoteEntry)syncObject.SyncObject;
 
-            for (int index = 1; index <= nolteFolder.Items.Count; index++)
+            for (int index = 1; index <= noteFolder.Items.Count; index++)
             {
-                Microsoft.Office.Interop.Outlook.NoteItem noteItem = (Microsoft.Office.Interop.Outlook.NoteItem)nolteFolder.Items[index];
+                Microsoft.Office.Interop.Outlook.NoteItem noteItem = (Microsoft.Office.Interop.Outlook.NoteItem)noteFolder.Items[index];
 
                 if (noteItem.EntryID == syncObject.PIMEntryId)
                 {
                     // As with appointments, the record is deleted only together with a matching
                     // Outlook note.
-                    nolteFolder.Items.Remove(index);
+                    noteFolder.Items.Remove(index);
                     XMLStore xmlStore = new XMLStore();
                     xmlStore.DeleteAllEntriesWithOutlookId(syncObject.PIMEntryId, syncObject.ServerLogin, ConfigurationClass.WebweaverConfiguration.username);
                     XMLStore.WriteDataBaseFile(true);
