@@ -1,4 +1,5 @@
-// Tests of the mends of issue 30 in the file storage module (003), run as the existing FilestorageTests run.
+// Tests of the own temp folder setting and of the notification dialogs in the file storage module (003),
+// run as the existing FilestorageTests run.
 using System.IO;
 using System.Reflection;
 using System.Windows.Forms;

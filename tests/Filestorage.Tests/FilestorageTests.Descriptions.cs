@@ -1,4 +1,5 @@
-// Tests of mended faults of the file storage module (003), run as the existing FilestorageTests run:
+// Tests of file descriptions in the file storage module (003): saved back, shown from the search,
+// entered on several lines; run as the existing FilestorageTests run:
 // the plugin started as the host starts it, against the stand-in server.
 using System;
 using System.Linq;
