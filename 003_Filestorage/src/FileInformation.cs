@@ -27,7 +27,7 @@ namespace Filestorage
 			this.currentFileId = fileId;
 			// The caller must have selected a row in the file list first. With no selection,
 			// SelectedItems[0] throws.
-			currentFileItem = ((ListView)PluginClass.GetFileStorageForm().GetFileListView()).SelectedItems[0];
+			currentFileItem = PluginClass.GetFileStorageForm().GetFileListView().SelectedItems[0];
 
             // Captions are reloaded from resources on every call because the steps below append ":
             // value" to them. Without the reset, a second call would stack the suffixes.

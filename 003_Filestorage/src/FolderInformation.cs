@@ -499,7 +499,7 @@ namespace Filestorage
 			bool isChanged = FolderEntry.ChangeFolderDescription(Plugin.PluginClass.GetFileStorageForm().SelectedRootFolderLogin, currentFolderId, folderDescription);
 			// The tree tooltip is updated only when the change succeeded.
 			if (isChanged) {
-				((TreeNode)Plugin.PluginClass.GetFileStorageForm().GetFolderTreeViewSelectedNode()).ToolTipText = folderDescription;
+				Plugin.PluginClass.GetFileStorageForm().GetFolderTreeViewSelectedNode().ToolTipText = folderDescription;
 			}
 							
 			foreach (FolderEntry folderEntry in WebweaverFileInformation.AllFolderEntries.Values) {

@@ -715,7 +715,7 @@ namespace Plugin
             		  
             		for (int i = 0; i< MainForm.SynchronizeFileList.Count; i++ )
             		{
-            			SynchronizeFileEntry newSyncFile = (SynchronizeFileEntry)MainForm.SynchronizeFileList[i];
+            			SynchronizeFileEntry newSyncFile = MainForm.SynchronizeFileList[i];
             			
 						xmlStream.WriteStartElement("SyncFile");
 			
