@@ -279,7 +279,7 @@ namespace Panel
             // a message, and the match needs both Id and Login.
             for (int i = 0; i <= Plugin.PluginClass.PanelForm.FileInformation.allFiles.Count - 1; i++)
             {
-                FileEntry File = (FileEntry)Plugin.PluginClass.PanelForm.FileInformation.allFiles[i];
+                FileEntry File = Plugin.PluginClass.PanelForm.FileInformation.allFiles[i];
                 string FileName = File.FileName;
                 if (File.Id.Equals(FileId) && File.Login.Equals(Login) && File.FileSize > Plugin.PluginClass.MaxFileSize)
                 {
@@ -445,7 +445,7 @@ namespace Panel
                 PluginClass.PanelForm.MainStatusStripRefresh();
                 for (int i = 0; i <= Plugin.PluginClass.PanelForm.FileInformation.allFiles.Count - 1; i++)
                 {
-                    FileEntry File = (FileEntry)Plugin.PluginClass.PanelForm.FileInformation.allFiles[i];
+                    FileEntry File = Plugin.PluginClass.PanelForm.FileInformation.allFiles[i];
                     string FileName = File.FileName;
                     if (File.Id.Equals(FileId) && File.Login.Equals(Login) && File.FileSize > PluginClass.MaxSizeForSinglePartDownload)
                     {
@@ -884,7 +884,7 @@ namespace Panel
                     // the method returns null even though the upload succeeded.
                     for (int j = 0; j <= PluginClass.PanelForm.FileInformation.quotaList.Count - 1; j++)
                     {
-                        QuotaEntry TestQuota = (QuotaEntry)PluginClass.PanelForm.FileInformation.quotaList[j];
+                        QuotaEntry TestQuota = PluginClass.PanelForm.FileInformation.quotaList[j];
                         if (TestQuota.Login.Equals(Login))
                         {
                             TestQuota = QuotaEntry.GetActualQuotas("external", Login);
@@ -974,7 +974,7 @@ namespace Panel
             ArrayList NotOverwriteFileIdArrayList = new ArrayList();
             for (int i = 0; i <= Plugin.PluginClass.PanelForm.FileInformation.allFiles.Count - 1; i++)
             {
-                FileEntry File = (FileEntry)Plugin.PluginClass.PanelForm.FileInformation.allFiles[i];
+                FileEntry File = Plugin.PluginClass.PanelForm.FileInformation.allFiles[i];
             }
             for (int i = 0; i <= FileIdList.Count- 1; i++)
             {
@@ -994,7 +994,7 @@ namespace Panel
                     {
                         for (int j = 0; j <= Plugin.PluginClass.PanelForm.FileInformation.allFiles.Count - 1; j++)
                         {
-                            FileEntry File = (FileEntry)Plugin.PluginClass.PanelForm.FileInformation.allFiles[j];
+                            FileEntry File = Plugin.PluginClass.PanelForm.FileInformation.allFiles[j];
                             // An existing file the user agreed to overwrite is dropped without a
                             // message when it is over the limit. Only new files report the limit.
                             if (File.Id.Equals(FileIdList[i].ToString()) && File.Login.Equals(Login) && File.FileSize > Plugin.PluginClass.MaxFileSize)
@@ -1012,7 +1012,7 @@ namespace Panel
                 {
                     for (int j = 0; j <= Plugin.PluginClass.PanelForm.FileInformation.allFiles.Count - 1; j++)
                     {
-                        FileEntry File = (FileEntry)Plugin.PluginClass.PanelForm.FileInformation.allFiles[j];
+                        FileEntry File = Plugin.PluginClass.PanelForm.FileInformation.allFiles[j];
                         if (File.Id.Equals(FileIdList[i].ToString()) && File.Login.Equals(Login) && File.FileSize > Plugin.PluginClass.MaxFileSize)
                         {
                             LimitExceeded = true;
@@ -1191,7 +1191,7 @@ namespace Panel
             HandleWebWeaverWebServiceResponseClass ResponseHandler = null;
             for (int i = 0; i <= PluginClass.PanelForm.FileInformation.allFiles.Count - 1; i++)
             {
-                FileEntry File = (FileEntry)Plugin.PluginClass.PanelForm.FileInformation.allFiles[i];
+                FileEntry File = Plugin.PluginClass.PanelForm.FileInformation.allFiles[i];
                 if (File.Id.Equals(FileIdArrayList[0].ToString()) && File.Login.Equals(Login))
                 {
                     if (File.Writeable.Equals(0))
@@ -1288,7 +1288,7 @@ namespace Panel
                         // occurs once.
                         for (int j = 0; j <= PluginClass.PanelForm.FileInformation.allFiles.Count - 1; j++)
                         {
-                            FileEntry File = (FileEntry)Plugin.PluginClass.PanelForm.FileInformation.allFiles[j];
+                            FileEntry File = Plugin.PluginClass.PanelForm.FileInformation.allFiles[j];
                             if (File.Id.Equals(FileIdArrayList[i].ToString()) && File.Login.Equals(Login))
                             {
                                 PluginClass.PanelForm.FileInformation.allFiles.Remove(File);
@@ -1300,7 +1300,7 @@ namespace Panel
                     }
                     for (int i = 0; i <= PluginClass.PanelForm.FileInformation.quotaList.Count - 1; i++)
                     {
-                        QuotaEntry TestQuota = (QuotaEntry)Plugin.PluginClass.PanelForm.FileInformation.quotaList[i];
+                        QuotaEntry TestQuota = Plugin.PluginClass.PanelForm.FileInformation.quotaList[i];
                         if (TestQuota.Login.Equals(Login))
                         {
                             PluginClass.PanelForm.FileInformation.quotaList.RemoveAt(i);
@@ -1337,7 +1337,7 @@ namespace Panel
                         {
                             for (int j = 0; j <= PluginClass.PanelForm.FileInformation.allFiles.Count - 1; j++)
                             {
-                                FileEntry File = (FileEntry)Plugin.PluginClass.PanelForm.FileInformation.allFiles[j];
+                                FileEntry File = Plugin.PluginClass.PanelForm.FileInformation.allFiles[j];
                                 if (File.Id.Equals(FileIdArrayList[i].ToString()) && File.Login.Equals(Login))
                                 {
                                     PluginClass.PanelForm.FileInformation.allFiles.Remove(File);
@@ -1438,7 +1438,7 @@ namespace Panel
 
                     for (int i = 0; i <= PluginClass.PanelForm.FileInformation.allFiles.Count - 1; i++)
                     {
-                        FileEntry TestFile = (FileEntry)Plugin.PluginClass.PanelForm.FileInformation.allFiles[i];
+                        FileEntry TestFile = Plugin.PluginClass.PanelForm.FileInformation.allFiles[i];
                         if (TestFile.Id.Equals(FileId) && TestFile.Login.Equals(Login))
                         {
                             PluginClass.PanelForm.FileInformation.allFiles.Remove(TestFile);
@@ -1517,7 +1517,7 @@ namespace Panel
             WebweaverResourcesClass myResources = new WebweaverResourcesClass(typeof(FileEntry));
             for (int i = 0; i <= PluginClass.PanelForm.FileInformation.allFiles.Count - 1; i++)
             {
-                FileEntry File = (FileEntry)Plugin.PluginClass.PanelForm.FileInformation.allFiles[i];
+                FileEntry File = Plugin.PluginClass.PanelForm.FileInformation.allFiles[i];
                 if (File.Id.Equals(FileId) && File.Login.Equals(Login))
                 {
                 }
@@ -1574,7 +1574,7 @@ namespace Panel
 
                     for (int i = 0; i <= PluginClass.PanelForm.FileInformation.allFiles.Count - 1; i++)
                     {
-                        FileEntry TestFile = (FileEntry)Plugin.PluginClass.PanelForm.FileInformation.allFiles[i];
+                        FileEntry TestFile = Plugin.PluginClass.PanelForm.FileInformation.allFiles[i];
                         if (TestFile.Id.Equals(FileId) && TestFile.Login.Equals(Login))
                         {
                             PluginClass.PanelForm.FileInformation.allFiles.Remove(TestFile);
@@ -1650,7 +1650,7 @@ namespace Panel
             ArrayList NotOverwriteFileIdArrayList = new ArrayList();
             for (int i = 0; i <= PluginClass.PanelForm.FileInformation.allFiles.Count - 1; i++)
             {
-                FileEntry File = (FileEntry)Plugin.PluginClass.PanelForm.FileInformation.allFiles[i];
+                FileEntry File = Plugin.PluginClass.PanelForm.FileInformation.allFiles[i];
                 // The first id is looked up but its result is not used. The size limit is not
                 // checked here.
                 if (File.Id.Equals(FileIdList[0].ToString()) && File.Login.Equals(Login))
@@ -1769,7 +1769,7 @@ namespace Panel
             }
             for (int i = 0; i <= PluginClass.PanelForm.FileInformation.allFolders.Count - 1; i++)
             {
-                FolderEntry TestFolder = (FolderEntry)Plugin.PluginClass.PanelForm.FileInformation.allFolders[i];
+                FolderEntry TestFolder = Plugin.PluginClass.PanelForm.FileInformation.allFolders[i];
                 if (FolderId.Equals(TestFolder.Id) && Login.Equals(TestFolder.Login))
                 {
                     // A folder id with no match in AllFolders skips this check.
@@ -2003,7 +2003,7 @@ namespace Panel
                     PluginClass.PanelForm.Cursor = Cursors.Default;
                     for (int j = 0; j <= PluginClass.PanelForm.FileInformation.quotaList.Count - 1; j++)
                     {
-                        QuotaEntry TestQuota = (QuotaEntry)PluginClass.PanelForm.FileInformation.quotaList[j];
+                        QuotaEntry TestQuota = PluginClass.PanelForm.FileInformation.quotaList[j];
                         if (TestQuota.Login.Equals(Login))
                         {
                             TestQuota = QuotaEntry.GetActualQuotas("external", Login);
@@ -2489,7 +2489,7 @@ namespace Panel
             string FileName = "";
             for (int i = 0; i <= PluginClass.PanelForm.FileInformation.allFiles.Count - 1; i++)
             {
-                FileEntry CurrentFile = (FileEntry)Plugin.PluginClass.PanelForm.FileInformation.allFiles[i];
+                FileEntry CurrentFile = Plugin.PluginClass.PanelForm.FileInformation.allFiles[i];
                 if (FileId.Equals(CurrentFile.Id) && CurrentFile.Login.Equals(CurrentLogin))
                 {
                     FileName = CurrentFile.FileName;
@@ -2543,7 +2543,7 @@ namespace Panel
             ArrayList NotOverwriteFileIdArrayList = new ArrayList();
             for (int i = 0; i <= PluginClass.PanelForm.FileInformation.allFiles.Count - 1; i++)
             {
-                FileEntry File = (FileEntry)Plugin.PluginClass.PanelForm.FileInformation.allFiles[i];
+                FileEntry File = Plugin.PluginClass.PanelForm.FileInformation.allFiles[i];
             }
 
             long PartSize = PriveTix.MainFileEntry.upAndDownloadPartSize;
@@ -2647,7 +2647,7 @@ namespace Panel
 
                     for (int i = 0; i <= PluginClass.PanelForm.FileInformation.allFiles.Count - 1; i++)
                     {
-                        FileEntry TestFile = (FileEntry)Plugin.PluginClass.PanelForm.FileInformation.allFiles[i];
+                        FileEntry TestFile = Plugin.PluginClass.PanelForm.FileInformation.allFiles[i];
                         if (TestFile.Id.Equals(FileId) && TestFile.Login.Equals(CurrentLogin))
                         {
                             PluginClass.PanelForm.FileInformation.allFiles.Remove(TestFile);
@@ -2795,7 +2795,7 @@ namespace Panel
 
                     for (int i = 0; i <= PluginClass.PanelForm.FileInformation.allFiles.Count - 1; i++)
                     {
-                        FileEntry TestFile = (FileEntry)Plugin.PluginClass.PanelForm.FileInformation.allFiles[i];
+                        FileEntry TestFile = Plugin.PluginClass.PanelForm.FileInformation.allFiles[i];
                         if (TestFile.Id.Equals(FileId) && TestFile.Login.Equals(CurrentLogin))
                         {
                             PluginClass.PanelForm.FileInformation.allFiles.Remove(TestFile);
@@ -2817,7 +2817,7 @@ namespace Panel
                     // back-to-back duplicates of the same login can remain.
                     for (int i = 0; i <= File.DownloadNotificationsList.Count-1; i++)
                     {
-                        NotificationUser deleteUsersNotification = (NotificationUser)File.DownloadNotificationsList[i];
+                        NotificationUser deleteUsersNotification = File.DownloadNotificationsList[i];
                         if (deleteUsersNotification.Login.Equals(DeleteNotificationLogin))
                         {
                             File.DownloadNotificationsList.Remove(deleteUsersNotification);
@@ -2943,7 +2943,7 @@ namespace Panel
 
                     for (int i = 0; i <= PluginClass.PanelForm.FileInformation.allFiles.Count - 1; i++)
                     {
-                        FileEntry TestFile = (FileEntry)Plugin.PluginClass.PanelForm.FileInformation.allFiles[i];
+                        FileEntry TestFile = Plugin.PluginClass.PanelForm.FileInformation.allFiles[i];
                         if (TestFile.Id.Equals(FileId) && TestFile.Login.Equals(CurrentLogin))
                         {
                             PluginClass.PanelForm.FileInformation.allFiles.Remove(TestFile);
@@ -3134,7 +3134,7 @@ namespace Panel
 
                                 for (int j = 0; j <= PluginClass.PanelForm.FileInformation.allFiles.Count - 1; j++)
                                 {
-                                    FileEntry TestFile = (FileEntry)Plugin.PluginClass.PanelForm.FileInformation.allFiles[j];
+                                    FileEntry TestFile = Plugin.PluginClass.PanelForm.FileInformation.allFiles[j];
                                     if (TestFile.Id.Equals((string)FileIdList[CurrentFileNumber]) && TestFile.Login.Equals(CurrentLogin))
                                     {
                                         file = TestFile;
@@ -3690,7 +3690,7 @@ namespace Panel
 
                     for (int j = 0; j <= PluginClass.PanelForm.FileInformation.quotaList.Count - 1; j++)
                     {
-                        QuotaEntry TestQuota = (QuotaEntry)PluginClass.PanelForm.FileInformation.quotaList[j];
+                        QuotaEntry TestQuota = PluginClass.PanelForm.FileInformation.quotaList[j];
                         if (TestQuota.Login.Equals(Login))
                         {
                             TestQuota = QuotaEntry.GetActualQuotas("external", Login);

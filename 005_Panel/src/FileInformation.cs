@@ -54,7 +54,7 @@ namespace Panel
 		public void SetForm(string fileId)
 		{
 			this.currentFileId = fileId;
-			this.currentFileItem = ((ListView)Plugin.PluginClass.PanelForm.GetFileListView()).SelectedItems[0];
+			this.currentFileItem = Plugin.PluginClass.PanelForm.GetFileListView().SelectedItems[0];
 			this.FileNameLabel.Text = WebweaverResources.GetString("Filestorage.FileInformationForm.FileNameLabel.Text");
 			this.FileSizeLabel.Text = WebweaverResources.GetString("Filestorage.FileInformationForm.FileSizeLabel.Text");
 			this.FileTypeLabel.Text = WebweaverResources.GetString("Filestorage.FileInformationForm.FileTypeLabel.Text");
@@ -73,7 +73,7 @@ namespace Panel
 			this.Text = WebweaverResources.GetString("Filestorage.FileInformationFormTitle.Text");
 			for (int i = 0; i < Plugin.PluginClass.PanelForm.FileInformation.allFiles.Count; i++)
 			{
-				FileEntry currentEntry = (FileEntry)Plugin.PluginClass.PanelForm.FileInformation.allFiles[i];
+				FileEntry currentEntry = Plugin.PluginClass.PanelForm.FileInformation.allFiles[i];
 				// Both Id and Login must match, because the same Id can appear under more than one
 				// login.
 				if (currentEntry.Id == fileId && currentEntry.Login == Plugin.PluginClass.PanelForm.SelectedFolderLogin)
@@ -347,7 +347,7 @@ namespace Panel
 			Plugin.PluginClass.GetPanelForm().ShowFiles(Plugin.PluginClass.PanelForm.IdOfCurrentShowedFolder);
 			for (int i = 0; i < Plugin.PluginClass.PanelForm.FileInformation.allFiles.Count; i++)
 			{
-				FileEntry currentEntry = (FileEntry)Plugin.PluginClass.PanelForm.FileInformation.allFiles[i];
+				FileEntry currentEntry = Plugin.PluginClass.PanelForm.FileInformation.allFiles[i];
 				if (currentEntry.Id == this.currentFileId && currentEntry.Login == Plugin.PluginClass.PanelForm.SelectedFolderLogin)
 				{
 					this.ChagendUserLabel.Text = WebweaverResources.GetString("Filestorage.FileInformationForm.ChangedUserLabel.Text") + ": " + currentEntry.ModifiedUser.Name;

@@ -70,7 +70,7 @@ namespace Panel
 			
 			for (int i = 0; i <= Plugin.PluginClass.PanelForm.FileInformation.quotaList.Count - 1; i++)
 			{
-				QuotaEntry QuotaEntryVariable = (QuotaEntry) Plugin.PluginClass.PanelForm.FileInformation.quotaList[i];
+				QuotaEntry QuotaEntryVariable = Plugin.PluginClass.PanelForm.FileInformation.quotaList[i];
 				if (QuotaEntryVariable.Login.Equals(Login))
 				{
 					if ((QuotaEntryVariable.UsedQuota + 4096) > QuotaEntryVariable.MaxQuota)
@@ -194,7 +194,7 @@ namespace Panel
 					Plugin.PluginClass.PanelForm.FileInformation.InsertIntoFileStructure(FolderEntryVariable, Login);
 					for (int i = 0; i <= Plugin.PluginClass.PanelForm.FileInformation.quotaList.Count - 1; i++)
 					{
-						QuotaEntry QuotaEntryVariable = (QuotaEntry) Plugin.PluginClass.PanelForm.FileInformation.quotaList[i];
+						QuotaEntry QuotaEntryVariable = Plugin.PluginClass.PanelForm.FileInformation.quotaList[i];
 						if (QuotaEntryVariable.Login.Equals(Login))
 						{
 							QuotaEntryVariable = QuotaEntry.GetActualQuotas("external", Login);
@@ -273,7 +273,7 @@ namespace Panel
 			
 			for (int i = 0; i <= Plugin.PluginClass.PanelForm.FileInformation.allFolders.Count - 1; i++)
 			{
-				Panel.FolderEntry FolderEntryVariable = (FolderEntry) Plugin.PluginClass.PanelForm.FileInformation.allFolders[i];
+				Panel.FolderEntry FolderEntryVariable = Plugin.PluginClass.PanelForm.FileInformation.allFolders[i];
 				if (FolderEntryVariable.Id.Equals(FolderId) && FolderEntryVariable.Login.Equals(Login) && !FolderEntryVariable.Writeable)
 				{
 					//folder is not writeable
@@ -378,7 +378,7 @@ namespace Panel
 					Webweaver.MainForm.WebweaverConfiguration.SessionId = session_id;
 					for (int i = 0; i <= Plugin.PluginClass.PanelForm.FileInformation.allFolders.Count - 1; i++)
 					{
-						Panel.FolderEntry FolderEntryVariable = (FolderEntry) Plugin.PluginClass.PanelForm.FileInformation.allFolders[i];
+						Panel.FolderEntry FolderEntryVariable = Plugin.PluginClass.PanelForm.FileInformation.allFolders[i];
 						if (FolderEntryVariable.Id.Equals(FolderId))
 						{
 							Plugin.PluginClass.PanelForm.FileInformation.allFolders.Remove(FolderEntryVariable);
@@ -388,7 +388,7 @@ namespace Panel
 					//Update Quotas
 					for (int i = 0; i <= Plugin.PluginClass.PanelForm.FileInformation.quotaList.Count - 1; i++)
 					{
-						QuotaEntry QuotaEntryVariable = (QuotaEntry) Plugin.PluginClass.PanelForm.FileInformation.quotaList[i];
+						QuotaEntry QuotaEntryVariable = Plugin.PluginClass.PanelForm.FileInformation.quotaList[i];
 						if (QuotaEntryVariable.Login.Equals(Login))
 						{
 							Plugin.PluginClass.PanelForm.FileInformation.quotaList.RemoveAt(i);
@@ -526,7 +526,7 @@ namespace Panel
                     FolderEntry TempFolderEntryVariable = null;
 					for (int i = 0; i <= Plugin.PluginClass.PanelForm.FileInformation.allFolders.Count - 1; i++)
 					{
-						Panel.FolderEntry FolderEntryVariable = (FolderEntry) Plugin.PluginClass.PanelForm.FileInformation.allFolders[i];
+						Panel.FolderEntry FolderEntryVariable = Plugin.PluginClass.PanelForm.FileInformation.allFolders[i];
 						if (FolderEntryVariable.Id.Equals(FolderId) && FolderEntryVariable.Login.Equals(Login))
 						{
 							Plugin.PluginClass.PanelForm.FileInformation.allFolders.Remove(FolderEntryVariable);
@@ -684,7 +684,7 @@ namespace Panel
 					string OldId = "";
 					for (int i = 0; i <= Plugin.PluginClass.PanelForm.FileInformation.allFolders.Count - 1; i++)
 					{
-						Panel.FolderEntry FolderEntryVariable = (FolderEntry) Plugin.PluginClass.PanelForm.FileInformation.allFolders[i];
+						Panel.FolderEntry FolderEntryVariable = Plugin.PluginClass.PanelForm.FileInformation.allFolders[i];
 						if (FolderEntryVariable.Id.Equals(FolderId) && FolderEntryVariable.Login.Equals(Login))
 						{
 							Plugin.PluginClass.PanelForm.FileInformation.allFolders.Remove(FolderEntryVariable);
@@ -706,7 +706,7 @@ namespace Panel
 					
 					for (int i = 0; i <= Plugin.PluginClass.PanelForm.FileInformation.allFolders.Count - 1; i++)
 					{
-						Panel.FolderEntry FolderEntryVariable = (FolderEntry) Plugin.PluginClass.PanelForm.FileInformation.allFolders[i];
+						Panel.FolderEntry FolderEntryVariable = Plugin.PluginClass.PanelForm.FileInformation.allFolders[i];
 						if (! FolderEntryVariable.Id.Contains(OldId) || ! FolderEntryVariable.Login.Equals(Login))
 						{
 							GoodFolderList.Add(FolderEntryVariable);
@@ -728,7 +728,7 @@ namespace Panel
 					System.Collections.ArrayList ItemList2Change = new ArrayList();
 					for (int i = 0; i <= Plugin.PluginClass.PanelForm.FileInformation.allFiles.Count - 1; i++)
 					{
-						Panel.FileEntry FileEntryVariable = (FileEntry) Plugin.PluginClass.PanelForm.FileInformation.allFiles[i];
+						Panel.FileEntry FileEntryVariable = Plugin.PluginClass.PanelForm.FileInformation.allFiles[i];
 						if (! FileEntryVariable.Id.Contains(OldId) || ! FileEntryVariable.Login.Equals(Login))
 						{
 							ItemList.Add(FileEntryVariable);
@@ -820,7 +820,7 @@ namespace Panel
 				//Add all folders
 				for (int i = 0; i <= FolderElements.FolderEntries.Count - 1; i++)
 				{
-					FolderData SingleFolder = (FolderData) FolderElements.FolderEntries[i];
+					FolderData SingleFolder = FolderElements.FolderEntries[i];
 					FolderIdList.Add(SingleFolder.FolderInformation.Id);
 					FolderList.Add(SingleFolder.FolderInformation);
 				}
@@ -839,7 +839,7 @@ namespace Panel
 							FolderPath = FolderEntryVariable.FolderName;
 						}
 					}
-					string CurrentPath = LocalPath + System.IO.Path.DirectorySeparatorChar + (string) FolderPath;
+					string CurrentPath = LocalPath + System.IO.Path.DirectorySeparatorChar + FolderPath;
 					System.IO.Directory.CreateDirectory(CurrentPath);
 					//Call It self
 					DownloadFolder(Login, FolderIdList[i].ToString(), CurrentPath, CopySubFolders);
@@ -848,7 +848,7 @@ namespace Panel
 			//Get all the files
 			for (int i = 0; i <= FolderElements.FileEntries.Count - 1; i++)
 			{
-				Panel.FileEntry SingleFile = (FileEntry) FolderElements.FileEntries[i];
+				Panel.FileEntry SingleFile = FolderElements.FileEntries[i];
 				FileIdList.Add(SingleFile.Id);
 			}
 			
@@ -879,7 +879,7 @@ namespace Panel
 			{
 				for (int j = 0; j <= Plugin.PluginClass.PanelForm.FileInformation.allFolders.Count - 1; j++)
 				{
-					Panel.FolderEntry FolderEntryVariable = (FolderEntry) Plugin.PluginClass.PanelForm.FileInformation.allFolders[j];
+					Panel.FolderEntry FolderEntryVariable = Plugin.PluginClass.PanelForm.FileInformation.allFolders[j];
 					if (FolderEntryVariable.Id.Equals(FolderIdList[i].ToString()) && FolderEntryVariable.Login.Equals(Login))
 					{
 						DoubleCheckedItems.Add(FolderEntryVariable);
@@ -956,7 +956,7 @@ namespace Panel
 				string CurrentFileName = "";
 				for (int j = 0; j <= Plugin.PluginClass.PanelForm.FileInformation.allFiles.Count - 1; j++)
 				{
-					Panel.FileEntry FileEntryVariable = (FileEntry) Plugin.PluginClass.PanelForm.FileInformation.allFiles[j];
+					Panel.FileEntry FileEntryVariable = Plugin.PluginClass.PanelForm.FileInformation.allFiles[j];
 					if (FileEntryVariable.Id.Equals(FileIdList[i].ToString()))
 					{
 						CurrentFileName = FileEntryVariable.FileName;
@@ -979,7 +979,7 @@ namespace Panel
 						string CurrentFileName2 = "";
 						for (int k = 0; k <= Plugin.PluginClass.PanelForm.FileInformation.allFiles.Count - 1; k++)
 						{
-							Panel.FileEntry FileEntryVariable = (FileEntry) Plugin.PluginClass.PanelForm.FileInformation.allFiles[k];
+							Panel.FileEntry FileEntryVariable = Plugin.PluginClass.PanelForm.FileInformation.allFiles[k];
 							if (FileEntryVariable.Id.Equals(FileIdList[j].ToString()))
 							{
 								CurrentFileName2 = FileEntryVariable.FileName;
@@ -1083,7 +1083,7 @@ namespace Panel
 				//User is allowed to create new folders only in personal folder and public area
 				for (int i = 0; i <= Plugin.PluginClass.PanelForm.FileInformation.allFolders.Count - 1; i++)
 				{
-					Panel.FolderEntry FolderEntryVariable = (FolderEntry) Plugin.PluginClass.PanelForm.FileInformation.allFolders[i];
+					Panel.FolderEntry FolderEntryVariable = Plugin.PluginClass.PanelForm.FileInformation.allFolders[i];
 					if (FolderEntryVariable.Id.Equals(FolderId) && FolderEntryVariable.Login.Equals(Login))
 					{
 						if (! FolderEntryVariable.CreationUser.Login.Equals(Webweaver.MainForm.WebweaverConfiguration.Username))
@@ -1104,7 +1104,7 @@ namespace Panel
 			List<string> TempFileList = new List<string>();
 			for (int j = 0; j <= SingleFolder.FileEntries.Count - 1; j++)
 			{
-				Panel.FileEntry SingleFile = (FileEntry) SingleFolder.FileEntries[j];
+				Panel.FileEntry SingleFile = SingleFolder.FileEntries[j];
 				TempFileList.Add(SingleFile.Id);
 			}
 			
@@ -1113,7 +1113,7 @@ namespace Panel
 			
 			for (int j = 0; j <= SingleFolder.FolderEntries.Count - 1; j++)
 			{
-				FolderData SingleSubFolder = (FolderData) SingleFolder.FolderEntries[j];
+				FolderData SingleSubFolder = SingleFolder.FolderEntries[j];
 				
 				//Check if client has write permission in the folder that shall be deleted
 				if (Role.Equals("client_write"))
@@ -1155,7 +1155,7 @@ namespace Panel
 				//User is allowed to create new folders only in personal folder and public area
 				for (int i = 0; i <= Plugin.PluginClass.PanelForm.FileInformation.allFiles.Count - 1; i++)
 				{
-					Panel.FileEntry FileEntryVariable = (FileEntry) Plugin.PluginClass.PanelForm.FileInformation.allFiles[i];
+					Panel.FileEntry FileEntryVariable = Plugin.PluginClass.PanelForm.FileInformation.allFiles[i];
 					if (TempFileList.Contains(FileEntryVariable.Id) && FileEntryVariable.Login.Equals(Login))
 					{
 						if (! FileEntryVariable.CreationUser.Login.Equals(Webweaver.MainForm.WebweaverConfiguration.Username))
@@ -1171,7 +1171,7 @@ namespace Panel
 			
 			for (int j = 0; j <= SingleFolder.FolderEntries.Count - 1; j++)
 			{
-				FolderData SingleSubFolder = (FolderData) SingleFolder.FolderEntries[j];
+				FolderData SingleSubFolder = SingleFolder.FolderEntries[j];
 				SuccessfullyDeleted = DeleteFolderAndSubfolders(Login, SingleSubFolder.FolderInformation.Id);
 			}
 			
@@ -1289,7 +1289,7 @@ namespace Panel
 					Panel.FolderEntry TempFolderEntryVariable = null;
 					for (int i = 0; i <= Plugin.PluginClass.PanelForm.FileInformation.allFolders.Count - 1; i++)
 					{
-						Panel.FolderEntry FolderEntryVariable = (FolderEntry) Plugin.PluginClass.PanelForm.FileInformation.allFolders[i];
+						Panel.FolderEntry FolderEntryVariable = Plugin.PluginClass.PanelForm.FileInformation.allFolders[i];
 						if (FolderEntryVariable.Id.Equals(FolderId) && FolderEntryVariable.Login.Equals(Login))
 						{
 							Plugin.PluginClass.PanelForm.FileInformation.allFolders.Remove(FolderEntryVariable);
@@ -1453,7 +1453,7 @@ namespace Panel
 					Panel.FolderEntry TempFolderEntryVariable = null;
 					for (int i = 0; i <= Plugin.PluginClass.PanelForm.FileInformation.allFolders.Count - 1; i++)
 					{
-						Panel.FolderEntry FolderEntryVariable = (FolderEntry) Plugin.PluginClass.PanelForm.FileInformation.allFolders[i];
+						Panel.FolderEntry FolderEntryVariable = Plugin.PluginClass.PanelForm.FileInformation.allFolders[i];
 						if (FolderEntryVariable.Id.Equals(FolderId) && FolderEntryVariable.Login.Equals(CurrentLogin))
 						{
 							Plugin.PluginClass.PanelForm.FileInformation.allFolders.Remove(FolderEntryVariable);
@@ -1620,7 +1620,7 @@ namespace Panel
 					Panel.FolderEntry TempFolderEntryVariable = null;
 					for (int i = 0; i <= Plugin.PluginClass.PanelForm.FileInformation.allFolders.Count - 1; i++)
 					{
-						Panel.FolderEntry FolderEntryVariable = (FolderEntry) Plugin.PluginClass.PanelForm.FileInformation.allFolders[i];
+						Panel.FolderEntry FolderEntryVariable = Plugin.PluginClass.PanelForm.FileInformation.allFolders[i];
 						if (FolderEntryVariable.Id.Equals(FolderId) && FolderEntryVariable.Login.Equals(CurrentLogin))
 						{
 							Plugin.PluginClass.PanelForm.FileInformation.allFolders.Remove(FolderEntryVariable);
@@ -1641,7 +1641,7 @@ namespace Panel
 					//Remove login from send list
 					for (int i = 0; i <= TempFolderEntryVariable.UploadNotificationsList.Count - 1; i++)
 					{
-						NotificationUser NotificationUserEntryVariable = (NotificationUser) TempFolderEntryVariable.UploadNotificationsList[i];
+						NotificationUser NotificationUserEntryVariable = TempFolderEntryVariable.UploadNotificationsList[i];
 						if (NotificationUserEntryVariable.Login.Equals(DeleteNotificationLogin))
 						{
 							TempFolderEntryVariable.UploadNotificationsList.Remove(NotificationUserEntryVariable);
@@ -1786,7 +1786,7 @@ namespace Panel
 					Panel.FolderEntry TempFolderEntryVariable = null;
 					for (int i = 0; i <= Plugin.PluginClass.PanelForm.FileInformation.allFolders.Count - 1; i++)
 					{
-						Panel.FolderEntry FolderEntryVariable = (FolderEntry) Plugin.PluginClass.PanelForm.FileInformation.allFolders[i];
+						Panel.FolderEntry FolderEntryVariable = Plugin.PluginClass.PanelForm.FileInformation.allFolders[i];
 						if (FolderEntryVariable.Id.Equals(FolderId) && FolderEntryVariable.Login.Equals(CurrentLogin))
 						{
 							Plugin.PluginClass.PanelForm.FileInformation.allFolders.Remove(FolderEntryVariable);
@@ -1984,7 +1984,7 @@ namespace Panel
 					//Update Quotas
 					for (int i = 0; i <= Plugin.PluginClass.PanelForm.FileInformation.quotaList.Count - 1; i++)
 					{
-						QuotaEntry QuotaEntryVariable = (QuotaEntry) Plugin.PluginClass.PanelForm.FileInformation.quotaList[i];
+						QuotaEntry QuotaEntryVariable = Plugin.PluginClass.PanelForm.FileInformation.quotaList[i];
 						if (QuotaEntryVariable.Login.Equals(Login))
 						{
 							QuotaEntryVariable = QuotaEntry.GetActualQuotas("external", Login);
@@ -2187,7 +2187,7 @@ namespace Panel
 								
 								for (int k = 0; k <= Plugin.PluginClass.PanelForm.FileInformation.allFolders.Count - 1; k++)
 								{
-									Panel.FolderEntry FolderEntryVariable = (FolderEntry) Plugin.PluginClass.PanelForm.FileInformation.allFolders[k];
+									Panel.FolderEntry FolderEntryVariable = Plugin.PluginClass.PanelForm.FileInformation.allFolders[k];
 									if (FolderEntryVariable.Id.Equals(FolderIdList[i].ToString()) && FolderEntryVariable.Login.Equals(CurrentLogin))
 									{
 										OldFolderEntryVariable = FolderEntryVariable;
@@ -2305,7 +2305,7 @@ namespace Panel
 			System.Collections.ArrayList CachedFileData = new ArrayList();
 			for (int i = 0; i <= SourceFolder.FileEntries.Count - 1; i++)
 			{
-				Panel.FileEntry SingleFile = (FileEntry) SourceFolder.FileEntries[i];
+				Panel.FileEntry SingleFile = SourceFolder.FileEntries[i];
 				CachedFileIds.Add(SingleFile.Id);
 				CachedFileDescriptions.Add(SingleFile.Description);
 				CachedFileData.Add(SingleFile.Data);
@@ -2376,7 +2376,7 @@ namespace Panel
 			//Update quota list
 			for (int i = 0; i <= Plugin.PluginClass.PanelForm.FileInformation.quotaList.Count - 1; i++)
 			{
-				QuotaEntry QuotaEntryVariable = (QuotaEntry) Plugin.PluginClass.PanelForm.FileInformation.quotaList[i];
+				QuotaEntry QuotaEntryVariable = Plugin.PluginClass.PanelForm.FileInformation.quotaList[i];
 				if (QuotaEntryVariable.Login.Equals(DestiantionLogin))
 				{
 					QuotaEntryVariable = QuotaEntry.GetActualQuotas("external", DestiantionLogin);
@@ -2395,7 +2395,7 @@ namespace Panel
 			
 			for (int i = 0; i <= SourceFolder.FolderEntries.Count - 1; i++)
 			{
-				FolderData SingleFolder = (FolderData) SourceFolder.FolderEntries[i];
+				FolderData SingleFolder = SourceFolder.FolderEntries[i];
 				if (CopyFolderDirectly(SingleFolder.FolderInformation.Id, SourceLogin, NewFolder.Id, DestiantionLogin).Equals(false))
 				{
 					Panel.FileEntry.DeleteSessionFiles(ExportedSessionIds);
@@ -2416,7 +2416,7 @@ namespace Panel
 			
 			for (int i = 0; i <= SingleFolder.FileEntries.Count - 1; i++)
 			{
-				Panel.FileEntry FileEntryVariable = (FileEntry) SingleFolder.FileEntries[i];
+				Panel.FileEntry FileEntryVariable = SingleFolder.FileEntries[i];
 				if (! FileEntryVariable.CreationUser.Login.Equals(Webweaver.MainForm.WebweaverConfiguration.Username))
 				{
 					return false;
@@ -2425,7 +2425,7 @@ namespace Panel
 			
 			for (int i = 0; i <= SingleFolder.FolderEntries.Count - 1; i++)
 			{
-				FolderData FolderEntryVariable = (FolderData) SingleFolder.FolderEntries[i];
+				FolderData FolderEntryVariable = SingleFolder.FolderEntries[i];
 				if (! FolderEntryVariable.FolderInformation.CreationUser.Login.Equals(Webweaver.MainForm.WebweaverConfiguration.Username))
 				{
 					return false;

@@ -88,7 +88,7 @@ namespace Panel
 
 			for(int i=0; i<=Plugin.PluginClass.PanelForm.FileInformation.allFolders.Count-1; i=i+1) {
 			
-				FolderEntry FolderEntry = (FolderEntry)Plugin.PluginClass.PanelForm.FileInformation.allFolders[i];
+				FolderEntry FolderEntry = Plugin.PluginClass.PanelForm.FileInformation.allFolders[i];
 
 				if(FolderEntry.Id.Equals(ActualFolderId) && FolderEntry.Login.Equals(ActualFolderLogin)) {
 
@@ -271,7 +271,7 @@ namespace Panel
 
 					for(int i=0; i<=Plugin.PluginClass.PanelForm.FileInformation.allFolders.Count-1; i=i+1) {
 					
-						FolderEntry FolderEntry = (FolderEntry)Plugin.PluginClass.PanelForm.FileInformation.allFolders[i];
+						FolderEntry FolderEntry = Plugin.PluginClass.PanelForm.FileInformation.allFolders[i];
 
 						if(FolderEntry.Id.Equals(CurrentFolderId) && FolderEntry.Login.Equals(Plugin.PluginClass.PanelForm.SelectedFolderLogin)) {
 
@@ -319,7 +319,7 @@ namespace Panel
 			if(ActualFolderNotificationForm.ChangesDone.Equals(true)) {
 				for(int i=0; i<=Plugin.PluginClass.PanelForm.FileInformation.allFolders.Count-1; i=i+1) {
 				
-					FolderEntry FolderEntry = (FolderEntry)Plugin.PluginClass.PanelForm.FileInformation.allFolders[i];
+					FolderEntry FolderEntry = Plugin.PluginClass.PanelForm.FileInformation.allFolders[i];
 
 					if(FolderEntry.Id.Equals(CurrentFolderId) && FolderEntry.Login.Equals(Plugin.PluginClass.PanelForm.SelectedFolderLogin)) {
 

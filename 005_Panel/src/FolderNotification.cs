@@ -39,13 +39,13 @@ namespace Panel
 			
 			for (int AllFoldersCounter = 0; AllFoldersCounter <= (PluginClass.PanelForm.FileInformation.allFolders.Count - 1); AllFoldersCounter++)
 			{
-				FolderEntry TempFolder = (FolderEntry) PluginClass.PanelForm.FileInformation.allFolders[AllFoldersCounter];
+				FolderEntry TempFolder = PluginClass.PanelForm.FileInformation.allFolders[AllFoldersCounter];
 				
 				if (TempFolder.Id.Equals(FolderId) && (TempFolder.Login.Equals(PluginClass.PanelForm.SelectedFolderLogin)))
 				{
 					for (int NotificationUserCounter = 0; NotificationUserCounter <= (TempFolder.UploadNotificationsList.Count - 1); NotificationUserCounter++)
 					{
-						NotificationUser TempUploadNotification = (NotificationUser) TempFolder.UploadNotificationsList[NotificationUserCounter];
+						NotificationUser TempUploadNotification = TempFolder.UploadNotificationsList[NotificationUserCounter];
 						NotifcationLoginsListBox.Items.Add(TempUploadNotification);
 					}
 					
@@ -88,12 +88,12 @@ namespace Panel
 					
 					for (int AllFoldersCounter = 0; AllFoldersCounter <= (PluginClass.PanelForm.FileInformation.allFolders.Count - 1); AllFoldersCounter++)
 					{
-						FolderEntry TempFolder = (FolderEntry) PluginClass.PanelForm.FileInformation.allFolders[AllFoldersCounter];
+						FolderEntry TempFolder = PluginClass.PanelForm.FileInformation.allFolders[AllFoldersCounter];
 						if (TempFolder.Id.Equals(FolderId) && (TempFolder.Login.Equals(PluginClass.PanelForm.SelectedFolderLogin)))
 						{
 							for (int NotificationUserCounter = 0; NotificationUserCounter <= (TempFolder.UploadNotificationsList.Count - 1); NotificationUserCounter++)
 							{
-								NotificationUser TempUploadNotification = (NotificationUser) TempFolder.UploadNotificationsList[NotificationUserCounter];
+								NotificationUser TempUploadNotification = TempFolder.UploadNotificationsList[NotificationUserCounter];
 								NotifcationLoginsListBox.Items.Add(TempUploadNotification);
 							}
 						}
@@ -121,12 +121,12 @@ namespace Panel
 					
 					for (int AllFoldersCounter = 0; AllFoldersCounter <= (PluginClass.PanelForm.FileInformation.allFolders.Count - 1); AllFoldersCounter++)
 					{
-						FolderEntry TempFolder = (FolderEntry) PluginClass.PanelForm.FileInformation.allFolders[AllFoldersCounter];
+						FolderEntry TempFolder = PluginClass.PanelForm.FileInformation.allFolders[AllFoldersCounter];
 						if (TempFolder.Id.Equals(FolderId) && (TempFolder.Login.Equals(PluginClass.PanelForm.SelectedFolderLogin)))
 						{
 							for (int NotificationUserCounter = 0; NotificationUserCounter <= (TempFolder.UploadNotificationsList.Count - 1); NotificationUserCounter++)
 							{
-								NotificationUser TempUploadNotification = (NotificationUser) TempFolder.UploadNotificationsList[NotificationUserCounter];
+								NotificationUser TempUploadNotification = TempFolder.UploadNotificationsList[NotificationUserCounter];
 								NotifcationLoginsListBox.Items.Add(TempUploadNotification);
 							}
 						}

@@ -484,7 +484,7 @@ namespace Plugin
                     // so it must be parsed with the same culture.
                     for (var i = 0; i < MainForm.SynchronizeFileList.Count; i++)
                     {
-                        var entry = (SynchronizeFileEntry) MainForm.SynchronizeFileList[i];
+                        var entry = MainForm.SynchronizeFileList[i];
                         syncWriter.WriteStartElement("SyncFile");
                         syncWriter.WriteStartElement("LocalPath");
                         syncWriter.WriteString(entry.LocalFilePath);
@@ -517,19 +517,19 @@ namespace Plugin
                     {
                         try
                         {
-                            File.Delete((string) MainForm.OpenFileList[i]);
+                            File.Delete(MainForm.OpenFileList[i]);
                             // Each opened file lives in its own folder, so the folder is removed
                             // right after the file. Directory.Delete without recursion fails if
                             // anything else is left in it, and that failure is only logged.
-                            Directory.Delete(Path.GetDirectoryName((string) MainForm.OpenFileList[i]));
+                            Directory.Delete(Path.GetDirectoryName(MainForm.OpenFileList[i]));
                         }
                         catch (UnauthorizedAccessException)
                         {
                             try
                             {
-                                File.SetAttributes((string) MainForm.OpenFileList[i], FileAttributes.Archive);
-                                File.Delete((string) MainForm.OpenFileList[i]);
-                                Directory.Delete(Path.GetDirectoryName((string) MainForm.OpenFileList[i]));
+                                File.SetAttributes(MainForm.OpenFileList[i], FileAttributes.Archive);
+                                File.Delete(MainForm.OpenFileList[i]);
+                                Directory.Delete(Path.GetDirectoryName(MainForm.OpenFileList[i]));
                             }
                             catch (Exception ex)
                             {
@@ -553,16 +553,16 @@ namespace Plugin
                         // Delete previously opened files (including folder) in standard temp path because we know, that these files are not opened anymore
                         for (var i = 0; i < FileChangeCheck.DeleteFileList.Count; i++)
                         {
-                            File.Delete((string) FileChangeCheck.DeleteFileList[i]);
-                            Directory.Delete(Path.GetDirectoryName((string) FileChangeCheck.DeleteFileList[i]));
+                            File.Delete(FileChangeCheck.DeleteFileList[i]);
+                            Directory.Delete(Path.GetDirectoryName(FileChangeCheck.DeleteFileList[i]));
                         }
 
 
                         // Delete files dragged from panel into other programs because we know, that these files are not opened anymore
                         for (var i = 0; i < MainForm.TempDragedFiles.Count; i++)
                         {
-                            File.Delete((string) MainForm.TempDragedFiles[i]);
-                            Directory.Delete(Path.GetDirectoryName((string) MainForm.TempDragedFiles[i]));
+                            File.Delete(MainForm.TempDragedFiles[i]);
+                            Directory.Delete(Path.GetDirectoryName(MainForm.TempDragedFiles[i]));
                         }
                     }
                     catch (Exception ex)
