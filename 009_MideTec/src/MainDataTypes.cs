@@ -14,7 +14,7 @@ namespace MideTec
 
 		#region Public Static Fields
 		
-		public static string[] exclusedUsers = new string[]{ "administrator", "stadmin", "radius-export" };
+		public static string[] excludedUsers = new string[]{ "administrator", "stadmin", "radius-export" };
 
         /// <summary>
         /// Liste der benötigten Module.
@@ -42,7 +42,7 @@ namespace MideTec
 		/// <returns></returns>
 		public static bool CheckExcludedLogins(string strLogin) {
 
-			foreach (string actualListItem in exclusedUsers)
+			foreach (string actualListItem in excludedUsers)
 			{
 				if (strLogin.ToLower().StartsWith(actualListItem))
 				{

@@ -10,7 +10,7 @@ namespace MideTec
 		public TempLogFile ()
 		{
 		}
-		public static void RemoveOldTemoLogFile()
+		public static void RemoveOldTempLogFile()
 		{
 			if (System.IO.File.Exists(ww23dFilePath)) System.IO.File.Delete(ww23dFilePath);
 		}

@@ -683,12 +683,12 @@ namespace PriveTix
             if (NumberOfDomainSeperators.Equals(1))
             {
                 LoginValid = true;
-                int NumberOfModuleAdminRcghts = 0;
+                int NumberOfModuleAdminRights = 0;
                 for (int i = 0; i <= ConfigurationClass.WebweaverConfiguration.memberOfInstitutionsList.Length - 1; i++)
                 {
                     if (ConfigurationClass.WebweaverConfiguration.memberOfInstitutionsList[i].Type.Equals(16))
                     {
-                        NumberOfModuleAdminRcghts += 1;
+                        NumberOfModuleAdminRights += 1;
                     }
                     if (ConfigurationClass.WebweaverConfiguration.memberOfInstitutionsList[i].Login.Equals("info@" + UrlPart))
                     {
@@ -701,7 +701,7 @@ namespace PriveTix
                         }
                     }
                 }
-                if (LoginValid.Equals(true) && NumberOfModuleAdminRcghts >= 1)
+                if (LoginValid.Equals(true) && NumberOfModuleAdminRights >= 1)
                 {
                     return true;
                 }

@@ -43,7 +43,7 @@ namespace PriveTix
         public WebServiceCaller() {
         }
 
-        private static bool CeckCertificate(Object sender, X509Certificate cert, X509Chain chain, SslPolicyErrors error)
+        private static bool CheckCertificate(Object sender, X509Certificate cert, X509Chain chain, SslPolicyErrors error)
         {
             // Any chain or name error reported by the framework is rejected before the host name
             // comparison runs.
@@ -91,7 +91,7 @@ namespace PriveTix
                     ws.Url = WebServiceURL = WebweaverConfigurationClass.ForkLookupURL;
                     // The callback is process-wide in ServicePointManager. Every call adds one
                     // more delegate to it.
-                    ServicePointManager.ServerCertificateValidationCallback += new RemoteCertificateValidationCallback(CeckCertificate);
+                    ServicePointManager.ServerCertificateValidationCallback += new RemoteCertificateValidationCallback(CheckCertificate);
                     ws.UserAgent = string.Format("ZenreNia Desktop {0} ({1})", WebweaverConfigurationClass.clientVersion, WebweaverConfigurationClass.osVersion);
                     ws.EnableDecompression = true;
 
@@ -175,7 +175,7 @@ namespace PriveTix
                 // before this runs.
                 ws.Url = WebServiceURL;
 
-                ServicePointManager.ServerCertificateValidationCallback += new RemoteCertificateValidationCallback(CeckCertificate);
+                ServicePointManager.ServerCertificateValidationCallback += new RemoteCertificateValidationCallback(CheckCertificate);
                 ws.EnableDecompression = true;
 
                 if (WebweaverConfigurationClass.UseInternetExplorerProxySettings == false)

@@ -502,7 +502,7 @@ namespace Webweaver {
         isPluginActivated[k-1]=MainForm.WebweaverPlugins.PluginList[k].IsActivated;
       }
 
-      #region Singleserverauthentifiaction
+      #region SingleServerAuthentification
       if(SingleServerAuthentification.IsInSystem) {
         for(int k=1;k<=MainForm.WebweaverPlugins.NumberOfPlugins;k++) {
           MainForm.WebweaverPlugins.PluginList[k].SavePluginSettings();
@@ -512,7 +512,7 @@ namespace Webweaver {
           if(isPluginActivated[LauncherCounterTemp-1]!=MainForm.WebweaverPlugins.PluginList[LauncherCounterTemp].IsActivated) RestartNeeded=true;
         }
       }
-      #endregion Singleserverauthentifiaction
+      #endregion SingleServerAuthentification
 
       // The local RestartNeeded shadows the public property. The appearance is reset in place only
       // when a plugin was toggled and the property is not already set.
