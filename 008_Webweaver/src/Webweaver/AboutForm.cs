@@ -64,7 +64,7 @@ namespace Webweaver
 
 			// CustomLogoUsed is set in every branch. Later steps read it to add 17 px for the
 			// extra first line that the platform text brings.
-			Stream bmorgb = null;
+			Stream logoStream = null;
 			if(File.Exists(WebweaverConfigurationClass.customSkinPath + "custom_logo.jpg") && !WebweaverConfigurationClass.UseNewInternalSkin)
 			{
 				LogoPictureBox.Image = ImageHandler.GetImage(WebweaverConfigurationClass.customSkinPath + "custom_logo.jpg");
@@ -72,8 +72,8 @@ namespace Webweaver
 			}
 			else if (!WebweaverConfigurationClass.UseNewInternalSkin)
 			{
-				bmorgb = Assembly.GetEntryAssembly().GetManifestResourceStream("Webweaver.logo.jpg");
-				LogoPictureBox.Image = Image.FromStream(bmorgb);
+				logoStream = Assembly.GetEntryAssembly().GetManifestResourceStream("Webweaver.logo.jpg");
+				LogoPictureBox.Image = Image.FromStream(logoStream);
 				WebweaverConfiguration.CustomLogoUsed = false;
 			}
 			else
@@ -85,8 +85,8 @@ namespace Webweaver
 				}
 				else
 				{
-					bmorgb = Assembly.GetEntryAssembly().GetManifestResourceStream("Webweaver.logo_info_dialog.png");
-					LogoPictureBox.Image = Image.FromStream(bmorgb);
+					logoStream = Assembly.GetEntryAssembly().GetManifestResourceStream("Webweaver.logo_info_dialog.png");
+					LogoPictureBox.Image = Image.FromStream(logoStream);
 					WebweaverConfiguration.CustomLogoUsed = false;
 				}
 

@@ -383,7 +383,7 @@ namespace Webweaver
     /// </summary>
     public bool CheckForCorrectWebweaverProfileFile(string fileName)
     {
-      bool wwt = false;
+      bool webWeaverProfile = false;
       bool serverName = false;
       bool userName = false;
       bool password = false;
@@ -398,7 +398,7 @@ namespace Webweaver
         {
           if (reader.NodeType == XmlNodeType.Element)
           {
-            if (reader.LocalName == "WebWeaverProfile") wwt = true;
+            if (reader.LocalName == "WebWeaverProfile") webWeaverProfile = true;
             if (reader.LocalName == "ServerName") serverName = true;
             if (reader.LocalName == "UserName") userName = true;
             if (reader.LocalName == "Password") password = true;
@@ -411,7 +411,7 @@ namespace Webweaver
                 System.Diagnostics.Debug.WriteLine(ex.Message + Environment.NewLine + ex.StackTrace);
         return false;
       }
-      return wwt && serverName && userName && password;
+      return webWeaverProfile && serverName && userName && password;
     }
 
     private void NewProfileButtonClick(object sender, EventArgs e)
@@ -553,8 +553,8 @@ namespace Webweaver
           catch (Exception ex)
           {
             System.Diagnostics.Debug.WriteLine(ex.Message + Environment.NewLine + ex.StackTrace);
-            string test = Path.GetFileName(profileFiles[profileCount].ToString());
-            MessageBox.Show(WebweaverResources.GetString("ProfileManager.CopyError.Text").Replace("%1", test.Substring(0, test.Length - 4)), WebweaverResources.GetString("ProfileManager.CopyError.Title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+            string profileFileName = Path.GetFileName(profileFiles[profileCount].ToString());
+            MessageBox.Show(WebweaverResources.GetString("ProfileManager.CopyError.Text").Replace("%1", profileFileName.Substring(0, profileFileName.Length - 4)), WebweaverResources.GetString("ProfileManager.CopyError.Title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
           }
         }
 
