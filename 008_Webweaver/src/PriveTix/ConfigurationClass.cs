@@ -203,8 +203,7 @@ namespace PriveTix
 					try
 					{
 						string[] files = Directory.GetFiles(WebweaverConfigurationClass.customSkinPath);
-						string[] array = files;
-						foreach (string path in array)
+						foreach (string path in files)
 						{
 							File.Delete(path);
 						}
@@ -217,13 +216,12 @@ namespace PriveTix
 				WebClient webClient = new WebClient();
 				if (!WebweaverConfigurationClass.UseNoProxyServer && !WebweaverConfigurationClass.UseInternetExplorerProxySettings)
 				{
-					string text = WebweaverConfigurationClass.proxyServerURL;
-					int num = WebweaverConfigurationClass.proxyServerPort;
-					if (text.ToLower().StartsWith("http://"))
+					string proxyServerURL = WebweaverConfigurationClass.proxyServerURL;
+					if (proxyServerURL.ToLower().StartsWith("http://"))
 					{
-						text = text.Remove(0, 7);
+						proxyServerURL = proxyServerURL.Remove(0, 7);
 					}
-					webClient.Proxy = new WebProxy(text, WebweaverConfigurationClass.proxyServerPort);
+					webClient.Proxy = new WebProxy(proxyServerURL, WebweaverConfigurationClass.proxyServerPort);
 					if (WebweaverConfigurationClass.UseWindowsAuthentificationForProxyServer)
 					{
 						webClient.Proxy.Credentials = CredentialCache.DefaultCredentials;
@@ -295,14 +293,14 @@ namespace PriveTix
 			try
 			{
 				string key = "info" + parameterValue.Substring(parameterValue.IndexOf("@"));
-				string text = string.Empty;
+				string url = string.Empty;
 				if (parameterName == "host")
 				{
 					if (WebweaverConfigurationClass.remoteHostCache.ContainsKey(key))
 					{
 						return WebweaverConfigurationClass.remoteHostCache[key];
 					}
-					text = WebweaverConfigurationClass.HostLookupURL + Uri.EscapeDataString(parameterValue);
+					url = WebweaverConfigurationClass.HostLookupURL + Uri.EscapeDataString(parameterValue);
 				}
 				else
 				{
@@ -314,31 +312,31 @@ namespace PriveTix
 					WebResponse webResponse = null;
 					try
 					{
-						HttpWebRequest obj = (HttpWebRequest)HttpWebRequest.Create(text);
-						obj.UserAgent = "WebWeaver Desktop " + WebweaverConfigurationClass.clientVersion + " (" + WebweaverConfigurationClass.osVersion + ")";
-						webResponse = obj.GetResponse();
+						HttpWebRequest httpWebRequest = (HttpWebRequest)HttpWebRequest.Create(url);
+						httpWebRequest.UserAgent = "WebWeaver Desktop " + WebweaverConfigurationClass.clientVersion + " (" + WebweaverConfigurationClass.osVersion + ")";
+						webResponse = httpWebRequest.GetResponse();
 					}
 					catch
 					{
-						HttpWebRequest obj2 = (HttpWebRequest)HttpWebRequest.Create(text.Replace("https", "http"));
-						obj2.UserAgent = "WebWeaver Desktop " + WebweaverConfigurationClass.clientVersion + " (" + WebweaverConfigurationClass.osVersion + ")";
-						webResponse = obj2.GetResponse();
+						HttpWebRequest httpWebRequest = (HttpWebRequest)HttpWebRequest.Create(url.Replace("https", "http"));
+						httpWebRequest.UserAgent = "WebWeaver Desktop " + WebweaverConfigurationClass.clientVersion + " (" + WebweaverConfigurationClass.osVersion + ")";
+						webResponse = httpWebRequest.GetResponse();
 					}
 					xmlTextReader = new XmlTextReader(webResponse.GetResponseStream());
 				}
 				else
 				{
-					HttpWebRequest httpWebRequest = (HttpWebRequest)HttpWebRequest.Create(text);
+					HttpWebRequest httpWebRequest = (HttpWebRequest)HttpWebRequest.Create(url);
 					httpWebRequest.UserAgent = "WebWeaver Desktop " + WebweaverConfigurationClass.clientVersion + " (" + WebweaverConfigurationClass.osVersion + ")";
 					if (!WebweaverConfigurationClass.UseInternetExplorerProxySettings)
 					{
-						string text2 = WebweaverConfigurationClass.proxyServerURL;
-						int num = WebweaverConfigurationClass.proxyServerPort;
-						if (text2.ToLower().StartsWith("http://"))
+						string proxyServerURL = WebweaverConfigurationClass.proxyServerURL;
+						int proxyServerPort = WebweaverConfigurationClass.proxyServerPort;
+						if (proxyServerURL.ToLower().StartsWith("http://"))
 						{
-							text2 = text2.Remove(0, 7);
+							proxyServerURL = proxyServerURL.Remove(0, 7);
 						}
-						httpWebRequest.Proxy = new WebProxy(text2, num);
+						httpWebRequest.Proxy = new WebProxy(proxyServerURL, proxyServerPort);
 						if (WebweaverConfigurationClass.UseWindowsAuthentificationForProxyServer)
 						{
 							httpWebRequest.Proxy.Credentials = CredentialCache.DefaultCredentials;
@@ -356,13 +354,13 @@ namespace PriveTix
 				{
 					if (xmlTextReader.NodeType == XmlNodeType.Element && xmlTextReader.LocalName == parameterName)
 					{
-						string text3 = xmlTextReader.ReadString();
+						string remoteInformation = xmlTextReader.ReadString();
 						xmlTextReader.Close();
 						if (parameterName == "host" && !WebweaverConfigurationClass.remoteHostCache.ContainsKey(key))
 						{
-							WebweaverConfigurationClass.remoteHostCache.Add(key, text3);
+							WebweaverConfigurationClass.remoteHostCache.Add(key, remoteInformation);
 						}
-						return text3;
+						return remoteInformation;
 					}
 					if (!xmlTextReader.Read())
 					{
@@ -550,7 +548,7 @@ namespace PriveTix
 				try
 				{
 					XmlReader xmlReader = new XmlTextReader(WebweaverConfigurationClass.applicationPath + WebweaverResources.directorySeparator + "version.xml");
-					bool flag = false;
+					bool versionRead = false;
 					while (xmlReader.Read())
 					{
 						if (xmlReader.NodeType == XmlNodeType.Element)
@@ -558,19 +556,19 @@ namespace PriveTix
 							if (xmlReader.LocalName == "WebWeaverDesktopVersion")
 							{
 								WebweaverConfigurationClass.clientVersion = xmlReader.ReadString();
-								string[] array = WebweaverConfigurationClass.clientVersion.Split('.');
-								ProgramVersion.programVersion = array[0] + "." + array[1] + "." + array[2];
-								ProgramVersion.updateVersion = Convert.ToInt32(array[3]);
+								string[] versionParts = WebweaverConfigurationClass.clientVersion.Split('.');
+								ProgramVersion.programVersion = versionParts[0] + "." + versionParts[1] + "." + versionParts[2];
+								ProgramVersion.updateVersion = Convert.ToInt32(versionParts[3]);
 								if (ProgramVersion.updateVersion % 2 != 0)
 								{
 									BetaMode = true;
 								}
-								if (BetaMode && array.Length > 4)
+								if (BetaMode && versionParts.Length > 4)
 								{
-									int.TryParse(array[4], out ProgramVersion.betaVersion);
+									int.TryParse(versionParts[4], out ProgramVersion.betaVersion);
 								}
 								WebweaverConfigurationClass.WebweaverVersion = ProgramVersion.programVersion + "." + ProgramVersion.updateVersion;
-								flag = true;
+								versionRead = true;
 							}
 							if (xmlReader.LocalName == "ShowHint")
 							{
@@ -579,7 +577,7 @@ namespace PriveTix
 						}
 					}
 					xmlReader.Close();
-					if (!flag)
+					if (!versionRead)
 					{
 						MessageBox.Show(WebweaverResources.GetString("Main.CannotReadVersionFile.Text"), WebweaverResources.GetString("Main.CannotReadVersionFile.Title"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
 						Environment.Exit(1);
@@ -1080,28 +1078,27 @@ namespace PriveTix
 			try
 			{
 				string[] files = Directory.GetFiles(SkinPath);
-				int num = 0;
-				int num2 = 0;
-				int num3 = 0;
-				string[] array = files;
-				foreach (string path in array)
+				int pngCount = 0;
+				int icoCount = 0;
+				int gifCount = 0;
+				foreach (string path in files)
 				{
 					if (Path.GetExtension(path) == ".png")
 					{
-						num = checked(num + 1);
+						pngCount = checked(pngCount + 1);
 					}
 					else if (Path.GetExtension(path) == ".ico")
 					{
-						num2 = checked(num2 + 1);
+						icoCount = checked(icoCount + 1);
 					}
 					else if (Path.GetExtension(path) == ".gif")
 					{
-						num3 = checked(num3 + 1);
+						gifCount = checked(gifCount + 1);
 					}
 				}
-				if (num > 0)
+				if (pngCount > 0)
 				{
-					return num3 == 0;
+					return gifCount == 0;
 				}
 			}
 			catch (Exception ex)
