@@ -197,7 +197,7 @@ namespace PriveTix
 
                         // The port is passed as an int; WebProxy takes the host and port
                         // separately, which is why the scheme was stripped above.
-                        int proxyServerPort = Convert.ToInt32(WebweaverConfigurationClass.proxyServerPort);
+                        int proxyServerPort = WebweaverConfigurationClass.proxyServerPort;
                         WebProxy psettings = new WebProxy(proxyServerURL, proxyServerPort);
 
                         // test if windows credential is used

@@ -112,58 +112,58 @@ namespace PriveTix
         {
             if (Level == 1)
             {
-                string[] array1 = Input.Split('#');
+                string[] parts = Input.Split('#');
                 // An odd trailing element is dropped: "a#1#b" gives 3 parts and one pair
                 // {"a","1"}. An empty Input gives one part and an empty array.
-                string[][] array2 = new string[array1.Length / 2][];
-                int num = 0;
-                int num2 = array1.Length / 2 - 1;
-                for (int i = 0; i <= num2; i++)
+                string[][] pairs = new string[parts.Length / 2][];
+                int partIndex = 0;
+                int lastPairIndex = parts.Length / 2 - 1;
+                for (int i = 0; i <= lastPairIndex; i++)
                 {
-                    array2[i] = new string[]
+                    pairs[i] = new string[]
                     {
-                                array1[num],
-                                array1[checked(num + 1)]
+                                parts[partIndex],
+                                parts[checked(partIndex + 1)]
                     };
-                    num = checked(num + 2);
+                    partIndex = checked(partIndex + 2);
                 }
-                return array2;
+                return pairs;
             }
             if (Level == 2)
             {
                 // Multiple Values splitted by %
-                string[] array1 = Input.Split('%');
-                string[][] array2 = new string[array1.Length / 2][];
-                int num = 0;
-                int num2 = array1.Length / 2 - 1;
-                for (int i = 0; i <= num2; i++)
+                string[] parts = Input.Split('%');
+                string[][] pairs = new string[parts.Length / 2][];
+                int partIndex = 0;
+                int lastPairIndex = parts.Length / 2 - 1;
+                for (int i = 0; i <= lastPairIndex; i++)
                 {
-                    array2[i] = new string[]
+                    pairs[i] = new string[]
                     {
-                                array1[num],
-                                array1[checked(num + 1)]
+                                parts[partIndex],
+                                parts[checked(partIndex + 1)]
                     };
-                    num = checked(num + 2);
+                    partIndex = checked(partIndex + 2);
                 }
-                return array2;
+                return pairs;
             }
             if (Level == 3)
             {
                 // Multiple Values splitted by §
-                string[] array1 = Input.Split('§');
-                string[][] array2 = new string[array1.Length / 2][];
-                int num = 0;
-                int num2 = array1.Length / 2 - 1;
-                for (int i = 0; i <= num2; i++)
+                string[] parts = Input.Split('§');
+                string[][] pairs = new string[parts.Length / 2][];
+                int partIndex = 0;
+                int lastPairIndex = parts.Length / 2 - 1;
+                for (int i = 0; i <= lastPairIndex; i++)
                 {
-                    array2[i] = new string[]
+                    pairs[i] = new string[]
                     {
-                                array1[num],
-                                array1[checked(num + 1)]
+                                parts[partIndex],
+                                parts[checked(partIndex + 1)]
                     };
-                    num = checked(num + 2);
+                    partIndex = checked(partIndex + 2);
                 }
-                return array2;
+                return pairs;
             }
             return null;
 
