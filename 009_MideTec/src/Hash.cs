@@ -209,8 +209,7 @@ namespace MideTec
             //-- UTF-8 kodierten String in ein Byte-Array wandeln, welches dann konvertiert wird --
             var encoding = Encoding.GetEncoding("ISO-8859-1");
             var AsciiBytes = encoding.GetBytes(SourceString);
-            string ResultString = Encoding.UTF8.GetString(AsciiBytes);
-            return ResultString;
+            return Encoding.UTF8.GetString(AsciiBytes);
         }
     }
 }
