@@ -508,8 +508,8 @@ namespace Webweaver {
           MainForm.WebweaverPlugins.PluginList[k].SavePluginSettings();
         }
 
-        for(int LauncherCounterTemp=1;LauncherCounterTemp<=MainForm.WebweaverPlugins.NumberOfPlugins;LauncherCounterTemp++) {
-          if(isPluginActivated[LauncherCounterTemp-1]!=MainForm.WebweaverPlugins.PluginList[LauncherCounterTemp].IsActivated) RestartNeeded=true;
+        for(int k=1;k<=MainForm.WebweaverPlugins.NumberOfPlugins;k++) {
+          if(isPluginActivated[k-1]!=MainForm.WebweaverPlugins.PluginList[k].IsActivated) RestartNeeded=true;
         }
       }
       #endregion SingleServerAuthentification
