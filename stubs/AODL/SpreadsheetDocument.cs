@@ -1,5 +1,5 @@
 // Stand-in for the AODL OpenDocument library, which no package registry serves.
-// Only what 004 ImportExport.ODFImportExport calls: load the tables of an .ods file as rows of
+// Only what ImportExport.ODFImportExport calls: load the tables of an .ods file as rows of
 // cells holding text paragraphs, and write such tables to a new .ods file (mimetype, manifest,
 // content.xml). Styles, formulas and formatting are not kept.
 using System;
@@ -293,7 +293,7 @@ namespace AODL.Document.Content.Tables
 
 namespace AODL.Document.Styles
 {
-	// 004 names this namespace but calls nothing in it; a namespace needs a type to exist in the assembly
+	// ImportExport names this namespace but calls nothing in it; a namespace needs a type to exist in the assembly
 	internal class StyleNamespace
 	{
 	}

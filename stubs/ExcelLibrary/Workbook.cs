@@ -1,5 +1,5 @@
 // Stand-in for the ExcelLibrary spreadsheet classes, which no package registry serves.
-// Only what 004 ImportExport.Excel2003ImportExport.ReadExcelFile calls: load a workbook, take a
+// Only what ImportExport.Excel2003ImportExport.ReadExcelFile calls: load a workbook, take a
 // worksheet, walk its rows and cells as text. The reading itself is done by ExcelDataReader.
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// Tests of 001 AdminClient (the administration module) and 004 ImportExport against the stand-in
+// Tests of AdminClient (the administration module) and ImportExport against the stand-in
 // server: one test per job as the module runs it (plugin start, member list, dialogs), then the
 // rules and error paths the jobs rest on.
 using System;
@@ -810,7 +810,7 @@ namespace AdminClient.Tests
 		}
 	}
 
-	/// <summary>The file formats of 004 ImportExport the import and export jobs rest on.</summary>
+	/// <summary>The file formats of ImportExport the import and export jobs rest on.</summary>
 	public class ImportExportTests
 	{
 		private readonly string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));

@@ -1,4 +1,4 @@
-// Tests of 004 ImportExport: the file formats that the member import and the school-file sync read.
+// Tests of ImportExport: the file formats that the member import and the school-file sync read.
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -1,4 +1,4 @@
-// Tests of 002 Browser: a settings file that cannot be read whole.
+// Tests of Browser: a settings file that cannot be read whole.
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;

@@ -1,4 +1,4 @@
-// Tests of 002 Browser: the autologin URL opened in the browser (UNIX: firefox, here a script on
+// Tests of Browser: the autologin URL opened in the browser (UNIX: firefox, here a script on
 // PATH that writes down its argument), the second click, the open-at-login setting, and a failed
 // browser start.
 using System;

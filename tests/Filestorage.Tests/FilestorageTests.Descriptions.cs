@@ -1,4 +1,4 @@
-// Tests of file descriptions in the file storage module (003): saved back, shown from the search,
+// Tests of file descriptions in the file storage module: saved back, shown from the search,
 // entered on several lines; run as the existing FilestorageTests run:
 // the plugin started as the host starts it, against the stand-in server.
 using System;

@@ -1,4 +1,4 @@
-// Tests of the own temp folder setting and of the notification dialogs in the file storage module (003),
+// Tests of the own temp folder setting and of the notification dialogs in the file storage module,
 // run as the existing FilestorageTests run.
 using System.IO;
 using System.Reflection;

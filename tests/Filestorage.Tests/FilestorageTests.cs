@@ -1,4 +1,4 @@
-// Tests of the file storage module (003) against the stand-in server: the plugin as the host starts
+// Tests of the file storage module against the stand-in server: the plugin as the host starts
 // it, the window (MainForm) and the data layer. Run with: xvfb-run -a dotnet test tests/Filestorage.Tests
 using System;
 using System.Collections.Generic;

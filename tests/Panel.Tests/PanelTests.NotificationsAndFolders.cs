@@ -1,4 +1,4 @@
-// Tests of 005 Panel: notification dialogs that open with the own
+// Tests of Panel: notification dialogs that open with the own
 // notification on, folder sizes and contents, the order of search results, the folder choice.
 using System.Linq;
 using System.Windows.Forms;

@@ -1,4 +1,4 @@
-// Tests of 005 Panel: the panel window against the stand-in server (start with the panel folders,
+// Tests of Panel: the panel window against the stand-in server (start with the panel folders,
 // folders, upload, download, open, rename, describe, move, delete, copy into another panel,
 // search, root information, settings) and the rules these rest on.
 using System;

@@ -1,4 +1,4 @@
-// Tests of 006 PimSync: iCal files with repeated UIDs, a sync database
+// Tests of PimSync: iCal files with repeated UIDs, a sync database
 // with a time that cannot be read, and an event written again after it was deleted in the PIM.
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// Tests of 006 PimSync: the sync of calendar and tasks with iCal files (Thunderbird) against the
+// Tests of PimSync: the sync of calendar and tasks with iCal files (Thunderbird) against the
 // stand-in server, the automatic sync at login, the change check dialog, the summary, the module
 // settings, and the rules the sync rests on (sync modes by history and rights, database generation).
 using System;

@@ -1,4 +1,4 @@
-// Tests of 007 Quickmessenger against the stand-in server, as the host starts it (InitPlugin after
+// Tests of Quickmessenger against the stand-in server, as the host starts it (InitPlugin after
 // the login): the poll (contacts, waiting message), sending to one contact (and the receive-only
 // right), a file in parts to and from a session file, several receivers, finding members and adding
 // contacts, the settings.
