@@ -104,12 +104,12 @@ namespace AdminClient
             InitializeComponent();
 
             //load all possible roles to the combo box
-            foreach (RoleEntry test in RoleEntry.RoleEntryList)
+            foreach (RoleEntry role in RoleEntry.RoleEntryList)
             {
                 // Only roles with an id below 10 are offered for new accounts.
-                if (test.RoleId < 10) //no external users and admins in the list to add
+                if (role.RoleId < 10) //no external users and admins in the list to add
                 {
-                    RoleComboBox.Items.Add(test.RoleName);
+                    RoleComboBox.Items.Add(role.RoleName);
                 }
             }
             // now create the gui
@@ -120,39 +120,39 @@ namespace AdminClient
             bool externalMemberImport = true;
 
             importedTable = NewImportedList;
-            ImportFileSettings test2 = new ImportFileSettings();
-            test2.ShowDialog();
+            ImportFileSettings importFileSettings = new ImportFileSettings();
+            importFileSettings.ShowDialog();
 
             // On cancel the member lists stay empty, so the dialog shows nothing and OK creates no
             // users.
-            if (test2.DialogResult == DialogResult.Cancel)
+            if (importFileSettings.DialogResult == DialogResult.Cancel)
             {
                 return;
             }
 
-            if (test2.DialogResult == DialogResult.OK)
+            if (importFileSettings.DialogResult == DialogResult.OK)
             {
-                externalMemberImport = test2.ExternalMemberImportCheckBox.Checked;
-                if (!test2.ExternalMemberImportCheckBox.Checked)
+                externalMemberImport = importFileSettings.ExternalMemberImportCheckBox.Checked;
+                if (!importFileSettings.ExternalMemberImportCheckBox.Checked)
                 {
-                    firstNameColumn = test2.FirstNameComboBox.SelectedIndex;
-                    lastNameColumn = test2.LastNameComboBox.SelectedIndex;
+                    firstNameColumn = importFileSettings.FirstNameComboBox.SelectedIndex;
+                    lastNameColumn = importFileSettings.LastNameComboBox.SelectedIndex;
                     // passwordColumn encodes the choice: -1 means no password column, -2 means the
                     // second combo entry, and any larger index is read as a data column.
-                    if (test2.PasswordComboBox.SelectedIndex == 0)
+                    if (importFileSettings.PasswordComboBox.SelectedIndex == 0)
                     {
                         passwordColumn = -1;
                     }
-                    else if (test2.PasswordComboBox.SelectedIndex == 1)
+                    else if (importFileSettings.PasswordComboBox.SelectedIndex == 1)
                     {
                         passwordColumn = -2;
                     }
                     else
                     {
-                        passwordColumn = test2.PasswordComboBox.SelectedIndex;
+                        passwordColumn = importFileSettings.PasswordComboBox.SelectedIndex;
                     }
 
-                    if (test2.LoginComboBox.SelectedIndex == 0)
+                    if (importFileSettings.LoginComboBox.SelectedIndex == 0)
                     {
                         loginColumn = -1;
                     }
@@ -160,13 +160,13 @@ namespace AdminClient
                     {
                         // The login combo's first entry means "no login column", so selection
                         // index n maps to data column n + 1. For example, index 2 reads column 3.
-                        loginColumn = test2.LoginComboBox.SelectedIndex + 1;
+                        loginColumn = importFileSettings.LoginComboBox.SelectedIndex + 1;
                     }
                 }
 
                 // The header row is removed from the caller's table itself. importedTable refers
                 // to the same object, so later loops see only data rows.
-                if (test2.FirstRowAreDefintions)
+                if (importFileSettings.FirstRowAreDefintions)
                 {
                     // remove definition row, because it not contains user data
                     NewImportedList.rows.RemoveAt(0);
@@ -182,17 +182,17 @@ namespace AdminClient
             {
                 // An external member import needs exactly one column per row. Any other row shape
                 // stops the setup with empty lists.
-                foreach (List<string> test3 in NewImportedList.rows)
+                foreach (List<string> row in NewImportedList.rows)
                 {
-                    if (test3.Count != 1)
+                    if (row.Count != 1)
                     {
                         return;
                     }
                 }
 
-                foreach (List<string> test3 in NewImportedList.rows)
+                foreach (List<string> row in NewImportedList.rows)
                 {
-                    string lineTest = test3[0];
+                    string lineTest = row[0];
                 }
             }
             else
@@ -216,17 +216,17 @@ namespace AdminClient
                 }
 
                 // import information for new login names
-                foreach (List<string> test3 in NewImportedList.rows)
+                foreach (List<string> row in NewImportedList.rows)
                 {
                     string login = string.Empty;
                     if (loginColumn == -1)
                     {
                         // create login from other data: '<firstname>.<lastname>' 
-                        login = test3[firstNameColumn] + @"." + test3[lastNameColumn];
+                        login = row[firstNameColumn] + @"." + row[lastNameColumn];
                     }
                     else
                     {
-                        login = test3[loginColumn];
+                        login = row[loginColumn];
                     }
 
                     // A login with '@' must already carry this institution's domain. Any other
@@ -254,10 +254,10 @@ namespace AdminClient
 
                     bool foundUser = false;
 
-                    foreach (WebweaverUser test4 in MainForm.WebweaverUserList)
+                    foreach (WebweaverUser webweaverUser in MainForm.WebweaverUserList)
                     {
                         handledUsers.Add(login);
-                        if (test4.Login == login)
+                        if (webweaverUser.Login == login)
                         {
                             if (!oldUsers.Contains(login))
                             {
@@ -283,22 +283,22 @@ namespace AdminClient
                 }
 
                 // mark users for deletion
-                foreach (WebweaverUser test in MainForm.WebweaverUserList)
+                foreach (WebweaverUser webweaverUser in MainForm.WebweaverUserList)
                 {
                     bool foundEntry = false;
 
                     for (int i = 0; i < handledUsers.Count; i++)
                     {
-                        if (test.Login == handledUsers[i])
+                        if (webweaverUser.Login == handledUsers[i])
                         {
                             foundEntry = true;
                         }
                     }
                     // mark user for deletion
-                    if ((!foundEntry) && (test.RoleNumber != 16) && (test.RoleNumber != 18) && (test.RoleNumber != 19)
-                        && (!test.IsExternalMember) && (!inDataBaseDeletedUsers.Contains(test.Login)))
+                    if ((!foundEntry) && (webweaverUser.RoleNumber != 16) && (webweaverUser.RoleNumber != 18) && (webweaverUser.RoleNumber != 19)
+                        && (!webweaverUser.IsExternalMember) && (!inDataBaseDeletedUsers.Contains(webweaverUser.Login)))
                     {
-                        inDataBaseDeletedUsers.Add(test.Login);
+                        inDataBaseDeletedUsers.Add(webweaverUser.Login);
                     }
                 }
 
@@ -307,16 +307,16 @@ namespace AdminClient
                     //going throw all new users and fetch all groups and classes
                     List<string> imp = new List<string>();
 
-                    foreach (List<string> test5 in importedTable.rows)
+                    foreach (List<string> row in importedTable.rows)
                     {
-                        string test6 = (loginColumn == -1) ? test5[firstNameColumn] + "." + test5[lastNameColumn] : test5[loginColumn];
+                        string login = (loginColumn == -1) ? row[firstNameColumn] + "." + row[lastNameColumn] : row[loginColumn];
 
-                        if (!test6.Contains("@"))
+                        if (!login.Contains("@"))
                         {
-                            test6 += PluginClass.Institution.Substring(PluginClass.Institution.IndexOf("@"));
+                            login += PluginClass.Institution.Substring(PluginClass.Institution.IndexOf("@"));
                         }
 
-                        if (test6 == user)
+                        if (login == user)
                         {
                             //read the groups attached to the user
                             int startIndex = 0;
@@ -340,18 +340,18 @@ namespace AdminClient
                                 startIndex = 4;
                             }
 
-                            for (int i = startIndex; i < test5.Count; i++)
+                            for (int i = startIndex; i < row.Count; i++)
                             {
-                                string test7 = test5[i];
+                                string groupOrClass = row[i];
                                 // Group and class entries without a domain get the institution
                                 // part from '@' onward, so they compare equal to full logins in
                                 // the user list.
-                                if (!test7.Contains("@"))
+                                if (!groupOrClass.Contains("@"))
                                 {
-                                    test7 += PluginClass.Institution.Substring(PluginClass.Institution.IndexOf("@"));
+                                    groupOrClass += PluginClass.Institution.Substring(PluginClass.Institution.IndexOf("@"));
                                 }
 
-                                imp.Add(test7);
+                                imp.Add(groupOrClass);
                             }
                         }
                     }
@@ -367,16 +367,16 @@ namespace AdminClient
                 {
                     List<string> imp = new List<string>();
 
-                    foreach (List<string> test5 in importedTable.rows)
+                    foreach (List<string> row in importedTable.rows)
                     {
-                        string test6 = (loginColumn == -1) ? test5[firstNameColumn] + "." + test5[lastNameColumn] : test5[loginColumn];
+                        string login = (loginColumn == -1) ? row[firstNameColumn] + "." + row[lastNameColumn] : row[loginColumn];
 
-                        if (!test6.Contains("@"))
+                        if (!login.Contains("@"))
                         {
-                            test6 += PluginClass.Institution.Substring(PluginClass.Institution.IndexOf("@"));
+                            login += PluginClass.Institution.Substring(PluginClass.Institution.IndexOf("@"));
                         }
 
-                        if (test6 == user)
+                        if (login == user)
                         {
                             //read the groups attached to the user
                             int startIndex = 0;
@@ -396,15 +396,15 @@ namespace AdminClient
                                 startIndex = 4;
                             }
 
-                            for (int i = startIndex; i < test5.Count; i++)
+                            for (int i = startIndex; i < row.Count; i++)
                             {
-                                string test7 = test5[i];
-                                if (!test7.Contains("@"))
+                                string groupOrClass = row[i];
+                                if (!groupOrClass.Contains("@"))
                                 {
-                                    test7 += PluginClass.Institution.Substring(PluginClass.Institution.IndexOf("@"));
+                                    groupOrClass += PluginClass.Institution.Substring(PluginClass.Institution.IndexOf("@"));
                                 }
 
-                                imp.Add(test7);
+                                imp.Add(groupOrClass);
                             }
                         }
                     }
@@ -421,21 +421,21 @@ namespace AdminClient
                     List<string> groupsOrClasses = allGroupsOrClassesListForOldUsers[i];
                     List<string> memberOf = new List<string>();
 
-                    foreach (UserMembershipEntry test in memberlist)
+                    foreach (UserMembershipEntry membership in memberlist)
                     {
                         // Only memberships of type 18 (groups) and 19 (classes) are compared.
                         // These are the types used when groups and classes are created.
-                        if ((test.MemberOfType == 18) || (test.MemberOfType == 19))
+                        if ((membership.MemberOfType == 18) || (membership.MemberOfType == 19))
                         {
-                            memberOf.Add(test.MemberOfLogin);
+                            memberOf.Add(membership.MemberOfLogin);
                         }
                     }
 
                     // A user counts as changed only when the file names a group or class they are
                     // not yet in. Memberships missing from the file do not mark a change.
-                    foreach (string test in groupsOrClasses)
+                    foreach (string groupOrClass in groupsOrClasses)
                     {
-                        if (!memberOf.Contains(test))
+                        if (!memberOf.Contains(groupOrClass))
                         {
                             changes = true;
                         }
@@ -489,13 +489,13 @@ namespace AdminClient
                 {
                     foreach (string user in userList)
                     {
-                        foreach (WebweaverUser test in MainForm.WebweaverUserList)
+                        foreach (WebweaverUser webweaverUser in MainForm.WebweaverUserList)
                         {
                             // Stops after the first match, so the user list is not enumerated
                             // further after it has been changed.
-                            if (test.Login == user)
+                            if (webweaverUser.Login == user)
                             {
-                                MainForm.WebweaverUserList.Remove(test);
+                                MainForm.WebweaverUserList.Remove(webweaverUser);
                                 break;
                             }
                         }
@@ -738,54 +738,54 @@ namespace AdminClient
 
             foreach (string user in newUsers)
             {
-                WebweaverUser test = new WebweaverUser();
-                test.Login = user;
+                WebweaverUser webweaverUser = new WebweaverUser();
+                webweaverUser.Login = user;
                 string impPassword = string.Empty;
 
-                foreach (List<string> test2 in importedTable.rows)
+                foreach (List<string> row in importedTable.rows)
                 {
-                    string tt2 = (loginColumn == -1) ? test2[firstNameColumn] + "." + test2[lastNameColumn] : test2[loginColumn];
+                    string login = (loginColumn == -1) ? row[firstNameColumn] + "." + row[lastNameColumn] : row[loginColumn];
 
-                    if (!tt2.Contains("@"))
+                    if (!login.Contains("@"))
                     {
-                        tt2 += PluginClass.Institution.Substring(PluginClass.Institution.IndexOf("@"));
+                        login += PluginClass.Institution.Substring(PluginClass.Institution.IndexOf("@"));
                     }
 
-                    if (tt2 == test.Login)
+                    if (login == webweaverUser.Login)
                     {
-                        test.FullName = test2[firstNameColumn] + " " + test2[lastNameColumn];
+                        webweaverUser.FullName = row[firstNameColumn] + " " + row[lastNameColumn];
                         if (passwordColumn > 0)
                         {
-                            impPassword = test2[passwordColumn];
+                            impPassword = row[passwordColumn];
                         }
                     }
                 }
 
                 //the user selection from the gui
-                foreach (RoleEntry test2 in RoleEntry.RoleEntryList)
+                foreach (RoleEntry role in RoleEntry.RoleEntryList)
                 {
                     // The role and mappings come from the current selection and are the same for
                     // every new user in this import.
-                    if (test2.RoleName == RoleComboBox.SelectedItem.ToString())
+                    if (role.RoleName == RoleComboBox.SelectedItem.ToString())
                     {
-                        test.RoleNumber = test2.RoleId;
+                        webweaverUser.RoleNumber = role.RoleId;
                     }
                 }
                 //load the mappings
                 WebweaverUser.GetMappingList();
                 //the user selection from the gui
-                foreach (MappingEntry test2 in WebweaverUser.MappingList.Values)
+                foreach (MappingEntry mapping in WebweaverUser.MappingList.Values)
                 {
                     // SubType 1 feeds mapping A and SubType 2 feeds mapping B. If the "no mapping"
                     // entry is selected, no entry matches and the mapping number is left unset.
-                    if ((test2.SubType == 1) && (test2.Name == MappingAComboBox.SelectedItem.ToString()))
+                    if ((mapping.SubType == 1) && (mapping.Name == MappingAComboBox.SelectedItem.ToString()))
                     {
-                        test.MappingANumber = test2.Id;
+                        webweaverUser.MappingANumber = mapping.Id;
                     }
 
-                    if ((test2.SubType == 2) && (test2.Name == MappingBComboBox.SelectedItem.ToString()))
+                    if ((mapping.SubType == 2) && (mapping.Name == MappingBComboBox.SelectedItem.ToString()))
                     {
-                        test.MappingBNumber = test2.Id;
+                        webweaverUser.MappingBNumber = mapping.Id;
                     }
                 }
 
@@ -794,17 +794,17 @@ namespace AdminClient
                 // list aligned with newUsers.
                 if (AutomaticPasswordCheckBox.Checked)
                 {
-                    test.Password = MainForm.ownPasswordGenerator.GeneratePassword(8);
-                    automaticGeneratedPasswords.Add(test.Password);
+                    webweaverUser.Password = MainForm.ownPasswordGenerator.GeneratePassword(8);
+                    automaticGeneratedPasswords.Add(webweaverUser.Password);
                 }
                 else
                 {
                     // An enabled checkbox means no password column was chosen, so an empty
                     // password is sent. Otherwise the password is taken from the file.
-                    test.Password = (AutomaticPasswordCheckBox.Enabled) ? string.Empty : impPassword;
+                    webweaverUser.Password = (AutomaticPasswordCheckBox.Enabled) ? string.Empty : impPassword;
                 }
 
-                impUsers.Add(test);
+                impUsers.Add(webweaverUser);
             }
 
             //the web page requests comes here
@@ -814,15 +814,15 @@ namespace AdminClient
 
             // A target counts as missing when no account in the current user list has that login,
             // including accounts created just above.
-            foreach (List<string> test3 in allGroupsOrClassesList)
+            foreach (List<string> groupsOrClasses in allGroupsOrClassesList)
             {
-                foreach (string test2 in test3)
+                foreach (string groupOrClass in groupsOrClasses)
                 {
                     bool found = false;
 
-                    foreach (WebweaverUser test in MainForm.WebweaverUserList)
+                    foreach (WebweaverUser webweaverUser in MainForm.WebweaverUserList)
                     {
-                        if (test.Login == test2)
+                        if (webweaverUser.Login == groupOrClass)
                         {
                             found = true;
                         }
@@ -830,7 +830,7 @@ namespace AdminClient
 
                     if (!found)
                     {
-                        notAvaiableGroupOClasses.Add(test2);
+                        notAvaiableGroupOClasses.Add(groupOrClass);
                     }
                 }
             }
@@ -841,11 +841,11 @@ namespace AdminClient
             {
                 foreach (string group in notAvaiableGroupOClasses)
                 {
-                    foreach (List<string> test2 in allGroupsOrClassesList)
+                    foreach (List<string> groupsOrClasses in allGroupsOrClassesList)
                     {
-                        if (test2.Contains(group))
+                        if (groupsOrClasses.Contains(group))
                         {
-                            test2.Remove(group);
+                            groupsOrClasses.Remove(group);
                         }
                     }
                 }
@@ -853,10 +853,10 @@ namespace AdminClient
                 notAvaiableGroupOClasses.Clear();
             }
 
-            foreach (string test in notAvaiableGroupOClasses)
+            foreach (string groupOrClass in notAvaiableGroupOClasses)
             {
                 NotAvaiableGroupOrClass newNotAvaiable = new NotAvaiableGroupOrClass();
-                newNotAvaiable.LoginName.Text = test;
+                newNotAvaiable.LoginName.Text = groupOrClass;
                 newNotAvaiable.SynchronizeModus = true;
 
                 // Abort from the prompt for a missing group or class ends the whole step after the
@@ -883,18 +883,18 @@ namespace AdminClient
                 if (MessageBox.Show(WebweaverResources.GetString("Admin.ShowGeneratedPasswords.Text"),
                   WebweaverResources.GetString("Admin.ShowGeneratedPasswords.Title"), MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.OK)
                 {
-                    SaveFileDialog test = new SaveFileDialog();
-                    test.Filter = "Textdateien (*.txt)|*.txt";
-                    test.InitialDirectory = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
-                    test.DefaultExt = ".txt";
-                    test.FileName = "Webweaver Imported Logins " + System.DateTime.Now.ToShortDateString() + ".txt";
+                    SaveFileDialog saveFileDialog = new SaveFileDialog();
+                    saveFileDialog.Filter = "Textdateien (*.txt)|*.txt";
+                    saveFileDialog.InitialDirectory = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
+                    saveFileDialog.DefaultExt = ".txt";
+                    saveFileDialog.FileName = "Webweaver Imported Logins " + System.DateTime.Now.ToShortDateString() + ".txt";
 
-                    if (test.ShowDialog() == DialogResult.OK)
+                    if (saveFileDialog.ShowDialog() == DialogResult.OK)
                     {
                         StreamWriter save = null;
                         try
                         {
-                            save = new StreamWriter(test.FileName);
+                            save = new StreamWriter(saveFileDialog.FileName);
                             save.WriteLine("--------------------------------------------------------------------------");
                             save.WriteLine("WebWeaver Desktop 6.0 - " + WebweaverResources.GetString("Admin.SaveFileDialog.Titel"));
                             save.WriteLine(WebweaverResources.GetString("Admin.SaveFileDialog.Institition") + " " + PluginClass.Institution);
@@ -945,27 +945,27 @@ namespace AdminClient
             MappingAComboBox.Items.Add(WebweaverResources.GetString("Admin.NoMapping.Text"));
             MappingBComboBox.Items.Add(WebweaverResources.GetString("Admin.NoMapping.Text"));
 
-            foreach (RoleEntry test in RoleEntry.RoleEntryList)
+            foreach (RoleEntry role in RoleEntry.RoleEntryList)
             {
-                if (test.RoleName == RoleComboBox.SelectedItem.ToString())
+                if (role.RoleName == RoleComboBox.SelectedItem.ToString())
                 {
-                    id = test.RoleId;
+                    id = role.RoleId;
                 }
             }
 
-            foreach (MappingEntry test in WebweaverUser.MappingList.Values)
+            foreach (MappingEntry mapping in WebweaverUser.MappingList.Values)
             {
                 // Only mappings whose Type equals the selected role id are offered.
-                if (test.Type == id)
+                if (mapping.Type == id)
                 {
-                    if (test.SubType == 1)
+                    if (mapping.SubType == 1)
                     {
-                        MappingAComboBox.Items.Add(test.Name);
+                        MappingAComboBox.Items.Add(mapping.Name);
                     }
 
-                    if (test.SubType == 2)
+                    if (mapping.SubType == 2)
                     {
-                        MappingBComboBox.Items.Add(test.Name);
+                        MappingBComboBox.Items.Add(mapping.Name);
                     }
                 }
             }
@@ -985,9 +985,9 @@ namespace AdminClient
             try
             {
                 int numberOfNewRelations = 0;
-                foreach (List<string> test in importedGroups)
+                foreach (List<string> groups in importedGroups)
                 {
-                    numberOfNewRelations = numberOfNewRelations + test.Count;
+                    numberOfNewRelations = numberOfNewRelations + groups.Count;
                 }
 
                 // Each membership takes two request entries: a focus on the group or class and a
