@@ -300,8 +300,8 @@ namespace Filestorage
 				}
 				else
 				{
-					NotificationForMeAtDownloadCheckBox.Checked = true;
 					checkBoxCheckDone = true;
+					NotificationForMeAtDownloadCheckBox.Checked = true;
 				}
 			}
 		}

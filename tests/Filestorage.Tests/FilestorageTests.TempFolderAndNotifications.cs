@@ -73,5 +73,26 @@ namespace Filestorage.Tests
 			Assert.False(WebweaverFileInformation.AllFolderEntries[folderId].OwnerUploadNotification);
 			Assert.Equal(0, File("admin@example.org", "todo.txt").OwnerDownloadNotification);
 		}
+
+		[Fact]
+		public void AfterAFailedChangeOfTheOwnFileNotificationTheNextChangeIsSent()
+		{
+			Select("admin@example.org", string.Empty);
+			string fileId = File("admin@example.org", "todo.txt").Id;
+			Assert.True(FileEntry.ChangeFileNotification(fileId, "admin@example.org", false));
+			using (FileNotification dialog = new FileNotification())
+			{
+				dialog.SetForm(fileId);
+				CheckBox forMe = Field<CheckBox>(dialog, "NotificationForMeAtDownloadCheckBox");
+				forMe.Checked = true;
+				// the file is renamed meanwhile: the change under its old id fails and is taken back
+				Assert.NotNull(FileEntry.ChangeFileName("admin@example.org", fileId, "todo-renamed.txt"));
+				forMe.Checked = false;
+				Assert.True(forMe.Checked);
+				Assert.NotNull(FileEntry.ChangeFileName("admin@example.org", File("admin@example.org", "todo-renamed.txt").Id, "todo.txt"));
+				forMe.Checked = false;
+			}
+			Assert.Equal(0, File("admin@example.org", "todo.txt").OwnerDownloadNotification);
+		}
 	}
 }
