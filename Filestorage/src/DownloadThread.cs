@@ -444,7 +444,7 @@ namespace Filestorage
 						
 						// The loop condition keeps the new offset below size, and size is at most
 						// int.MaxValue, so the conversion to int cannot overflow.
-						byte[] appendTempDataHash = DownloadThread.AppendLocalFile(fileId, currentLogin, Convert.ToInt32(offset));
+						byte[] appendTempDataHash = DownloadThread.AppendLocalFile(fileId, currentLogin, Convert.ToInt32(offset), partSize);
 
 						if(appendTempDataHash == null)
 							throw new Exception();
@@ -529,7 +529,7 @@ namespace Filestorage
 			}
 		}
 		
-		private static byte[] AppendLocalFile(string fileId, string currentLogin, int offset)
+		private static byte[] AppendLocalFile(string fileId, string currentLogin, int offset, long partSize)
 		{
 			try {
 				
@@ -543,7 +543,7 @@ namespace Filestorage
 				xml[3][0] = new string[] {"method", "get_file"};
 				xml[3][1] = new string[] {"id", fileId};
 				xml[3][2] = new string[] {"offset", offset.ToString()};
-				xml[3][3] = new string[] {"limit", PriveTix.MainFileEntry.upAndDownloadPartSize.ToString()};
+				xml[3][3] = new string[] {"limit", partSize.ToString()};
 				
 				Plugin.PluginClass.GetFileStorageForm().Cursor = Cursors.WaitCursor;
 				
@@ -574,7 +574,7 @@ namespace Filestorage
 						PriveTix.ConfigurationClass.WebweaverConfiguration.sessionId = (string)callBackResponse.GetParameterValueFromHashTable("session_id");
 						// In a follow-up chunk, RESUME re-requests the same offset with the new
 						// session id.
-						return DownloadThread.AppendLocalFile(fileId, currentLogin, offset);
+						return DownloadThread.AppendLocalFile(fileId, currentLogin, offset, partSize);
 					}else if(callBackResponse.GetParameterValueFromHashTable("result").ToString() == "ERROR" || callBackResponse.GetParameterValueFromHashTable("result").ToString() == "FATAL")
 					{
 						PriveTix.ConfigurationClass.WebweaverConfiguration.sessionId = (string)callBackResponse.GetParameterValueFromHashTable("session_id");

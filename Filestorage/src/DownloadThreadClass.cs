@@ -596,7 +596,7 @@ namespace Filestorage
 						// a web call with a file is bigger than one part needed.
 						// function call again to get the rest
 
-						byte[] DecodedFilePartDataContents = AppendLocalFile(FileId, Login, Convert.ToInt32(Offset));
+						byte[] DecodedFilePartDataContents = AppendLocalFile(FileId, Login, Convert.ToInt32(Offset), PartSize);
 						if(DecodedFilePartDataContents == null)
 						{
 							throw new System.Exception();
@@ -719,7 +719,7 @@ namespace Filestorage
 		#endregion
 
 		#region Append Method
-		private static byte[] AppendLocalFile(string FileId, string Login, int Offset)
+		private static byte[] AppendLocalFile(string FileId, string Login, int Offset, long PartSize)
 		{
 			HandleWebWeaverWebServiceResponseClass Response = null;
 
@@ -776,7 +776,7 @@ namespace Filestorage
 
 				RequestVariablesDownload[3][3] = new string[2];
 				RequestVariablesDownload[3][3][0] = "limit";
-				RequestVariablesDownload[3][3][1] = Plugin.PluginClass.DownloadPartSize.ToString();
+				RequestVariablesDownload[3][3][1] = PartSize.ToString();
 
 				// Set the cursor to wait after creating the Downloadrequest
 				Plugin.PluginClass.FileStorageForm.Cursor = Cursors.WaitCursor;
@@ -811,7 +811,7 @@ namespace Filestorage
 					string SessionId = (string) Response.GetParameterValueFromHashTable("session_id");
 					Webweaver.MainForm.WebweaverConfiguration.SessionId = SessionId;
 
-					return AppendLocalFile(FileId, Login, Offset);
+					return AppendLocalFile(FileId, Login, Offset, PartSize);
 				}
 
 

@@ -165,6 +165,24 @@ namespace Filestorage.Tests
 		}
 
 		[Fact]
+		public void AFileDownloadedInPartsOfAnotherSizeKeepsTheContent()
+		{
+			long partSize = MainFileEntry.upAndDownloadPartSize;
+			MainFileEntry.upAndDownloadPartSize = 16;
+			try
+			{
+				string content = string.Concat(Enumerable.Repeat("abcdefghij", 10));
+				FileEntry file = FileEntry.UploadFile(LocalFile("ownparts.txt", content), string.Empty, "admin@example.org", "", false);
+				// parts of 40 bytes while the module's part size is 16
+				Assert.Equal(content, System.IO.File.ReadAllText(DownloadThread.DownloadFile(file.Id, file.Login, 0, 40)));
+			}
+			finally
+			{
+				MainFileEntry.upAndDownloadPartSize = partSize;
+			}
+		}
+
+		[Fact]
 		public void FoldersAreCreatedRenamedAndDeleted()
 		{
 			Select("admin@example.org", string.Empty);
