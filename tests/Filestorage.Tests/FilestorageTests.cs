@@ -183,6 +183,15 @@ namespace Filestorage.Tests
 		}
 
 		[Fact]
+		public void AFileDownloadedWithAPartSizeStaysInTheTempFolder()
+		{
+			FileEntry file = FileEntry.UploadFile(LocalFile("kept.txt", "kept"), string.Empty, "admin@example.org", "", false);
+			new DownloadThread(file.Login, file.Id, MainFileEntry.upAndDownloadPartSize);
+			WaitFor(() => DownloadThread.downloadThread == null);
+			Assert.Single(Directory.GetFiles(Path.Combine(PluginClass.TempPath, "admin@example.org"), "kept.txt", SearchOption.AllDirectories));
+		}
+
+		[Fact]
 		public void FoldersAreCreatedRenamedAndDeleted()
 		{
 			Select("admin@example.org", string.Empty);
