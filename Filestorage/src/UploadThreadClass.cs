@@ -164,10 +164,13 @@ namespace Filestorage
             // queued.
             if (DownloadThreadClass.UnhandledDownloads.Count.Equals(0) && !Webweaver.MainForm.WebweaverConfiguration.OSVersion.Equals("MacOS"))
             {
-                PluginClass.FileStorageForm.MainProgressBar.Visible = false;
-                PluginClass.FileStorageForm.MainProgressBar.Value = 0;
-                System.Resources.ResourceManager manager = new Webweaver.WebweaverResourcesClass(typeof(MainForm));
-                PluginClass.FileStorageForm.MainStatusStrip.Items[0].Text = manager.GetString("Filestorage.Ready.Text");
+                PluginClass.FileStorageForm.Invoke((MethodInvoker)delegate
+                {
+                    PluginClass.FileStorageForm.MainProgressBar.Visible = false;
+                    PluginClass.FileStorageForm.MainProgressBar.Value = 0;
+                    System.Resources.ResourceManager manager = new Webweaver.WebweaverResourcesClass(typeof(MainForm));
+                    PluginClass.FileStorageForm.MainStatusStrip.Items[0].Text = manager.GetString("Filestorage.Ready.Text");
+                });
             }
             // Clears the flag once the queue is drained, so the next batch of uploads starts a new
             // description session.
