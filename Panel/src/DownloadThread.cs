@@ -498,7 +498,7 @@ namespace Panel
 						
 						// The loop condition keeps the new offset below size, and size is at most
 						// int.MaxValue, so the conversion to int cannot overflow.
-						byte[] appendTempDataHash = DownloadThread.AppendLocalFile(fileId, currentLogin, Convert.ToInt32(offset));
+						byte[] appendTempDataHash = DownloadThread.AppendLocalFile(fileId, currentLogin, Convert.ToInt32(offset), partSize);
 
 						if(appendTempDataHash == null)
 							throw new Exception();
@@ -583,7 +583,7 @@ namespace Panel
 			}
 		}
 		
-		private static byte[] AppendLocalFile(string fileId, string currentLogin, int offset)
+		private static byte[] AppendLocalFile(string fileId, string currentLogin, int offset, long partSize)
 		{
 			try {
 				
@@ -597,7 +597,7 @@ namespace Panel
 				xml[3][0] = new string[] {"method", "get_file"};
 				xml[3][1] = new string[] {"id", fileId};
 				xml[3][2] = new string[] {"offset", offset.ToString()};
-				xml[3][3] = new string[] {"limit", PriveTix.MainFileEntry.upAndDownloadPartSize.ToString()};
+				xml[3][3] = new string[] {"limit", partSize.ToString()};
 				
 				Plugin.PluginClass.PanelForm.Cursor = Cursors.WaitCursor;
 				
@@ -628,7 +628,7 @@ namespace Panel
 						PriveTix.ConfigurationClass.WebweaverConfiguration.sessionId = (string)callBackResponse.GetParameterValueFromHashTable("session_id");
 						// In a follow-up chunk, RESUME re-requests the same offset with the new
 						// session id.
-						return DownloadThread.AppendLocalFile(fileId, currentLogin, offset);
+						return DownloadThread.AppendLocalFile(fileId, currentLogin, offset, partSize);
 					}else if(callBackResponse.GetParameterValueFromHashTable("result").ToString() == "ERROR" || callBackResponse.GetParameterValueFromHashTable("result").ToString() == "FATAL")
 					{
 						PriveTix.ConfigurationClass.WebweaverConfiguration.sessionId = (string)callBackResponse.GetParameterValueFromHashTable("session_id");

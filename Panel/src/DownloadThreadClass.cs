@@ -319,7 +319,7 @@ namespace Panel
                     {
                         Offset = (Int64)(Offset + PartSize);
                         PluginClass.PanelForm.MainProgressBar.Value++;
-                        byte[] NextPart = AppendLocalFile(FileId, Login, Convert.ToInt32(Offset));
+                        byte[] NextPart = AppendLocalFile(FileId, Login, Convert.ToInt32(Offset), PartSize);
 
                         if (NextPart == null)
                         {
@@ -627,7 +627,7 @@ namespace Panel
             }
         }
 
-        private static byte[] AppendLocalFile(string FileId, string Login, int Offset)
+        private static byte[] AppendLocalFile(string FileId, string Login, int Offset, long PartSize)
         {
             HandleWebWeaverWebServiceResponseClass result = null;
             try
@@ -673,7 +673,7 @@ namespace Panel
                 functionsData[3][2][1] = Offset.ToString(); //Byte offset in file to start download
                 functionsData[3][3] = new string[2];
                 functionsData[3][3][0] = "limit";
-                functionsData[3][3][1] = PluginClass.DownloadPartSize.ToString(); //Size in bytes to download
+                functionsData[3][3][1] = PartSize.ToString(); //Size in bytes to download
 
                 PluginClass.PanelForm.Cursor = Cursors.WaitCursor;
                 WebServiceCallerClass WebServiceCaller = new WebServiceCallerClass();
@@ -695,7 +695,7 @@ namespace Panel
                     {
                         string SessionId = (string)result.GetParameterValueFromHashTable("session_id");
                         WebweaverMainForm.WebweaverConfiguration.SessionId = SessionId;
-                        return AppendLocalFile(FileId, Login, Offset);
+                        return AppendLocalFile(FileId, Login, Offset, PartSize);
                     }
 
                     if (result.GetParameterValueFromHashTable("result").Equals("FATAL"))

@@ -553,7 +553,7 @@ namespace Panel
                         }
 
                         // Offset is cast to int. Files at or above 2 GiB would overflow this cast.
-                        byte[] Buffer = AppendLocalFile(FileId, Login, Convert.ToInt32(Offset));
+                        byte[] Buffer = AppendLocalFile(FileId, Login, Convert.ToInt32(Offset), PartSize);
                         if (Buffer == null)
                         {
                             // An empty throw sends control to the outer catch, which shows the
@@ -2385,11 +2385,11 @@ namespace Panel
         }
 
         /// <summary>
-        /// Fetches one chunk of a storage file at Offset, always with limit DownloadPartSize
-        /// whatever PartSize the caller used. It returns the decoded bytes, or null on failure.
+        /// Fetches one chunk of a storage file at Offset with limit PartSize, the size the caller
+        /// advances by. It returns the decoded bytes, or null on failure.
         /// RESUME retries the same chunk recursively.
         /// </summary>
-        private static byte[] AppendLocalFile(string FileId, string Login, int Offset)
+        private static byte[] AppendLocalFile(string FileId, string Login, int Offset, long PartSize)
         {
             HandleWebWeaverWebServiceResponseClass ResponseHandler = null;
             try
@@ -2432,7 +2432,7 @@ namespace Panel
                 Functions[3][2][1] = Offset.ToString();
                 Functions[3][3] = new string[2];
                 Functions[3][3][0] = "limit";
-                Functions[3][3][1] = PriveTix.MainFileEntry.upAndDownloadPartSize.ToString();
+                Functions[3][3][1] = PartSize.ToString();
 
                 PluginClass.PanelForm.Cursor = Cursors.WaitCursor;
 
@@ -2457,7 +2457,7 @@ namespace Panel
                         string Session_ID = (string)ResponseHandler.GetParameterValueFromHashTable("session_id");
                         Webweaver.MainForm.WebweaverConfiguration.SessionId = Session_ID;
 
-                        return FileEntry.AppendLocalFile(FileId, Login, Offset);
+                        return FileEntry.AppendLocalFile(FileId, Login, Offset, PartSize);
                     }
                     else if (ResponseHandler.GetParameterValueFromHashTable("result").Equals("FATAL"))
                     {

@@ -285,6 +285,19 @@ namespace Panel.Tests
 		}
 
 		[Fact]
+		public void AFileDownloadedWithItsOwnPartSizeIsWhole()
+		{
+			using (StandInServer server = new StandInServer())
+			{
+				MainForm form = Open(server);
+				MainFileEntry.upAndDownloadPartSize = 1000;
+				string big = new string('x', 2500) + "end";
+				string id = Upload(form, "big.txt", big);
+				Assert.Equal(big, System.IO.File.ReadAllText(DownloadThread.DownloadFile(id, Login, 0, 1200)));
+			}
+		}
+
+		[Fact]
 		public void OpeningAFileWithoutAnOpenerEndsWithTheMessageAndNoWatcher()
 		{
 			using (StandInServer server = new StandInServer())
