@@ -175,7 +175,7 @@ namespace Panel
 						singleDownload = DownloadThread.unhandledDownloads.Dequeue();
 					}
 					
-					if(!singleDownload.OpenFile && !singleDownload.DragFile)
+					if(!singleDownload.OpenFile && !singleDownload.DragFile && !string.IsNullOrEmpty(singleDownload.LocalPath))
 					{
 						this.DownloadAndSaveFilesPartial(singleDownload.Login, singleDownload.FileIdList, singleDownload.LocalPath);
 					}else

@@ -443,7 +443,7 @@ namespace Panel
                     {
                         SingleDownload = UnhandledDownloads.Dequeue();
                     }
-                    if (SingleDownload.OpenFile.Equals(false) && SingleDownload.DragFile.Equals(false))
+                    if (SingleDownload.OpenFile.Equals(false) && SingleDownload.DragFile.Equals(false) && !SingleDownload.LocalPath.Equals(""))
                     {
                         DownloadAndSaveFilesPartial(SingleDownload.Login, SingleDownload.FileIdList, SingleDownload.LocalPath);
                     }

@@ -285,7 +285,7 @@ namespace Panel.Tests
 		}
 
 		[Fact]
-		public void AFileDownloadedWithItsOwnPartSizeIsWhole()
+		public void AFileDownloadedWithItsOwnPartSizeIsWholeAndStaysInTheTempFolder()
 		{
 			using (StandInServer server = new StandInServer())
 			{
@@ -294,6 +294,11 @@ namespace Panel.Tests
 				string big = new string('x', 2500) + "end";
 				string id = Upload(form, "big.txt", big);
 				Assert.Equal(big, System.IO.File.ReadAllText(DownloadThread.DownloadFile(id, Login, 0, 1200)));
+
+				// a single file with its own part size and no opening is kept in the temp folder
+				new DownloadThread(Login, id, 1200);
+				WaitFor(() => DownloadThread.SingleDownloadThread == null);
+				Assert.Equal(2, Directory.GetFiles(MainForm.TempPath, "big.txt", SearchOption.AllDirectories).Length);
 			}
 		}
 
