@@ -212,6 +212,7 @@ namespace Panel
 				{
 					MemberRightLabel.Text = MemberRightLabel.Text + ": " +
 					                        webweaverResourcesClass.GetString("Filestorage.RootFolderInformationForm.Admin.Text");
+					NotificationsButton.Enabled = true;
 				}
 				else
 				{
