@@ -175,7 +175,7 @@ namespace Filestorage
 						singleDownload = DownloadThread.unhandledDownloads.Dequeue();
 					}
 					
-					if(!singleDownload.OpenFile && !singleDownload.DragFile && singleDownload.PartSize == 0)
+					if(!singleDownload.OpenFile && !singleDownload.DragFile && !string.IsNullOrEmpty(singleDownload.LocalPath))
 					{
 						this.DownloadAndSaveFilesPartial(singleDownload.Login, singleDownload.FileIdList, singleDownload.LocalPath);
 					}else

@@ -177,7 +177,7 @@ namespace Filestorage
 							SingleDownload = DownloadThreadClass.UnhandledDownloads.Dequeue();
 						}
 
-						if(SingleDownload.OpenFile.Equals(false) && SingleDownload.DragFile.Equals(false) && SingleDownload.PartSize.Equals(0L))
+						if(SingleDownload.OpenFile.Equals(false) && SingleDownload.DragFile.Equals(false) && !string.IsNullOrEmpty(SingleDownload.LocalPath))
 						{
 							this.DownloadAndSaveFilesPartial(SingleDownload.Login, SingleDownload.FileIdList, SingleDownload.LocalPath);
 						}

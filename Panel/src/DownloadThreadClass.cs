@@ -443,7 +443,7 @@ namespace Panel
                     {
                         SingleDownload = UnhandledDownloads.Dequeue();
                     }
-                    if (SingleDownload.OpenFile.Equals(false) && SingleDownload.DragFile.Equals(false) && !SingleDownload.LocalPath.Equals(""))
+                    if (SingleDownload.OpenFile.Equals(false) && SingleDownload.DragFile.Equals(false) && !string.IsNullOrEmpty(SingleDownload.LocalPath))
                     {
                         DownloadAndSaveFilesPartial(SingleDownload.Login, SingleDownload.FileIdList, SingleDownload.LocalPath);
                     }

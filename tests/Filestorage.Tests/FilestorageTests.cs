@@ -185,10 +185,11 @@ namespace Filestorage.Tests
 		[Fact]
 		public void AFileDownloadedWithAPartSizeStaysInTheTempFolder()
 		{
-			FileEntry file = FileEntry.UploadFile(LocalFile("kept.txt", "kept"), string.Empty, "admin@example.org", "", false);
+			string name = Guid.NewGuid().ToString("N") + ".txt";
+			FileEntry file = FileEntry.UploadFile(LocalFile(name, "kept"), string.Empty, "admin@example.org", "", false);
 			new DownloadThread(file.Login, file.Id, MainFileEntry.upAndDownloadPartSize);
 			WaitFor(() => DownloadThread.downloadThread == null);
-			Assert.Single(Directory.GetFiles(Path.Combine(PluginClass.TempPath, "admin@example.org"), "kept.txt", SearchOption.AllDirectories));
+			Assert.Single(Directory.GetFiles(Path.Combine(PluginClass.TempPath, "admin@example.org"), name, SearchOption.AllDirectories));
 		}
 
 		[Fact]
