@@ -100,7 +100,7 @@ namespace Webweaver
 		public string CustomSkinningURL = "";
 		public ArrayList ServerLicensesKeys = new ArrayList();
 		public ArrayList LocalLicensesKeys = new ArrayList();
-		public string RemoteInformationServerURL = "http://fork.service.example";
+		public string RemoteInformationServerURL = "https://fork.service.example";
 		public ArrayList EnabledModulesPerPlattformList = new ArrayList();
 		public bool ShowSplashscreen = true;
 		public string WebWeaverCompanyURL = "http://www.company.example";
