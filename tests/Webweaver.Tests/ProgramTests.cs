@@ -300,6 +300,23 @@ namespace Webweaver.Tests
 		}
 
 		[Fact]
+		public void AProfileThatCouldNotBeReadIsEditedAndSaved()
+		{
+			using (StandInServer server = new StandInServer())
+			{
+				TestProgram.LogIn(server, "admin@example.org");
+				// the profile window opens with no profile when get_profile failed
+				using (EditProfile edit = new EditProfile(null))
+				{
+					((TextBox)Member(edit, "HomeTextBox")).Text = "Musterstadt";
+					typeof(EditProfile).GetMethod("OKButtonClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(edit, new object[] { null, EventArgs.Empty });
+					Assert.Equal(DialogResult.OK, edit.DialogResult);
+					Assert.Equal("Musterstadt", edit.CurrentProfile["homecity"]);
+				}
+			}
+		}
+
+		[Fact]
 		public void AWrongPasswordIsRefusedWithAMessage()
 		{
 			using (StandInServer server = new StandInServer())

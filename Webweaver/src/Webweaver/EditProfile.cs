@@ -74,12 +74,13 @@ namespace Webweaver
 
         /// <summary>
         /// The given dictionary is stored as is, not copied. It is the same instance the OK handler
-        /// passes to ListHandler.AddOrUpdateElement after a successful save.
+        /// passes to ListHandler.AddOrUpdateElement after a successful save. A null profile is
+        /// replaced by an empty one.
         /// </summary>
         public EditProfile(Dictionary<string, string> profile)
         {
             this.InitializeComponent();
-            this.CurrentProfile = profile;
+            this.CurrentProfile = profile ?? new Dictionary<string, string>();
 
             this.PersonalGroupBox.Text = WebweaverResources.GetString("Webweaver.EditProfileForm.PersonalGroupBox.Text");
             this.EducationGroupBox.Text = WebweaverResources.GetString("Webweaver.EditProfileForm.EducationGroupBox.Text");

@@ -12,7 +12,7 @@ namespace Webweaver
 		public EditProfileForm(Hashtable Profile)
 		{
 			InitializeComponent();
-			CurrentProfile = Profile;
+			CurrentProfile = Profile ?? new Hashtable();
 			WebweaverResourcesClass WebweaverResources = new WebweaverResourcesClass(typeof(EditProfileForm));
 			PersonalGroupBox.Text = WebweaverResources.GetString("Webweaver.EditProfileForm.PersonalGroupBox.Text");
 			EducationGroupBox.Text = WebweaverResources.GetString("Webweaver.EditProfileForm.EducationGroupBox.Text");
