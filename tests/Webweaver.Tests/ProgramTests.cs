@@ -497,6 +497,34 @@ namespace Webweaver.Tests
 		}
 
 		[Fact]
+		public void AProxyLoginIsTakenWithoutWindowsAuthentication()
+		{
+			WebweaverConfigurationClass.UseInternetExplorerProxySettings = false;
+			WebweaverConfigurationClass.UseNoProxyServer = false;
+			WebweaverConfigurationClass.UseWindowsAuthentificationForProxyServer = false;
+			try
+			{
+				using (ProxySettings dialog = new ProxySettings())
+				{
+					dialog.ProxyServerURLTextBox.Text = "proxy.example.org";
+					dialog.ProxyServerPortTextBox.Text = "3128";
+					dialog.ProxyLoginTextBox.Text = "anna";
+					dialog.ProxyPasswortTextBox.Text = "secret";
+					typeof(ProxySettings).GetMethod("OKButtonClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dialog, new object[] { null, EventArgs.Empty });
+					Assert.Equal(DialogResult.OK, dialog.DialogResult);
+					Assert.Equal("anna", ProxySettings.ProxyServerUserName);
+					Assert.Equal("secret", ProxySettings.ProxyServerUserPass);
+				}
+			}
+			finally
+			{
+				WebweaverConfigurationClass.UseInternetExplorerProxySettings = true;
+				WebweaverConfigurationClass.UseNoProxyServer = true;
+				WebweaverConfigurationClass.UseWindowsAuthentificationForProxyServer = true;
+			}
+		}
+
+		[Fact]
 		public void UpdateOnlyForANewerServerVersion()
 		{
 			WebweaverConfigurationClass.clientVersion = "4.0.1.3";

@@ -114,12 +114,13 @@ namespace Webweaver
                         }
                     }
                 }
-                // Runs whether or not a port was accepted. With this flag set, the result becomes
-                // OK even after the port error message.
+                // Runs whether or not a port was accepted. The login and password are taken in any
+                // case; with Windows authentication the result becomes OK even after the port
+                // error message.
+                ProxyServerUserName = ProxyLoginTextBox.Text;
+                ProxyServerUserPass = ProxyPasswortTextBox.Text;
                 if (MideTec.WebweaverConfigurationClass.UseWindowsAuthentificationForProxyServer)
                 {
-                    ProxyServerUserName = ProxyLoginTextBox.Text;
-                    ProxyServerUserPass = ProxyPasswortTextBox.Text;
                     DialogResult = DialogResult.OK;
                 }
             }
