@@ -53,7 +53,7 @@ namespace MideTec
             softwareRun.Close();
 
             // Removing the value from the machine-wide key needs write access there; without it,
-            // OpenSubKey throws and the whole call fails after the per-user value is gone.
+            // OpenSubKey throws and the machine-wide value stays.
             softwareRun = Registry.LocalMachine.OpenSubKey(@"Software\Microsoft\Windows\CurrentVersion\Run");
 
             //Fehler auffangen falls in der Registry der Key nicht gefunden wird
@@ -61,15 +61,22 @@ namespace MideTec
                 softwareRun = Registry.CurrentUser.CreateSubKey(@"Software\Microsoft\Windows\CurrentVersion\Run");
 
             softwareRun.Close();
-            //öffnen um Eintrag zu löschen
-            softwareRun = Registry.LocalMachine.OpenSubKey(
-              @"Software\Microsoft\Windows\CurrentVersion\Run",
-              true);
+            try
+            {
+                //öffnen um Eintrag zu löschen
+                softwareRun = Registry.LocalMachine.OpenSubKey(
+                  @"Software\Microsoft\Windows\CurrentVersion\Run",
+                  true);
 
-            //Eintrag aus valueName löschen, wenn vorhanden
-            //throwOnMissingValue auf false -> falls der Eintrag nicht gefunden wird, soll keine Exception geworfen werden
-            softwareRun.DeleteValue(valueName, false);
-            softwareRun.Close();
+                //Eintrag aus valueName löschen, wenn vorhanden
+                //throwOnMissingValue auf false -> falls der Eintrag nicht gefunden wird, soll keine Exception geworfen werden
+                softwareRun.DeleteValue(valueName, false);
+                softwareRun.Close();
+            }
+            catch (System.Security.SecurityException)
+            {
+                // Ohne Administratorrechte kann der Eintrag für alle Benutzer nicht entfernt werden
+            }
         }
 
         /// <summary>
