@@ -497,7 +497,7 @@ namespace Webweaver.Tests
 		}
 
 		[Fact]
-		public void AProxyLoginIsTakenWithoutWindowsAuthentication()
+		public void TheProxyDialogTakesTheLoginAndStaysOpenForAPortThatIsNoNumber()
 		{
 			WebweaverConfigurationClass.UseInternetExplorerProxySettings = false;
 			WebweaverConfigurationClass.UseNoProxyServer = false;
@@ -514,6 +514,26 @@ namespace Webweaver.Tests
 					Assert.Equal(DialogResult.OK, dialog.DialogResult);
 					Assert.Equal("anna", ProxySettings.ProxyServerUserName);
 					Assert.Equal("secret", ProxySettings.ProxyServerUserPass);
+				}
+				// with Windows authentication a port that is no number is refused, and the dialog stays open for it
+				WebweaverConfigurationClass.UseWindowsAuthentificationForProxyServer = true;
+				using (ProxySettings dialog = new ProxySettings())
+				{
+					dialog.ProxyServerURLTextBox.Text = "proxy.example.org";
+					dialog.ProxyServerPortTextBox.Text = "port";
+					Timer answer = new Timer { Interval = 200 };
+					answer.Tick += delegate
+					{
+						foreach (Form form in Application.OpenForms.Cast<Form>().Where(form => form.Modal).ToList())
+						{
+							form.DialogResult = DialogResult.OK;
+						}
+					};
+					answer.Start();
+					typeof(ProxySettings).GetMethod("OKButtonClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dialog, new object[] { null, EventArgs.Empty });
+					answer.Stop();
+					Assert.Equal(DialogResult.None, dialog.DialogResult);
+					Assert.False(dialog.IsDisposed);
 				}
 			}
 			finally

@@ -89,7 +89,8 @@ namespace Webweaver
             MideTec.WebweaverConfigurationClass.UseInternetExplorerProxySettings = (UseInternetExplorerSettingsCheckBox.Checked);
             MideTec.WebweaverConfigurationClass.UseNoProxyServer = (UseNoProxyServerCheckBox.Checked);
             MideTec.WebweaverConfigurationClass.UseWindowsAuthentificationForProxyServer = (UseWindowsCreditialsCheckBox.Checked);
-            // The result stays None unless a branch below sets OK. Close runs in every case.
+            // The result stays None unless a branch below sets OK. Close runs unless the port is
+            // rejected, which keeps the dialog open.
             DialogResult = DialogResult.None;
             if (!MideTec.WebweaverConfigurationClass.UseInternetExplorerProxySettings)
             {
@@ -111,12 +112,13 @@ namespace Webweaver
                             MessageBox.Show(MideTec.WebweaverResources.GetString("Desktop.ProxySettingsForm.NoCorrectPortEntered.Text"),
                                 MideTec.WebweaverResources.GetString("Desktop.ProxySettingsForm.NoCorrectPortEntered.Title"),
                                 MessageBoxButtons.OK, MessageBoxIcon.Error);
+                            return;
                         }
                     }
                 }
-                // Runs whether or not a port was accepted. The login and password are taken in any
-                // case; with Windows authentication the result becomes OK even after the port
-                // error message.
+                // Runs when the port was accepted or no proxy is used. The login and password are
+                // taken in any case; with Windows authentication the result becomes OK also without
+                // a proxy.
                 ProxyServerUserName = ProxyLoginTextBox.Text;
                 ProxyServerUserPass = ProxyPasswortTextBox.Text;
                 if (MideTec.WebweaverConfigurationClass.UseWindowsAuthentificationForProxyServer)
