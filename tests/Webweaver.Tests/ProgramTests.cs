@@ -1,5 +1,5 @@
 // Tests of the program's own jobs (Webweaver): configuration, profiles, host lookup, login,
-// keep-alive and logout against the stand-in server, module loading, server replies, a proxy without login, update check,
+// keep-alive and logout against the stand-in server, module loading, server replies, a proxy without login and the proxy dialog, update check,
 // profile edit, profile lock seen by a second program and its start, keep-alive retries after a lost connection, options round trip, own server profile, refused login, password asked at the login, a start by Log in as in a new program window and a temporary login after it.
 using System;
 using System.CodeDom.Compiler;
