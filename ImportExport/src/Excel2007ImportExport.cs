@@ -368,6 +368,7 @@ namespace ImportExport
                     ZipDirectory(tempDirectory + "\\WebWeaver_TEMP", fileName);
                     Directory.Delete(tempDirectory + "\\WebWeaver_TEMP", true);
                     File.Delete(tempDirectory + "\\WebWeaverTemplate.xlsx");
+                    return true;
                 }
                 catch (Exception)
                 {
@@ -412,6 +413,7 @@ namespace ImportExport
                     ZipDirectory(tempDirectory + "/WebWeaver_TEMP", fileName);
                     Directory.Delete(tempDirectory + "/WebWeaver_TEMP", true);
                     File.Delete(tempDirectory + "/WebWeaverTemplate.xlsx");
+                    return true;
                 }
                 catch (Exception)
                 {

@@ -480,7 +480,7 @@ namespace AdminClient.Tests
 			export.ExportMemberListIntoOneFile(false);
 			string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".xlsx");
 
-			Excel2007ImportExport.WriteUserListToExcelFile(file, export.ExportRows);
+			Assert.True(Excel2007ImportExport.WriteUserListToExcelFile(file, export.ExportRows));
 			WebWeaverUserListTable table = Excel2007ImportExport.GetUserListfromExcelFile(file);
 			File.Delete(file);
 
