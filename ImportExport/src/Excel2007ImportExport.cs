@@ -254,6 +254,8 @@ namespace ImportExport
                         case "c":
                             FillUpToColumn(row, reader.GetAttribute("r"));
                             type = reader.GetAttribute("t");
+                            if (reader.IsEmptyElement)
+                                break;
                             reader.Read();
                             if (reader.Name == "v")
                             {
@@ -538,8 +540,9 @@ namespace ImportExport
             }
         }
 
-        // An empty cell is left out of the sheet, so the row is filled up with empty values to the
-        // column of the cell reference (e.g. "C2" is the third column).
+        // An empty cell is left out of the sheet (or written without a value and skipped), so the
+        // row is filled up with empty values to the column of the cell reference (e.g. "C2" is the
+        // third column).
         private static void FillUpToColumn(List<string> row, string cellReference)
         {
             int column = 0;
@@ -584,6 +587,8 @@ namespace ImportExport
                         case "c":
                             FillUpToColumn(currentRow, reader.GetAttribute("r"));
                             type = reader.GetAttribute("t");
+                            if (reader.IsEmptyElement)
+                                break;
                             if (type != null)
                             {
                                 reader.Read();

@@ -41,9 +41,15 @@ namespace AdminClient.Tests
 			WebWeaverUserListTable ods = ODFImportExport.GetUserListFromODFFile(file + ".ods");
 
 			NPOI.XSSF.UserModel.XSSFWorkbook book = new NPOI.XSSF.UserModel.XSSFWorkbook();
-			NPOI.SS.UserModel.IRow row = book.CreateSheet("Members").CreateRow(0);
-			row.CreateCell(0).SetCellValue("Lisa");
-			row.CreateCell(2).SetCellValue("lisa.meier@example.org");
+			NPOI.SS.UserModel.ISheet sheet = book.CreateSheet("Members");
+			for (int i = 0; i < 2; i++)
+			{
+				NPOI.SS.UserModel.IRow row = sheet.CreateRow(i);
+				row.CreateCell(0).SetCellValue("Lisa");
+				// in the second row the empty cell is there, only styled
+				if (i == 1) row.CreateCell(1).CellStyle = book.CreateCellStyle();
+				row.CreateCell(2).SetCellValue("lisa.meier@example.org");
+			}
 			using (FileStream stream = File.Create(file + ".xlsx")) book.Write(stream);
 			WebWeaverUserListTable xlsx = Excel2007ImportExport.GetUserListfromExcelFile(file + ".xlsx");
 			List<List<string>> exchangeFile = Excel2007ImportExport.ReadExcel2007File(file + ".xlsx");
@@ -53,6 +59,8 @@ namespace AdminClient.Tests
 			Assert.Equal(expected, ods.rows[0]);
 			Assert.Equal(expected, xlsx.rows[0]);
 			Assert.Equal(expected, exchangeFile[0]);
+			Assert.Equal(expected, xlsx.rows[1]);
+			Assert.Equal(expected, exchangeFile[1]);
 		}
 	}
 }
