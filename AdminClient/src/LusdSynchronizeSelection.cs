@@ -67,6 +67,11 @@ namespace AdminClient
         private bool handleDeltaElementsAllowed = false;
         private bool handleDeleteElementsAllowed = false;
         /// <summary>
+        /// Cleared by StartSync at the first step that fails; the later steps and the success
+        /// message are then left out.
+        /// </summary>
+        private bool syncSucceeded = true;
+        /// <summary>
         /// The four matching dictionaries pair entries by a running index:
         /// matchingWebweaverTeacher[i] and matchingLusdTeacher[i] form one proposed same-name pair,
         /// and the same holds for pupils.
@@ -1877,8 +1882,8 @@ namespace AdminClient
                 }
             }
 
-            var ret = true;
-            if (additionalMemberListExists)
+            var ret = syncSucceeded;
+            if (ret && additionalMemberListExists)
             {
                 if (normalMemberListsExists == false)
                 {
@@ -1891,13 +1896,13 @@ namespace AdminClient
                     Application.DoEvents();
                 }
 
-                // Runs after the main sync, against a freshly loaded member list.
+                // Runs after a main sync that succeeded, against a freshly loaded member list.
                 ret = AddAdditionalMember();
             }
             if (ret == true && normalMemberListsExists == true)
             {
-                // Empty-class cleanup runs only after a main sync, and only if the additional-file
-                // step succeeded or was not run.
+                // Empty-class cleanup runs only after a main sync that succeeded, and only if the
+                // additional-file step succeeded or was not run.
                 DeleteEmptyClassAndMapping();
             }
 
@@ -4324,7 +4329,8 @@ namespace AdminClient
         /// Runs on the sync worker thread. Confirmed same-name pairs get the file uids first,
         /// because the later steps find platform users by uid through GetLoginForTeacher and
         /// GetLoginForPupil. After that come new users and classes, then class moves, then
-        /// deletions. Deletions use the lists ticked in the delete dialog.
+        /// deletions. Deletions use the lists ticked in the delete dialog. The first step that fails
+        /// ends the run.
         /// </summary>
         private void StartSync()
         {
@@ -4333,48 +4339,48 @@ namespace AdminClient
                 PluginClass.GetAdminForm().MainStatusBar.Text = WebweaverResources.GetString("Admin.LusdSynchronizeSelectionForm.TeachersAndPupilsWillBeConnected.Text");
                 if (sameNameTeacherDictionary.Count > 0)
                 {
-                    MatchTeachers(sameNameTeacherDictionary);
+                    syncSucceeded = MatchTeachers(sameNameTeacherDictionary);
                 }
-                if (sameNamePupilDictionary.Count > 0)
+                if (syncSucceeded && sameNamePupilDictionary.Count > 0)
                 {
-                    MatchPupils(sameNamePupilDictionary);
+                    syncSucceeded = MatchPupils(sameNamePupilDictionary);
                 }
             }
             
-            if (handleNewElementsAllowed)
+            if (syncSucceeded && handleNewElementsAllowed)
             {
                 PluginClass.GetAdminForm().MainStatusBar.Text = WebweaverResources.GetString("Admin.LusdSynchronizeSelectionForm.NewTeachersAndPupilsAndMappingsAreInserted.Text");
-                InsertNewElements(newTeacherList, newPupilList, newClassList);
+                syncSucceeded = InsertNewElements(newTeacherList, newPupilList, newClassList);
             }
 
-            if (handleDeltaElementsAllowed)
+            if (syncSucceeded && handleDeltaElementsAllowed)
             {
                 if (deltaTeacherList.Count > 0)
                 {
                     PluginClass.GetAdminForm().MainStatusBar.Text = WebweaverResources.GetString("Admin.LusdSynchronizeSelectionForm.TeachersMovedIntoNewClasses.Text");
-                    HandleDeltaForTeachers(deltaTeacherList);
+                    syncSucceeded = HandleDeltaForTeachers(deltaTeacherList);
                 }
 
-                if (deltaPupilList.Count > 0)
+                if (syncSucceeded && deltaPupilList.Count > 0)
                 {
                     PluginClass.GetAdminForm().MainStatusBar.Text = WebweaverResources.GetString("Admin.LusdSynchronizeSelectionForm.PupilMovedIntoNewClasses.Text");
-                    HandleDeltaForPupils(deltaPupilList);
+                    syncSucceeded = HandleDeltaForPupils(deltaPupilList);
                 }
             }
 
-            if (handleDeleteElementsAllowed)
+            if (syncSucceeded && handleDeleteElementsAllowed)
             {
 				if (deleteTeacherList.Count > 0)
                 {
                     PluginClass.GetAdminForm().MainStatusBar.Text = WebweaverResources.GetString("Admin.LusdSynchronizeSelectionForm.TeachersAreDeleted.Text");
                     // Deletes only the teachers ticked in the dialog, not the whole candidate
                     // list.
-                    HandleDeleteForMembers(selectedTeacherList);
+                    syncSucceeded = HandleDeleteForMembers(selectedTeacherList);
                 }
-                if (deletePupilList.Count > 0)
+                if (syncSucceeded && deletePupilList.Count > 0)
                 {
                     PluginClass.GetAdminForm().MainStatusBar.Text = WebweaverResources.GetString("Admin.LusdSynchronizeSelectionForm.PupilsAreDeleted.Text");
-                    HandleDeleteForMembers(selectedPupilList);
+                    syncSucceeded = HandleDeleteForMembers(selectedPupilList);
                 }
             }
 

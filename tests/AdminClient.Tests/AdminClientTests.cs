@@ -892,6 +892,49 @@ namespace AdminClient.Tests
 		}
 
 		[Fact]
+		public void SyncWhoseRequestsFailShowsNoSuccessMessage()
+		{
+			string teachers = Path.Combine(server.Folder, "teachers.csv"), pupils = Path.Combine(server.Folder, "pupils.csv");
+			File.WriteAllLines(teachers, new[] { "Name;Vorname;Name_Komplett", "Müller;Thomas;Müller, Thomas" });
+			File.WriteAllLines(pupils, new[] { "Name;Vorname;Klasse;Geburtsdatum;Klassenlehrer", "Neu;Ina;7b;05.06.2014;Müller, Thomas" });
+			MainForm form = AdminClientTests.OpenAdministration();
+			LusdSynchronizeSelection sync = new LusdSynchronizeSelection();
+			AdminClientTests.Get<TextBox>(sync, "TeacherFilePathTextBox").Text = teachers;
+			AdminClientTests.Get<TextBox>(sync, "PupilsFilePathTextBox").Text = pupils;
+			string deleteQuestion = WebweaverResources.GetString("Admin.LusdSynchronizeSelectionForm.DeleteAllPersonsQuestion.Title");
+			string success = WebweaverResources.GetString("Admin.LusdSynchronizeSelection.Success.Text"), session = ConfigurationClass.WebweaverConfiguration.sessionId;
+			bool successShown = false;
+
+			// answered as above, but the session has run out on the server when the sync starts
+			using (new DialogAnswerer(dialog =>
+			{
+				successShown |= dialog.GetType().GetFields(BindingFlags.NonPublic | BindingFlags.Instance).Any(field => field.GetValue(dialog) as string == success);
+				Control[] ok = dialog.Controls.Find("OKButton", true);
+				if (ok.Length > 0)
+				{
+					((Button)ok[0]).PerformClick();
+				}
+				else if (dialog.Text == deleteQuestion)
+				{
+					ConfigurationClass.WebweaverConfiguration.sessionId = "expired";
+					dialog.DialogResult = DialogResult.Yes;
+				}
+				else if (!(dialog is SynchronizeInformationProgress || dialog is SynchronizeProgress))
+				{
+					dialog.DialogResult = DialogResult.OK;
+				}
+			}))
+			{
+				AdminClientTests.Click(sync, "OKButtonClick");
+			}
+			ConfigurationClass.WebweaverConfiguration.sessionId = session;
+			form.Dispose();
+			Plugin.PluginClass.AdminForm = null;
+
+			Assert.False(successShown);
+		}
+
+		[Fact]
 		public void PupilFileAsExcel2003GivesThePupilsWithTheirBirthdays()
 		{
 			string teachers = Path.Combine(server.Folder, "teachers.csv"), pupils = Path.Combine(server.Folder, "pupils.xls");
