@@ -106,12 +106,13 @@ namespace AdminClient
                 }
 				else
 				{
-					// RETRY repeats the whole handler with the same input, and each further RETRY
-					// nests one more call.
+					// RETRY keeps the dialog open, so that pressing OK again sends the whole
+					// request again with the same input.
 					if(((object)webserviceResult.GetParameterValueFromHashTable("result")).ToString() == "RETRY")
 					{
-						OKButtonClick(sender, e);
-                        Close();
+						Cursor.Current = Cursors.Default;
+						Plugin.PluginClass.GetAdminForm().MainStatusBar.Text = MideTec.WebweaverResources.GetString("Admin.Ready.Text");
+						this.DialogResult = DialogResult.None;
 						return;
 					}
 					else if(((object)webserviceResult.GetParameterValueFromHashTable("result")).ToString() == "ERROR" || ((object)webserviceResult.GetParameterValueFromHashTable("result")).ToString() == "FATAL")
@@ -129,7 +130,7 @@ namespace AdminClient
 			}
 			 
 			// Reached after the error and exception paths. The dialog closes on every path except
-			// the empty-name check.
+			// the empty-name check and RETRY.
 			Cursor.Current = Cursors.Default;
 			Plugin.PluginClass.GetAdminForm().MainStatusBar.Text = MideTec.WebweaverResources.GetString("Admin.Ready.Text");
 			

@@ -135,11 +135,14 @@ namespace AdminClient
                 else
                 {
                     
-                    // RETRY runs the whole request again by recursion, with no limit on the number
-                    // of attempts.
+                    // RETRY keeps the dialog open, so that pressing OK again sends the whole
+                    // request again.
                     if (HandleSoapResponse.GetParameterValueFromHashTable("result").Equals("RETRY") == true)
                     {
-                        OKButtonClick(sender, e);
+                        Cursor.Current = Cursors.Arrow;
+                        Plugin.PluginClass.AdminForm.MainStatusBar.Text = rm.GetString("Admin.Ready.Text");
+                        this.DialogResult = DialogResult.None;
+                        return;
                     }
 
                     if (HandleSoapResponse.GetParameterValueFromHashTable("result").Equals("RESUME") == true)
