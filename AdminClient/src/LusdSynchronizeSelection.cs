@@ -72,6 +72,11 @@ namespace AdminClient
         /// </summary>
         private bool syncSucceeded = true;
         /// <summary>
+        /// Set while a request that threw (or got RETRY) is sent once more (Again): a second failure
+        /// then gives false (null) instead of a further call.
+        /// </summary>
+        private bool retrying;
+        /// <summary>
         /// The four matching dictionaries pair entries by a running index:
         /// matchingWebweaverTeacher[i] and matchingLusdTeacher[i] form one proposed same-name pair,
         /// and the same holds for pupils.
@@ -2269,7 +2274,7 @@ namespace AdminClient
             }
             catch (Exception ex)
             {
-                return AddClassTeacherAsModeratorToClass(classTeacherList);
+                return !retrying && Again(() => AddClassTeacherAsModeratorToClass(classTeacherList));
             }
             return false;
         }
@@ -2352,9 +2357,9 @@ namespace AdminClient
             }
             catch (Exception ex)
             {
-                // Any exception resends the whole request by calling the method again with the
-                // same arguments. This repeats until a call completes without throwing.
-                return AddClassTeacherAsModeratorToClass(classTeacher);
+                // Any exception resends the whole request once by calling the method again with the
+                // same arguments; a second exception gives false.
+                return !retrying && Again(() => AddClassTeacherAsModeratorToClass(classTeacher));
             }
             return false;
         }
@@ -2453,7 +2458,7 @@ namespace AdminClient
             }
             catch (Exception ex)
             {
-                return AddClassTeacherAsModeratorToClass(teacherLogin, classLoginList);
+                return !retrying && Again(() => AddClassTeacherAsModeratorToClass(teacherLogin, classLoginList));
             }
             return false;
         }
@@ -2705,7 +2710,7 @@ namespace AdminClient
             }
             catch (Exception ex)
             {
-                return CreateNewMappingsForRole(classesList, roleId);
+                return !retrying && Again(() => CreateNewMappingsForRole(classesList, roleId));
             }
             return false;
         }
@@ -3299,7 +3304,7 @@ namespace AdminClient
             }
             catch (Exception ex)
             {                
-                return ImportNewPupils(newPupilsList);
+                return !retrying && Again(() => ImportNewPupils(newPupilsList));
             }
             return false;
         }
@@ -3385,7 +3390,7 @@ namespace AdminClient
             }
             catch (Exception ex)
             {                
-                return ImportNewTeachers(newTeachersList);
+                return !retrying && Again(() => ImportNewTeachers(newTeachersList));
             }
             return false;
         }
@@ -3427,7 +3432,7 @@ namespace AdminClient
             }
             catch (Exception ex)
             {
-                return InsertPupilsIntoClasses(pupilList);
+                return !retrying && Again(() => InsertPupilsIntoClasses(pupilList));
             }
             return false;
         }
@@ -3475,7 +3480,7 @@ namespace AdminClient
             }
             catch (Exception ex)
             {
-                return InsertTeachersIntoClasses(teacherList);
+                return !retrying && Again(() => InsertTeachersIntoClasses(teacherList));
             }
             return false;
         }
@@ -3526,7 +3531,7 @@ namespace AdminClient
             }
             catch (Exception ex)
             {
-                return InsertTeachersIntoClasses(teacherDictionary);
+                return !retrying && Again(() => InsertTeachersIntoClasses(teacherDictionary));
             }
             return false;
         }
@@ -3590,7 +3595,7 @@ namespace AdminClient
             }
             catch (Exception ex)
             {
-                return InsertTeachersIntoClasses(teacherLogin, classLoginList, bModeratorRights);
+                return !retrying && Again(() => InsertTeachersIntoClasses(teacherLogin, classLoginList, bModeratorRights));
             }
             return false;
         }
@@ -3723,7 +3728,7 @@ namespace AdminClient
             }
             catch (Exception ex)
             {
-                return RemovePupilsFromOldClass(pupilDeltaList);
+                return !retrying && Again(() => RemovePupilsFromOldClass(pupilDeltaList));
             }
             return false;
         }
@@ -3814,7 +3819,7 @@ namespace AdminClient
             }
             catch (Exception ex)
             {
-                return RemoveTeachersFromOldClass(teacherDeltaList);
+                return !retrying && Again(() => RemoveTeachersFromOldClass(teacherDeltaList));
             }
             return false;
         }
@@ -3911,7 +3916,7 @@ namespace AdminClient
             }
             catch (Exception ex)
             {
-                return RemoveTeachersFromClass(teacherLogin, leftClassLoginList);
+                return !retrying && Again(() => RemoveTeachersFromClass(teacherLogin, leftClassLoginList));
             }
             return false;
         }
@@ -3982,7 +3987,7 @@ namespace AdminClient
             }
             catch (Exception ex)
             {
-                return ResetMappingForTeachers(teacherDeltaList);
+                return !retrying && Again(() => ResetMappingForTeachers(teacherDeltaList));
             }
             return false;
         }
@@ -4106,7 +4111,7 @@ namespace AdminClient
             }
             catch (Exception ex)
             {                
-                return SetMappingForPupils(pupilDeltaList);
+                return !retrying && Again(() => SetMappingForPupils(pupilDeltaList));
             }
             return false;
         }
@@ -4180,7 +4185,7 @@ namespace AdminClient
             }
             catch (Exception ex)
             {
-                return SetMappingForTeachers(teacherDeltaList);
+                return !retrying && Again(() => SetMappingForTeachers(teacherDeltaList));
             }
             return false;
         }
@@ -4388,6 +4393,19 @@ namespace AdminClient
             PluginClass.SetNumberOfMembersLabel(WebweaverResources.GetString("Admin.Ready.Text"));
         }
 
+        private T Again<T>(Func<T> request)
+        {
+            retrying = true;
+            try
+            {
+                return request();
+            }
+            finally
+            {
+                retrying = false;
+            }
+        }
+
         private void SyncBackgroundWorkerDoWork(object sender, DoWorkEventArgs e)
         {
             StartSync();
@@ -4412,9 +4430,9 @@ namespace AdminClient
         #region Select Teacher
         /// <summary>
         /// Returns the members of a class as Hashtables; the callers read their "login" and "type"
-        /// keys. A "RETRY" result resends the same request, and "RESUME" resends it from the offset
-        /// the server returns. Returns null after an error, any other failed result, or an
-        /// exception.
+        /// keys. A "RETRY" result resends the same request once, and "RESUME" resends it from the
+        /// offset the server returns. Returns null after an error, any other failed result (also a
+        /// second RETRY), or an exception.
         /// </summary>
         public List<Hashtable> GetClassMemberList(int offset, string strClassLogin)
         {
@@ -4439,9 +4457,9 @@ namespace AdminClient
                 }
                 else
                 {
-                    if (webWeaverWebServiceResponse.GetParameterValueFromHashTable("result").ToString() == "RETRY")
+                    if (webWeaverWebServiceResponse.GetParameterValueFromHashTable("result").ToString() == "RETRY" && !retrying)
                     {
-                        return GetClassMemberList(offset, strClassLogin);
+                        return Again(() => GetClassMemberList(offset, strClassLogin));
                     }
                     if (webWeaverWebServiceResponse.GetParameterValueFromHashTable("result").ToString() == "RESUME")
                     {

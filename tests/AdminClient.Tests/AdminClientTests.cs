@@ -891,8 +891,10 @@ namespace AdminClient.Tests
 			Assert.DoesNotContain("class5a@example.org", lisaIn);
 		}
 
-		[Fact]
-		public void SyncWhoseRequestsFailShowsNoSuccessMessage()
+		[Theory]
+		[InlineData(false)]
+		[InlineData(true)]
+		public void SyncWhoseRequestsFailStopsWithoutTheSuccessMessage(bool serverGone)
 		{
 			string teachers = Path.Combine(server.Folder, "teachers.csv"), pupils = Path.Combine(server.Folder, "pupils.csv");
 			File.WriteAllLines(teachers, new[] { "Name;Vorname;Name_Komplett", "Müller;Thomas;Müller, Thomas" });
@@ -902,10 +904,10 @@ namespace AdminClient.Tests
 			AdminClientTests.Get<TextBox>(sync, "TeacherFilePathTextBox").Text = teachers;
 			AdminClientTests.Get<TextBox>(sync, "PupilsFilePathTextBox").Text = pupils;
 			string deleteQuestion = WebweaverResources.GetString("Admin.LusdSynchronizeSelectionForm.DeleteAllPersonsQuestion.Title");
-			string success = WebweaverResources.GetString("Admin.LusdSynchronizeSelection.Success.Text"), session = ConfigurationClass.WebweaverConfiguration.sessionId;
+			string success = WebweaverResources.GetString("Admin.LusdSynchronizeSelection.Success.Text"), url = WebServiceCaller.WebServiceURL, session = ConfigurationClass.WebweaverConfiguration.sessionId;
 			bool successShown = false;
 
-			// answered as above, but the session has run out on the server when the sync starts
+			// answered as above, but when the sync starts the session has run out or the server is gone
 			using (new DialogAnswerer(dialog =>
 			{
 				successShown |= dialog.GetType().GetFields(BindingFlags.NonPublic | BindingFlags.Instance).Any(field => field.GetValue(dialog) as string == success);
@@ -917,6 +919,7 @@ namespace AdminClient.Tests
 				else if (dialog.Text == deleteQuestion)
 				{
 					ConfigurationClass.WebweaverConfiguration.sessionId = "expired";
+					WebServiceCaller.WebServiceURL = serverGone ? "http://127.0.0.1:1/soap.php" : url;
 					dialog.DialogResult = DialogResult.Yes;
 				}
 				else if (!(dialog is SynchronizeInformationProgress || dialog is SynchronizeProgress))
@@ -927,6 +930,7 @@ namespace AdminClient.Tests
 			{
 				AdminClientTests.Click(sync, "OKButtonClick");
 			}
+			WebServiceCaller.WebServiceURL = url;
 			ConfigurationClass.WebweaverConfiguration.sessionId = session;
 			form.Dispose();
 			Plugin.PluginClass.AdminForm = null;
