@@ -125,22 +125,22 @@ namespace PimSync
 		{
 			int x0 = X;
 			int col0 = 0;
-			int col1 = this.Columns[2].Width;
+			int col1 = this.Columns[0].Width;
 
-			// Maps X to a column index. The first window is sized by column 2 rather than column
-			// 0, so the ranges are offset from the real column edges. An X exactly on a boundary
-			// matches no window, and subItemSelected keeps its previous value.
+			// Maps X to a column index by the column edges; col0 ends as the left edge of the
+			// column found. An X right of the last column matches none, and subItemSelected keeps
+			// its previous value.
 			for(int x = 0; x < this.Columns.Count; x++)
 			{
-				if ((x0 > (col0)) && (x0 < (col1)))
+				if ((x0 >= (col0)) && (x0 < (col1)))
 				{
 					subItemSelected = x;
 					break;
 				}
-				else
+				else if (x + 1 < this.Columns.Count)
 				{
 					col0 = col1;
-					col1 = col1 + this.Columns[x].Width;
+					col1 = col1 + this.Columns[x + 1].Width;
 				}
 			}
 			// singleItem is null when the click misses every row, and the index can exceed the
@@ -160,10 +160,9 @@ namespace PimSync
 			{
 				SyncModeComboBox.Size = new Size(this.Columns[2].Width, SyncModeComboBox.Height);
 				// The editor lies on the list's parent over the cell: Mono draws a child of the list
-				// that is shown later below the list's own item area. The -80 offset is fixed, so
-				// the left edge depends on the column widths in use.
+				// that is shown later below the list's own item area.
 				this.Parent.Controls.Add(SyncModeComboBox);
-				SyncModeComboBox.Location = new Point(this.Left + col0 - 80, this.Top + singleItem.Bounds.Y);
+				SyncModeComboBox.Location = new Point(this.Left + col0, this.Top + singleItem.Bounds.Y);
 				SyncModeComboBox.Show();
 				SyncModeComboBox.BringToFront();
 				// With DropDownList, setting Text selects a matching item only if one exists, and

@@ -243,6 +243,25 @@ namespace PimSync.Tests
 		}
 
 		[Fact]
+		public void AClickIntoTheLeftOfTheModeCellOpensTheEditorOverThatCell()
+		{
+			PluginClass.mainForm = new MainSync();
+			ControlSyncItems dialog = new ControlSyncItems("Thunderbird");
+			dialog.SetForm(new List<SingleSyncObject> { new SingleSyncObject(Task("To the server", Login)) { ActualSyncMode = SyncMode.WriteToServer } }, new SyncObject { Login = Login, Name = "Anna Admin", DestinationFolder = "tasks.ics" }, SyncObjectType.TaskEntry);
+			dialog.Show();
+			// the columns differ in width: 10 pixels into the mode cell
+			EditListView list = dialog.PimItemsListView;
+			Point cell = new Point(list.Columns[0].Width + list.Columns[1].Width + 10, list.Items[0].Bounds.Y + 2);
+			list.Items[0].Selected = true;
+			typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(list, new object[] { new MouseEventArgs(MouseButtons.Left, 1, cell.X, cell.Y, 0) });
+			typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(list, new object[] { EventArgs.Empty });
+
+			Assert.Same(list.SyncModeComboBox, dialog.GetChildAtPoint(dialog.PointToClient(list.PointToScreen(cell))));
+			Assert.Equal(list.Left + list.Columns[0].Width + list.Columns[1].Width, list.SyncModeComboBox.Left);
+			dialog.Close();
+		}
+
+		[Fact]
 		public void TheSyncDatabaseOfTheLoginIsRefusedWhileAnotherProgramUsesIt()
 		{
 			string message = null;
