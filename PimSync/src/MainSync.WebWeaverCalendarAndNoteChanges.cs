@@ -17,8 +17,8 @@ namespace PimSync
 		/// <summary>
 		/// This deletes server calendar entries for the given objects in one request and removes
 		/// their mappings from the sync store. It returns how many deletions were counted as done.
-		/// It returns 0 for an empty list, missing write rights, or a server ERROR or FATAL. It
-		/// returns the full count when the request succeeds or when an exception is caught.
+		/// It returns 0 for an empty list, missing write rights, a server ERROR or FATAL, or an
+		/// exception. It returns the full count when the request succeeds.
 		/// </summary>
 		private int DeleteWebWeaverCalendarEntries(List<SingleSyncObject> syncObjects, string currentLogin)
 		{
@@ -126,11 +126,10 @@ namespace PimSync
 			}
 			catch ( System.Exception )
 			{
-				
+				return 0;
 			}
 			
-			// This is reached after full success, and also when an exception was caught and
-			// ignored above. In both cases every object is counted.
+			// Only full success reaches this line, and every object is counted.
 			return syncObjects.Count;
 		}
 		

@@ -131,6 +131,22 @@ namespace PimSync.Tests
 		}
 
 		[Fact]
+		public void CalendarDeletesThatDoNotReachTheServerAreNotCounted()
+		{
+			using (StandInServer server = new StandInServer())
+			{
+				LogIn(server);
+			}
+			// the server is gone when the sync sends the delete
+			PluginClass.mainForm = new MainSync();
+			List<SingleSyncObject> deletes = new List<SingleSyncObject> { new SingleSyncObject(new CalendarEntry { EntryId = "1", Title = "Staff meeting" }) { ServerLogin = Login, ServerEntryId = "1" } };
+
+			object deleted = typeof(MainSync).GetMethod("DeleteWebWeaverCalendarEntries", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(PluginClass.mainForm, new object[] { deletes, Login });
+
+			Assert.Equal(0, deleted);
+		}
+
+		[Fact]
 		public void TaskSyncAddsAndChangesTasksOnTheServer()
 		{
 			using (StandInServer server = new StandInServer())
