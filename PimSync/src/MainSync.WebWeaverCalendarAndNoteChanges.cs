@@ -375,10 +375,10 @@ namespace PimSync
 						}
 								
 						XMLStore theXMLStore = new XMLStore();
-						// The first n ids are dropped, so the delete below acts on the ids that
-						// follow the confirmed entries, and the rebuilt mappings for the confirmed
-						// ones are inserted after it.
-						ids.RemoveRange(0, numberOfOkCalledParameters);
+						// Only the first n ids, those of the confirmed entries, are kept, so the
+						// delete below drops their old mappings, and the rebuilt ones are inserted
+						// after it; the unconfirmed entries keep theirs until they are resent.
+						ids.RemoveRange(numberOfOkCalledParameters, ids.Count - numberOfOkCalledParameters);
 						theXMLStore.DeleteAllEntriesWithServerIds(ids, currentLogin, WebweaverConfiguration.username, SyncObjectType.CalendarEntry);
 						theXMLStore.InsertSyncEntries(entriesInNeed);
 						XMLStore.WriteDataBaseFile(true);
@@ -450,7 +450,7 @@ namespace PimSync
 						}
 								
 						XMLStore theXMLStore = new XMLStore();
-						ids.RemoveRange(0, numberOfOkCalledParameters);
+						ids.RemoveRange(numberOfOkCalledParameters, ids.Count - numberOfOkCalledParameters);
 						theXMLStore.DeleteAllEntriesWithServerIds(ids, currentLogin, WebweaverConfiguration.username, SyncObjectType.CalendarEntry);
 						theXMLStore.InsertSyncEntries(entriesInNeed);
 						XMLStore.WriteDataBaseFile(true);
@@ -712,7 +712,7 @@ namespace PimSync
 						}
 								
 						XMLStore theXMLStore = new XMLStore();
-						ids.RemoveRange(0, numberOfOkCalledParameters);
+						ids.RemoveRange(numberOfOkCalledParameters, ids.Count - numberOfOkCalledParameters);
 						theXMLStore.DeleteAllEntriesWithServerIds(ids, currentLogin, WebweaverConfiguration.username, SyncObjectType.NotesEntry);
 						theXMLStore.InsertSyncEntries(entriesInNeed);
 						XMLStore.WriteDataBaseFile(true);
@@ -775,7 +775,7 @@ namespace PimSync
 						}
 								
 						XMLStore theXMLStore = new XMLStore();
-						ids.RemoveRange(0, numberOfOkCalledParameters);
+						ids.RemoveRange(numberOfOkCalledParameters, ids.Count - numberOfOkCalledParameters);
 						theXMLStore.DeleteAllEntriesWithServerIds(ids, currentLogin, WebweaverConfiguration.username, SyncObjectType.NotesEntry);
 						theXMLStore.InsertSyncEntries(entriesInNeed);
 						XMLStore.WriteDataBaseFile(true);
