@@ -377,13 +377,12 @@ namespace PimSync
                                  string interval =   splitRec[i].Substring(splitRec[i].IndexOf("=") + 1);
                                  rPattern.Interval = Convert.ToInt32(interval);
                         }
-                        // Any BYDAY part, whatever its value, switches the pattern to weekly with
-                        // Monday through Saturday set; when it follows FREQ it overrides that
-                        // type.
-                        if (splitRec[i].ToLower().StartsWith("byday"))
+                        // A BYDAY part switches the pattern to weekly on the days it names;
+                        // a monthly or yearly rule keeps its type.
+                        if (splitRec[i].ToLower().StartsWith("byday") && !singleCalendarEntry.RRule.ToLower().Contains("monthly") && !singleCalendarEntry.RRule.ToLower().Contains("yearly"))
                         {
                             rPattern.RecurrenceType = Outlook.OlRecurrenceType.olRecursWeekly;
-                            rPattern.DayOfWeekMask = Outlook.OlDaysOfWeek.olMonday | Outlook.OlDaysOfWeek.olTuesday | Outlook.OlDaysOfWeek.olWednesday | Outlook.OlDaysOfWeek.olThursday | Outlook.OlDaysOfWeek.olFriday | Outlook.OlDaysOfWeek.olSaturday;
+                            rPattern.DayOfWeekMask = GetDayOfWeekMask(splitRec[i]);
 
                         }
                         // UNTIL is read by fixed offsets: year at 0-3, month at 4-5, day at 6-7,
@@ -484,10 +483,10 @@ namespace PimSync
                             string interval = splitRec[i].Substring(splitRec[i].IndexOf("=") + 1);
                             rPattern.Interval = Convert.ToInt32(interval);
                         }
-                        if (splitRec[i].ToLower().StartsWith("byday"))
+                        if (splitRec[i].ToLower().StartsWith("byday") && !singleCalendarEntry.RRule.ToLower().Contains("monthly") && !singleCalendarEntry.RRule.ToLower().Contains("yearly"))
                         {
                             rPattern.RecurrenceType = Outlook.OlRecurrenceType.olRecursWeekly;
-                            rPattern.DayOfWeekMask = Outlook.OlDaysOfWeek.olMonday | Outlook.OlDaysOfWeek.olTuesday | Outlook.OlDaysOfWeek.olWednesday | Outlook.OlDaysOfWeek.olThursday | Outlook.OlDaysOfWeek.olFriday | Outlook.OlDaysOfWeek.olSaturday;
+                            rPattern.DayOfWeekMask = GetDayOfWeekMask(splitRec[i]);
 
                         }
                         if (splitRec[i].ToLower().StartsWith("until"))
@@ -681,10 +680,10 @@ namespace PimSync
                                 string interval = splitRec[a].Substring(splitRec[a].IndexOf("=") + 1);
                                 rPattern.Interval = Convert.ToInt32(interval);
                             }
-                            if (splitRec[a].ToLower().StartsWith("byday"))
+                            if (splitRec[a].ToLower().StartsWith("byday") && !singleCalendarEntry.RRule.ToLower().Contains("monthly") && !singleCalendarEntry.RRule.ToLower().Contains("yearly"))
                             {
                                 rPattern.RecurrenceType = Outlook.OlRecurrenceType.olRecursWeekly;
-                                rPattern.DayOfWeekMask = Outlook.OlDaysOfWeek.olMonday | Outlook.OlDaysOfWeek.olTuesday | Outlook.OlDaysOfWeek.olWednesday | Outlook.OlDaysOfWeek.olThursday | Outlook.OlDaysOfWeek.olFriday | Outlook.OlDaysOfWeek.olSaturday;
+                                rPattern.DayOfWeekMask = GetDayOfWeekMask(splitRec[a]);
 
                             }
                             if (splitRec[a].ToLower().StartsWith("until"))
@@ -723,6 +722,25 @@ namespace PimSync
                 }
             }
             return successCounter;
+        }
+
+        /// <summary>
+        /// Outlook's day mask for the weekdays named in a BYDAY part, such as BYDAY=MO,WE; a
+        /// number before a day, as in 2TU, is passed over.
+        /// </summary>
+        private static Outlook.OlDaysOfWeek GetDayOfWeekMask(string byDay)
+        {
+            string[] dayNames = { "SU", "MO", "TU", "WE", "TH", "FR", "SA" };
+            string days = byDay.Substring(byDay.IndexOf("=") + 1).ToUpper();
+            int dayMask = 0;
+            for (int i = 0; i < 7; i++)
+            {
+                if (days.Contains(dayNames[i]))
+                {
+                    dayMask |= 1 << i;
+                }
+            }
+            return (Outlook.OlDaysOfWeek)dayMask;
         }
         #endregion Methods
     }
