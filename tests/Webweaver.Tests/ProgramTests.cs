@@ -1,6 +1,6 @@
 // Tests of the program's own jobs (Webweaver): configuration, profiles, host lookup, login,
 // keep-alive and logout against the stand-in server, module loading, server replies, a proxy without login and the proxy dialog, update check,
-// profile edit, profile lock seen by a second program and its start, keep-alive retries after a lost connection, options round trip, own server profile, refused login, password asked at the login, a start by Log in as in a new program window and a temporary login after it.
+// profile edit, a portable bulk import of profiles, profile lock seen by a second program and its start, keep-alive retries after a lost connection, options round trip, own server profile, refused login, password asked at the login, a start by Log in as in a new program window and a temporary login after it.
 using System;
 using System.CodeDom.Compiler;
 using System.Collections;
@@ -195,6 +195,41 @@ namespace Webweaver.Tests
 				Assert.Equal("notanemail", kept);
 				Assert.Equal(2, ((ListBox)Member(manager, "profileListBox")).Items.Count);
 				Assert.All(buttons, name => Assert.False(((Button)Member(manager, name)).Enabled));
+			}
+		}
+
+		[Fact]
+		public void APortableBulkImportListsOnlyProfilesKeptAsXml()
+		{
+			// the folder holds a .wwd file of a profile that is already here and a further profile
+			ServerAuthentification.WriteProfile("anna@example.org", "127.0.0.1:1", "anna@example.org", "secret", string.Empty);
+			string import = Path.Combine(folder, "import");
+			Directory.CreateDirectory(import);
+			File.Copy(Path.Combine(folder, "profiles", "anna@example.org.xml"), Path.Combine(import, "anna@example.org.wwd"));
+			File.WriteAllText(Path.Combine(import, "max.schulz@example.org.xml"), "<WebWeaverProfile><ServerName>127.0.0.1:1</ServerName></WebWeaverProfile>");
+			Configuration.portableConfigPath = folder;
+			string[] profiles = { "anna@example.org", "max.schulz@example.org" };
+			using (ProfileManager manager = new ProfileManager())
+			{
+				Timer answer = new Timer { Interval = 200 };
+				answer.Tick += delegate
+				{
+					foreach (Form form in Application.OpenForms.Cast<Form>().Where(form => form.Modal).ToList())
+					{
+						form.DialogResult = DialogResult.OK;
+					}
+				};
+				answer.Start();
+				typeof(ProfileManager).GetMethod("ImportProfilesFromPath", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(manager, new object[] { import });
+				answer.Stop();
+				Assert.True(File.Exists(Path.Combine(folder, "profiles", "anna@example.org.wwd")));
+				// erase, export and login take <name>.xml: a name listed from the .wwd file would erase anna's profile
+				Assert.Equal(profiles, ((ListBox)Member(manager, "profileListBox")).Items.Cast<string>().OrderBy(name => name));
+			}
+			// "Log in as ..." lists the same profiles
+			using (LoginAs loginAs = new LoginAs())
+			{
+				Assert.Equal(profiles, ((ComboBox)Member(loginAs, "ProfileComboBox")).Items.Cast<string>().OrderBy(name => name));
 			}
 		}
 

@@ -52,13 +52,13 @@ namespace Webweaver
         foreach (string sFilename in Directory.GetFiles(WebweaverConfigurationClass.ConfigFileStorePath + "profiles"))
         {
           FileInfo oFile = new FileInfo(sFilename);
-          // The extension test is case-sensitive, so files ending in ".XML" or ".WWD" are not
+          // The extension test is case-sensitive, so files ending in ".XML" are not
           // listed. Locked profile files are skipped as well.
-          if (oFile.Extension == ".xml" | oFile.Extension == ".wwd")
+          if (oFile.Extension == ".xml")
           {
             if ((!FileLock.IsLocked(oFile.FullName)))
             {
-              // This strips the four-character extension, so "Work.wwd" is listed as "Work".
+              // This strips the four-character extension, so "Work.xml" is listed as "Work".
               LoginComboBox.Items.Insert(index, oFile.Name.Substring(0, oFile.Name.Length - 4));
               index = index + 1;
             }
@@ -133,7 +133,7 @@ namespace Webweaver
           foreach (string sFilename in Directory.GetFiles(WebweaverConfigurationClass.ConfigFileStorePath + "profiles"))
           {
             FileInfo oFile = new FileInfo(sFilename);
-            if (oFile.Extension == ".xml" | oFile.Extension == ".wwd")
+            if (oFile.Extension == ".xml")
             {
               if ((!FileLock.IsLocked(oFile.FullName)))
               {

@@ -47,7 +47,7 @@ namespace Webweaver
 	    		foreach (string file in System.IO.Directory.GetFiles(MainForm.WebweaverConfiguration.ConfigFileStorePath + System.IO.Path.DirectorySeparatorChar + "profiles"))
 	        	{
 	        		FileInfo MyFile = new FileInfo(file);
-	        		if (MyFile.Extension.Equals(".xml")||MyFile.Extension.Equals(".wwd"))
+	        		if (MyFile.Extension.Equals(".xml"))
 	        		{
 	        			if(FileLockClass.IsLocked(MyFile.FullName).Equals(false))
 	        			{ 
@@ -124,7 +124,7 @@ namespace Webweaver
 	    			foreach (string file in System.IO.Directory.GetFiles(MainForm.WebweaverConfiguration.ConfigFileStorePath + System.IO.Path.DirectorySeparatorChar + "profiles"))
 	        		{
 	        			FileInfo MyFile = new FileInfo(file);
-	        			if (MyFile.Extension.Equals(".xml")||MyFile.Extension.Equals(".wwd"))
+	        			if (MyFile.Extension.Equals(".xml"))
 	        			{
 	        				if(FileLockClass.IsLocked(MyFile.FullName).Equals(false))
 	        				{

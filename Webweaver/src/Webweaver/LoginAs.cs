@@ -42,9 +42,7 @@ namespace Webweaver
 				foreach (string file in System.IO.Directory.GetFiles(WebweaverConfigurationClass.ConfigFileStorePath + "profiles"))
 				{
 					FileInfo fileinfo = new FileInfo(file);
-					// Both extensions have four characters, so cutting four off the name strips
-					// either one: "school.wwd" gives "school".
-					if (fileinfo.Extension == ".xml" | fileinfo.Extension == ".wwd")
+					if (fileinfo.Extension == ".xml")
 					{
 						// Profiles that FileLock reports as locked are not offered.
 						if (!FileLock.IsLocked(fileinfo.FullName))

@@ -566,9 +566,7 @@ namespace Webweaver
           foreach (string fileName in Directory.GetFiles(this.xmlFileStorePath))
           {
             var fi = new FileInfo(fileName);
-            // After the copy, .wwd files are listed too, unlike the refreshes elsewhere in this
-            // dialog, which list only .xml files.
-            if (fi.Extension == ".xml" || fi.Extension == ".wwd")
+            if (fi.Extension == ".xml")
             {
               this.profileListBox.Items.Insert(profileCounter, fi.Name.Substring(0, fi.Name.Length - 4));
               profileCounter++;

@@ -828,9 +828,8 @@ namespace Webweaver
 					foreach (string sFile in Directory.GetFiles(XmlFileStorePath))
 					{
 						FileInfo    fi      = new FileInfo(sFile);
-						if (fi.Extension.Equals(".xml") || fi.Extension.Equals(".wwd"))
+						if (fi.Extension.Equals(".xml"))
 						{
-							// Unlike the other refreshes, this one also lists ".wwd" files.
 							ProfileListBox.Items.Insert(i, fi.Name.Substring(0, fi.Name.Length - 4));
 							i++;
 						}

@@ -49,7 +49,7 @@ namespace Zenrenia {
                 System.IO.FileInfo FileInfo;
                 foreach (string ProfileFiles in System.IO.Directory.GetFiles(ProfilesPath)) {
                     FileInfo = new FileInfo(ProfileFiles);
-                    if (FileInfo.Extension.Equals(".xml") || FileInfo.Extension.Equals(".wwd")) {
+                    if (FileInfo.Extension.Equals(".xml")) {
                         if (FileLockClass.IsLocked(FileInfo.FullName).Equals(false)) {
                             ProfileComboBox.Items.Insert(x, FileInfo.Name.Substring(0, FileInfo.Name.Length - 4));
                             x += 1;
