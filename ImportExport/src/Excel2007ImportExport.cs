@@ -76,9 +76,14 @@ namespace ImportExport
 
             while (reader.Read())
             {
-                if (reader.NodeType == XmlNodeType.Element && reader.Name == "t")
+                if (reader.NodeType == XmlNodeType.Element && reader.Name == "si")
                 {
-                    result.Add(reader.ReadElementString());
+                    result.Add(string.Empty);
+                }
+                else if (reader.NodeType == XmlNodeType.Element && reader.Name == "t")
+                {
+                    // an entry with mixed formatting holds its text in several runs
+                    result[result.Count - 1] += reader.ReadElementString();
                 }
             }
 

@@ -62,5 +62,35 @@ namespace AdminClient.Tests
 			Assert.Equal(expected, xlsx.rows[1]);
 			Assert.Equal(expected, exchangeFile[1]);
 		}
+
+		[Fact]
+		public void AStringOfSeveralFormattedRunsInAnXlsxSheetIsOneValue()
+		{
+			NPOI.XSSF.UserModel.XSSFWorkbook book = new NPOI.XSSF.UserModel.XSSFWorkbook();
+			NPOI.SS.UserModel.IRow row = book.CreateSheet("Members").CreateRow(0);
+			// "Lisa" in bold and " Meier" plain: one shared string of two runs
+			NPOI.XSSF.UserModel.XSSFRichTextString name = new NPOI.XSSF.UserModel.XSSFRichTextString("Lisa Meier");
+			NPOI.SS.UserModel.IFont bold = book.CreateFont();
+			bold.IsBold = true;
+			name.ApplyFont(0, 4, bold);
+			row.CreateCell(0).SetCellValue(name);
+			row.CreateCell(1).SetCellValue("lisa.meier@example.org");
+
+			List<List<string>> exchangeFile;
+			WebWeaverUserListTable xlsx = Read(book, out exchangeFile);
+
+			Assert.Equal(new[] { "Lisa Meier", "lisa.meier@example.org" }, xlsx.rows[0]);
+			Assert.Equal(new[] { "Lisa Meier", "lisa.meier@example.org" }, exchangeFile[0]);
+		}
+
+		// writes the book as an .xlsx file and reads it as the member import and the school-file sync do
+		private WebWeaverUserListTable Read(NPOI.XSSF.UserModel.XSSFWorkbook book, out List<List<string>> exchangeFile)
+		{
+			using (FileStream stream = File.Create(file + ".xlsx")) book.Write(stream);
+			WebWeaverUserListTable xlsx = Excel2007ImportExport.GetUserListfromExcelFile(file + ".xlsx");
+			exchangeFile = Excel2007ImportExport.ReadExcel2007File(file + ".xlsx");
+			File.Delete(file + ".xlsx");
+			return xlsx;
+		}
 	}
 }
