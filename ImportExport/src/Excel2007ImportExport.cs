@@ -265,11 +265,11 @@ namespace ImportExport
                             if (reader.Name == "v")
                             {
                                 string val = reader.ReadElementString();
-                                index = Int32.Parse(val);
                                 if (type != null)
                                 {
                                     if (type == "s")
                                     {
+                                        index = Int32.Parse(val);
                                         row.Add(stringTable[index]);
                                     }
                                 }
@@ -596,12 +596,13 @@ namespace ImportExport
                                 break;
                             if (type != null)
                             {
-                                reader.Read();
+                                // a formula cell (t="str") holds its formula before its value
+                                reader.ReadToDescendant("v");
                                 string val = reader.ReadElementString();
-                                int intValue = Convert.ToInt32(val);
 
                                 if (type == "s")
                                 {
+                                    int intValue = Convert.ToInt32(val);
                                     currentRow.Add(stringTable[intValue]);
                                 }
                                 else

@@ -83,6 +83,26 @@ namespace AdminClient.Tests
 			Assert.Equal(new[] { "Lisa Meier", "lisa.meier@example.org" }, exchangeFile[0]);
 		}
 
+		[Fact]
+		public void ANumberWithDecimalsOrAFormulaInAnXlsxSheetLeavesTheFileReadable()
+		{
+			NPOI.XSSF.UserModel.XSSFWorkbook book = new NPOI.XSSF.UserModel.XSSFWorkbook();
+			NPOI.SS.UserModel.IRow row = book.CreateSheet("Members").CreateRow(0);
+			row.CreateCell(0).SetCellValue("Lisa");
+			row.CreateCell(1).SetCellValue(1.5);
+			row.CreateCell(2).SetCellFormula("A1&\" Meier\"");
+			book.GetCreationHelper().CreateFormulaEvaluator().EvaluateFormulaCell(row.GetCell(2));
+			row.CreateCell(3).SetCellValue("lisa.meier@example.org");
+
+			List<List<string>> exchangeFile;
+			WebWeaverUserListTable xlsx = Read(book, out exchangeFile);
+
+			Assert.Equal("1.5", xlsx.rows[0][1]);
+			Assert.Equal("lisa.meier@example.org", xlsx.rows[0][3]);
+			Assert.Equal("Lisa Meier", exchangeFile[0][2]);
+			Assert.Equal("lisa.meier@example.org", exchangeFile[0][3]);
+		}
+
 		// writes the book as an .xlsx file and reads it as the member import and the school-file sync do
 		private WebWeaverUserListTable Read(NPOI.XSSF.UserModel.XSSFWorkbook book, out List<List<string>> exchangeFile)
 		{
