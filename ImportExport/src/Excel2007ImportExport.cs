@@ -619,7 +619,7 @@ namespace ImportExport
                                     if (val != string.Empty)
                                     {
                                         DateTime d = new DateTime(1900, 1, 1);
-                                        d = d.AddDays(Int32.Parse(val) - 2);
+                                        d = d.AddDays(Double.Parse(val, System.Globalization.CultureInfo.InvariantCulture) - 2);
                                         currentRow.Add(d.ToShortDateString());
                                     }
                                 }

@@ -103,6 +103,23 @@ namespace AdminClient.Tests
 			Assert.Equal("lisa.meier@example.org", exchangeFile[0][3]);
 		}
 
+		[Fact]
+		public void ABirthdayWithATimeInAnXlsxSchoolFileGivesItsDay()
+		{
+			NPOI.XSSF.UserModel.XSSFWorkbook book = new NPOI.XSSF.UserModel.XSSFWorkbook();
+			NPOI.SS.UserModel.IRow row = book.CreateSheet("Schüler").CreateRow(0);
+			row.CreateCell(0).SetCellValue("Meier");
+			row.CreateCell(1).SetCellValue("Lisa");
+			// a date cell holds the day count, here with half a day for 12 o'clock
+			row.CreateCell(2).SetCellValue(new DateTime(2014, 3, 14, 12, 0, 0));
+			row.CreateCell(3).SetCellValue("5a");
+
+			List<List<string>> exchangeFile;
+			Read(book, out exchangeFile);
+
+			Assert.Equal(new[] { "Meier", "Lisa", new DateTime(2014, 3, 14).ToShortDateString(), "5a" }, exchangeFile[0]);
+		}
+
 		// writes the book as an .xlsx file and reads it as the member import and the school-file sync do
 		private WebWeaverUserListTable Read(NPOI.XSSF.UserModel.XSSFWorkbook book, out List<List<string>> exchangeFile)
 		{
