@@ -719,12 +719,14 @@ namespace PimSync
                                 else if (serverDifference.TotalSeconds > 2)
                                 {
                                     #region Der Server wurde geändert
-                                    // The server must be newer than the PIM by more than 2 s to
-                                    // win. Example: server 10:00:10, PIM 10:00:09 gives 1 s, so
-                                    // the PIM copy is pushed to the server instead.
-                                    TimeSpan clientServerDifference = ((AddressEntry)(PimEntry.GetEntryOnServerSide(syncData.ServerEntryId, serverPIMEntries))).ModifiedData.Date.Subtract(((AddressEntry)(PimEntry.GetEntryOnPIMSide(syncData.PIMEntryId, outlookPIMEntries))).ModifiedData.Date);
-                                    // When both sides changed and the server copy leads by more
-                                    // than 2 s, the server copy overwrites the PIM.
+                                    // Only the server changed, so its copy replaces the PIM copy.
+                                    // It is weighed against the server time of the last sync, not
+                                    // against the PIM copy's time: that comes from the PIM's clock
+                                    // and the last sync's own write, and a newer server edit can
+                                    // carry an earlier time.
+                                    TimeSpan clientServerDifference = ((AddressEntry)(PimEntry.GetEntryOnServerSide(syncData.ServerEntryId, serverPIMEntries))).ModifiedData.Date.Subtract(syncData.ServerModificationTime);
+                                    // The server copy leads the one of the last sync by more than
+                                    // 2 s, so it overwrites the PIM.
                                     if (clientServerDifference.TotalSeconds > 2)
                                     {
                                         #region Konflikt: Beide Einträge wurden zwischenzeitlich geändert => Server gewinnt immer
@@ -740,8 +742,6 @@ namespace PimSync
                                     else
                                     {
                                         SingleSyncObject singleSyncObject2 = new SingleSyncObject();
-                                        // This path is reached when the server changed since the
-                                        // last sync but the PIM copy is not more than 2 s older.
                                         // The PIM copy is offered to the server, subject to the
                                         // same creator and rights rules as above.
                                         singleSyncObject2.ActualSyncMode = SyncMode.OverrideOnServer;
@@ -958,7 +958,7 @@ namespace PimSync
                                 else if (serverDifference.TotalSeconds > 2)
                                 {
                                     #region Der Server wurde geändert
-                                    TimeSpan clientServerDifference = ((CalendarEntry)(PimEntry.GetEntryOnServerSide(syncData.ServerEntryId, serverPIMEntries))).ModifiedData.Date.Subtract(((CalendarEntry)(PimEntry.GetEntryOnPIMSide(syncData.PIMEntryId, outlookPIMEntries))).ModifiedData.Date);
+                                    TimeSpan clientServerDifference = ((CalendarEntry)(PimEntry.GetEntryOnServerSide(syncData.ServerEntryId, serverPIMEntries))).ModifiedData.Date.Subtract(syncData.ServerModificationTime);
                                     if (clientServerDifference.TotalSeconds > 2)
                                     {
                                         #region Konflikt: Beide Einträge wurden zwischenzeitlich geändert => Server gewinnt immer
@@ -1179,7 +1179,7 @@ namespace PimSync
                                 else if (serverDifference.TotalSeconds > 2)
                                 {
                                     #region Der Server wurde geändert
-                                    TimeSpan clientServerDifference = ((NoteEntry)(PimEntry.GetEntryOnServerSide(syncData.ServerEntryId, serverPIMEntries))).ModifiedData.Date.Subtract(((NoteEntry)(PimEntry.GetEntryOnPIMSide(syncData.PIMEntryId, outlookPIMEntries))).ModifiedData.Date);
+                                    TimeSpan clientServerDifference = ((NoteEntry)(PimEntry.GetEntryOnServerSide(syncData.ServerEntryId, serverPIMEntries))).ModifiedData.Date.Subtract(syncData.ServerModificationTime);
                                     if (clientServerDifference.TotalSeconds > 2)
                                     {
                                         #region Konflikt: Beide Einträge wurden zwischenzeitlich geändert => Server gewinnt immer
@@ -1400,7 +1400,7 @@ namespace PimSync
                             else if (serverDifference.TotalSeconds > 2)
                             {
                                 #region Der Server wurde geändert
-                                TimeSpan clientServerDifference = ((TasksEntry)(PimEntry.GetEntryOnServerSide(syncData.ServerEntryId, serverPIMEntries))).ModifiedData.Date.Subtract(((TasksEntry)(PimEntry.GetEntryOnPIMSide(syncData.PIMEntryId, outlookPIMEntries))).ModifiedData.Date);
+                                TimeSpan clientServerDifference = ((TasksEntry)(PimEntry.GetEntryOnServerSide(syncData.ServerEntryId, serverPIMEntries))).ModifiedData.Date.Subtract(syncData.ServerModificationTime);
                                 if (clientServerDifference.TotalSeconds > 2)
                                 {
                                     #region Konflikt: Beide Einträge wurden zwischenzeitlich geändert => Server gewinnt immer

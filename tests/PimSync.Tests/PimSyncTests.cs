@@ -369,6 +369,36 @@ namespace PimSync.Tests
 			Assert.Equal(SyncMode.DeleteOnPIM, modes.Single(m => m.PIMEntryId == "p3").ActualSyncMode);
 		}
 
+		private static PimEntry Entry(SyncObjectType type, string id, DateTime modified)
+		{
+			PimEntry entry = type == SyncObjectType.AddressEntry ? new AddressEntry { EntryID = id } : type == SyncObjectType.CalendarEntry ? new CalendarEntry { EntryId = id }
+				: type == SyncObjectType.NotesEntry ? (PimEntry)new NoteEntry { EntryId = id } : Task(id, Login);
+			entry.CreatedData = new PimSyncData { Login = Login, Date = new DateTime(2026, 1, 1) };
+			entry.ModifiedData = new PimSyncData { Login = Login, Date = modified };
+			return entry;
+		}
+
+		[Theory]
+		[InlineData(SyncObjectType.AddressEntry, "address_admin")]
+		[InlineData(SyncObjectType.CalendarEntry, "calendar_admin")]
+		[InlineData(SyncObjectType.NotesEntry, "notes_admin")]
+		[InlineData(SyncObjectType.TaskEntry, "tasks_admin")]
+		public void AServerEditReplacesTheUnchangedPimCopyWhateverTheClockOfThePim(SyncObjectType type, string right)
+		{
+			Configuration.userBaseRights = new StringCollection { right };
+			XMLStore.SetPathToDataBaseFile();
+			XMLStore store = new XMLStore();
+			store.ReadAllEntries();
+			// the last sync wrote the PIM copy at 10:05 by the PC's clock; the server's clock runs behind,
+			// and the server edit after that sync carries 10:04
+			DateTime server = new DateTime(2026, 1, 1, 10, 0, 0), pim = server.AddMinutes(5);
+			store.InsertSyncEntry(Login, type, Login, "s1", server.ToString(), server.ToString(), "p1", pim.ToString(), pim.ToString());
+
+			List<SingleSyncObject> modes = PimEntry.CheckSyncMode(new Hashtable { { "s1", Entry(type, "s1", server.AddMinutes(4)) } }, new Hashtable { { "p1", Entry(type, "p1", pim) } }, Login, 1, type);
+
+			Assert.Equal(SyncMode.OverrideOnPIM, modes.Single().ActualSyncMode);
+		}
+
 		[Fact]
 		public void GeneratedDatabasePairsEventsByUidOrByTitleAndStart()
 		{
