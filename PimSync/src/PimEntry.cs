@@ -614,12 +614,14 @@ namespace PimSync
                             {
                                 #region Der Client wurde geändert
                                 // A positive value means the PIM copy is newer than the server
-                                // copy. In that case the PIM version is pushed to the server,
-                                // subject to rights.
+                                // copy. In that case, or when the server copy is not more than 2 s
+                                // past the one of the last sync (unchanged, whatever time the PC's
+                                // clock gave the PIM edit), the PIM version is pushed to the
+                                // server, subject to rights.
                                 TimeSpan serverDifference = ((AddressEntry)(PimEntry.GetEntryOnPIMSide(syncData.PIMEntryId, outlookPIMEntries))).ModifiedData.Date.Subtract(((AddressEntry)(PimEntry.GetEntryOnServerSide(syncData.ServerEntryId, serverPIMEntries))).ModifiedData.Date);
-                                // Equal timestamps (0 s) are not positive, so they fall to the
-                                // else branch, where the server wins.
-                                if (serverDifference.TotalSeconds > 0)
+                                // Equal timestamps (0 s) of a server copy that changed too are not
+                                // positive, so they fall to the else branch, where the server wins.
+                                if (serverDifference.TotalSeconds > 0 || ((AddressEntry)(PimEntry.GetEntryOnServerSide(syncData.ServerEntryId, serverPIMEntries))).ModifiedData.Date.Subtract(syncData.ServerModificationTime).TotalSeconds <= 2)
                                 {
                                     #region Der Server wurde nicht geändert oder ist älter
                                     SingleSyncObject singleSyncObject = new SingleSyncObject();
@@ -875,7 +877,7 @@ namespace PimSync
                             {
                                 #region Der Client wurde geändert
                                 TimeSpan serverDifference = ((CalendarEntry)(PimEntry.GetEntryOnPIMSide(syncData.PIMEntryId, outlookPIMEntries))).ModifiedData.Date.Subtract(((CalendarEntry)(PimEntry.GetEntryOnServerSide(syncData.ServerEntryId, serverPIMEntries))).ModifiedData.Date);
-                                if (serverDifference.TotalSeconds > 0)
+                                if (serverDifference.TotalSeconds > 0 || ((CalendarEntry)(PimEntry.GetEntryOnServerSide(syncData.ServerEntryId, serverPIMEntries))).ModifiedData.Date.Subtract(syncData.ServerModificationTime).TotalSeconds <= 2)
                                 {
                                     #region Der Server wurde nicht geändert oder ist älter
                                     SingleSyncObject singleSyncObject = new SingleSyncObject();
@@ -1093,13 +1095,13 @@ namespace PimSync
                             #region Zeitverlgich der Timestamps im XML mit den echten PIM- und Serverdaten
                             // Notes follow the same timestamp thresholds: more than 2 s for a
                             // client change, and a strictly positive difference for the PIM copy
-                            // to beat the server.
+                            // to beat a server copy that changed too.
                             TimeSpan clientDifference = ((NoteEntry)(PimEntry.GetEntryOnPIMSide(syncData.PIMEntryId, outlookPIMEntries))).ModifiedData.Date.Subtract(syncData.PIMModificationTime);
                             if (clientDifference.TotalSeconds > 2)
                             {
                                 #region Der Client wurde geändert
                                 TimeSpan serverDifference = ((NoteEntry)(PimEntry.GetEntryOnPIMSide(syncData.PIMEntryId, outlookPIMEntries))).ModifiedData.Date.Subtract(((NoteEntry)(PimEntry.GetEntryOnServerSide(syncData.ServerEntryId, serverPIMEntries))).ModifiedData.Date);
-                                if (serverDifference.TotalSeconds > 0)
+                                if (serverDifference.TotalSeconds > 0 || ((NoteEntry)(PimEntry.GetEntryOnServerSide(syncData.ServerEntryId, serverPIMEntries))).ModifiedData.Date.Subtract(syncData.ServerModificationTime).TotalSeconds <= 2)
                                 {
                                     #region Der Server wurde nicht geändert oder ist älter
                                     SingleSyncObject singleSyncObject = new SingleSyncObject();
@@ -1318,7 +1320,7 @@ namespace PimSync
                         {
                             #region Der Client wurde geändert
                             TimeSpan serverDifference = ((TasksEntry)(PimEntry.GetEntryOnPIMSide(syncData.PIMEntryId, outlookPIMEntries))).ModifiedData.Date.Subtract(((TasksEntry)(PimEntry.GetEntryOnServerSide(syncData.ServerEntryId, serverPIMEntries))).ModifiedData.Date);
-                            if (serverDifference.TotalSeconds > 0)
+                            if (serverDifference.TotalSeconds > 0 || ((TasksEntry)(PimEntry.GetEntryOnServerSide(syncData.ServerEntryId, serverPIMEntries))).ModifiedData.Date.Subtract(syncData.ServerModificationTime).TotalSeconds <= 2)
                             {
                                 #region Der Server wurde nicht geändert oder ist älter
                                 SingleSyncObject singleSyncObject = new SingleSyncObject();

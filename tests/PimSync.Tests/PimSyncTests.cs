@@ -383,20 +383,26 @@ namespace PimSync.Tests
 		[InlineData(SyncObjectType.CalendarEntry, "calendar_admin")]
 		[InlineData(SyncObjectType.NotesEntry, "notes_admin")]
 		[InlineData(SyncObjectType.TaskEntry, "tasks_admin")]
-		public void AServerEditReplacesTheUnchangedPimCopyWhateverTheClockOfThePim(SyncObjectType type, string right)
+		public void AnEditOnOneSideReplacesTheUnchangedCopyWhateverTheClockOfTheOtherSide(SyncObjectType type, string right)
 		{
 			Configuration.userBaseRights = new StringCollection { right };
 			XMLStore.SetPathToDataBaseFile();
 			XMLStore store = new XMLStore();
 			store.ReadAllEntries();
-			// the last sync wrote the PIM copy at 10:05 by the PC's clock; the server's clock runs behind,
-			// and the server edit after that sync carries 10:04
-			DateTime server = new DateTime(2026, 1, 1, 10, 0, 0), pim = server.AddMinutes(5);
-			store.InsertSyncEntry(Login, type, Login, "s1", server.ToString(), server.ToString(), "p1", pim.ToString(), pim.ToString());
+			// s1 <-> p1: the last sync wrote the PIM copy at 10:05 by the PC's clock; the server's clock runs
+			// behind, and the server edit after that sync carries 10:04
+			DateTime early = new DateTime(2026, 1, 1, 10, 0, 0), late = early.AddMinutes(5);
+			store.InsertSyncEntry(Login, type, Login, "s1", early.ToString(), early.ToString(), "p1", late.ToString(), late.ToString());
+			// s2 <-> p2: the last sync wrote the server copy at 10:05 by the server's clock; the PC's clock
+			// runs behind, and the PIM edit after that sync carries 10:03
+			store.InsertSyncEntry(Login, type, Login, "s2", late.ToString(), late.ToString(), "p2", early.ToString(), early.ToString());
+			Hashtable serverEntries = new Hashtable { { "s1", Entry(type, "s1", early.AddMinutes(4)) }, { "s2", Entry(type, "s2", late) } };
+			Hashtable pimEntries = new Hashtable { { "p1", Entry(type, "p1", late) }, { "p2", Entry(type, "p2", early.AddMinutes(3)) } };
 
-			List<SingleSyncObject> modes = PimEntry.CheckSyncMode(new Hashtable { { "s1", Entry(type, "s1", server.AddMinutes(4)) } }, new Hashtable { { "p1", Entry(type, "p1", pim) } }, Login, 1, type);
+			List<SingleSyncObject> modes = PimEntry.CheckSyncMode(serverEntries, pimEntries, Login, 1, type);
 
-			Assert.Equal(SyncMode.OverrideOnPIM, modes.Single().ActualSyncMode);
+			Assert.Equal(SyncMode.OverrideOnPIM, modes.Single(m => m.ServerEntryId == "s1").ActualSyncMode);
+			Assert.Equal(SyncMode.OverrideOnServer, modes.Single(m => m.ServerEntryId == "s2").ActualSyncMode);
 		}
 
 		[Fact]
