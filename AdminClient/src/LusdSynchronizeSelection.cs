@@ -1386,8 +1386,9 @@ namespace AdminClient
                 if (classEntry.UidIndex == LusdClasses.GenerateID(classEntry.FullName) || classEntry.UidIndex == classEntry.Login.Substring(0, classEntry.Login.IndexOf('@')))
                 {
                     // Costs one member-list request per class. GetClassMemberList returns null
-                    // when the request fails.
+                    // when the request fails (after its message); the cleanup then ends there.
                     var membershipList = GetClassMemberList(0, classEntry.Login);
+                    if (membershipList == null) return;
                     if (membershipList.Count == 0)
                     {
                         // An empty class is both offered for deletion and has its pupil mapping

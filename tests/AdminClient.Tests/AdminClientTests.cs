@@ -939,6 +939,52 @@ namespace AdminClient.Tests
 		}
 
 		[Fact]
+		public void EmptyClassCheckWhoseMemberListFailsEndsAfterItsMessage()
+		{
+			string teachers = Path.Combine(server.Folder, "teachers.csv"), pupils = Path.Combine(server.Folder, "pupils.csv");
+			File.WriteAllLines(teachers, new[] { "Name;Vorname;Name_Komplett", "Müller;Thomas;Müller, Thomas" });
+			File.WriteAllLines(pupils, new[] { "Name;Vorname;Klasse;Geburtsdatum;Klassenlehrer", "Neu;Ida;8c;03.04.2014;Müller, Thomas" });
+			MainForm form = AdminClientTests.OpenAdministration();
+			LusdSynchronizeSelection sync = new LusdSynchronizeSelection();
+			AdminClientTests.Get<TextBox>(sync, "TeacherFilePathTextBox").Text = teachers;
+			AdminClientTests.Get<TextBox>(sync, "PupilsFilePathTextBox").Text = pupils;
+			string passwordFile = WebweaverResources.GetString("Admin.LusdSynchronizeSelectionForm.SavePasswordFile.Text"), session = ConfigurationClass.WebweaverConfiguration.sessionId;
+			Exception error = null;
+
+			// nobody deleted; when the password file is offered (the sync is done) the session has run out
+			using (new DialogAnswerer(dialog =>
+			{
+				if (dialog is ShowDeleteElementsDialog)
+				{
+					dialog.Controls.Find("PupilListView", true).Concat(dialog.Controls.Find("TeacherListView", true)).Cast<ListView>().SelectMany(list => list.Items.Cast<ListViewItem>()).ToList().ForEach(item => item.Checked = false);
+				}
+				if (dialog.GetType().GetFields(BindingFlags.NonPublic | BindingFlags.Instance).Any(field => field.GetValue(dialog) as string == passwordFile))
+				{
+					ConfigurationClass.WebweaverConfiguration.sessionId = "expired";
+				}
+				Control[] ok = dialog.Controls.Find("OKButton", true);
+				if (ok.Length > 0)
+				{
+					((Button)ok[0]).PerformClick();
+				}
+				else if (!(dialog is SynchronizeInformationProgress || dialog is SynchronizeProgress))
+				{
+					dialog.DialogResult = DialogResult.OK;
+				}
+			}))
+			{
+				error = Record.Exception(() => AdminClientTests.Click(sync, "OKButtonClick"));
+			}
+			ConfigurationClass.WebweaverConfiguration.sessionId = session;
+			form.Dispose();
+			Plugin.PluginClass.AdminForm = null;
+
+			Assert.Null(error);
+			Assert.Equal(DialogResult.OK, sync.DialogResult);
+			Assert.Equal("Ida.Neu.03_04_2014", AdminClientTests.ServerUser("ida.neu@example.org")["uid"]);
+		}
+
+		[Fact]
 		public void PupilFileAsExcel2003GivesThePupilsWithTheirBirthdays()
 		{
 			string teachers = Path.Combine(server.Folder, "teachers.csv"), pupils = Path.Combine(server.Folder, "pupils.xls");
