@@ -1942,8 +1942,8 @@ namespace AdminClient
         /// when their class is not on the platform, or when their teacher is found neither by uid
         /// nor by name. A teacher who is a member but not the moderator of a class, and whom the
         /// file does not list for that class, is removed from it. Every remaining entry is then
-        /// joined to its class without moderator rights. Returns false if the member list cannot be
-        /// loaded, the file cannot be read, or a dialog is cancelled.
+        /// joined to its class without moderator rights. Returns false if the member list or a
+        /// class's member list cannot be loaded, the file cannot be read, or a dialog is cancelled.
         /// </summary>
         private bool AddAdditionalMember()
         {
@@ -2122,6 +2122,7 @@ namespace AdminClient
                 foreach (var webweaverClass in MainForm.WebweaverClassDictionary.Values)
                 {
                     var teacherList = GetClassMemberList(0, webweaverClass.Login);
+                    if (teacherList == null) return false;
                     foreach (var lusdTeacher in teacherList)
                     {
                         // Only members of type "0" (teachers) are considered, and members whose

@@ -985,6 +985,40 @@ namespace AdminClient.Tests
 		}
 
 		[Fact]
+		public void ExtraMemberFileWhoseClassMemberListFailsStopsWithoutTheSuccessMessage()
+		{
+			string extra = Path.Combine(server.Folder, "extra.csv");
+			File.WriteAllLines(extra, new[] { "Name_Komplett;Klasse", "Müller, Thomas;5a" });
+			MainForm form = AdminClientTests.OpenAdministration();
+			LusdSynchronizeSelection sync = new LusdSynchronizeSelection();
+			AdminClientTests.Get<TextBox>(sync, "AdditionalMemberFilePathTextBox").Text = extra;
+			string success = WebweaverResources.GetString("Admin.LusdSynchronizeSelection.Success.Text"), session = ConfigurationClass.WebweaverConfiguration.sessionId;
+			bool successShown = false;
+			Exception error = null;
+
+			// the entry's class is not found on the platform; after that list the session has run out
+			using (new DialogAnswerer(dialog =>
+			{
+				successShown |= dialog.GetType().GetFields(BindingFlags.NonPublic | BindingFlags.Instance).Any(field => field.GetValue(dialog) as string == success);
+				if (dialog is ShowAdditionalMember)
+				{
+					ConfigurationClass.WebweaverConfiguration.sessionId = "expired";
+				}
+				dialog.DialogResult = DialogResult.OK;
+			}))
+			{
+				error = Record.Exception(() => AdminClientTests.Click(sync, "OKButtonClick"));
+			}
+			ConfigurationClass.WebweaverConfiguration.sessionId = session;
+			new LusdTeacher(false);
+			form.Dispose();
+			Plugin.PluginClass.AdminForm = null;
+
+			Assert.Null(error);
+			Assert.False(successShown);
+		}
+
+		[Fact]
 		public void PupilFileAsExcel2003GivesThePupilsWithTheirBirthdays()
 		{
 			string teachers = Path.Combine(server.Folder, "teachers.csv"), pupils = Path.Combine(server.Folder, "pupils.xls");
