@@ -853,22 +853,27 @@ namespace AdminClient
                 notAvaiableGroupOClasses.Clear();
             }
 
+            bool aborted = false;
             foreach (string groupOrClass in notAvaiableGroupOClasses)
             {
                 NotAvaiableGroupOrClass newNotAvaiable = new NotAvaiableGroupOrClass();
                 newNotAvaiable.LoginName.Text = groupOrClass;
                 newNotAvaiable.SynchronizeModus = true;
 
-                // Abort from the prompt for a missing group or class ends the whole step after the
-                // users have already been created.
+                // Abort from the prompt for a missing group or class skips the groups, classes and
+                // memberships; the users are already created, so their passwords are still offered.
                 if (newNotAvaiable.ShowDialog() == DialogResult.Abort)
                 {
-                    return;
+                    aborted = true;
+                    break;
                 }
             }
 
-            InsertNewGroupsAndClasses();
-            AddUsersToGroupsOrClasses(impUsers, allGroupsOrClassesList);
+            if (!aborted)
+            {
+                InsertNewGroupsAndClasses();
+                AddUsersToGroupsOrClasses(impUsers, allGroupsOrClassesList);
+            }
 
             foreach (string user in oldUsers)
             {

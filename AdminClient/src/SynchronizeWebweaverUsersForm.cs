@@ -906,26 +906,32 @@ namespace AdminClient
 			}
 			
 			count = 0;
+			bool Aborted = false;
 			while (!(count > HelpList.Count-1))
 			{
-				// Each missing group or class is confirmed in its own dialog, and Abort stops the
-				// whole OK step. The dialog is assumed to fill NewGroupsList and NewClassesList,
+				// Each missing group or class is confirmed in its own dialog, and Abort skips the
+				// groups, classes and memberships; the accounts exist already, so their passwords
+				// are still offered. The dialog is assumed to fill NewGroupsList and NewClassesList,
 				// which InsertNewGroupsAndClasses then reads.
 				NotAvaiableGroupOrClassForm NoAvaiable = new NotAvaiableGroupOrClassForm();
 				NoAvaiable.LoginName.Text = HelpList[count].ToString();
 				NoAvaiable.SynchronizeModus = true;
 				if (NoAvaiable.ShowDialog().Equals(System.Windows.Forms.DialogResult.Abort))
 				{
-					return;
+					Aborted = true;
+					break;
 				}
 				count = count + 1;
 			}
 			
-			InsertNewGroupsAndClasses();
+			if (!Aborted)
+			{
+				InsertNewGroupsAndClasses();
 			
-			// Relies on NewUsersImport and AllGroupsOrClassesList having the same order and
-			// length, one group list per user.
-			AddUserToGroupOrClass(NewUsersImport, AllGroupsOrClassesList);
+				// Relies on NewUsersImport and AllGroupsOrClassesList having the same order and
+				// length, one group list per user.
+				AddUserToGroupOrClass(NewUsersImport, AllGroupsOrClassesList);
+			}
 
 			count = 0;
 			while (!(count > OldUsers.Count-1))
