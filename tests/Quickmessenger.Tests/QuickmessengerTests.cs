@@ -1,5 +1,5 @@
 // Tests of Quickmessenger against the stand-in server, as the host starts it (InitPlugin after
-// the login): the poll (contacts, waiting message), sending to one contact (and the receive-only
+// the login): the poll (contacts, waiting message, errors), sending to one contact (and the receive-only
 // right), a file in parts to and from a session file, several receivers, finding members and adding
 // contacts, the settings.
 using System;
@@ -164,6 +164,28 @@ namespace Quickmessenger.Tests
 			{
 				TestProgram.LogIn(again, "admin@example.org");
 				Assert.True(WaitFor(() => Conversation(Thomas).Split('\n').Count(l => l.Contains("Hello Anna")) == 2));
+			}
+		}
+
+		[Fact]
+		public void ServerRestarted_TheLostSessionIsShownOnceUntilThePollGoesThroughAgain()
+		{
+			Assert.True(WaitFor(() => Conversation(Thomas).Contains("Hello Anna")));
+			server.Dispose();
+			using (StandInServer again = new StandInServer())
+			{
+				// The server started anew (here at another port) knows the session no more: every poll gets ERROR.
+				WebServiceCaller.WebServiceURL = "http://" + again.Address + "/soap.php";
+				WaitFor(() => false, 250);
+				Assert.Equal(new[] { "Connection error" }, messageBoxes);
+
+				TestProgram.LogIn(again, "admin@example.org");
+				Assert.True(WaitFor(() => Conversation(Thomas).Split('\n').Count(l => l.Contains("Hello Anna")) == 2));
+			}
+			using (StandInServer third = new StandInServer())
+			{
+				WebServiceCaller.WebServiceURL = "http://" + third.Address + "/soap.php";
+				Assert.True(WaitFor(() => messageBoxes.Count == 2));
 			}
 		}
 

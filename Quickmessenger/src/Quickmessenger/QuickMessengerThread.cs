@@ -30,6 +30,10 @@ namespace Quickmessenger
         private static int getUserListMarker;
         private static bool wasConnectionFailureBefore;
         private static bool retrying;
+        /// <summary>
+        /// The server error last shown in a box; the same error is shown again only after a poll went through.
+        /// </summary>
+        private static string shownError;
 
         public static bool MiniaturesLoaded { get; set; }
         public System.Threading.Timer GUITimer { get; set; }
@@ -39,6 +43,7 @@ namespace Quickmessenger
             try
             {
                 getUserListMarker = 0;
+                shownError = null;
                 // The first tick fires after 500 ms, then every CHECKFORNEWMESSAGETIME ms.
                 // Callbacks run on thread-pool threads.
                 GUITimer = new System.Threading.Timer(DoThread, null, 500, CHECKFORNEWMESSAGETIME);
@@ -111,6 +116,7 @@ namespace Quickmessenger
                 wasConnectionFailureBefore = false;
                 if (result.GetParameterBoolFromHashTable("result"))
                 {
+                    shownError = null;
                     //set SessionId
                     ConfigurationClass.WebweaverConfiguration.sessionId = (string)result.GetParameterValueFromHashTable("session_id");
 
@@ -288,10 +294,13 @@ namespace Quickmessenger
                     retrying = false;
                     return;
                 }
-                else if (result.GetParameterValueFromHashTable("result").ToString() == "ERROR" || result.GetParameterValueFromHashTable("result").ToString() == "FATAL")
+                else if ((result.GetParameterValueFromHashTable("result").ToString() == "ERROR" || result.GetParameterValueFromHashTable("result").ToString() == "FATAL") && (string)result.GetParameterValueFromHashTable("error") != shownError)
                 {
-                    // The error box is shown from the timer thread.
-                    MessageBox.Show(WebweaverErrorMessages.GetErrorMessage((string)result.GetParameterValueFromHashTable("error")), WebweaverResources.GetString("Messenger.ConnectionFailure.Title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    // The error box is shown on the dialog's thread, as UpdateUI is, and once while the
+                    // same error lasts.
+                    string error = (string)result.GetParameterValueFromHashTable("error");
+                    Plugin.PluginClass.QuickMessengerDialog.BeginInvoke(new MethodInvoker(() => MessageBox.Show(WebweaverErrorMessages.GetErrorMessage(error), WebweaverResources.GetString("Messenger.ConnectionFailure.Title"), MessageBoxButtons.OK, MessageBoxIcon.Error)));
+                    shownError = error;
                 }
             }
             catch (Exception)

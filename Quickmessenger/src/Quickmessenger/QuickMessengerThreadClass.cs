@@ -40,6 +40,7 @@ namespace Quickmessenger
                 }
             // gibt an, ob die Miniaturbilder vom Server bereits geladen worden sind oder nicht
             MiniaturesLoaded = false;
+            ShownError = null;
             }
 
 
@@ -233,6 +234,7 @@ namespace Quickmessenger
                     // Servicewert prüfen
                     if (Parameter.GetParameterValueFromHashTable("result").Equals(true))
                         {
+                        ShownError = null;
                         // Bisherige Userlist übernehmen
                         try
                             {
@@ -463,21 +465,24 @@ namespace Quickmessenger
                             }
 
                         // Fehlermeldung des Servers anzeigen
-                        if (Parameter.GetParameterValueFromHashTable("result").Equals("ERROR"))
+                        if (Parameter.GetParameterValueFromHashTable("result").Equals("ERROR") && !Equals(Parameter.GetParameterValueFromHashTable("error"), ShownError))
                             {
                             string Errorcode = (string)Parameter.GetParameterValueFromHashTable("error");
                             ResourceManager GlobalResources = new ResourceManager(typeof(MainForm));
                             // The error code is turned into text by the error message class; the
-                            // box blocks this timer thread until it is closed.
-                            MessageBox.Show(WebweaverErrorMessagesClass.GetErrorMessage(Errorcode), GlobalResources.GetString("Messenger.ConnectionFailure.Title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                            // box is shown on the dialog's thread, as UpdateUI is, and the same
+                            // error again only after a request went through.
+                            PluginClass.QuickMessengerDialog.BeginInvoke(new MethodInvoker(delegate { MessageBox.Show(WebweaverErrorMessagesClass.GetErrorMessage(Errorcode), GlobalResources.GetString("Messenger.ConnectionFailure.Title"), MessageBoxButtons.OK, MessageBoxIcon.Error); }));
+                            ShownError = Errorcode;
                             }
 
                         // Schwerwiegende Fehlermeldung des Servers anzeigen
-                        if (Parameter.GetParameterValueFromHashTable("result").Equals("FATAL"))
+                        if (Parameter.GetParameterValueFromHashTable("result").Equals("FATAL") && !Equals(Parameter.GetParameterValueFromHashTable("error"), ShownError))
                             {
                             string Errorcode = (string)Parameter.GetParameterValueFromHashTable("error");
                             ResourceManager GlobalResources = new ResourceManager(typeof(MainForm));
-                            MessageBox.Show(WebweaverErrorMessagesClass.GetErrorMessage(Errorcode), GlobalResources.GetString("Messenger.ConnectionFailure.Title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                            PluginClass.QuickMessengerDialog.BeginInvoke(new MethodInvoker(delegate { MessageBox.Show(WebweaverErrorMessagesClass.GetErrorMessage(Errorcode), GlobalResources.GetString("Messenger.ConnectionFailure.Title"), MessageBoxButtons.OK, MessageBoxIcon.Error); }));
+                            ShownError = Errorcode;
                             }
                         }
 
@@ -567,6 +572,8 @@ namespace Quickmessenger
         // Zustandsflags
         private static bool WasConnectionFailureBefore = false;
         private static bool RetryInProgress = false;
+        // zuletzt angezeigte Fehlermeldung des Servers
+        private static string ShownError = null;
         private static readonly object CommunicationLock = new object();
 
         // gibt an, ob die Miniaturbilder vom Server bereits geladen worden sind oder nicht
