@@ -833,7 +833,7 @@ namespace Panel
                 }
 
                 PluginClass.PanelForm.GetMainProgressBar().Value = 3;
-                PluginClass.PanelForm.Refresh();
+                PluginClass.FileStorageFormRefresh();
                 PluginClass.PanelForm.Cursor = Cursors.WaitCursor;
 
                 WebServiceCallerClass WebServiceCaller = new WebServiceCallerClass();
