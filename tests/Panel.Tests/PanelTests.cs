@@ -41,6 +41,10 @@ namespace Panel.Tests
 		public void Dispose()
 		{
 			PluginClass.PanelForm?.Dispose();
+			// The finalizers of this test's windows and fonts run here, while nothing draws: once a font
+			// deleted during a later test's drawing was freed twice in libgdiplus (test host crash)
+			GC.Collect();
+			GC.WaitForPendingFinalizers();
 			Directory.Delete(folder, true);
 		}
 
